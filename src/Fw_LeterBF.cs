@@ -1,0 +1,80 @@
+using System;
+using System.Data;
+
+using Websharp.Data;
+using CommonHelper;
+using CommonHelper.Enum;
+using CheckUpBE;
+
+namespace CheckUpBF
+{
+    /// <summary>
+    /// Writes a letter contact record through the w_service package and maps any nonzero flag to a
+    /// message.
+    /// </summary>
+    public class Fw_LeterBF
+    {
+        private OracleDataAccess oda;
+        private QueryBF query;
+        private ErrorBF errBF;
+
+        public Fw_LeterBF()
+        {
+            oda = new OracleDataAccess();
+            query = new QueryBF();
+            errBF = new ErrorBF();
+        }
+        /// <summary>
+        /// 插入信件表
+        /// </summary>
+        /// <param name="queueID"></param>
+        /// <param name="activityBE"></param>
+        /// <param name="letterBE"></param>
+        /// <param name="workID"></param>
+        /// <param name="errString"></param>
+        public void InsertLetter(int queueID, W_activity_pointer_lstBE activityBE, W_letter_lstBE letterBE, int workID, ref string errString)
+        {
+
+            int flag = 0;
+            QueryParameterCollection parm = new QueryParameterCollection();
+            parm.Add("p_queue_id", queueID, DbType.Int32); //    队列ID
+            parm.Add("p_is_billed", 1, DbType.Int32);
+            parm.Add("p_subject", activityBE.Subject, DbType.String);
+            parm.Add("p_description", activityBE.Description, DbType.String);
+            parm.Add("p_service_id", activityBE.Service_id, DbType.Int32);
+            parm.Add("p_scheduled_start", activityBE.Scheduled_start, DbType.DateTime);
+            parm.Add("p_scheduled_end", activityBE.Scheduled_end, DbType.DateTime);
+            parm.Add("p_actual_duration_minutes", activityBE.Actual_duration_minutes, DbType.Int32);
+            parm.Add("p_priority_code", activityBE.Priority_code, DbType.Int32);
+            parm.Add("p_regarding_objectid", activityBE.Regarding_objectid, DbType.Int32);
+            parm.Add("p_regarding_object_type_code", activityBE.Regarding_object_type_code, DbType.Int32);
+            parm.Add("p_regarding_object_id_name", activityBE.Regarding_object_id_name, DbType.String);
+            parm.Add("p_state_code", 0, DbType.Int32);
+            parm.Add("p_status_code", 0, DbType.Int32);
+            // The letter's Address property feeds p_letter_address; the parameter name differs
+            // from the property name.
+            parm.Add("p_letter_address", letterBE.Address, DbType.String);
+            parm.Add("p_direction_code", 0, DbType.Int32);
+            parm.Add("p_category", letterBE.Category, DbType.String);
+            parm.Add("p_subcategory", letterBE.Subcategory, DbType.String);
+            parm.Add("p_subscription", letterBE.Subscription, DbType.String);
+            parm.Add("p_worker_id", workID, DbType.Int32);
+            parm.Add("p_flag", flag, DbType.Int32);
+            parm["p_flag"].Direction = ParameterDirection.Output;
+
+            oda.Open();
+            // The procedure name is spelled insert_leter and must match the database exactly.
+            int result = oda.ExecuteNonQuery(CommandType.StoredProcedure, "w_service.insert_leter", parm);
+            // A null flag from the procedure makes Convert.ToInt32 throw instead of reporting an
+            // error code.
+            flag = Convert.ToInt32(parm["p_flag"].Value);
+            oda.Close();
+
+            if (flag != 0)
+            {
+                errBF.GetErrStrByCode(flag.ToString(), ref errString, workID);
+            }
+        }
+    }
+
+}

@@ -1,0 +1,104 @@
+using System;
+using System.Data;
+using Websharp.Data;
+using CheckUpBE;
+
+
+namespace CheckUpBF
+{
+    public class Jb_function_logBF //操作员-功能操作记录
+    {
+		OracleDataAccess oda;
+		public Jb_function_logBF()
+		{
+			oda=new OracleDataAccess();
+		}
+
+		#region 维护
+		/// <summary>
+		/// 将操作表Jb_function_logBE的数据插入数据库
+		/// <summary>
+		public void Insert(Jb_function_logBE bean,ref string errString,int workID)
+		{
+			string flag="0";
+            QueryParameterCollection parameters = new QueryParameterCollection();
+            parameters.Add("p_function_id", bean.Function_id, DbType.Int32);
+            parameters.Add("p_flag", flag, DbType.String);
+			parameters["p_flag"].Direction=ParameterDirection.Output;
+			parameters["p_flag"].Size=100;
+			oda.Open();
+			int nResult=oda.ExecuteNonQuery(System.Data.CommandType.StoredProcedure,"ins_jb_function_log",parameters);
+			flag=parameters["p_flag"].Value.ToString();
+			oda.Close();
+			if(flag!="0")//数据库操作错误
+			{
+                ErrorBF errBF = new ErrorBF();
+				errBF.GetErrStrByCode(flag.ToString(),ref errString,workID);
+			}
+		}
+
+		/// <summary>
+		/// 根据ID更新数据到数据库
+		/// <summary>
+        public void UpDate(Jb_function_logBE bean, ref string errString, int workID)
+		{
+			string flag="0";
+            QueryParameterCollection parameters = new QueryParameterCollection();
+            parameters.Add("p_worker_id", bean.Worker_id, DbType.Int32);
+            parameters.Add("p_function_id", bean.Function_id, DbType.Int32);
+            parameters.Add("p_flag", flag, DbType.String); 
+			parameters["p_flag"].Direction=ParameterDirection.Output;
+			parameters["p_flag"].Size=100;
+			oda.Open();
+			int nResult=oda.ExecuteNonQuery(System.Data.CommandType.StoredProcedure,"upd_jb_function_log",parameters);
+			flag=parameters["p_flag"].Value.ToString();
+			oda.Close();
+			if(flag!="0")//数据库操作错误
+			{
+                ErrorBF errBF = new ErrorBF();
+				errBF.GetErrStrByCode(flag.ToString(),ref errString,workID);
+			}
+		}
+
+		/// <summary>
+		/// 根据ID删除数据
+		/// <summary>
+        public void Delete(Jb_function_logBE bean, ref string errString, int workID)
+		{
+			string flag="0";
+            QueryParameterCollection parameters = new QueryParameterCollection();
+            parameters.Add("p_worker_id", bean.Worker_id, DbType.Int32);
+            parameters.Add("p_flag", flag, DbType.String);
+			parameters["p_flag"].Direction=ParameterDirection.Output;
+			parameters["p_flag"].Size=100;
+			oda.Open();
+			int nResult=oda.ExecuteNonQuery(System.Data.CommandType.StoredProcedure,"del_jb_function_log",parameters);
+			flag=parameters["p_flag"].Value.ToString();
+			oda.Close();
+			if(flag!="0")//数据库操作错误
+			{
+                ErrorBF errBF = new ErrorBF();
+				errBF.GetErrStrByCode(flag.ToString(),ref errString,workID);
+			}
+		}
+		/// <summary>
+		/// 获取所有数据
+		/// <summary>
+		public DataTable GetAll()
+		{
+			DataSet ds=new DataSet();
+			string sql="select  worker_id , function_id , create_time from jb_function_log";
+			ds=oda.ExecuteDataset(System.Data.CommandType.Text,sql);
+			return ds.Tables[0];
+		}
+		public DataTable GetDateByID(int worker_id)
+		{
+			DataSet ds=new DataSet();
+			string sql="select  worker_id , function_id , create_time from jb_function_log where worker_id = "+worker_id;
+			ds=oda.ExecuteDataset(System.Data.CommandType.Text,sql);
+			return ds.Tables[0];
+		}
+ 
+		#endregion
+	}
+}
