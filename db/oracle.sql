@@ -1,0 +1,23 @@
+-- Oracle built-ins that MariaDB in Oracle mode lacks, as stored functions.
+DELIMITER $$
+CREATE OR REPLACE FUNCTION to_date(p_str VARCHAR2, p_fmt VARCHAR2) RETURN DATETIME
+AS
+  f VARCHAR2(100) := lower(p_fmt);
+BEGIN
+  f := replace(replace(replace(replace(replace(replace(replace(f, 'yyyy', '%Y'), 'mm', '%m'), 'dd', '%d'), 'hh24', '%H'), 'hh', '%h'), 'mi', '%i'), 'ss', '%s');
+  RETURN str_to_date(p_str, f);
+END;
+$$
+CREATE OR REPLACE FUNCTION trunc(p_date DATETIME) RETURN DATETIME
+AS
+BEGIN
+  RETURN cast(cast(p_date AS DATE) AS DATETIME);
+END;
+$$
+CREATE OR REPLACE FUNCTION to_number(p_str VARCHAR2) RETURN DOUBLE
+AS
+BEGIN
+  RETURN cast(p_str AS DOUBLE);
+END;
+$$
+DELIMITER ;

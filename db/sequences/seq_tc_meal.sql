@@ -1,0 +1,1 @@
+create sequence seq_tc_meal start with 1000;

@@ -1,0 +1,8 @@
+create table jb_worker_lst (
+  worker_id number(10) primary key,
+  worker_name varchar2(50),
+  real_name varchar2(50),
+  pwd varchar2(100),
+  depa_id number(10),
+  use_state_id number(10)
+);

@@ -1,0 +1,141 @@
+// Stand-in for the Websharp data-access framework's OracleDataAccess (the real library cannot be
+// had here): the members CheckUpBF calls, handed on to MySqlConnector and so to MariaDB running in
+// Oracle mode. The connection string is the host program's setting "CheckUp" in its .config.
+using System.Configuration;
+using System.Data;
+using System.Data.Common;
+using System.Text;
+using MySqlConnector;
+
+namespace Websharp.Data
+{
+    public class OracleDataAccess
+    {
+        private readonly MySqlConnection conn;
+
+        public OracleDataAccess()
+        {
+            conn = new MySqlConnection(ConfigurationManager.ConnectionStrings["CheckUp"].ConnectionString);
+        }
+
+        public DbConnection DbConnection { get { return conn; } }
+
+        public bool IsClosed { get { return conn.State != ConnectionState.Open; } }
+
+        public void Open()
+        {
+            if (conn.State != ConnectionState.Open) conn.Open();
+        }
+
+        public void Close()
+        {
+            conn.Close();
+        }
+
+        public DataSet ExecuteDataset(string sql) { return ExecuteDataset(CommandType.Text, sql, null); }
+        public DataSet ExecuteDataset(string sql, QueryParameterCollection parms) { return ExecuteDataset(CommandType.Text, sql, parms); }
+        public DataSet ExecuteDataset(CommandType type, string sql) { return ExecuteDataset(type, sql, null); }
+
+        public DataSet ExecuteDataset(CommandType type, string sql, QueryParameterCollection parms)
+        {
+            var ds = new DataSet();
+            Run(type, sql, parms, cmd => new MySqlDataAdapter(cmd).Fill(ds));
+            return ds;
+        }
+
+        public int ExecuteNonQuery(string sql) { return ExecuteNonQuery(CommandType.Text, sql, null); }
+        public int ExecuteNonQuery(string sql, QueryParameterCollection parms) { return ExecuteNonQuery(CommandType.Text, sql, parms); }
+        public int ExecuteNonQuery(CommandType type, string sql) { return ExecuteNonQuery(type, sql, null); }
+
+        public int ExecuteNonQuery(CommandType type, string sql, QueryParameterCollection parms)
+        {
+            int n = 0;
+            Run(type, sql, parms, cmd => n = cmd.ExecuteNonQuery());
+            return n;
+        }
+
+        public object ExecuteScalar(string sql) { return ExecuteScalar(CommandType.Text, sql, null); }
+        public object ExecuteScalar(CommandType type, string sql) { return ExecuteScalar(type, sql, null); }
+
+        public object ExecuteScalar(CommandType type, string sql, QueryParameterCollection parms)
+        {
+            object o = null;
+            Run(type, sql, parms, cmd => o = cmd.ExecuteScalar());
+            return o;
+        }
+
+        private void Run(CommandType type, string sql, QueryParameterCollection parms, System.Action<MySqlCommand> act)
+        {
+            bool wasClosed = IsClosed;
+            Open();
+            try
+            {
+                using (var cmd = new MySqlCommand(type == CommandType.Text ? ToMariaDb(sql, parms) : sql, conn))
+                {
+                    cmd.CommandType = type;
+                    if (parms != null)
+                    {
+                        foreach (QueryParameter p in parms)
+                        {
+                            var mp = new MySqlParameter { ParameterName = p.Name, Direction = p.Direction, Value = p.Value ?? System.DBNull.Value };
+                            // An output comes back as the database sets it, whatever type the caller declared.
+                            if (p.Direction == ParameterDirection.Input) mp.DbType = p.DbType;
+                            cmd.Parameters.Add(mp);
+                        }
+                    }
+                    act(cmd);
+                    if (parms != null)
+                    {
+                        foreach (QueryParameter p in parms)
+                        {
+                            if (p.Direction != ParameterDirection.Input) p.Value = cmd.Parameters[p.Name].Value;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                if (wasClosed) Close();
+            }
+        }
+
+        // Oracle binds ":name"; MySqlConnector reads "@name". The column name "key", which MariaDB
+        // reserves, is quoted. Quoted text is left alone.
+        private static string ToMariaDb(string sql, QueryParameterCollection parms)
+        {
+            var sb = new StringBuilder(sql.Length);
+            char quote = '\0';
+            for (int i = 0; i < sql.Length; i++)
+            {
+                char c = sql[i];
+                if (quote != '\0')
+                {
+                    if (c == quote) quote = '\0';
+                }
+                else if (c == '\'' || c == '"')
+                {
+                    quote = c;
+                }
+                else if (IsWordChar(c) && (i == 0 || !IsWordChar(sql[i - 1])))
+                {
+                    int j = i;
+                    while (j < sql.Length && IsWordChar(sql[j])) j++;
+                    string word = sql.Substring(i, j - i);
+                    bool bind = i > 0 && sql[i - 1] == ':' && parms != null && parms[word] != null;
+                    if (!bind && string.Equals(word, "key", System.StringComparison.OrdinalIgnoreCase)) word = "\"key\"";
+                    if (bind) sb[sb.Length - 1] = '@';
+                    sb.Append(word);
+                    i = j - 1;
+                    continue;
+                }
+                sb.Append(c);
+            }
+            return sb.ToString();
+        }
+
+        private static bool IsWordChar(char c)
+        {
+            return char.IsLetterOrDigit(c) || c == '_' || c == '$' || c == '#';
+        }
+    }
+}
