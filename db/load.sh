@@ -1,22 +1,23 @@
 #!/usr/bin/env bash
-# Creates database checkup anew and loads db/ in order: oracle.sql, sequences, tables, views, procedures, data.
+# Creates database checkup (or $CHECKUP_DB) anew and loads db/ in order: oracle.sql, sequences, tables, views, procedures, data.
 cd "$(dirname "$0")" || exit 1
 M="mariadb -h127.0.0.1 -P3306 -uroot"
-$M -e "drop database if exists checkup; create database checkup character set utf8mb4" || exit 1
+DB=${CHECKUP_DB:-checkup}
+$M -e "drop database if exists $DB; create database $DB character set utf8mb4" || exit 1
 for f in oracle.sql sequences/*.sql tables/*.sql; do
-  [ -f "$f" ] && { $M checkup < "$f" || { echo "load: $f failed" >&2; exit 1; }; }
+  [ -f "$f" ] && { $M $DB < "$f" || { echo "load: $f failed" >&2; exit 1; }; }
 done
 # Views may read other views: load them again until none is left failing.
 left=$(ls views/*.sql 2>/dev/null)
 while [ -n "$left" ]; do
   failed=""
-  for f in $left; do $M checkup < "$f" 2>/dev/null || failed="$failed $f"; done
+  for f in $left; do $M $DB < "$f" 2>/dev/null || failed="$failed $f"; done
   if [ "$(echo $failed)" = "$(echo $left)" ]; then
-    for f in $failed; do $M checkup < "$f"; done; exit 1
+    for f in $failed; do $M $DB < "$f"; done; exit 1
   fi
   left=$failed
 done
 for f in procedures/*.sql data/*.sql; do
-  [ -f "$f" ] && { $M checkup < "$f" || { echo "load: $f failed" >&2; exit 1; }; }
+  [ -f "$f" ] && { $M $DB < "$f" || { echo "load: $f failed" >&2; exit 1; }; }
 done
 exit 0
