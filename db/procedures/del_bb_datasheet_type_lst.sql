@@ -1,0 +1,22 @@
+-- Deletes a data-sheet type; E0003 when it may not be deleted, E0002 when it is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE del_bb_datasheet_type_lst(
+  p_datasheet_type_id IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+  n NUMBER(10);
+BEGIN
+  SELECT count(*) INTO n FROM bb_datasheet_type_lst WHERE bb_datasheet_type_lst.datasheet_type_id = p_datasheet_type_id AND can_del = 0;
+  IF n > 0 THEN
+    p_flag := 'E0003';
+    RETURN;
+  END IF;
+  DELETE FROM bb_datasheet_type_lst WHERE bb_datasheet_type_lst.datasheet_type_id = p_datasheet_type_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

@@ -1,0 +1,17 @@
+-- Deletes a report; E0002 when it is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE del_bb_report_lst(
+  report_id IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+  n NUMBER(10);
+BEGIN
+  DELETE FROM bb_report_lst WHERE bb_report_lst.report_id = report_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

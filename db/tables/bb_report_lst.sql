@@ -1,0 +1,12 @@
+create table bb_report_lst (
+  report_id number(10) primary key,
+  create_by number(10),
+  modify_by number(10),
+  use_state_id number(10),
+  report_type_id number(10),
+  report_name varchar2(100),
+  memo varchar2(200),
+  place number(10),
+  create_time date default sysdate,
+  modify_time date
+);

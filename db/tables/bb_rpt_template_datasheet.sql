@@ -1,0 +1,12 @@
+create table bb_rpt_template_datasheet (
+  temp_sheet_id number(10) primary key,
+  create_by number(10),
+  modify_by number(10),
+  use_state_id number(10),
+  report_templ_id number(10),
+  datasheet_id number(10),
+  memo varchar2(200),
+  place number(10),
+  create_time date default sysdate,
+  modify_time date
+);

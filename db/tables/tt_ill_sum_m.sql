@@ -1,0 +1,13 @@
+create table tt_ill_sum_m (
+  ill_sum_m_id number(10) primary key,
+  ill_sum_m_type_id number(10),
+  type varchar2(100),
+  content varchar2(4000),
+  use_state_id number(10),
+  place number(10),
+  memo varchar2(200),
+  create_by number(10),
+  create_time date default sysdate,
+  modify_by number(10),
+  modify_time date
+);

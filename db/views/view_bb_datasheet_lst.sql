@@ -1,0 +1,4 @@
+create or replace view view_bb_datasheet_lst as
+select t.*, y.datasheet_type_name
+from bb_datasheet_lst t
+left join bb_datasheet_type_lst y on y.datasheet_type_id = t.datasheet_type_id;

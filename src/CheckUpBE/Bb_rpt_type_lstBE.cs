@@ -1,0 +1,22 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class Bb_rpt_type_lstBE
+    {
+        public int Can_del { get; set; }
+        public int Create_by { get; set; }
+        public int Father { get; set; }
+        public int Is_defalt_show { get; set; }
+        public int Is_show { get; set; }
+        public string Key { get; set; }
+        public string Memo { get; set; }
+        public int Modify_by { get; set; }
+        public DateTime Modify_time { get; set; }
+        public int Place { get; set; }
+        public string Pym { get; set; }
+        public int Report_type_id { get; set; }
+        public string Report_type_name { get; set; }
+        public int Use_state_id { get; set; }
+    }
+}

@@ -1,0 +1,242 @@
+using System;
+using System.Data;
+using CheckUpBE;
+using CheckUpBF;
+using Xunit;
+
+public class P07ReportsTests
+{
+    static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
+    static int Id(DataTable t, string col, string name, string nameCol)
+    {
+        return Convert.ToInt32(t.Select(nameCol + " = '" + name + "'")[0][col]);
+    }
+
+    // Report type -> report -> template, as the report designer builds its tree.
+    static Bb_rpt_type_lstBE NewType(int father = 0)
+    {
+        var bf = new Bb_rpt_type_lstBF();
+        string err = "";
+        var t = new Bb_rpt_type_lstBE { Report_type_name = Unique("体检报告"), Father = father, Create_by = 1, Use_state_id = 1, Can_del = 1, Is_show = 1, Is_defalt_show = 1 };
+        bf.Insert(t, ref err, 1);
+        Assert.Equal("", err);
+        t.Report_type_id = Id(bf.GetAll(), "report_type_id", t.Report_type_name, "report_type_name");
+        return t;
+    }
+
+    static int NewReport(int typeId, string name)
+    {
+        var bf = new Bb_report_lstBF();
+        string err = "";
+        bf.Insert(new Bb_report_lstBE { Report_type_id = typeId, Report_name = name, Create_by = 1, Use_state_id = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        return Id(bf.GetAll(), "report_id", name, "report_name");
+    }
+
+    static int NewTemplate(int reportId, string name, string url)
+    {
+        var bf = new Bb_rpt_template_lstBF();
+        string err = "";
+        bf.Insert(new Bb_rpt_template_lstBE { Report_id = reportId, Report_templ_name = name, Url = url, Create_by = 1, Use_state_id = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        return Id(bf.GetAll(), "report_templ_id", name, "report_templ_name");
+    }
+
+    [Fact]
+    public void Report_types_are_maintained_with_one_default_per_parent()
+    {
+        var bf = new Bb_rpt_type_lstBF();
+        var father = NewType();
+        var a = NewType(father.Report_type_id);
+        var b = NewType(father.Report_type_id);
+        DataRow row = bf.GetAllByView().Select("report_type_id = " + a.Report_type_id)[0];
+        Assert.Equal(a.Report_type_name, row["report_type_name"]);
+        Assert.Equal((decimal)father.Report_type_id, row["father"]);
+        Assert.Equal("TJBG", row["pym"].ToString().Substring(0, 4));
+
+        Assert.True(bf.ExecDefaultShow(b.Report_type_id, father.Report_type_id));
+        Assert.Equal(0m, bf.GetDateByID(a.Report_type_id).Rows[0]["is_defalt_show"]);
+        Assert.Equal(1m, bf.GetDateByID(b.Report_type_id).Rows[0]["is_defalt_show"]);
+        Assert.Single(bf.GetFather().Select("report_type_id = " + b.Report_type_id));
+
+        string err = "";
+        a.Report_type_name = Unique("团检报告"); a.Modify_by = 1; a.Place = 4; a.Modify_time = DateTime.Now;
+        bf.Update(a, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(a.Report_type_name, bf.GetFatherTree().Select("report_type_id = " + a.Report_type_id)[0]["report_type_name"]);
+
+        bf.Insert(b, ref err, 1);
+        Assert.Equal("名称已存在", err);
+        err = "";
+        a.Can_del = 0;
+        bf.Update(a, ref err, 1);
+        bf.Delete(a, ref err, 1);
+        Assert.Equal("该记录不允许删除", err);
+        err = "";
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, bf.GetDateByID(b.Report_type_id).Rows.Count);
+    }
+
+    [Fact]
+    public void Reports_and_templates_hang_under_their_type()
+    {
+        var type = NewType();
+        string rname = Unique("个人报告"), tname = Unique("个人模板");
+        int report = NewReport(type.Report_type_id, rname);
+        int templ = NewTemplate(report, tname, "http://127.0.0.1/rpt/" + tname + ".frx");
+
+        var rbf = new Bb_report_lstBF();
+        Assert.Equal(type.Report_type_name, rbf.GetViewBy_Report_Type_ID(type.Report_type_id).Rows[0]["report_type_name"]);
+        Assert.Equal("预览", rbf.GetViewBy_Report_Type_ID_show(type.Report_type_id).Rows[0]["show"]);
+
+        var tbf = new Bb_rpt_template_lstBF();
+        Assert.Equal("http://127.0.0.1/rpt/" + tname + ".frx", tbf.GetRptUrl(type.Report_type_id));
+        Assert.Equal(rname, tbf.GetAllByView().Select("report_templ_id = " + templ)[0]["report_name"]);
+        Assert.Single(tbf.GetAllByReport().Select("report_templ_id = " + templ));
+        DataTable tree = tbf.GetAllByReportTemp();
+        Assert.Equal((decimal)(999 + report), tree.Select("name = '" + tname + "'")[0]["father"]);
+        Assert.Equal((decimal)type.Report_type_id, tree.Select("name = '" + rname + "'")[0]["father"]);
+
+        string err = "";
+        var t = new Bb_rpt_template_lstBE { Report_templ_id = templ, Report_id = report, Report_templ_name = tname, Url = "new.frx", Use_state_id = 1, Modify_by = 1, Place = 2, Modify_time = DateTime.Now };
+        tbf.UpDate(t, ref err, 1);
+        Assert.Equal("new.frx", tbf.GetDateByID(templ).Rows[0]["url"]);
+        tbf.Delete(t, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, tbf.GetDateByID(templ).Rows.Count);
+
+        var r = new Bb_report_lstBE { Report_id = report, Report_type_id = type.Report_type_id, Report_name = rname + "改", Use_state_id = 1, Modify_by = 1, Modify_time = DateTime.Now };
+        rbf.UpDate(r, ref err, 1);
+        Assert.Equal(rname + "改", rbf.GetDateByID(report).Rows[0]["report_name"]);
+        rbf.Delete(r, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, rbf.GetDateByID(report).Rows.Count);
+        rbf.Delete(r, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Data_sheets_are_typed_and_linked_to_templates()
+    {
+        string err = "";
+        var tbf = new Bb_datasheet_type_lstBF();
+        var type = new Bb_datasheet_type_lstBE { Datasheet_type_name = Unique("结果数据"), Create_by = 1, Use_state_id = 1, Can_del = 1 };
+        tbf.Insert(type, ref err, 1);
+        Assert.Equal("", err);
+        type.Datasheet_type_id = Id(tbf.GetAllByView(), "datasheet_type_id", type.Datasheet_type_name, "datasheet_type_name");
+        Assert.Single(tbf.GetFather().Select("datasheet_type_id = " + type.Datasheet_type_id));
+
+        var sbf = new Bb_datasheet_lstBF();
+        var sheet = new Bb_datasheet_lstBE { Datasheet_type_id = type.Datasheet_type_id, Datasheet_name = Unique("主检结论"), Url = "ws/zj", Test_url = "ws/zj_test", Use_flag = 1, Create_by = 1, Use_state_id = 1 };
+        sbf.Insert(sheet, ref err, 1);
+        Assert.Equal("", err);
+        DataRow row = sbf.GetAllByView().Select("datasheet_name = '" + sheet.Datasheet_name + "'")[0];
+        Assert.Equal(type.Datasheet_type_name, row["datasheet_type_name"]);
+        sheet.Datasheet_id = Convert.ToInt32(row["datasheet_id"]);
+        Assert.Single(sbf.GetAllBySheetType().Select("datasheet_id = " + sheet.Datasheet_id));
+        sheet.Url = "ws/zj2"; sheet.Modify_by = 1; sheet.Modify_time = DateTime.Now;
+        sbf.UpDate(sheet, ref err, 1);
+        Assert.Equal("ws/zj2", sbf.GetDateByID(sheet.Datasheet_id).Rows[0]["url"]);
+
+        var rtype = NewType();
+        string tname = Unique("模板");
+        int report = NewReport(rtype.Report_type_id, Unique("报告"));
+        int templ = NewTemplate(report, tname, "a.frx");
+        var lbf = new Bb_rpt_template_datasheetBF();
+        var link = new Bb_rpt_template_datasheetBE { Report_templ_id = templ, Datasheet_id = sheet.Datasheet_id, Create_by = 1, Use_state_id = 1 };
+        lbf.Insert(link, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(tname, lbf.GetAllByView().Select("report_templ_id = " + templ)[0]["tempname"]);
+        DataTable sheets = lbf.GetViewByReport_ID(report);
+        Assert.Equal("ws/zj2", sheets.Rows[0]["url"]);
+        link.Temp_sheet_id = Convert.ToInt32(lbf.GetDateByID(templ).Rows[0]["temp_sheet_id"]);
+        lbf.Delete(link, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, lbf.GetViewByReport_ID(report).Rows.Count);
+
+        sbf.Delete(sheet, ref err, 1);
+        tbf.Delete(type, ref err, 1);
+        Assert.Equal("", err);
+        tbf.UpDate(type, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Reports_get_typed_properties()
+    {
+        string err = "";
+        var pbf = new Bb_rpt_property_type_lstBF();
+        var pt = new Bb_rpt_property_type_lstBE { Report_prop_type_name = Unique("纸张"), Auto_create = 1, Create_by = 1, Use_state_id = 1, Can_del = 1, Is_show = 1 };
+        pbf.Insert(pt, ref err, 1);
+        Assert.Equal("", err);
+        pt.Report_prop_type_id = Id(pbf.GetAll(), "report_prop_type_id", pt.Report_prop_type_name, "report_prop_type_name");
+        Assert.Single(pbf.GetAllByView().Select("report_prop_type_id = " + pt.Report_prop_type_id));
+        pbf.Insert(pt, ref err, 1);
+        Assert.Equal("名称已存在", err);
+
+        int report = NewReport(NewType().Report_type_id, Unique("报告"));
+        var bf = new Bb_rpt_propertiesBF();
+        err = "";
+        bf.Insert(new Bb_rpt_propertiesBE { Report_id = report, Report_prop_type_id = pt.Report_prop_type_id, Create_by = 1, Use_state_id = 1, Memo = "A4" }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow row = bf.GetAllByView().Select("report_id = " + report)[0];
+        Assert.Equal(pt.Report_prop_type_name, row["report_prop_type_name"]);
+        var p = new Bb_rpt_propertiesBE { Properties_id = Convert.ToInt32(row["properties_id"]), Report_id = report, Report_prop_type_id = pt.Report_prop_type_id, Memo = "A5", Use_state_id = 1, Modify_by = 1, Modify_time = DateTime.Now };
+        bf.UpDate(p, ref err, 1);
+        Assert.Equal("A5", bf.GetDateByID(report).Rows[0]["memo"]);
+        bf.Delete(p, ref err, 1);
+        Assert.Equal(0, bf.GetDateByID(report).Rows.Count);
+
+        pt.Report_prop_type_name += "改"; pt.Modify_by = 1; pt.Modify_time = DateTime.Now;
+        pbf.UpDate(pt, ref err, 1);
+        Assert.Equal(pt.Report_prop_type_name, pbf.GetDateByID(pt.Report_prop_type_id).Rows[0]["report_prop_type_name"]);
+        pbf.Delete(pt, ref err, 1);
+        Assert.Equal("", err);
+    }
+
+    [Fact]
+    public void Template_changes_are_kept_as_history()
+    {
+        int report = NewReport(NewType().Report_type_id, Unique("报告"));
+        int templ = NewTemplate(report, Unique("模板"), "a.frx");
+        var bf = new Bb_rpt_templ_change_histBF();
+        string err = "";
+        bf.Insert(new Bb_rpt_templ_change_histBE { Report_templ_id = templ, Report_id = report, Create_by = 1, Use_state_id = 1, Memo = "改版式" }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow row = bf.GetAll().Select("report_templ_id = " + templ)[0];
+        var h = new Bb_rpt_templ_change_histBE { Report_temp_change_id = Convert.ToInt32(row["report_temp_change_id"]), Report_templ_id = templ, Report_id = report, Memo = "改字体", Use_state_id = 1, Modify_by = 1, Modify_time = DateTime.Now };
+        bf.UpDate(h, ref err, 1);
+        Assert.Equal("改字体", bf.GetDateByID(h.Report_temp_change_id).Rows[0]["memo"]);
+        bf.Delete(h, ref err, 1);
+        Assert.Equal("", err);
+        bf.Delete(h, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+}
+
+public class P07GroupReportModelTests
+{
+    [Fact]
+    public void Group_report_text_templates_in_use_are_read_in_place_order()
+    {
+        var q = new QueryBF();
+        int id = 100000 + new Random().Next(800000);
+        q.execSql("insert into tt_analyse_m_type(analyse_m_type_id, analyse_m_type_name, use_state_id, place) values (" + id + ", '血脂分析', 1, 1)");
+        q.execSql("insert into tt_analyse_m(ill_analyse_m_id, analyse_m_type_id, content, use_state_id, place) values (" + id + ", " + id + ", '第二段', 1, 2)");
+        q.execSql("insert into tt_analyse_m(ill_analyse_m_id, analyse_m_type_id, content, use_state_id, place) values (" + (id + 1) + ", " + id + ", '第一段', 1, 1)");
+        q.execSql("insert into tt_analyse_m(ill_analyse_m_id, analyse_m_type_id, content, use_state_id, place) values (" + (id + 2) + ", " + id + ", '停用段', 2, 0)");
+        q.execSql("insert into tt_ill_sum_m_type(ill_sum_m_type_id, ill_sum_m_type_name, use_state_id, place) values (" + id + ", '总结" + id + "', 1, 1)");
+        q.execSql("insert into tt_ill_sum_m(ill_sum_m_id, ill_sum_m_type_id, content, use_state_id, place) values (" + id + ", " + id + ", '注意饮食', 1, 1)");
+        q.execSql("insert into tt_ill_reason_m(ill_reason_m_id, ill_name, reason, use_state_id, place) values (" + id + ", '脂肪肝" + id + "', '高脂饮食', 1, 1)");
+
+        var bf = new GroupReportModleBF();
+        Assert.Single(bf.getAnalyseMTypeIDAndName().Select("模板类型id = " + id));
+        DataTable m = bf.getAnalyseM(id);
+        Assert.Equal(2, m.Rows.Count);
+        Assert.Equal("第一段", m.Rows[0]["模板内容"]);
+        Assert.Equal("总结" + id, bf.getIllSumM().Select("ILL_SUM_M_ID = " + id)[0]["模板类型"]);
+        Assert.Single(bf.getIllSumMTypeIDAndName().Select("模板类型id = " + id));
+        Assert.Equal("高脂饮食", bf.getIllReasonM().Select("ILL_REASON_M_ID = " + id)[0]["模板内容"]);
+    }
+}
