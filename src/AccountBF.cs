@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using Websharp.Data;
-using CommonHelper;
 
 namespace CheckUpBF
 {

@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using Websharp.Data;
 using System.Data.OracleClient;
-using BLL;
 using CheckUpBE;
 
 

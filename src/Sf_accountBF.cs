@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Data;
 using Websharp.Data;
-using CheckUpDAL;
 using CheckUpBE;
 
 namespace CheckUpBF{

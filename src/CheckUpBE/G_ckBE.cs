@@ -1,0 +1,25 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class G_ckBE
+    {
+        public string Bz { get; set; }
+        public int Cklx { get; set; }
+        public DateTime Ckrq { get; set; }
+        public int Create_id { get; set; }
+        public DateTime Create_time { get; set; }
+        public int G_ck_id { get; set; }
+        public int Is_default_show { get; set; }
+        public int Is_show { get; set; }
+        public string Jbr { get; set; }
+        public decimal Je { get; set; }
+        public string Key { get; set; }
+        public string LYBM { get; set; }
+        public string Lqr { get; set; }
+        public int Modify_id { get; set; }
+        public DateTime Modify_time { get; set; }
+        public int Place { get; set; }
+        public string Ysdh { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using log4net;
+
+namespace LogHelper
+{
+    /// <summary>
+    /// 日志，交给log4net
+    /// </summary>
+    public static class LogerHelper
+    {
+        private static readonly ILog log = LogManager.GetLogger("CheckUpBF");
+
+        public static void InfoLog(string msg)
+        {
+            log.Info(msg);
+        }
+    }
+}
