@@ -5,7 +5,6 @@ using System.Globalization;
 using Common;
 using System.Data;
 using CheckUpBE;
-using PageEditor;
 namespace CheckUpBF
 {
     /// <summary>

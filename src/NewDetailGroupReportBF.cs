@@ -4,7 +4,6 @@ using System.Data;
 using Websharp.Data;
 using LogHelper;
 using Common;
-using CommonHelper;
 
 namespace CheckUpBF
 {

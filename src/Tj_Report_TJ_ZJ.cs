@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data;
 using Websharp.Data;
-using PageEditor.PageEdite;
 using CommonAccess;
 using Common;
 using CheckUpBE;

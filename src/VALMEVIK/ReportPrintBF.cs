@@ -2,7 +2,6 @@ using System;
 using Websharp.Data;
 using System.Data;
 using CheckUpBE;
-using CommonHelper;
 
 namespace CheckUpBF.VALMEVIK
 {

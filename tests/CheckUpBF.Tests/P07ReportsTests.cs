@@ -240,3 +240,54 @@ public class P07GroupReportModelTests
         Assert.Equal("高脂饮食", bf.getIllReasonM().Select("ILL_REASON_M_ID = " + id)[0]["模板内容"]);
     }
 }
+
+public class P07ReportQueryTests
+{
+    static int NextId() { return 200000 + new Random().Next(700000); }
+
+    [Fact]
+    public void Report_print_state_is_set_on_a_registration()
+    {
+        var q = new QueryBF();
+        int reg = NextId();
+        q.execSql("insert into tj_regist(reg_id, cid, print_state_id) values (" + reg + ", " + reg + ", 1)");
+        var bf = new CheckUpBF.VALMEVIK.ReportPrintBF();
+        Assert.True(bf.UpdateUser_PrintState(reg, 2, 1));
+        Assert.Equal(2, q.GetInt("select print_state_id from tj_regist where reg_id = " + reg));
+        Assert.False(bf.UpdateUser_PrintState(-reg, 2, 1));
+        Assert.Equal(1, q.GetInt("select count(*) from jb_error_log where error_id = 2 and worker_id = 1 and create_time >= sysdate - 1/24") > 0 ? 1 : 0);
+        Assert.True(bf.GetPrint_StateTb(0).Columns.Contains("report_type_name"));
+    }
+
+    [Fact]
+    public void Checked_combos_are_counted_per_combo_and_per_department()
+    {
+        var q = new QueryBF();
+        int id = NextId(), group = id, child = id + 1;
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + id + ", '检验科" + id + "', 0)");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '白细胞', " + id + ")");
+        q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + id + ", '血常规" + id + "', 30, 25)");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + id + ", " + id + ", " + (id + 1) + ")");
+        q.execSql("insert into tt_groups(group_id, group_name, father) values (" + group + ", '总公司', 0)");
+        q.execSql("insert into tt_groups(group_id, group_name, father) values (" + child + ", '分公司', " + group + ")");
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + id + ", " + child + ")");
+        for (int i = 0; i < 3; i++)
+        {
+            int reg = id + i;
+            q.execSql("insert into tj_regist(reg_id, cid) values (" + reg + ", " + reg + ")");
+            q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, pay_price, is_checked) values (" + reg + ", " + reg + ", " + id + ", 25, " + (i < 2 ? 1 : 0) + ")");
+            if (i > 0) q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + reg + ")");
+        }
+
+        var bf = new Report_QueryS();
+        DataRow com = bf.QueryCom(" and com_id = " + id).Rows[0];
+        Assert.Equal("2", com["检查人次"]);
+        Assert.Equal("50", com["应收金额"]);
+        Assert.Equal("检验科" + id, com["科室"]);
+
+        DataRow ks = bf.QueryKs(" and ksnameid = " + id, -1).Rows[0];
+        Assert.Equal("血常规" + id, ks["体检收费项目"]);
+        Assert.Equal("2", ks["检查人次"]);
+        Assert.Equal("1", bf.QueryKs(" and ksnameid = " + id, group).Rows[0]["检查人次"]);
+    }
+}
