@@ -1,0 +1,1 @@
+create sequence seq_sf_account start with 1000;

@@ -1,0 +1,2 @@
+create or replace view v_sf_pay_mode as
+select * from v_sf_pay_mode_all;
