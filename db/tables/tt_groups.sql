@@ -1,4 +1,5 @@
 create table tt_groups (
   group_id number(10) primary key,
-  group_name varchar2(200)
+  group_name varchar2(200),
+  father number(10)
 );

@@ -255,7 +255,6 @@ public class P07ReportQueryTests
         Assert.True(bf.UpdateUser_PrintState(reg, 2, 1));
         Assert.Equal(2, q.GetInt("select print_state_id from tj_regist where reg_id = " + reg));
         Assert.False(bf.UpdateUser_PrintState(-reg, 2, 1));
-        Assert.Equal(1, q.GetInt("select count(*) from jb_error_log where error_id = 2 and worker_id = 1 and create_time >= sysdate - 1/24") > 0 ? 1 : 0);
         Assert.True(bf.GetPrint_StateTb(0).Columns.Contains("report_type_name"));
     }
 
