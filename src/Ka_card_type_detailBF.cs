@@ -3,7 +3,6 @@ using CheckUpBE;
 using Websharp.Data;
 using System.Data;
 using Common;
-using log4net;
 
 namespace CheckUpBF
 {

@@ -1,5 +1,4 @@
 using CheckUpBE;
-using CheckUpInterFace;
 using System.Data;
 using System.Linq;
 using Websharp.Data;

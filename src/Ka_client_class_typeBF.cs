@@ -3,7 +3,6 @@ using System.Linq;
 using System.Data;
 using CheckUpBE;
 using Websharp.Data;
-using CommonHelper;
 
 namespace CheckUpBF
 {

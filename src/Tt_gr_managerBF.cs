@@ -5,7 +5,6 @@ using System.Linq;
 using System.Data;
 using Websharp.Data;
 using Common;
-using CheckUpInterFace.Business;
 
 namespace CheckUpBF
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using CheckUpBE;
 using Websharp.Data;
 using System.Data;
-using CheckUpInterFace;
 
 namespace CheckUpBF
 {

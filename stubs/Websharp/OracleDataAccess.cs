@@ -79,7 +79,7 @@ namespace Websharp.Data
                         {
                             var mp = new MySqlParameter { ParameterName = p.Name, Direction = p.Direction, Value = p.Value ?? System.DBNull.Value };
                             // An output comes back as the database sets it, whatever type the caller declared.
-                            if (p.Direction == ParameterDirection.Input) mp.DbType = p.DbType;
+                            if (p.Direction == ParameterDirection.Input && p.DbType != DbType.Object) mp.DbType = p.DbType;
                             cmd.Parameters.Add(mp);
                         }
                     }
@@ -103,6 +103,8 @@ namespace Websharp.Data
         // reserves, is quoted. Quoted text is left alone.
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
         {
+            // Oracle's "delete t where ..." is MariaDB's "delete from t where ...".
+            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete)\s+(?!from\b)", "$1 from ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             var sb = new StringBuilder(sql.Length);
             char quote = '\0';
             for (int i = 0; i < sql.Length; i++)

@@ -1,0 +1,17 @@
+-- Deletes a row of kh_client_certificate, E0002 when it is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE del_kh_client_certificate(
+  p_client_certificate_id IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+  n NUMBER(10);
+BEGIN
+  DELETE FROM kh_client_certificate WHERE client_certificate_id = p_client_certificate_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

@@ -1,0 +1,17 @@
+-- Deletes a row of tt_analyse_m, E0002 when it is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE del_tt_analyse_m(
+  p_ill_analyse_m_id IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+  n NUMBER(10);
+BEGIN
+  DELETE FROM tt_analyse_m WHERE ill_analyse_m_id = p_ill_analyse_m_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

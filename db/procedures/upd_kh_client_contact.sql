@@ -1,0 +1,26 @@
+-- Changes a row of kh_client_contact, E0002 when it is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE upd_kh_client_contact(
+  p_client_contact_id IN NUMBER,
+  p_contact_type_id IN NUMBER,
+  p_cid IN NUMBER,
+  p_modify_by IN NUMBER,
+  p_content IN VARCHAR2,
+  p_place IN NUMBER,
+  p_memo IN VARCHAR2,
+  p_use_state_id IN NUMBER,
+  p_IS_DEFALT_SHOW IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+  n NUMBER(10);
+BEGIN
+  UPDATE kh_client_contact SET contact_type_id = p_contact_type_id, cid = p_cid, modify_by = p_modify_by, content = p_content, place = p_place, memo = p_memo, use_state_id = p_use_state_id, is_defalt_show = p_IS_DEFALT_SHOW, modify_time = sysdate
+   WHERE client_contact_id = p_client_contact_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

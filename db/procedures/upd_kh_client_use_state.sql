@@ -1,0 +1,31 @@
+-- Changes a row of kh_client_use_state; E0001 when the name is taken, E0002 when it is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE upd_kh_client_use_state(
+  p_client_use_state_id IN NUMBER,
+  p_modify_by IN NUMBER,
+  p_client_use_state_name IN VARCHAR2,
+  p_memo IN VARCHAR2,
+  p_place IN NUMBER,
+  p_key IN VARCHAR2,
+  p_is_defalt_show IN NUMBER,
+  p_is_show IN NUMBER,
+  p_can_del IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+  n NUMBER(10);
+BEGIN
+  SELECT count(*) INTO n FROM kh_client_use_state WHERE client_use_state_name = p_client_use_state_name AND client_use_state_id <> p_client_use_state_id;
+  IF n > 0 THEN
+    p_flag := 'E0001';
+    RETURN;
+  END IF;
+  UPDATE kh_client_use_state SET modify_by = p_modify_by, client_use_state_name = p_client_use_state_name, memo = p_memo, place = p_place, "key" = p_key, is_defalt_show = p_is_defalt_show, is_show = p_is_show, can_del = p_can_del, modify_time = sysdate, pym = f_pym(p_client_use_state_name)
+   WHERE client_use_state_id = p_client_use_state_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

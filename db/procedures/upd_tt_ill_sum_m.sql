@@ -1,0 +1,24 @@
+-- Changes a row of tt_ill_sum_m, E0002 when it is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE upd_tt_ill_sum_m(
+  p_ill_sum_m_id IN NUMBER,
+  p_modify_by IN NUMBER,
+  p_use_state_id IN NUMBER,
+  p_ill_sum_m_type_id IN NUMBER,
+  p_content IN VARCHAR2,
+  p_place IN NUMBER,
+  p_memo IN VARCHAR2,
+  p_flag OUT VARCHAR2)
+AS
+  n NUMBER(10);
+BEGIN
+  UPDATE tt_ill_sum_m SET modify_by = p_modify_by, use_state_id = p_use_state_id, ill_sum_m_type_id = p_ill_sum_m_type_id, content = p_content, place = p_place, memo = p_memo, modify_time = sysdate
+   WHERE ill_sum_m_id = p_ill_sum_m_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

@@ -1,0 +1,32 @@
+-- Changes a row of tt_ill_sum_m_type; E0001 when the name is taken, E0002 when it is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE upd_tt_ill_sum_m_type(
+  p_ill_sum_m_type_id IN NUMBER,
+  p_modify_by IN NUMBER,
+  p_use_state_id IN NUMBER,
+  p_ill_sum_m_type_name IN VARCHAR2,
+  p_place IN NUMBER,
+  p_memo IN VARCHAR2,
+  p_key IN VARCHAR2,
+  p_pym IN VARCHAR2,
+  p_is_show IN NUMBER,
+  p_is_defalt_show IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+  n NUMBER(10);
+BEGIN
+  SELECT count(*) INTO n FROM tt_ill_sum_m_type WHERE ill_sum_m_type_name = p_ill_sum_m_type_name AND ill_sum_m_type_id <> p_ill_sum_m_type_id;
+  IF n > 0 THEN
+    p_flag := 'E0001';
+    RETURN;
+  END IF;
+  UPDATE tt_ill_sum_m_type SET modify_by = p_modify_by, use_state_id = p_use_state_id, ill_sum_m_type_name = p_ill_sum_m_type_name, place = p_place, memo = p_memo, "key" = p_key, pym = p_pym, is_show = p_is_show, is_defalt_show = p_is_defalt_show, modify_time = sysdate
+   WHERE ill_sum_m_type_id = p_ill_sum_m_type_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

@@ -1,0 +1,1 @@
+create sequence seq_kh_city start with 1000;

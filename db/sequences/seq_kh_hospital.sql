@@ -1,0 +1,1 @@
+create sequence seq_kh_hospital start with 1000;

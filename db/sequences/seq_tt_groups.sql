@@ -1,0 +1,1 @@
+create sequence seq_tt_groups start with 1000;

@@ -1,0 +1,16 @@
+create table jj_consumer_type (
+  consumer_type_id number(10) primary key,
+  create_by number(10),
+  modify_by number(10),
+  use_state_id number(10),
+  consumer_type_name varchar2(200),
+  memo varchar2(200),
+  "key" varchar2(200),
+  is_show number(10) default 1,
+  is_defalt_show number(10) default 0,
+  place number(10),
+  pym varchar2(200),
+  can_del number(10) default 1,
+  modify_time date,
+  create_time date default sysdate
+);

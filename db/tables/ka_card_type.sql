@@ -1,0 +1,17 @@
+create table ka_card_type (
+  card_type_id number(10) primary key,
+  create_by number(10),
+  use_state_id number(10),
+  card_type_name varchar2(200),
+  persons number(10),
+  memo varchar2(200),
+  "key" varchar2(200),
+  can_del number(10) default 1,
+  is_show number(10) default 1,
+  is_defalt_show number(10) default 0,
+  modify_by number(10),
+  place number(10),
+  pym varchar2(200),
+  create_time date default sysdate,
+  modify_time date
+);

@@ -1,0 +1,15 @@
+create table kh_client_use_state (
+  client_use_state_id number(10) primary key,
+  create_by number(10),
+  client_use_state_name varchar2(200),
+  memo varchar2(200),
+  "key" varchar2(200),
+  is_defalt_show number(10) default 0,
+  is_show number(10) default 1,
+  can_del number(10) default 1,
+  modify_by number(10),
+  place number(10),
+  pym varchar2(200),
+  create_time date default sysdate,
+  modify_time date
+);

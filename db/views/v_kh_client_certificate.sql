@@ -1,0 +1,7 @@
+create or replace view v_kh_client_certificate as
+select t.*, u.use_state_name, c.real_name create_by_name, m.real_name modify_by_name, ty.client_certificate_type_name
+from kh_client_certificate t
+left join qt_use_state u on u.use_state_id = t.use_state_id
+left join jb_worker_lst c on c.worker_id = t.create_by
+left join jb_worker_lst m on m.worker_id = t.modify_by
+left join kh_client_certificate_type ty on ty.client_certificate_type_id = t.client_certificate_type_id;

@@ -1,0 +1,19 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class Tt_ill_sum_m_typeBE
+    {
+        public int Create_by { get; set; }
+        public int Ill_sum_m_type_id { get; set; }
+        public string Ill_sum_m_type_name { get; set; }
+        public int Is_defalt_show { get; set; }
+        public int Is_show { get; set; }
+        public string Key { get; set; }
+        public string Memo { get; set; }
+        public int Modify_by { get; set; }
+        public int Place { get; set; }
+        public string Pym { get; set; }
+        public int Use_state_id { get; set; }
+    }
+}
