@@ -3,7 +3,6 @@ using System.Data;
 
 using CheckUpBE;
 using Websharp.Data;
-using CheckUpInterFace.Business;
 using Common;
 
 namespace CheckUpBF

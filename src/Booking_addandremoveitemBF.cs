@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using CheckUpBE;
-using CheckUpInterFace;
 using Websharp.Data;
 using Common;
 

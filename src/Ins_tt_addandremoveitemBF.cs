@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.OracleClient;
 using CheckUpBE;
-using CheckUpIF;
 using Websharp.Data;
 namespace CheckUpBF
 {

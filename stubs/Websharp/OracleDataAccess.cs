@@ -78,8 +78,9 @@ namespace Websharp.Data
                         foreach (QueryParameter p in parms)
                         {
                             var mp = new MySqlParameter { ParameterName = p.Name, Direction = p.Direction, Value = p.Value ?? System.DBNull.Value };
-                            // An output comes back as the database sets it, whatever type the caller declared.
-                            if (p.Direction == ParameterDirection.Input) mp.DbType = p.DbType;
+                            // An output comes back as the database sets it, whatever type the caller declared;
+                            // DbType.Object (no type given) is left for the provider to infer.
+                            if (p.Direction == ParameterDirection.Input && p.DbType != DbType.Object) mp.DbType = p.DbType;
                             cmd.Parameters.Add(mp);
                         }
                     }

@@ -40,6 +40,12 @@ namespace Websharp.Data
             return p;
         }
 
+        // No DbType given: the provider infers it from the value.
+        public QueryParameter Add(string name, object value)
+        {
+            return Add(name, value, DbType.Object);
+        }
+
         public IEnumerator<QueryParameter> GetEnumerator() { return items.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
     }

@@ -1,0 +1,1 @@
+create sequence seq_tj_check_in start with 1000;

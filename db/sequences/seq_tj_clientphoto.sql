@@ -1,0 +1,1 @@
+create sequence seq_tj_clientphoto start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_tj_process_record start with 1000;

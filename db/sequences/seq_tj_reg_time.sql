@@ -1,0 +1,1 @@
+create sequence seq_tj_reg_time start with 1000;
