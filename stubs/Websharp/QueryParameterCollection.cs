@@ -40,7 +40,7 @@ namespace Websharp.Data
             return p;
         }
 
-        // No DbType given: the provider infers it from the value.
+        // No type given: the value's own type is sent.
         public QueryParameter Add(string name, object value)
         {
             return Add(name, value, DbType.Object);
