@@ -290,3 +290,65 @@ public class P07ReportQueryTests
         Assert.Equal("1", bf.QueryKs(" and ksnameid = " + id, group).Rows[0]["检查人次"]);
     }
 }
+
+public class P07ReportStorageTests
+{
+    [Fact]
+    public void A_report_is_requested_stored_handed_out_and_taken_back()
+    {
+        var q = new QueryBF();
+        int reg = 300000 + new Random().Next(600000);
+        string barcode = "BG" + reg;
+        q.execSql("insert into tj_regist(reg_id, cid, barcode) values (" + reg + ", " + reg + ", '" + barcode + "')");
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + reg + ", '报告单位')");
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + reg + ", " + reg + ")");
+        q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + reg + ", " + reg + ")");
+        var bf = new TJ_REPORT_STORAGEBF();
+        Assert.Equal(reg, bf.GetRegidByBarcode(" " + barcode + " "));
+        Assert.Equal(-1, bf.GetRegidByBarcode("O'" + barcode));
+        Assert.True(bf.GetGroupIdByRegid(reg, "1," + reg + ",2"));
+        Assert.False(bf.GetGroupIdByRegid(reg, "1,2"));
+
+        string err = "";
+        var s = new TJ_REPORT_STORAGEBE { REG_ID = reg, REQ_OPER = "admin", REQ_NAME = "系统管理员", REG_TIME = DateTime.Now };
+        bf.Insert_Req(s, ref err, 1);
+        Assert.Equal("", err);
+        bf.Insert_Req(s, ref err, 1);
+        Assert.Equal("该报告已申请入库", err);
+        DataRow row = bf.QueryReqBySql(" and reg_id = " + reg).Rows[0];
+        Assert.Equal(barcode, row["barcode"]);
+        s.STORAGE_ID = Convert.ToInt32(row["storage_id"]);
+
+        err = "";
+        s.OUT_OPER = "admin"; s.OUT_TIME = DateTime.Now; s.GET_NAME = "张三";
+        bf.Update_Out_Rec(s, ref err, 1);
+        Assert.Equal("报告不在库中", err);
+
+        err = "";
+        s.IN_BATCH = "B1"; s.IN_TIME = DateTime.Now; s.REC_OPER = "admin";
+        bf.Update_In_Rec(s, ref err, 1);
+        Assert.Equal("B1", bf.QueryRecInBySql(" and reg_id = " + reg).Rows[0]["in_batch"]);
+        bf.Update_Out_Rec(s, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal("张三", bf.GetDateByID(s.STORAGE_ID).Rows[0]["get_name"]);
+        Assert.Equal(2m, bf.QueryRecOutBySql(" and reg_id = " + reg).Rows[0]["report_state"]);
+
+        var worker = new Jb_worker_lstBE { Worker_id = reg, Worker_name = "op" + reg, Real_name = "李四" };
+        bf.Update_Out_In(s, ref err, worker);
+        Assert.Equal("", err);
+        DataRow back = bf.GetDateByID(s.STORAGE_ID).Rows[0];
+        Assert.Equal("李四", back["out_name"]);
+        Assert.Equal(DBNull.Value, back["get_name"]);
+        Assert.Equal(1, q.GetInt("select count(*) from jb_log where worker_id = " + reg));
+
+        Assert.True(bf.CancelReportIn(reg));
+        Assert.Equal(0, q.GetInt("select report_state from tj_report_storage where reg_id = " + reg));
+        Assert.Equal(1, q.GetInt("select count(*) from wx_synchronous_data where data_type_id = '104' and data_primary_key = '" + reg + "'"));
+
+        bf.Delete_Req(s, ref err, reg);
+        Assert.Equal("", err);
+        Assert.Equal(0, bf.GetDateByID(s.STORAGE_ID).Rows.Count);
+        bf.Delete_Req(s, ref err, reg);
+        Assert.Equal("记录不存在", err);
+    }
+}

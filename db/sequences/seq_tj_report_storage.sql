@@ -1,0 +1,1 @@
+create sequence seq_tj_report_storage start with 1000;

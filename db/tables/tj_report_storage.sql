@@ -1,0 +1,20 @@
+create table tj_report_storage (
+  storage_id number(10) primary key,
+  reg_id number(10),
+  report_state number(10) default 0,
+  req_oper varchar2(50),
+  req_name varchar2(50),
+  reg_time date,
+  req_time date default sysdate,
+  in_batch varchar2(50),
+  in_time date,
+  in_memo varchar2(200),
+  rec_oper varchar2(50),
+  rec_name varchar2(50),
+  out_oper varchar2(50),
+  out_name varchar2(50),
+  out_time date,
+  get_name varchar2(50),
+  get_phone varchar2(50),
+  get_code varchar2(50)
+);
