@@ -136,4 +136,141 @@ public class P03ClientsGroupsTests
         bf.Delete(h, ref err, 1);
         Assert.Equal("记录不存在", err);
     }
+
+    [Fact]
+    public void Cards_and_client_classes_are_kept_with_their_discounts()
+    {
+        string err = "";
+        var card = new Ka_card_typeBF();
+        var k = new Ka_card_typeBE { Card_type_name = Unique("金卡"), Persons = 2, Use_state_id = 1, Create_by = 1, Can_del = 1 };
+        card.Insert(k, ref err, 1);
+        k.Card_type_id = Id(card.GetAll(), "card_type_id", "card_type_name = '" + k.Card_type_name + "'");
+        k.Persons = 3; k.Modify_by = 1;
+        card.UpDate(k, ref err, 1);
+        Assert.Equal(3m, card.GetDateByID(k.Card_type_id).Rows[0]["persons"]);
+        Assert.Equal("", err);
+
+        var type = new Ka_client_class_typeBE { Client_class_name = Unique("VIP"), Use_state_id = 1, Create_by = 1, Can_del = 1 };
+        new Ka_client_class_typeBF().Insert(type, ref err, 1);
+        type.Client_class_type_id = Id(new Ka_client_class_typeBF().GetAll(), "client_class_type_id", "client_class_type_name = '" + type.Client_class_name + "'");
+        type.Client_class_name += "改";
+        new Ka_client_class_typeBF().UpDate(type, ref err, 1);
+        Assert.Equal(type.Client_class_name, new Ka_client_class_typeBF().GetDateByID(type.Client_class_type_id).Rows[0]["client_class_type_name"]);
+
+        var cls = new Ka_client_classBE { Class_name = Unique("钻石"), Client_class_type_id = type.Client_class_type_id, Use_state_id = 1, Create_by = 1, Can_del = 1 };
+        var cbf = new Ka_client_classBF();
+        cbf.Insert(cls, ref err, 1);
+        cls.Client_class_id = int.Parse(cbf.GetIDByName(cls.Class_name));
+        Assert.True(cbf.UpDatePlace(cls.Client_class_id, 6, 1));
+        DataRow row = cbf.GetDateByID(cls.Client_class_id).Rows[0];
+        Assert.Equal(type.Client_class_name, row["等级类型名称"]);
+        Assert.Equal(6m, row["排序位置"]);
+        Assert.Single(new Ka_client_classQBF().GetAllIdAndName().Select("class_name = '" + cls.Class_name + "'"));
+
+        var dt = new Ka_client_discount_typeBE { Client_discount_type_name = Unique("九折"), Discount = 0.9m, Use_state_id = 1, Create_by = 1 };
+        new Ka_client_discount_typeBF().Insert(dt, ref err, 1);
+        dt.Client_discount_type_id = Id(new Ka_client_discount_typeBF().GetAll(), "client_discount_type_id", "client_discount_type_name = '" + dt.Client_discount_type_name + "'");
+        var disc = new Ka_client_class_discBF();
+        disc.Insert(new Ka_client_class_discBE { Client_class_id = cls.Client_class_id, Client_discount_type_id = dt.Client_discount_type_id, Is_has_time = 1, Start_time = "2026-01-01", End_time = "2026-12-31", Score_coefficient = 1.5m, Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow d = disc.GetAllForShow().Select("class_name = '" + cls.Class_name + "'")[0];
+        Assert.Equal("是", d["is_has_time_show"]);
+        Assert.Equal(dt.Client_discount_type_name, d["client_discount_type_name"]);
+
+        cbf.Delete(cls, ref err, 1);
+        cbf.Delete(cls, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Consumer_types_and_plus_minus_kinds_are_maintained()
+    {
+        string err = "";
+        var bf = new Jj_consumer_typeBF();
+        var c = new Jj_consumer_typeBE { Consumer_type_name = Unique("现金"), Use_state_id = 1, Create_by = 1, Is_show = 1 };
+        bf.Insert(c, ref err, 1);
+        c.Consumer_type_id = Id(bf.GetAll(), "consumer_type_id", "consumer_type_name = '" + c.Consumer_type_name + "'");
+        c.Memo = "m"; c.Modify_by = 1;
+        bf.UpDate(c, ref err, 1);
+        Assert.Equal("m", bf.GetDateByID(c.Consumer_type_id).Rows[0]["memo"]);
+        bf.Insert(c, ref err, 1);
+        Assert.Equal("名称已存在", err);
+
+        err = "";
+        int id = 9000 + new Random().Next(900);
+        q.execSql("insert into jj_plus_minus_kind(plus_minus_kind_id, plus_minus_kind_name, use_state_id) values (" + id + ", '加项', 1)");
+        var kind = new Jj_plus_minus_kindBF();
+        kind.UpDate(new Jj_plus_minus_kindBE { Plus_minus_kind_id = id, Use_state_id = 2, Memo = "停", Modify_by = 1 }, ref err, 1);
+        DataRow row = kind.GetDateByID(id).Rows[0];
+        Assert.Equal("停用", row["use_state_name"]);
+        Assert.Equal("加项", row["plus_minus_kind_name"]);
+        Assert.True(kind.UpDatePlace(id, 2, 1));
+        Assert.False(new Jj_plus_minus_item_typeBF().UpDatePlace(-1, 2, 1));
+        kind.UpDate(new Jj_plus_minus_kindBE { Plus_minus_kind_id = -1 }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Group_dictionaries_report_models_analyses_and_illness_texts_are_maintained()
+    {
+        string err = "";
+        var ct = new Tt_contact_typeBE { Contact_type_name = Unique("电话"), Use_state_id = 1, Create_by = 1, Can_del = 0 };
+        new Tt_contact_typeBF().Insert(ct, ref err, 1);
+        ct.Contact_type_id = Id(new Tt_contact_typeBF().GetAll(), "contact_type_id", "contact_type_name = '" + ct.Contact_type_name + "'");
+        new Tt_contact_typeBF().Delete(ct, ref err, 1);
+        Assert.Equal("该记录不允许删除", err);
+
+        err = "";
+        var gd = new Tt_gr_discount_typeBE { Gr_discount_type_name = Unique("团折"), Discont = 8, Place = 3, Use_state_id = 1, Create_by = 1 };
+        new Tt_gr_discount_typeBF().Insert(gd, ref err, 1);
+        Assert.Equal(3m, new Tt_gr_discount_typeBF().GetAll().Select("gr_discount_type_name = '" + gd.Gr_discount_type_name + "'")[0]["place"]);
+        var gc = new Tt_gr_class_typeBE { Gr_class_type_name = Unique("大客户"), Use_state_id = 1, Create_by = 1 };
+        new Tt_gr_class_typeBF().Insert(gc, ref err, 1);
+        Assert.Single(new Tt_gr_class_typeBF().GetAll().Select("gr_class_type_name = '" + gc.Gr_class_type_name + "'"));
+
+        var mdl = new Tt_gr_report_mdlBE { Cover_title = Unique("团体报告"), Cover_content = "封面", Is_show_time = 1, Use_state_id = 1, Create_by = 1 };
+        new Tt_gr_report_mdlBF().Insert(mdl, ref err, 1);
+        mdl.Gr_report_mdl_id = q.GetInt("select gr_report_mdl_id from tt_gr_report_mdl where cover_title = '" + mdl.Cover_title + "'");
+        var dtl = new Tt_gr_report_mdl_dtlBF();
+        dtl.Insert(new Tt_gr_report_mdl_dtlBE { Gr_report_mdl_id = mdl.Gr_report_mdl_id, Content_explain = "总述", Content = "正文", Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal("正文", dtl.GetDateByGrReportMdlID(mdl.Gr_report_mdl_id).Rows[0]["content"]);
+        Assert.Equal("在用", new Tt_gr_report_mdlBF().GetDateByID(mdl.Gr_report_mdl_id).Rows[0]["use_state_name"]);
+
+        var at = new Tt_analyse_m_typeBE { Analyse_m_type_name = Unique("血脂"), Use_state_id = 1, Create_by = 1 };
+        new Tt_analyse_m_typeBF().Insert(at, ref err, 1);
+        at.Analyse_m_type_id = q.GetInt("select analyse_m_type_id from tt_analyse_m_type where analyse_m_type_name = '" + at.Analyse_m_type_name + "'");
+        new Tt_analyse_mBF().Insert(new Tt_analyse_mBE { Analyse_m_type_id = at.Analyse_m_type_id, Content = "血脂偏高", Create_by = 1 }, ref err, 1);
+        Assert.Equal("血脂偏高", new Tt_analyse_mBF().GetDateByTypeID(at.Analyse_m_type_id).Rows[0]["content"]);
+
+        new Tt_ill_reason_mBF().Insert(new Tt_ill_reason_mBE { Ill_name = Unique("脂肪肝"), Reason = "饮食", Create_by = 1 }, ref err, 1);
+        var st = new Tt_ill_sum_m_typeBE { Ill_sum_m_type_name = Unique("总结"), Create_by = 1 };
+        new Tt_ill_sum_m_typeBF().Insert(st, ref err, 1);
+        st.Ill_sum_m_type_id = q.GetInt("select ill_sum_m_type_id from tt_ill_sum_m_type where ill_sum_m_type_name = '" + st.Ill_sum_m_type_name + "'");
+        new Tt_ill_sum_mBF().Insert(new Tt_ill_sum_mBE { Ill_sum_m_type_id = st.Ill_sum_m_type_id, Content = "总体良好", Create_by = 1 }, ref err, 1);
+        Assert.Equal("总体良好", new Tt_ill_sum_mBF().GetDateByTypeID(st.Ill_sum_m_type_id).Rows[0]["content"]);
+        Assert.Equal("", err);
+        new Tt_ill_sum_mBF().Delete(new Tt_ill_sum_mBE { Ill_sum_m_id = -1 }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Group_managers_are_listed_with_their_client_details()
+    {
+        string err = "", ccode;
+        int cid = NewClient("王经理", out ccode);
+        int group = 8000 + new Random().Next(999);
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + group + ", '" + Unique("某公司") + "')");
+        var bf = new Tt_gr_managerBF();
+        bf.Insert(new Tt_gr_managerBE { Cid = cid, Group_id = group, Use_state_id = 1, Memo = "主管" }, ref err, 1);
+        DataRow row = bf.Get_TT_Group_Mamager_ClientByGroup(group).Rows[0];
+        Assert.Equal("王经理", row["name"]);
+        Assert.Equal("在用", row["use_state_name"]);
+        var m = new Tt_gr_managerBE { Gr_manager_id = Convert.ToInt32(row["gr_manager_id"]), Cid = cid, Group_id = group, Use_state_id = 2, Modify_by = 1 };
+        bf.UpDate(m, ref err, 1);
+        Assert.Equal(2m, bf.GetDateByID(m.Gr_manager_id).Rows[0]["use_state_id"]);
+        bf.Delete(m, ref err, 1);
+        Assert.Equal("", err);
+        bf.Delete(m, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
 }
