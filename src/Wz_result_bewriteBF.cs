@@ -3,7 +3,6 @@ using System.Linq;
 using System.Data;
 using Websharp.Data;
 using CheckUpBE;
-using PageEditor.InterFace;
 
 namespace CheckUpBF
 {

@@ -5,12 +5,8 @@ using System.Linq;
 using CheckUpBE;
 using Websharp.Data;
 using System.Data;
-using Checkup.Common;
 using Common;
-using MasterDataBE;
-using CheckUpInterFace;
 using CommonAccess;
-using CheckUpBEAccess;
 using Newtonsoft.Json.Linq;
 
 namespace CheckUpBF

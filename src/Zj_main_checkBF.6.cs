@@ -5,7 +5,6 @@ using System.Data;
 using CheckUpBE;
 using CheckUpBF;
 
-using PageEditor;
 
 using System.Windows.Forms;
 
@@ -16,7 +15,6 @@ using System.Windows.Forms;
 
 using log4net.Config;
 using LogHelper;
-using CommonHelper;
 
 namespace CheckUpBF
 {

@@ -1,4 +1,3 @@
-using CheckUpDAL;
 using System;
 using System.Linq;
 using System.Data;

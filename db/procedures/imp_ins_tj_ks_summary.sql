@@ -1,0 +1,15 @@
+-- Adds a department summary of an imported check-up.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE imp_ins_tj_ks_summary(
+  p_item_id IN NUMBER,
+  p_reg_id IN NUMBER,
+  p_create_by IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+BEGIN
+  INSERT INTO tj_ks_summary(ks_summary_id, item_id, reg_id, create_by, create_time)
+  VALUES (seq_tj_ks_summary.nextval, p_item_id, p_reg_id, p_create_by, sysdate);
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

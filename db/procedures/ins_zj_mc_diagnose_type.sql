@@ -1,0 +1,26 @@
+-- Adds a row to zj_mc_diagnose_type; E0001 when the name is taken.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE ins_zj_mc_diagnose_type(
+  p_create_by IN NUMBER,
+  p_use_state_id IN NUMBER,
+  p_mc_diagnose_type_name IN VARCHAR2,
+  p_memo IN VARCHAR2,
+  p_key IN VARCHAR2,
+  p_can_del IN NUMBER,
+  p_is_show IN NUMBER,
+  p_is_defalt_show IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+  n NUMBER(10);
+BEGIN
+  SELECT count(*) INTO n FROM zj_mc_diagnose_type WHERE mc_diagnose_type_name = p_mc_diagnose_type_name;
+  IF n > 0 THEN
+    p_flag := 'E0001';
+    RETURN;
+  END IF;
+  INSERT INTO zj_mc_diagnose_type(mc_diagnose_type_id, create_by, use_state_id, mc_diagnose_type_name, memo, "key", can_del, is_show, is_defalt_show, create_time, place)
+  VALUES (seq_zj_mc_diagnose_type.nextval, p_create_by, p_use_state_id, p_mc_diagnose_type_name, p_memo, p_key, p_can_del, p_is_show, p_is_defalt_show, sysdate, seq_zj_mc_diagnose_type.currval);
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

@@ -1,0 +1,24 @@
+-- Changes a row of zj_mc_state; E0002 when it is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE upd_zj_mc_state(
+  p_mc_state_id IN NUMBER,
+  p_modify_by IN NUMBER,
+  p_use_state_id IN NUMBER,
+  p_memo IN VARCHAR2,
+  p_place IN NUMBER,
+  p_key IN VARCHAR2,
+  p_is_show IN NUMBER,
+  p_is_defalt_show IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+BEGIN
+  UPDATE zj_mc_state SET modify_by = p_modify_by, use_state_id = p_use_state_id, memo = p_memo, place = p_place, "key" = p_key, is_show = p_is_show, is_defalt_show = p_is_defalt_show, modify_time = sysdate
+   WHERE mc_state_id = p_mc_state_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

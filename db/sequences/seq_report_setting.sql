@@ -1,0 +1,1 @@
+create sequence seq_report_setting start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_reportjoin_detail start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_wz_hy_reg start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_zj_disease_type start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_zj_joinmaincheck start with 1000;

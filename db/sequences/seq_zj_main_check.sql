@@ -1,0 +1,1 @@
+create sequence seq_zj_main_check start with 1000;

@@ -1,0 +1,16 @@
+create table zj_advice_type (
+  advice_type_id number(10) primary key,
+  create_by number(10),
+  use_state_id number(10),
+  advice_type_name varchar2(200),
+  memo varchar2(200),
+  "key" varchar2(200),
+  can_del number(10),
+  is_show number(10),
+  is_defalt_show number(10),
+  modify_by number(10),
+  place number(10),
+  pym varchar2(200),
+  create_time date default sysdate,
+  modify_time date
+);

@@ -1,0 +1,20 @@
+create table zj_m_diagnose (
+  m_diagnose_id number(10) primary key,
+  create_by number(10),
+  use_state_id number(10),
+  diagnose_result varchar2(200),
+  memo varchar2(200),
+  "key" varchar2(200),
+  is_show number(10),
+  is_defalt_show number(10),
+  direction_medicine varchar2(2000),
+  is_countercheck number(10),
+  countercheck_days number(10),
+  countercheck_content varchar2(2000),
+  modify_by number(10),
+  place number(10),
+  pym varchar2(200),
+  create_time date default sysdate,
+  modify_time date,
+  can_del number(10) default 1
+);

@@ -1,0 +1,20 @@
+create table zj_mc_detail (
+  mc_detail_id number(10) primary key,
+  create_by number(10),
+  mc_id number(10),
+  use_state_id number(10),
+  ksnameid number(10),
+  item_name varchar2(200),
+  check_result varchar2(2000),
+  advice varchar2(2000),
+  memo varchar2(200),
+  mc_time date,
+  class varchar2(20),
+  pym varchar2(200),
+  warning varchar2(200),
+  advicename varchar2(200),
+  modify_by number(10),
+  modify_time date,
+  place number(10),
+  create_time date default sysdate
+);

@@ -1,0 +1,11 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class Report_m_iils_comsBE
+    {
+        public int Com_id { get; set; }
+        public int Report_m_iils_coms_id { get; set; }
+        public int Report_m_iils_id { get; set; }
+    }
+}

@@ -1,0 +1,144 @@
+using System;
+using System.Data;
+using System.Linq;
+using CheckUpBE;
+using CheckUpBF;
+using Xunit;
+
+public class P06ResultsMainCheckTests
+{
+    static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
+    static int NewId() { return 100000 + new Random(Guid.NewGuid().GetHashCode()).Next(800000); }
+
+    [Fact]
+    public void A_department_summary_is_saved_with_its_lines()
+    {
+        int reg = NewId();
+        string err = "";
+        Assert.Equal(0, new Tj_ks_summaryBF().Insert(new Tj_ks_summaryBE { Item_id = 7, Reg_id = reg, Create_by = 1, Modify_by = 1 }, ref err, 1));
+        Assert.Equal(0, new Tj_ks_summary_hstBF().Insert(new Tj_ks_summary_hstBE { Item_id = 7, Reg_id = reg, Create_by = 1 }, ref err, 1));
+        var q = new QueryBF();
+        int sid = q.GetInt("select ks_summary_id from tj_ks_summary where reg_id = " + reg);
+
+        var lines = new Tj_ks_sumary_detailBF();
+        int flag = lines.GetCheck_Result_Flag_IDByName("异常");
+        lines.Insert(new Tj_ks_sumary_detailBE { Ks_summary_id = sid, Sum_content = " 血压偏高 ", Is_abnormity = flag, Create_by = 1, Modify_by = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow line = lines.GetAll().Select("ks_summary_id = " + sid).Single();
+        Assert.Equal("血压偏高", line["sum_content"]);
+        Assert.Equal(2m, line["is_abnormity"]);
+
+        var summary = new Tj_ks_summaryBF();
+        summary.Delete(new Tj_ks_summaryBE { Ks_summary_id = sid }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, summary.GetDateByID(sid).Rows.Count);
+        summary.Delete(new Tj_ks_summaryBE { Ks_summary_id = sid }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void A_summary_line_needs_its_summary()
+    {
+        string err = "";
+        new Tj_ks_sumary_detailBF().Insert(new Tj_ks_sumary_detailBE { Ks_summary_id = -NewId(), Sum_content = "无", Create_by = 1 }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Advice_types_are_kept_with_unique_names()
+    {
+        var bf = new Zj_advice_typeBF();
+        string err = "";
+        var bean = new Zj_advice_typeBE { Advice_type_name = Unique("饮食建议"), Create_by = 1, Use_state_id = 1, Can_del = 1, Is_show = 1 };
+        bf.Insert(bean, ref err, 1);
+        Assert.Equal("", err);
+        DataRow row = bf.GetAll().Select("advice_type_name = '" + bean.Advice_type_name + "'").Single();
+        Assert.Equal("系统管理员", row["create_by_name"]);
+        bean.Advice_type_id = Convert.ToInt32(row["advice_type_id"]);
+
+        bf.Insert(bean, ref err, 1);
+        Assert.Equal("名称已存在", err);
+
+        err = "";
+        bean.Advice_type_name += "改"; bean.Modify_by = 1;
+        bf.UpDate(bean, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(bean.Advice_type_name, bf.GetDateByID(bean.Advice_type_id).Rows[0]["advice_type_name"]);
+        Assert.True(bf.UpDatePlace(bean.Advice_type_id, 9, 1));
+        bf.Delete(bean, ref err, 1);
+        Assert.Equal("", err);
+        Assert.False(bf.UpDatePlace(bean.Advice_type_id, 9, 1));
+    }
+
+    [Fact]
+    public void Report_settings_are_read_by_their_type_name()
+    {
+        string type = Unique("封面");
+        string err = "";
+        var types = new Report_setting_typeBF();
+        types.Insert(new Report_setting_typeBE { Setting_type_name = type, Place = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        int typeId = Convert.ToInt32(types.GetAll().Select("setting_type_name = '" + type + "'").Single()["report_setting_type_id"]);
+
+        var bf = new Report_settingBF();
+        bf.Insert(new Report_settingBE { Title = "医院名称", Value = "体检中心", Report_setting_type_id = typeId }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal("体检中心", bf.GetDateBysetting_type_nameAndTitle(type, "医院名称").Rows.Cast<DataRow>().Single()["value"]);
+
+        types.Insert(new Report_setting_typeBE { Setting_type_name = type, Place = 2 }, ref err, 1);
+        Assert.Equal("名称已存在", err);
+    }
+
+    [Fact]
+    public void A_joined_main_check_rule_keeps_its_items()
+    {
+        var bf = new ZJ_JoinMainCheckBF();
+        string err = "";
+        string name = Unique("血脂组合");
+        int id = bf.InsOrUpdate_Main(1, 1, 1, 30, "血脂偏高", "低脂饮食", "少油少盐", "", "", ref err, 1, 0, name, 1, 31, "总胆固醇", "检验科");
+        Assert.Equal("", err);
+        Assert.True(id > 0);
+        Assert.Equal("", bf.Ins_Detail(id, 31, "总胆固醇", 30, "检验科", "↑", "偏高"));
+        DataRow row = bf.GetMainAndDetail().Select("joinmaincheck_id = " + id).Single();
+        Assert.Equal("总胆固醇偏高", row["itemStateCN"]);
+
+        Assert.Equal(0, bf.InsOrUpdate_Main(1, 1, 1, 30, "", "", "", "", "", ref err, 1, 0, name, 1, 31, "", ""));
+        Assert.Equal("名称已存在", err);
+
+        Assert.Equal("", bf.Del_MainAndDetail(id));
+        Assert.Equal(0, bf.GetJoinMainCheckDetailList(id).Rows.Count);
+        Assert.Equal("E0002", bf.Del_MainAndDetail(id));
+    }
+
+    [Fact]
+    public void A_handed_out_main_check_belongs_to_its_doctor_until_taken_back()
+    {
+        var bf = new ZJ_SplitBF();
+        int reg = NewId();
+        Assert.Equal("", bf.splited_chuShen(reg, 1, 1, 1));
+        Assert.Equal("系统管理员", bf.GetConfrimSplitedInfo(reg).Rows[0]["real_name"]);
+        Assert.Equal("", bf.ExtractSplited(reg, 1));
+        Assert.Equal("系统开启了强制分配，此预约单号没有分配给你，不能操作！", bf.ExtractSplited(reg, 2));
+
+        Assert.Equal("", bf.Cacel_Split(reg, 1));
+        Assert.Equal("分配操作失败,请联系管理员！", bf.Cacel_Split(reg, 1));
+
+        Assert.Equal("", bf.splited_chuShen(reg, 1, 1, 1));
+        Assert.Equal("", bf.upd_splited_Extract(reg, 1));
+        Assert.Equal("此记录已经提取，不能再取消分配", bf.Cacel_Split(reg, 1));
+    }
+
+    [Fact]
+    public void Medical_advice_is_added_and_changed()
+    {
+        var bf = new ZJ_Medical_AdviceBF();
+        string err = "";
+        int id = bf.Insert(Unique("多饮水"), ref err, 1);
+        Assert.Equal("", err);
+        bf.Update(id, "多饮水，少熬夜", ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal("多饮水，少熬夜", bf.GetAll().Select("zj_medical_advice_id = " + id).Single()["medical_advice"]);
+        bf.Update(-id, "无", ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+}
