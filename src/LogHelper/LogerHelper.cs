@@ -1,29 +1,27 @@
 using log4net;
-using log4net.Config;
 
 namespace LogHelper
 {
     /// <summary>
-    /// The project's logger, handing on to log4net (configured by the host program's .config).
+    /// 日志，交给log4net
     /// </summary>
     public static class LogerHelper
     {
-        private static readonly ILog log;
+        private static readonly ILog log = LogManager.GetLogger("CheckUpBF");
 
-        static LogerHelper()
+        public static void InfoLog(string msg)
         {
-            XmlConfigurator.Configure();
-            log = LogManager.GetLogger(typeof(LogerHelper));
+            log.Info(msg);
         }
 
-        public static void DebugLog(string message)
+        public static void DebugLog(string msg)
         {
-            log.Debug(message);
+            log.Debug(msg);
         }
 
-        public static void ErrorLog(string message)
+        public static void ErrorLog(string msg)
         {
-            log.Error(message);
+            log.Error(msg);
         }
     }
 }
