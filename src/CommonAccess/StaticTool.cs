@@ -29,6 +29,17 @@ namespace CommonAccess
         }
 
         /// <summary>
+        /// 转换为时间，空值或无法转换时为DateTime.MinValue
+        /// </summary>
+        public static DateTime ToDataTime(object o)
+        {
+            if (o == null || o == DBNull.Value) return DateTime.MinValue;
+            if (o is DateTime) return (DateTime)o;
+            DateTime d;
+            return DateTime.TryParse(o.ToString().Trim(), out d) ? d : DateTime.MinValue;
+        }
+
+        /// <summary>
         /// Linq查询结果转为DataTable，列为元素的公共属性
         /// </summary>
         public static DataTable LinqToDataTable<T>(IEnumerable<T> rows)
