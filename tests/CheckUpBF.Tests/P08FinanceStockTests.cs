@@ -113,4 +113,190 @@ public class P08FinanceStockTests
         Assert.Equal(3, detail.GetAllById(id).Rows.Count);
         Assert.Single(pay.GetAll().Select("group_id = " + group));
     }
+
+    // A store and a consumable (unit names in wz_zdb) for the stock tests.
+    static int NewStore(string name)
+    {
+        string err = "";
+        new G_storeBF().Insert(new G_storeBE { Ckmc = name, Fzr = "张三", Create_id = 1, Create_time = DateTime.Now }, ref err, 1);
+        Assert.Equal("", err);
+        return q.GetInt("select g_store_id from g_store where ckmc = '" + name + "'");
+    }
+
+    static string NewGoods()
+    {
+        int unit = NewId();
+        q.execSql("insert into wz_zdb(wz_zdb_id, name) values (" + unit + ", '盒'), (" + (unit + 1) + ", '支')");
+        var wp = new G_wpBE { Wpbh = Unique("WP"), Wpmc = Unique("采血针"), Wpdw = unit, Wpxdw = unit + 1, Dwsl = 10, Jhj = 1.5m, Zdkc = 5, Create_by = 1, Create_time = DateTime.Now };
+        string err = "";
+        new G_wpBF().Insert(wp, ref err, 1);
+        Assert.Equal("", err);
+        return wp.Wpbh;
+    }
+
+    [Fact]
+    public void Stores_are_maintained()
+    {
+        var bf = new G_storeBF();
+        int kind = NewId();
+        q.execSql("insert into wz_zdb(wz_zdb_id, name) values (" + kind + ", '耗材库')");
+        var s = new G_storeBE { Ckmc = Unique("一号库"), Cklx = kind, Fzr = "李四", Create_id = 1, Create_time = DateTime.Now };
+        string err = "";
+        bf.Insert(s, ref err, 1);
+        DataRow row = bf.GetAll().Select("ckmc = '" + s.Ckmc + "'")[0];
+        Assert.Equal("耗材库", row["cklx"]);
+        s.G_store_id = Convert.ToInt32(row["g_store_id"]);
+        Assert.Single(bf.GetAllForCommon().Select("仓库编码 = " + s.G_store_id));
+
+        s.Ckdz = "二楼"; s.Modify_id = 1; s.Modify_time = DateTime.Now;
+        bf.UpDate(s, ref err, 1);
+        Assert.Equal("二楼", bf.GetDateByID(s.G_store_id).Rows[0]["ckdz"]);
+        bf.Insert(s, ref err, 1);
+        Assert.Equal("名称已存在", err);
+        err = "";
+        bf.Delete(s, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, bf.GetDateByID(s.G_store_id).Rows.Count);
+    }
+
+    [Fact]
+    public void Consumables_are_maintained_and_linked_to_departments()
+    {
+        var bf = new G_wpBF();
+        string wpbh = NewGoods();
+        DataRow row = bf.GetDateByWPBH(wpbh).Rows[0];
+        var wp = new G_wpBE { G_wp_id = Convert.ToInt32(row["g_wp_id"]), Wpbh = wpbh, Wpmc = row["wpmc"] + "改", Dwsl = 20, Modify_by = 1, Modify_time = DateTime.Now };
+        Assert.Equal("盒", row["wpdw"]);
+        DataRow common = bf.GetAllForCommon().Select("耗材编号 = '" + wpbh + "'")[0];
+        Assert.Equal("支", common["单位名称"]);
+        Assert.Equal(0, bf.GetKCLByWPBH(wpbh));
+
+        string err = "";
+        bf.UpDate(wp, ref err, 1);
+        Assert.Equal(20m, bf.GetDateByID(wp.G_wp_id).Rows[0]["dwsl"]);
+        Assert.Single(bf.GetWXSYLBySqlString(" and wpbh = '" + wpbh + "'").Rows);
+
+        var link = new G_wpksgxBF();
+        int ks = NewId();
+        link.Insert(new G_wpksgxBE { Wpbh = wpbh, Ksbh = ks, Xhl = 2, Ts = 1, Create_by = 1 }, ref err, 1);
+        link.Insert(new G_wpksgxBE { Wpbh = wpbh, Ksbh = ks, Xhl = 3, Ts = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal("名称已存在", err);
+        err = "";
+        DataRow l = link.GetDataByKSID(ks).Rows[0];
+        Assert.Equal(wp.Wpmc, l["wpmc"]);
+        int linkId = Convert.ToInt32(l["g_wpksgx_id"]);
+        link.UpDate(new G_wpksgxBE { G_wpksgx_id = linkId, Wpbh = wpbh, Ksbh = ks, Xhl = 4, Ts = 2, Modify_by = 1 }, ref err, 1);
+        Assert.Equal(4m, link.GetDateByID(linkId).Rows[0]["xhl"]);
+        link.Delete(linkId, ref err, 1);
+        Assert.Equal(0, link.GetDataByKSID(ks).Rows.Count);
+
+        Assert.Equal("", bf.ValidateDel(wpbh));
+        bf.Delete(wp, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, bf.GetDateByWPBH(wpbh).Rows.Count);
+    }
+
+    [Fact]
+    public void Stock_comes_in_and_goes_out_of_a_store()
+    {
+        string wpbh = NewGoods();
+        int store = NewStore(Unique("耗材库"));
+        var rk = new G_rkBF();
+        var rkmx = new G_rkmxBF();
+        string err = "";
+        var slip = new G_rkBE { Rkdh = Unique("RK"), Shrq = DateTime.Today, Jbr = "王五", Je = 150m, Create_id = 1, Create_time = DateTime.Now };
+        int rkId = rk.Insert(slip, ref err, 1);
+        Assert.True(rkId > 0);
+        Assert.Equal(0, rk.Insert(slip, ref err, 1));
+        Assert.Equal("名称已存在", err);
+        err = "";
+        rkmx.Insert(new G_rkmxBE { G_rk_id = rkId, Wpbh = wpbh, Rksl = 100, Dj = 1.5m, Ckid = store, SCPH = "P1", YXQ = "2030-01-01", Create_id = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        var wp = new G_wpBF();
+        Assert.Equal(100, wp.GetKCLByWPBH(wpbh));
+        Assert.Equal(100, wp.GetKCLByWPBHAndStoreID(wpbh, store.ToString()));
+        Assert.True(rk.ValidateRKDH(slip.Rkdh));
+        Assert.True(rkmx.ValidateMX(rkId));
+        Assert.False(rkmx.ValidateWPPH(wpbh, "P1"));
+        DataRow line = rk.GetDateBySqlString(" and g_rk_id = " + rkId).Rows[0];
+        Assert.Equal(150m, line["wpje"]);
+        Assert.Equal(100m, line["dqkc"]);
+        Assert.Single(new G_storeBF().GetStoreByWPBH(wpbh).Rows);
+        Assert.Equal("此物品已有入库信息，无法删除！", wp.ValidateDel(wpbh));
+
+        var ck = new G_ckBF();
+        var ckmx = new G_ckmxBF();
+        int ckId = ck.Insert(new G_ckBE { Ysdh = Unique("CK"), Ckrq = DateTime.Today, Lqr = "赵六", LYBM = "检验科", Create_id = 1, Create_time = DateTime.Now }, ref err, 1);
+        var take = new G_ckmxBE { G_ck_id = ckId, Wpbh = wpbh, Ckid = store, Cksl = 30, SCPH = "P1", Create_id = 1 };
+        ckmx.Insert(take, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(70, wp.GetKCLByWPBH(wpbh));
+        DataRow outLine = ck.GetDateBySqlString(" and g_ck_id = " + ckId).Rows[0];
+        Assert.Equal("检验科", outLine["lybm"]);
+        Assert.Equal(70m, outLine["dqkc"]);
+
+        take.Cksl = 71;
+        ckmx.Insert(take, ref err, 1);
+        Assert.Equal("库存不足", err);
+        err = "";
+        take.G_ckmx_id = Convert.ToInt32(ckmx.GetDateByCKID(ckId).Rows[0]["g_ckmx_id"]);
+        take.Cksl = 101;
+        ckmx.UpDate(take, ref err, 1);
+        Assert.Equal("库存不足", err);
+        Assert.Equal(70, wp.GetKCLByWPBH(wpbh));
+        err = "";
+        take.Cksl = 40;
+        ckmx.UpDate(take, ref err, 1);
+        Assert.Equal(60, wp.GetKCLByWPBHAndStoreID(wpbh, store.ToString()));
+
+        int lineId = Convert.ToInt32(rkmx.GetDateByRKID(rkId).Rows[0]["g_rkmx_id"]);
+        rkmx.Delete(new G_rkmxBE { G_rkmx_id = lineId }, ref err, 1);
+        Assert.Equal("该记录不允许删除", err);
+        err = "";
+        new G_storeBF().Delete(new G_storeBE { G_store_id = store }, ref err, 1);
+        Assert.Equal("该记录不允许删除", err);
+        err = "";
+        ck.Delete(new G_ckBE { G_ck_id = ckId }, ref err, 1);
+        Assert.Equal("该记录不允许删除", err);
+        err = "";
+        ckmx.Delete(take, ref err, 1);
+        Assert.Equal(100, wp.GetKCLByWPBH(wpbh));
+        Assert.False(ckmx.ValidateMX(ckId));
+        rkmx.Delete(new G_rkmxBE { G_rkmx_id = lineId }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, wp.GetKCLByWPBH(wpbh));
+    }
+
+    [Fact]
+    public void Consumption_is_recorded_against_a_batch()
+    {
+        var bf = new G_wpxhqkmxbBF();
+        string wpbh = NewGoods();
+        int store = NewStore(Unique("耗材库"));
+        string err = "";
+        int rkId = new G_rkBF().Insert(new G_rkBE { Rkdh = Unique("RK"), Shrq = DateTime.Today, Create_id = 1, Create_time = DateTime.Now }, ref err, 1);
+        new G_rkmxBF().Insert(new G_rkmxBE { G_rk_id = rkId, Wpbh = wpbh, Rksl = 50, Ckid = store, SCPH = "B7", Create_id = 1 }, ref err, 1);
+        int wpId = Convert.ToInt32(new G_wpBF().GetDateByWPBH(wpbh).Rows[0]["g_wp_id"]);
+
+        bf.Upd_Wpxhqkb_WPSYCQL_KuChunliang(wpId, 50, "B7", "2030-01-01");
+        bf.houtaijianshaowupin(8, wpId, "每天消耗规则", "测试", "B7", "2030-01-01");
+        DataRow state = q.GetTable("select * from g_wpxhqkb where g_wp_id = " + wpId).Rows[0];
+        Assert.Equal(42m, state["ckl"]);
+        Assert.Equal(8m, state["ckzsl"]);
+        Assert.Equal(42m, q.GetTable("select syl from g_rkmx where g_rk_id = " + rkId).Rows[0][0]);
+        bf.Upd_Wpxhqkb_WPSYCQL_Xiaohao(wpId, 3);
+        Assert.Equal(5m, q.GetTable("select wpsyckl from g_wpxhqkb where g_wp_id = " + wpId).Rows[0][0]);
+
+        DataRow mx = bf.MX_GetDateByG_WP_ID(wpId).Rows[0];
+        int mxId = Convert.ToInt32(mx["g_wpxhqkmxb_id"]);
+        Assert.Equal(8m, mx["xhsl"]);
+        bf.WPXHMXB_UpDate(mxId, wpId, 6, "每天消耗规则", "改");
+        Assert.Equal("改", bf.MX_GetDateByID(mxId).Rows[0]["memo"]);
+        bf.WPXHQKB_UpDate(wpId, 1, 2, 3, 4, "B7", "2031-01-01");
+        Assert.Equal(4m, q.GetTable("select ckzsl from g_wpxhqkb where g_wp_id = " + wpId).Rows[0][0]);
+        Assert.Equal("插入失败，物品消耗情况表", Assert.Throws<MyException>(() => bf.WPXHQKB_Insert(wpId, 0, 0, 0, 0, "B7", "")).s);
+        bf.Delete_WPXHMX(mxId);
+        Assert.Equal("删除失败，物品消耗情况明细表", Assert.Throws<MyException>(() => bf.Delete_WPXHMX(mxId)).s);
+        Assert.Equal(0, bf.MX_GetDateByG_WP_ID(wpId).Rows.Count);
+    }
 }

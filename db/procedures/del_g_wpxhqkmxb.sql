@@ -1,0 +1,17 @@
+-- Deletes a recorded consumption; E0002 when it is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE del_g_wpxhqkmxb(
+  p_g_wpxhqkmxb_id IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+  n NUMBER(10);
+BEGIN
+  DELETE FROM g_wpxhqkmxb WHERE g_wpxhqkmxb_id = p_g_wpxhqkmxb_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

@@ -1,0 +1,1 @@
+create sequence seq_g_ck start with 1000;

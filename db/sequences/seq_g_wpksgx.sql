@@ -1,0 +1,1 @@
+create sequence seq_g_wpksgx start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_g_wpxhqkb start with 1000;

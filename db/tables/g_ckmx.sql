@@ -1,0 +1,21 @@
+create table g_ckmx (
+  g_ckmx_id number(10) primary key,
+  g_ck_id number(10),
+  wpbh varchar2(50),
+  gg varchar2(100),
+  dw number(10),
+  dwsl number(10),
+  ckid number(10),
+  cksl number(10),
+  scph varchar2(50),
+  bz varchar2(200),
+  place number(10),
+  pym varchar2(100),
+  "key" varchar2(100),
+  is_show number(10) default 1,
+  is_default_show number(10) default 0,
+  create_id number(10),
+  create_time date default sysdate,
+  modify_id number(10),
+  modify_time date
+);

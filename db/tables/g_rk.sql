@@ -1,0 +1,17 @@
+create table g_rk (
+  g_rk_id number(10) primary key,
+  rkdh varchar2(50),
+  shrq date,
+  je number(12,2),
+  jbr varchar2(50),
+  bz varchar2(200),
+  place number(10),
+  pym varchar2(100),
+  "key" varchar2(100),
+  is_show number(10) default 1,
+  is_default_show number(10) default 0,
+  create_id number(10),
+  create_time date default sysdate,
+  modify_id number(10),
+  modify_time date
+);
