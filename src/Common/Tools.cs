@@ -78,5 +78,18 @@ namespace Common
         {
             return "19" + id.Substring(6, 2) + "-" + id.Substring(8, 2) + "-" + id.Substring(10, 2);
         }
+
+        /// <summary>
+        /// 是否全由数字0-9组成（过程返回的是数值而不是错误代码）
+        /// </summary>
+        public bool checkZoreToNight(string text)
+        {
+            if (string.IsNullOrEmpty(text)) return false;
+            foreach (char c in text)
+            {
+                if (c < '0' || c > '9') return false;
+            }
+            return true;
+        }
     }
 }
