@@ -132,14 +132,14 @@ namespace CheckUpBF
         /// </summary>
         public DataTable GetAll()
         {
-            string sql = "select  DEPA_POWER_ID , DEPA_ID ,depa_name, COM_ID ,com_name LEVEL_NUM , SECONDS , FINISH_NUM , USE_FLAG from wv_department_power";
+            string sql = "select  DEPA_POWER_ID , DEPA_ID ,depa_name, COM_ID ,com_name, LEVEL_NUM , SECONDS , FINISH_NUM , USE_FLAG from wv_department_power";
             QueryBF query = new QueryBF();
             return query.GetTable(sql);
         }
 
         public DataTable GetDateByID(int depa_power_id)
         {
-            string sql = "select  DEPA_POWER_ID , DEPA_ID ,depa_name, COM_ID ,com_name LEVEL_NUM , SECONDS , FINISH_NUM , USE_FLAG from wv_department_power where DEPA_POWER_ID = " + depa_power_id;
+            string sql = "select  DEPA_POWER_ID , DEPA_ID ,depa_name, COM_ID ,com_name, LEVEL_NUM , SECONDS , FINISH_NUM , USE_FLAG from wv_department_power where DEPA_POWER_ID = " + depa_power_id;
             QueryBF query = new QueryBF();
             return query.GetTable(sql);
         }

@@ -4,5 +4,6 @@ create table jb_worker_lst (
   real_name varchar2(50),
   pwd varchar2(100),
   depa_id number(10),
+  group_id number(10),
   use_state_id number(10)
 );

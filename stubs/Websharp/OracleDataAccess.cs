@@ -100,9 +100,11 @@ namespace Websharp.Data
         }
 
         // Oracle binds ":name"; MySqlConnector reads "@name". The names "key" and "show", which MariaDB
-        // reserves, are quoted. Quoted text is left alone.
+        // reserves, are quoted. Oracle's "delete t where" gets its "from", and a number run into a
+        // keyword ("5and", which MariaDB reads as one name) is parted. Quoted text is left alone.
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
         {
+            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete\s+)(?!from\b)", "$1from ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             var sb = new StringBuilder(sql.Length);
             char quote = '\0';
             for (int i = 0; i < sql.Length; i++)
@@ -121,6 +123,8 @@ namespace Websharp.Data
                     int j = i;
                     while (j < sql.Length && IsWordChar(sql[j])) j++;
                     string word = sql.Substring(i, j - i);
+                    var glued = System.Text.RegularExpressions.Regex.Match(word, @"^([0-9]+)([A-Za-z]{2,}\w*)$");
+                    if (glued.Success) word = glued.Groups[1].Value + " " + glued.Groups[2].Value;
                     bool bind = i > 0 && sql[i - 1] == ':' && parms != null && parms[word] != null;
                     if (!bind && (string.Equals(word, "key", System.StringComparison.OrdinalIgnoreCase) || string.Equals(word, "show", System.StringComparison.OrdinalIgnoreCase))) word = "\"" + word.ToLowerInvariant() + "\"";
                     if (bind) sb[sb.Length - 1] = '@';

@@ -1,0 +1,16 @@
+-- Deletes a department that must be visited before another; E0002 when the row is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE del_w_depa_prerequisite(
+  p_depa_prerequisite_id IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+BEGIN
+  DELETE FROM w_depa_prerequisite WHERE depa_prerequisite_id = p_depa_prerequisite_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

@@ -1,0 +1,1 @@
+create sequence seq_w_queuetoserver_set start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_w_roletoqueue start with 1000;

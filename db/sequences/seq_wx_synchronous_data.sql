@@ -1,0 +1,1 @@
+create sequence seq_wx_synchronous_data start with 1000;

@@ -1,0 +1,4 @@
+create table jb_wk_group_role (
+  group_id number(10),
+  role_id number(10)
+);
