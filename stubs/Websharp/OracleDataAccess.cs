@@ -79,7 +79,7 @@ namespace Websharp.Data
                         {
                             var mp = new MySqlParameter { ParameterName = p.Name, Direction = p.Direction, Value = p.Value ?? System.DBNull.Value };
                             // An output comes back as the database sets it, whatever type the caller declared.
-                            if (p.Direction == ParameterDirection.Input) mp.DbType = p.DbType;
+                            if (p.Direction == ParameterDirection.Input && p.DbType != DbType.Object) mp.DbType = p.DbType;
                             cmd.Parameters.Add(mp);
                         }
                     }
@@ -100,11 +100,12 @@ namespace Websharp.Data
         }
 
         // Oracle binds ":name"; MySqlConnector reads "@name". The names "key" and "show", which MariaDB
-        // reserves, are quoted. Oracle's "delete t where" gets its "from", and a number run into a
-        // keyword ("5and", which MariaDB reads as one name) is parted. Quoted text is left alone.
+        // reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
+        // is parted. Quoted text is left alone.
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
         {
-            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete\s+)(?!from\b)", "$1from ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            // Oracle's "delete t where ..." is MariaDB's "delete from t where ...".
+            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete)\s+(?!from\b)", "$1 from ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             var sb = new StringBuilder(sql.Length);
             char quote = '\0';
             for (int i = 0; i < sql.Length; i++)
