@@ -27,6 +27,19 @@ public class P04RegistrationTests
         return regId;
     }
 
+    // A combo with its price, for the items of a registration.
+    static int NewCom(string name, decimal price)
+    {
+        int id = NewId();
+        new QueryBF().execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + id + ", '" + name + "', " + price + ", " + price + ")");
+        return id;
+    }
+
+    static DataTable Items(int regId)
+    {
+        return new QueryBF().GetTable("select com_id, memo, pay_price, is_checked from v_tj_person_meal where reg_id = " + regId + " order by com_id");
+    }
+
     [Fact]
     public void A_check_up_is_registered_and_changed()
     {
@@ -111,6 +124,105 @@ public class P04RegistrationTests
         tt.Delete(t, ref err, 1);
         Assert.Equal("", err);
         tt.Delete(t, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void A_booked_package_is_changed_and_then_registered()
+    {
+        int cid = NewClient("赵六");
+        int c1 = NewCom("血常规", 100), c2 = NewCom("肝功", 50), c3 = NewCom("尿常规", 20);
+        string barcode = Unique("Y");
+        string err = "";
+        int regId = new Ins_booking_addmealBF().Insert("血常规,肝功", "admin", "0.9,1", 150, 140, 0.93m, cid, barcode, 1, 1, "", "", 1m, c1 + "," + c2, 2, "入职", "", "", ref err, 1);
+        Assert.Equal("", err);
+        DataTable items = Items(regId);
+        Assert.Equal(2, items.Rows.Count);
+        Assert.Equal(90m, items.Select("com_id = " + c1)[0]["pay_price"]);
+        Assert.Equal(0m, new Tj_registBF().GetDateByID(regId).Rows[0]["check_state_id"]);
+
+        new Booking_addandremoveitemBF().Insert(true, "肝功", "尿常规", barcode, "admin", "1", 120, 110, 1, regId, 1, c3.ToString(), 1, c2.ToString(), 1, "入职", ref err, 1);
+        Assert.Equal("", err);
+        items = Items(regId);
+        Assert.Equal(new[] { "", "+" }, new[] { items.Select("com_id = " + c1)[0]["memo"].ToString(), items.Select("com_id = " + c3)[0]["memo"].ToString() });
+        Assert.Empty(items.Select("com_id = " + c2));
+        Assert.True(new Tj_registBF().IsAdded(barcode));
+        Assert.Equal(1, new QueryBF().GetInt("select count(*) from jb_log where content_before_operate like '%" + barcode + "%删除组合：肝功%'"));
+
+        new Ins_tj_regist_bookinghasmealBF().Insert("入职", "1", "血常规,尿常规", "admin", barcode, 120, 110, 1, regId, 1, "K9", 1, 110, ref err, 1);
+        Assert.Equal("", err);
+        DataRow reg = new Tj_registBF().GetDateByID(regId).Rows[0];
+        Assert.Equal(1m, reg["check_state_id"]);
+        Assert.Equal("K9", reg["card_code"]);
+    }
+
+    [Fact]
+    public void A_booking_is_refused_for_a_taken_barcode_or_a_missing_client()
+    {
+        int cid = NewClient("孙七");
+        string barcode = Unique("N");
+        string err = "";
+        int regId = new Ins_booking_nothasmealBF().Insert("admin", cid, barcode, 1, "无套餐", "", 1m, "", "", ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(cid, Convert.ToInt32(new Tj_registBF().GetDateByID(regId).Rows[0]["cid"]));
+        Assert.Equal(0, new Ins_booking_nothasmealBF().Insert("admin", cid, barcode, 1, "", "", 1m, "", "", ref err, 1));
+        Assert.Equal("预约保存失败，请重新保存！", err);
+
+        err = "";
+        Assert.Equal(0, new Ins_booking_addmealBF().Insert("", "admin", "", 0, 0, 1, -1, Unique("N"), 1, 1, "", "", 1m, "", 0, "", "", "", ref err, 1));
+        Assert.Equal("预约保存失败，请重新保存！", err);
+        err = "";
+        new Ins_tj_regist_bookinghasmealBF().Insert("", "", "", "admin", "", 0, 0, 1, -1, 1, "", 1, 0, ref err, 1);
+        Assert.Equal("预约登记失败，请重新尝试保存！", err);
+    }
+
+    [Fact]
+    public void Items_are_added_removed_refunded_and_checked_at_the_front_desk()
+    {
+        int c1 = NewCom("心电图", 30), c2 = NewCom("B超", 80);
+        string barcode = Unique("R");
+        int regId = Register(NewClient("周八"), barcode);
+        string err = "";
+        new AddandremoveitemBF().Insert("", "心电图,B超", barcode, "admin", "1,0.5", 0, 0, 1, 0, regId, 1, 70, 0, c1 + "," + c2, 2, "", 0, "", 1, ref err, 1, 1);
+        Assert.Equal("", err);
+        Assert.Equal(40m, Items(regId).Select("com_id = " + c2)[0]["pay_price"]);
+        Assert.Equal(70m, new QueryBF().GetTable("select should_pay from tj_regist where reg_id = " + regId).Rows[0][0]);
+
+        int dept = NewId(), item = NewId();
+        new QueryBF().execSql("insert into xm_item(item_id, item_name, father) values (" + item + ", '心率', " + dept + ")");
+        new QueryBF().execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + item + ", " + c1 + ", " + item + ")");
+        new Upd_tj_p_meal_comid_ischeckBF().Insert(regId, dept, ref err, 1);
+        Assert.Equal(new[] { 1m, 0m }, new[] { (decimal)Items(regId).Select("com_id = " + c1)[0]["is_checked"], (decimal)Items(regId).Select("com_id = " + c2)[0]["is_checked"] });
+
+        new TuifeiremoveitemBF().Insert(0, regId, 1, c2.ToString(), 1, 0, 0, 1, 40, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Single(Items(regId).Rows);
+        Assert.Equal(30m, new QueryBF().GetTable("select should_pay from tj_regist where reg_id = " + regId).Rows[0][0]);
+        new TuifeiremoveitemBF().Insert(0, regId, 1, c2.ToString(), 1, 0, 0, 1, 40, ref err, 1);
+        Assert.Equal("记录不存在", err);
+
+        err = "";
+        new AddandremoveitemBF().Insert("", "", barcode, "admin", "", 0, 0, 1, 0, -1, 1, 0, 0, "", 0, "", 0, "", 1, ref err, 1, 1);
+        Assert.Equal("登记加减项目失败，请重试！", err);
+        err = "";
+        new Upd_tj_p_meal_comid_ischeckBF().Insert(-1, dept, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Group_items_are_added_and_refunded()
+    {
+        int c1 = NewCom("胸片", 60);
+        string barcode = Unique("G");
+        int regId = Register(NewClient("吴九"), barcode);
+        string err = "";
+        new Ins_tt_addandremoveitemBF().Insert(0, 0, "", "胸片", barcode, "admin", 0, 0, 1, regId, 1, 48, 0, c1.ToString(), 1, "", 0, "", ref err, 1, 0.8m);
+        Assert.Equal("", err);
+        Assert.Equal(48m, Items(regId).Rows[0]["pay_price"]);
+        new Ins_tt_tuifeiremoveitemBF().Insert(regId, 1, c1.ToString(), 1, 48, 0, 0, 1, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Empty(Items(regId).Rows);
+        new Ins_tt_tuifeiremoveitemBF().Insert(regId, 1, c1.ToString(), 1, 48, 0, 0, 1, ref err, 1);
         Assert.Equal("记录不存在", err);
     }
 }

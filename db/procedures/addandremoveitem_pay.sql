@@ -1,0 +1,41 @@
+-- As addandremoveitem, at the front desk with the payment kind and group of the change.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE AddAndRemoveItem_pay(
+  p_cid IN NUMBER,
+  p_reg_id IN NUMBER,
+  p_create_by IN NUMBER,
+  p_should_pay IN NUMBER,
+  p_Remove_SHOULD_PAY IN NUMBER,
+  p_addcomstr IN VARCHAR2,
+  p_com_discountstr IN VARCHAR2,
+  p_addnum IN NUMBER,
+  p_removestr IN VARCHAR2,
+  p_removenum IN NUMBER,
+  p_meal_name IN VARCHAR2,
+  p_pay_kind_id IN NUMBER,
+  p_BOOK_MEAL_PRICE IN NUMBER,
+  p_BOOK_DISCONT_PRICE IN NUMBER,
+  p_BOOK_MEAL_DISCOUNT IN NUMBER,
+  p_BOOK_COM_DISCOUNT IN NUMBER,
+  p_add_init_price IN NUMBER,
+  p_sub_init_price IN NUMBER,
+  p_sel_pay_type IN NUMBER,
+  p_group_name IN VARCHAR2,
+  p_flag OUT VARCHAR2)
+AS
+  n NUMBER(10);
+BEGIN
+  SELECT count(*) INTO n FROM tj_regist WHERE reg_id = p_reg_id;
+  IF n = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  tj_person_meal_remove(p_reg_id, p_removestr, p_removenum, n);
+  tj_person_meal_add(p_reg_id, p_addcomstr, p_addnum, p_com_discountstr, NULL, NULL, '+', p_create_by);
+  UPDATE tj_regist SET meal_name = p_meal_name, book_meal_price = p_BOOK_MEAL_PRICE, book_discont_price = p_BOOK_DISCONT_PRICE,
+         book_meal_discount = p_BOOK_MEAL_DISCOUNT, should_pay = nvl(should_pay, 0) + nvl(p_should_pay, 0) - nvl(p_Remove_SHOULD_PAY, 0), book_com_discount = p_BOOK_COM_DISCOUNT, modify_by = p_create_by, modify_time = sysdate
+   WHERE reg_id = p_reg_id;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;
