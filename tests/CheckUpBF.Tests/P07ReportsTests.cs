@@ -352,3 +352,87 @@ public class P07ReportStorageTests
         Assert.Equal("记录不存在", err);
     }
 }
+
+public class P07GroupReportTests
+{
+    // One group batch: two men checked (ages 30 and 50), one woman only booked.
+    static int Seed(QueryBF q, out int illId)
+    {
+        int id = 400000 + new Random().Next(500000);
+        q.execSql("insert into tt_groups(group_id, group_name, father) values (" + id + ", '团检单位', 0)");
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + id + ", " + id + ", '第一批')");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + id + ", '化验室', 0)");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '血糖', " + id + ")");
+        q.execSql("insert into tc_com(com_id, com_name) values (" + id + ", '空腹血糖')");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + id + ", " + id + ", " + (id + 1) + ")");
+        q.execSql("insert into report_m_iils(report_m_iils_id, ills_name, ills_type_id, sicken_rate) values (" + id + ", '高血糖', 1, 12.5)");
+        q.execSql("insert into report_m_iils_coms(report_m_iils_coms_id, report_m_iils_id, com_id) values (" + id + ", " + id + ", " + id + ")");
+        int[] sex = { 1, 1, 2 }, age = { 30, 50, 40 }, state = { 4, 3, 22 };
+        for (int i = 0; i < 3; i++)
+        {
+            int r = id + i;
+            q.execSql("insert into kh_client(cid, name, sex_id) values (" + r + ", '员工" + i + "', " + sex[i] + ")");
+            q.execSql("insert into tj_regist(reg_id, cid, reg_age, check_state_id) values (" + r + ", " + r + ", " + age[i] + ", " + state[i] + ")");
+            q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + r + ")");
+            q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + r + ", " + r + ", " + id + ", " + (i < 2 ? 1 : 0) + ")");
+            if (i == 2) continue;
+            q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id, time) values (" + r + ", " + r + ", 3, to_date('2026-03-0" + (i + 1) + "','yyyy-mm-dd'))");
+            q.execSql("insert into zj_main_check(mc_id, reg_id) values (" + r + ", " + r + ")");
+            q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, ill_id, diagnose_result) values (" + r + ", " + r + ", " + id + ", '血糖偏高')");
+            q.execSql("insert into zj_mc_detail(mc_detail_id, mc_id, check_result) values (" + r + ", " + r + ", '空腹血糖 7.2')");
+        }
+        q.execSql("insert into kh_age_group_m(age_group_m_id, down, up) values (" + id + ", 0, " + (100 + id % 100000) + ")");
+        illId = id;
+        return id;
+    }
+
+    [Fact]
+    public void A_group_report_counts_the_batch_its_diseases_and_combos()
+    {
+        var q = new QueryBF();
+        int ill, batch = Seed(q, out ill);
+        var bf = new GroupReportBF("", "", 0, "'" + batch + "'");
+        Assert.Equal("应检总人数3,其中男性2人,女性1人；实际参检总人数2,其中男性2人,女性0人；总体检率:66.67%,男性体检率:100%,女性体检率:0%。", bf.GetCanJianQingKuang());
+        Assert.Equal("2026-03-01至2026-03-02", bf.GetCheckDate());
+
+        DataRow ill1 = bf.GetALLIll().Rows[0];
+        Assert.Equal("血糖偏高", ill1["疾病名称"]);
+        Assert.Equal("100%", ill1["患病率"]);
+        Assert.Equal(0, bf.GetALLIllWomen().Rows.Count);
+        Assert.Equal("空腹血糖 7.2", bf.GetALLIllByCheckResultAndSex1().Rows[0]["疾病名称"]);
+
+        DataRow com = bf.GetCheckCom().Rows[0];
+        Assert.Equal("化验室", com["分类"]);
+        Assert.Equal("空腹血糖,", com["项目内容"]);
+
+        DataTable ages = bf.GetNianLingTeZhen();
+        Assert.Equal("2", ages.Rows[0]["0至" + (100 + batch % 100000)]);
+        Assert.Equal("0", ages.Rows[1]["0至" + (100 + batch % 100000)]);
+
+        DataRow rate = bf.GetNewAllIll(1).Rows[0];
+        Assert.Equal("2", rate["实际体检人数"]);
+        Assert.Equal(100m, rate["患病率"]);
+        Assert.Equal("12.50", rate["同类人群患病率"]);
+
+        var empty = new DataTable(); empty.Columns.Add("a");
+        var jbpm = new DataTable(); jbpm.Columns.Add("n"); jbpm.Columns.Add("c"); jbpm.Columns.Add("r");
+        jbpm.Rows.Add("血糖偏高", "2", "100%");
+        DataSet ds = bf.GetReortDataSet("团检单位", true, true, false, null, "分析", bf.GetALLIllMen(), empty, empty, empty, empty, empty, jbpm, true);
+        Assert.Equal("团检单位", ds.Tables["Organization"].Rows[0]["OrganizationName1"]);
+        DataTable values = ds.Tables["Values"];
+        Assert.StartsWith("男性体检中检出的疾病集中在血糖偏高等。", values.Select("ClassSequenceNumber = '2'")[1]["ValueCol1"].ToString());
+        Assert.Equal(2, values.Select("ClassSequenceNumber = '3'")[0]["ValueCol4"]);
+        Assert.Equal("第一批", new GroupReportBF().GetTT_BatchByGroup_id(batch).Rows[0]["批次"]);
+    }
+
+    [Fact]
+    public void A_disease_with_more_patients_than_checked_clients_stops_the_report()
+    {
+        var q = new QueryBF();
+        int ill, batch = Seed(q, out ill);
+        q.execSql("update tj_person_meal set is_checked = 0 where reg_id = " + batch);
+        var bf = new GroupReportBF("", "", 0, batch.ToString());
+        var e = Assert.Throws<fendavioException>(() => bf.GetNewAllIll(1));
+        Assert.Equal("<高血糖> 这个疾病还有未添加的详细信息，请点疾病设置进行添加", e.Message);
+    }
+}
