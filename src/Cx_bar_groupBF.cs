@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using CheckUpBE;
 using Websharp.Data;
-using CommonAccess;
 
 /// <summary>
 /// 采血组BF

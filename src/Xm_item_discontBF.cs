@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using Websharp.Data.Oracle;
 using System.Data;
-using NCServer;
 using CheckUpBE;
 using Websharp.Data;
 

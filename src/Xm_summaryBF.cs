@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Linq;
 using Websharp.Data;
-using CommonHelper.Utils;
 using log4net;
 namespace CheckUpBF
 {

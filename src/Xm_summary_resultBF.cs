@@ -4,7 +4,6 @@ using System.Linq;
 using Websharp.Data;
 using System.Collections.Generic;
 using log4net;
-using CommonHelper.Utils;
 namespace CheckUpBF
 {
     /// <summary>

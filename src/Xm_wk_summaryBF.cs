@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Websharp.Data;
 using System.Data;
-using WebSharp.Data.DynamicSqlCommand;
 using CheckUpBE;
 
 namespace CheckUpBF

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Websharp.Data;
 using System.Data;
-using WebSharp.Data.DynamicSqlCommand;
 using CheckUpBE;
 
 namespace CheckUpBF

@@ -7,5 +7,6 @@ create table tc_meal_com (
   create_by number(10),
   create_time date default sysdate,
   modify_by number(10),
-  modify_time date
+  modify_time date,
+  place number(10)
 );

@@ -13,5 +13,7 @@ create table xm_item_lis (
   create_by number(10),
   create_time date default sysdate,
   modify_by number(10),
-  modify_time date
+  modify_time date,
+  interface_type varchar2(200),
+  interface_code varchar2(200)
 );

@@ -19,5 +19,13 @@ namespace Common
             }
             return "";
         }
+
+        /// <summary>
+        /// 按分隔符拆分字符串（保留空段）
+        /// </summary>
+        public string[] GetSplitString(string separator, string str)
+        {
+            return str.Split(new string[] { separator }, System.StringSplitOptions.None);
+        }
     }
 }

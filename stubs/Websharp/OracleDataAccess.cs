@@ -99,8 +99,8 @@ namespace Websharp.Data
             }
         }
 
-        // Oracle binds ":name"; MySqlConnector reads "@name". The column name "key", which MariaDB
-        // reserves, is quoted. Quoted text is left alone.
+        // Oracle binds ":name"; MySqlConnector reads "@name". The column names "key" and "describe",
+        // which MariaDB reserves, are quoted. Quoted text is left alone.
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
         {
             var sb = new StringBuilder(sql.Length);
@@ -122,7 +122,7 @@ namespace Websharp.Data
                     while (j < sql.Length && IsWordChar(sql[j])) j++;
                     string word = sql.Substring(i, j - i);
                     bool bind = i > 0 && sql[i - 1] == ':' && parms != null && parms[word] != null;
-                    if (!bind && string.Equals(word, "key", System.StringComparison.OrdinalIgnoreCase)) word = "\"key\"";
+                    if (!bind && (string.Equals(word, "key", System.StringComparison.OrdinalIgnoreCase) || string.Equals(word, "describe", System.StringComparison.OrdinalIgnoreCase))) word = "\"" + word + "\"";
                     if (bind) sb[sb.Length - 1] = '@';
                     sb.Append(word);
                     i = j - 1;

@@ -1,0 +1,31 @@
+-- Adds a row to cx_bar_gr_type; E0001 when the name is taken.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE ins_cx_bar_gr_type(
+  p_create_by IN NUMBER,
+  p_use_state_id IN NUMBER,
+  p_bar_rule_type_id IN NUMBER,
+  p_bar_gr_type_name IN VARCHAR2,
+  p_bar_width IN NUMBER,
+  p_bar_height IN NUMBER,
+  p_memo IN VARCHAR2,
+  p_key IN VARCHAR2,
+  p_can_del IN NUMBER,
+  p_is_show IN NUMBER,
+  p_is_defalt_show IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+  n NUMBER(10);
+  v_id NUMBER(10);
+BEGIN
+  SELECT count(*) INTO n FROM cx_bar_gr_type WHERE bar_gr_type_name = p_bar_gr_type_name;
+  IF n > 0 THEN
+    p_flag := 'E0001';
+    RETURN;
+  END IF;
+  v_id := seq_cx_bar_gr_type.nextval;
+  INSERT INTO cx_bar_gr_type(bar_gr_type_id, create_by, use_state_id, bar_rule_type_id, bar_gr_type_name, bar_width, bar_height, memo, "key", can_del, is_show, is_defalt_show, place, create_time, pym)
+  VALUES (v_id, p_create_by, p_use_state_id, p_bar_rule_type_id, p_bar_gr_type_name, p_bar_width, p_bar_height, p_memo, p_key, p_can_del, p_is_show, p_is_defalt_show, v_id, sysdate, f_pym(p_bar_gr_type_name));
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

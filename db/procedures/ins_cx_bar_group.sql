@@ -1,0 +1,29 @@
+-- Adds a row to cx_bar_group; E0001 when the name is taken.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE ins_cx_bar_group(
+  p_tube_clour_type_id IN NUMBER,
+  p_create_by IN NUMBER,
+  p_use_state_id IN NUMBER,
+  p_bar_gr_type_id IN NUMBER,
+  p_bar_gr_name IN VARCHAR2,
+  p_key IN VARCHAR2,
+  p_place IN NUMBER,
+  p_memo IN VARCHAR2,
+  p_is_after_eat IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+  n NUMBER(10);
+  v_id NUMBER(10);
+BEGIN
+  SELECT count(*) INTO n FROM cx_bar_group WHERE bar_gr_name = p_bar_gr_name;
+  IF n > 0 THEN
+    p_flag := 'E0001';
+    RETURN;
+  END IF;
+  v_id := seq_cx_bar_group.nextval;
+  INSERT INTO cx_bar_group(bar_gr_id, tube_clour_type_id, create_by, use_state_id, bar_gr_type_id, bar_gr_name, "key", place, memo, is_after_eat, create_time, pym)
+  VALUES (v_id, p_tube_clour_type_id, p_create_by, p_use_state_id, p_bar_gr_type_id, p_bar_gr_name, p_key, p_place, p_memo, p_is_after_eat, sysdate, f_pym(p_bar_gr_name));
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

@@ -1,0 +1,1 @@
+create sequence seq_cx_tube_clour_type start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_g_xmdyhc start with 1000;

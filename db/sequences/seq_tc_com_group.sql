@@ -1,0 +1,1 @@
+create sequence seq_tc_com_group start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_tc_meal_type start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_tj_item_type start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_xm_item_discont start with 1000;

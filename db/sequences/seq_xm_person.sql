@@ -1,0 +1,1 @@
+create sequence seq_xm_person start with 1000;

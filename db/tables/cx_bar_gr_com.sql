@@ -1,0 +1,17 @@
+create table cx_bar_gr_com (
+  bar_gr_com_id number(10) primary key,
+  bar_gr_id number(10),
+  com_id number(10),
+  create_by number(10),
+  modify_by number(10),
+  use_state_id number(10),
+  place number(10),
+  memo varchar2(200),
+  pym varchar2(100),
+  "key" varchar2(100),
+  can_del number(10) default 1,
+  is_show number(10) default 1,
+  is_defalt_show number(10) default 0,
+  create_time date default sysdate,
+  modify_time date
+);

@@ -1,0 +1,20 @@
+create table xm_person (
+  person_id number(10) primary key,
+  create_by number(10),
+  person_name varchar2(200),
+  person_code varchar2(200),
+  sex varchar2(200),
+  age_down number(10),
+  age_up number(10),
+  "key" varchar2(100),
+  is_show number(10) default 1,
+  memo varchar2(200),
+  use_state_id number(10),
+  can_del number(10) default 1,
+  is_defalt_show number(10) default 0,
+  modify_by number(10),
+  place number(10),
+  pym varchar2(100),
+  create_time date default sysdate,
+  modify_time date
+);

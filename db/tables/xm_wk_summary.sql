@@ -1,0 +1,17 @@
+create table xm_wk_summary (
+  wk_summary_id number(10) primary key,
+  item_id number(10),
+  worker_id number(10),
+  creat_by number(10),
+  use_state_id number(10),
+  check_result_flag_id number(10),
+  content varchar2(200),
+  memo varchar2(200),
+  "key" varchar2(100),
+  can_del number(10) default 1,
+  is_show number(10) default 1,
+  is_defalt_show number(10) default 0,
+  modify_by number(10),
+  place number(10),
+  pym varchar2(100)
+);

@@ -1,0 +1,18 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class Cx_tube_clour_typeBE
+    {
+        public int Create_by { get; set; }
+        public int Is_defalt_show { get; set; }
+        public int Is_show { get; set; }
+        public string Key { get; set; }
+        public string Memo { get; set; }
+        public int Modify_by { get; set; }
+        public int Place { get; set; }
+        public int Tube_clour_type_id { get; set; }
+        public string Tube_clour_type_name { get; set; }
+        public int Use_state_id { get; set; }
+    }
+}

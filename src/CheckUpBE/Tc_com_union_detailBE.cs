@@ -1,0 +1,11 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class Tc_com_union_detailBE
+    {
+        public string Com_id_str { get; set; }
+        public int Create_by { get; set; }
+        public int Tc_com_union_id { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class Xm_item_discontBE
+    {
+        public int Can_del { get; set; }
+        public int Create_by { get; set; }
+        public decimal Discount { get; set; }
+        public DateTime End_time { get; set; }
+        public int Is_show { get; set; }
+        public int Item_discont_id { get; set; }
+        public int Item_id { get; set; }
+        public string Memo { get; set; }
+        public int Modify_by { get; set; }
+        public int Place { get; set; }
+        public DateTime Start_time { get; set; }
+        public int Use_state_id { get; set; }
+    }
+}
