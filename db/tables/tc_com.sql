@@ -20,5 +20,9 @@ create table tc_com (
   create_by number(10),
   create_time date default sysdate,
   modify_by number(10),
-  modify_time date
+  modify_time date,
+  pro_name varchar2(100),
+  is_web number(10),
+  is_private number(10),
+  is_barcodeprint number(10)
 );

@@ -22,5 +22,18 @@ create table tc_meal (
   create_by number(10),
   create_time date default sysdate,
   modify_by number(10),
-  modify_time date
+  modify_time date,
+  meal_code varchar2(50),
+  is_web number(10),
+  can_modify number(10),
+  is_recommend number(10),
+  age_start number(10),
+  age_end number(10),
+  marriage_type_id number(10),
+  client_class_id number(10),
+  group_id number(10),
+  gr_batch_id number(10),
+  m_discount number(12,2),
+  free_quota number(12,2),
+  booking_date varchar2(50)
 );

@@ -8,5 +8,9 @@ create table tc_meal_com (
   create_time date default sysdate,
   modify_by number(10),
   modify_time date,
-  place number(10)
+  place number(10),
+  pay_price number(12,2),
+  price number(12,2),
+  m_price number(12,2),
+  discount number(12,2)
 );

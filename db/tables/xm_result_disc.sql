@@ -21,5 +21,6 @@ create table xm_result_disc (
   modify_by number(10),
   pym varchar2(100),
   create_time date default sysdate,
-  modify_time date
+  modify_time date,
+  familiar_check_result varchar2(200)
 );

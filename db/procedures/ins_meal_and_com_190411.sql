@@ -1,0 +1,61 @@
+-- Adds a package with its combos (p_com_id_string: p_com_count comma-separated combo ids); -100 when the code is taken, E0001 when the name is.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE ins_meal_and_com_190411(
+  p_use_state_id IN NUMBER,
+  p_meal_type_id IN NUMBER,
+  p_create_by IN NUMBER,
+  p_meal_name IN VARCHAR2,
+  p_price IN NUMBER,
+  p_s_price IN NUMBER,
+  p_discount IN NUMBER,
+  p_memo IN VARCHAR2,
+  p_applysex IN NUMBER,
+  p_key IN VARCHAR2,
+  p_worker_ip IN VARCHAR2,
+  p_is_usedate IN NUMBER,
+  p_usedate_start IN DATE,
+  p_usedate_end IN DATE,
+  p_m_price IN NUMBER,
+  p_is_web IN NUMBER,
+  p_can_modify IN NUMBER,
+  p_is_recommend IN NUMBER,
+  p_pym IN VARCHAR2,
+  p_flag OUT VARCHAR2,
+  p_meal_code IN VARCHAR2,
+  p_com_id_string IN VARCHAR2,
+  p_com_count IN NUMBER,
+  p_age_start IN NUMBER,
+  p_age_end IN NUMBER,
+  p_marriage_type_id IN NUMBER,
+  p_client_class_id IN NUMBER,
+  p_group_id IN NUMBER,
+  p_gr_batch_id IN NUMBER)
+AS
+  n NUMBER(10);
+  v_id NUMBER(10);
+  v_com NUMBER(10);
+BEGIN
+  SELECT count(*) INTO n FROM tc_meal WHERE length(p_meal_code) > 0 AND meal_code = p_meal_code;
+  IF n > 0 THEN
+    p_flag := '-100';
+    RETURN;
+  END IF;
+  SELECT count(*) INTO n FROM tc_meal WHERE meal_name = p_meal_name;
+  IF n > 0 THEN
+    p_flag := 'E0001';
+    RETURN;
+  END IF;
+  v_id := seq_tc_meal.nextval;
+  INSERT INTO tc_meal(meal_id, use_state_id, meal_type_id, meal_name, price, s_price, discount, memo, applysex, "key", is_usedate, usedate_start, usedate_end, m_price, is_web, pym, can_modify, is_recommend, meal_code, age_start, age_end, marriage_type_id, client_class_id, group_id, gr_batch_id, place, create_by, create_time)
+  VALUES (v_id, p_use_state_id, p_meal_type_id, p_meal_name, p_price, p_s_price, p_discount, p_memo, p_applysex, p_key, p_is_usedate, p_usedate_start, p_usedate_end, p_m_price, p_is_web, nvl(p_pym, f_pym(p_meal_name)), p_can_modify, p_is_recommend, p_meal_code, p_age_start, p_age_end, p_marriage_type_id, p_client_class_id, p_group_id, p_gr_batch_id, v_id, p_create_by, sysdate);
+  FOR i IN 1 .. nvl(p_com_count, 0) LOOP
+    IF length(trim(substring_index(substring_index(p_com_id_string, ',', i), ',', -1))) > 0 THEN
+    v_com := trim(substring_index(substring_index(p_com_id_string, ',', i), ',', -1));
+    INSERT INTO tc_meal_com(meal_com_id, meal_id, com_id, use_state_id, place, create_by, create_time, pay_price, price, m_price, discount)
+    SELECT seq_tc_meal_com.nextval, v_id, com_id, 1, i, p_create_by, sysdate, pay_price, com_price, m_price, discount FROM tc_com WHERE com_id = v_com;
+    END IF;
+  END LOOP;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

@@ -1,0 +1,26 @@
+-- Adds a check item result to a registration.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE ins_tj_check_item(
+  p_reg_id IN NUMBER,
+  p_item_type_id IN NUMBER,
+  p_origin_id IN NUMBER,
+  p_item_id IN NUMBER,
+  p_create_by IN NUMBER,
+  p_check_result_flag_id IN NUMBER,
+  p_check_rusult IN VARCHAR2,
+  p_result_state IN VARCHAR2,
+  p_is_checked IN NUMBER,
+  p_check_time IN VARCHAR2,
+  p_up IN NUMBER,
+  p_down IN NUMBER,
+  p_memo IN VARCHAR2,
+  p_is_giveup IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+BEGIN
+  INSERT INTO tj_check_item(check_item_id, reg_id, item_type_id, origin_id, item_id, check_result_flag_id, check_rusult, result_state, is_checked, check_time, up, down, memo, is_giveup, use_state_id, place, create_by, create_time)
+  VALUES (seq_tj_check_item.nextval, p_reg_id, p_item_type_id, p_origin_id, p_item_id, p_check_result_flag_id, p_check_rusult, p_result_state, p_is_checked, to_date(p_check_time, 'yyyy-mm-dd hh24:mi:ss'), p_up, p_down, p_memo, p_is_giveup, 1, seq_tj_check_item.currval, p_create_by, sysdate);
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

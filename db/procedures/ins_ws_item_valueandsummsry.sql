@@ -1,0 +1,21 @@
+-- Stores one worksheet result for a barcode (replacing an earlier one of the same item).
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE ins_ws_item_valueandsummsry(
+  p_barcode IN VARCHAR2,
+  p_check_result IN VARCHAR2,
+  p_doc_name IN VARCHAR2,
+  p_tdate IN DATE,
+  p_item_name IN VARCHAR2,
+  p_up IN VARCHAR2,
+  p_down IN VARCHAR2,
+  p_summary IN VARCHAR2,
+  p_flag OUT VARCHAR2)
+AS
+BEGIN
+  DELETE FROM ws_item_value WHERE barcode = p_barcode AND item_name = p_item_name;
+  INSERT INTO ws_item_value(id, barcode, check_result, doc_name, tdate, item_name, up, down, summary, create_time)
+  VALUES (seq_ws_item_value.nextval, p_barcode, p_check_result, p_doc_name, p_tdate, p_item_name, p_up, p_down, p_summary, sysdate);
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

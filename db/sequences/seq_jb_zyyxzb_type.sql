@@ -1,0 +1,1 @@
+create sequence seq_jb_zyyxzb_type start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_tj_regist start with 1000;

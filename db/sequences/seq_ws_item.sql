@@ -1,0 +1,1 @@
+create sequence seq_ws_item start with 1000;

@@ -1,0 +1,6 @@
+create table tc_com_union_detail (
+  tc_com_union_id number(10),
+  com_id number(10),
+  create_by number(10),
+  create_time date
+);
