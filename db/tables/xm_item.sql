@@ -31,7 +31,6 @@ create table xm_item (
   is_before_eat number(10),
   after_report varchar2(200),
   is_important_flag number(10),
-  new_item_id number(10),
   window_place number(10),
   report_place number(10),
   position varchar2(200)

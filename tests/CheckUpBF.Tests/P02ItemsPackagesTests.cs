@@ -63,4 +63,85 @@ public class P02ItemsPackagesTests
         Assert.Equal("", args[1]);
         Assert.Equal(0, ((DataTable)Call(bf, "GetDateByID", id)).Rows.Count);
     }
+
+    static int Item(string name, int father)
+    {
+        string err = "";
+        return new Xm_itemBF().Insert(new Xm_itemBE { Item_name = name, Father = father, Note_type_id = 1, Use_state_id = 1, Create_by = 1, Price = 12.5m, Discount = 1m, Unit = "g/L" }, ref err, 1);
+    }
+
+    [Fact]
+    public void Check_items_are_kept_under_their_department_with_pinyin_and_ancestors()
+    {
+        var bf = new Xm_itemBF();
+        string dept = Unique("血液科"), err = "";
+        int ks = Item(dept, 0);
+        int item = Item("血红蛋白" + dept, ks);
+        Assert.Equal(12.5m, bf.GetDateByID(item).Rows[0]["price"]);
+        Assert.Equal(item, Convert.ToInt32(bf.Getxm_itemByKsNameid(ks).Rows[0]["item_id"]));
+        Assert.Equal(ks + "," + item, bf.GetItemfatherLst("血红蛋白" + dept, 0));
+        Assert.Equal(ks + "," + item, bf.GetItemfatherLst("XHDB" + dept.Substring(3).ToUpper(), 1));
+
+        var be = new Xm_itemBE { Item_id = item, Item_name = "血红蛋白改", Father = ks, Use_state_id = 1, Modify_by = 1, Price = 15m, Discount = 1m };
+        bf.UpDate(be, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal("XHDBG", bf.GetItemByID(item).Rows[0]["pym"]);
+        // Another item of that name in the same department is refused.
+        Assert.Throws<Exception>(() => Item("血红蛋白改", ks));
+        Assert.True(Item("血红蛋白改", Item(Unique("另科"), 0)) > 0);
+
+        bf.Delete(be, ref err, 1);
+        Assert.Equal(0, bf.GetDateByID(item).Rows.Count);
+    }
+
+    [Fact]
+    public void An_item_carries_lis_codes_equipment_expressions_discounts_note_meanings_and_ranges()
+    {
+        int item = Item(Unique("白细胞"), 0);
+        string err = "";
+        new Xm_item_lisBF().Insert(new Xm_item_lisBE { Item_id = item, Lis_id = 7, Use_state_id = 1, Create_by = 1, Is_show = 1, interface_type = "LIS", interface_code = "WBC" }, ref err, 1);
+        DataRow lis = new Xm_item_lisBF().GetDateByItem_ID(item).Rows[0];
+        Assert.Equal("WBC", lis["interface_code"]);
+        new Xm_item_equipmentBF().Insert(new Xm_item_equipmentBE { Item_id = item, E_code = "E1", E_name = "血球仪", Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal("血球仪", new Xm_item_equipmentBF().GetDateByItem_id(item).Rows[0]["e_name"]);
+        new Xm_item_expressionsBF().Insert(new Xm_item_expressionsBE { Item_id = item, Expressions = "[1]+[2]", Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Single(new Xm_item_expressionsBF().GetAll().Select("item_id = " + item));
+        new Xm_item_discontBF().Insert(new Xm_item_discontBE { Item_id = item, Discount = 0.8m, Start_time = DateTime.Today, End_time = DateTime.Today.AddDays(9), Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal(0.8m, new Xm_item_discontBF().GetDateByItem_ID(item).Rows[0]["discount"]);
+        new Xm_item_node_typeBF().Insert(new Xm_item_node_typeBE { Item_id = item, Note_meaning_type_id = 2, Create_by = 1 }, ref err, 1);
+        Assert.Equal(2m, new Xm_item_node_typeBF().GetDateByItemID(item).Rows[0]["note_meaning_type_id"]);
+        Assert.Equal("", err);
+
+        var person = new Xm_personBE { Person_name = Unique("成年男"), Sex = "男", Age_down = 18, Age_up = 60, Use_state_id = 1, Create_by = 1 };
+        new Xm_personBF().Insert(person, ref err, 1);
+        int pid = Convert.ToInt32(new Xm_personBF().GetAll().Select("person_name = '" + person.Person_name + "'")[0]["person_id"]);
+        new Xm_rangeBF().Insert(new Xm_rangeBE { Person_id = pid, Item_id = item, Ck_down = 4m, Ck_up = 10m, Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        DataRow range = new Xm_rangeBF().GetDateByPersonIDAndItemID(pid, item).Rows[0];
+        Assert.Equal(10m, range["ck_up"]);
+        Assert.Equal(person.Person_name, range["person_name"]);
+        Assert.Equal("", err);
+    }
+
+    [Fact]
+    public void Department_summaries_are_linked_to_result_descriptions()
+    {
+        int ks = Item(Unique("内科"), 0), item = Item(Unique("心率"), ks);
+        string err = "";
+        var bf = new Xm_summaryBF();
+        string id = "" + bf.Insert(new Xm_summaryBE { Item_id = ks, Content = "心动过速", Use_state_id = 1, Create_by = 1, Check_result_flag_id = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow row = bf.GetXM_SummaryByKSNameID(ks).Rows[0];
+        Assert.Equal(id, row["summary_id"].ToString());
+        Assert.Equal("XDGS", bf.GetXM_SummaryByITEM_IDAndPym(ks, "XD").Rows[0]["pym"]);
+
+        int disc = NewId();
+        Q.execSql("insert into xm_result_disc(result_disc_id, item_id, result, describe) values (" + disc + ", " + item + ", '偏快', '心率偏快')");
+        var links = new[] { new Xm_summary_resultBE { M_ks_summary_id = Convert.ToInt32(id), Result_disct_id = disc, Use_state_id = 1, Create_by = 1 } };
+        new Xm_summary_resultBF().Insert(Convert.ToInt32(id), links, ref err, 1);
+        Assert.Equal("", err);
+        DataRow link = new Xm_summary_resultBF().GetDateByXm_Summary_Id(Convert.ToInt32(id)).Rows[0];
+        Assert.Equal("心动过速", link["content"]);
+        Assert.Equal("心率偏快", link["describe"]);
+        Assert.Equal(ks, Convert.ToInt32(link["ksnameid"]));
+    }
 }
