@@ -12,10 +12,6 @@ BEGIN
     RETURN;
   END IF;
   DELETE FROM xm_summary_result WHERE m_ks_summary_id = p_m_ks_summary_id;
-  IF SQL%ROWCOUNT = 0 THEN
-    p_flag := 'E0002';
-    RETURN;
-  END IF;
   p_flag := '0';
 END;
 $$

@@ -13,10 +13,6 @@ BEGIN
     RETURN;
   END IF;
   DELETE FROM xm_wk_summary_reslut WHERE worker_id = p_worker_id AND worker_ks_summary_id = p_worker_ks_summary_id;
-  IF SQL%ROWCOUNT = 0 THEN
-    p_flag := 'E0002';
-    RETURN;
-  END IF;
   p_flag := '0';
 END;
 $$

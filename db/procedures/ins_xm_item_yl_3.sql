@@ -1,4 +1,4 @@
--- Adds a row to xm_item; E0001 when the name is taken.
+-- Adds a check item and returns its id; -50 when its department has an item of that name, -100 when the code is taken.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_xm_item_yl_3(
   p_note_type_id IN NUMBER,
@@ -29,14 +29,19 @@ AS
   n NUMBER(10);
   v_id NUMBER(10);
 BEGIN
-  SELECT count(*) INTO n FROM xm_item WHERE item_name = p_item_name;
+  SELECT count(*) INTO n FROM xm_item WHERE father = p_father AND item_name = p_item_name;
   IF n > 0 THEN
-    p_flag := 'E0001';
+    p_flag := '-50';
+    RETURN;
+  END IF;
+  SELECT count(*) INTO n FROM xm_item WHERE length(p_item_code) > 0 AND item_code = p_item_code;
+  IF n > 0 THEN
+    p_flag := '-100';
     RETURN;
   END IF;
   v_id := seq_xm_item.nextval;
-  INSERT INTO xm_item(item_id, note_type_id, item_kind_id, window_type_id, right_key_type_id, result_type_id, create_by, item_name, item_code, father, unit, price, discount, pro_name, short_name, is_result_uncon, precision_value, defaul_value, memo, use_state_id, is_before_eat, after_report, is_important_flag, place, create_time, pym)
-  VALUES (v_id, p_note_type_id, p_item_kind_id, p_window_type_id, p_right_key_type_id, p_result_type_id, p_create_by, p_item_name, p_item_code, p_father, p_unit, p_price, p_discount, p_pro_name, p_short_name, p_is_result_uncon, p_precision_value, p_defaul_value, p_memo, p_use_state_id, p_is_before_eat, p_after_report, p_is_important_flag, v_id, sysdate, f_pym(p_item_name));
+  INSERT INTO xm_item(item_id, note_type_id, item_kind_id, window_type_id, right_key_type_id, result_type_id, item_name, item_code, father, unit, price, discount, pro_name, short_name, is_result_uncon, precision_value, defaul_value, memo, use_state_id, is_before_eat, after_report, is_important_flag, place, window_place, report_place, pym, create_by, create_time)
+  VALUES (v_id, p_note_type_id, p_item_kind_id, p_window_type_id, p_right_key_type_id, p_result_type_id, p_item_name, p_item_code, p_father, p_unit, p_price, p_discount, p_pro_name, p_short_name, p_is_result_uncon, p_precision_value, p_defaul_value, p_memo, p_use_state_id, p_is_before_eat, p_after_report, p_is_important_flag, v_id, v_id, v_id, f_pym(p_item_name), p_create_by, sysdate);
   p_new_item_id := v_id;
   p_flag := '0';
 END;

@@ -1,4 +1,4 @@
--- Changes a row of xm_item; E0001 when the name is taken, E0002 when the row is missing.
+-- Changes a check item; -50 when its department has another item of that name, -100 when the code is taken, E0002 when it is missing.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE upd_xm_item_yl_3(
   p_item_id IN NUMBER,
@@ -31,9 +31,14 @@ CREATE OR REPLACE PROCEDURE upd_xm_item_yl_3(
 AS
   n NUMBER(10);
 BEGIN
-  SELECT count(*) INTO n FROM xm_item WHERE item_name = p_item_name AND item_id <> p_item_id;
+  SELECT count(*) INTO n FROM xm_item WHERE father = p_father AND item_name = p_item_name AND item_id <> p_item_id;
   IF n > 0 THEN
-    p_flag := 'E0001';
+    p_flag := '-50';
+    RETURN;
+  END IF;
+  SELECT count(*) INTO n FROM xm_item WHERE length(p_item_code) > 0 AND item_code = p_item_code AND item_id <> p_item_id;
+  IF n > 0 THEN
+    p_flag := '-100';
     RETURN;
   END IF;
   UPDATE xm_item SET note_type_id = p_note_type_id,
@@ -41,7 +46,6 @@ BEGIN
          window_type_id = p_window_type_id,
          right_key_type_id = p_right_key_type_id,
          result_type_id = p_result_type_id,
-         modify_by = p_modify_by,
          item_name = p_item_name,
          item_code = p_item_code,
          father = p_father,
@@ -50,19 +54,18 @@ BEGIN
          discount = p_discount,
          pro_name = p_pro_name,
          short_name = p_short_name,
-         window_place = p_window_place,
-         report_place = p_report_place,
          is_result_uncon = p_is_result_uncon,
          precision_value = p_precision_value,
          defaul_value = p_defaul_value,
          memo = p_memo,
-         place = p_place,
          use_state_id = p_use_state_id,
          is_before_eat = p_is_before_eat,
          after_report = p_after_report,
          is_important_flag = p_is_important_flag,
-         modify_time = sysdate,
-         pym = f_pym(p_item_name)
+         window_place = p_window_place,
+         report_place = p_report_place,
+         place = p_place,
+         pym = f_pym(p_item_name), modify_by = p_modify_by, modify_time = sysdate
    WHERE item_id = p_item_id;
   IF SQL%ROWCOUNT = 0 THEN
     p_flag := 'E0002';

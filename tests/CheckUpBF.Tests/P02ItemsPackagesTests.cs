@@ -79,8 +79,8 @@ public class P02ItemsPackagesTests
         int item = Item("血红蛋白" + dept, ks);
         Assert.Equal(12.5m, bf.GetDateByID(item).Rows[0]["price"]);
         Assert.Equal(item, Convert.ToInt32(bf.Getxm_itemByKsNameid(ks).Rows[0]["item_id"]));
-        Assert.Equal(ks + "," + item, bf.GetItemfatherLst("血红蛋白" + dept, 0));
-        Assert.Equal(ks + "," + item, bf.GetItemfatherLst("XHDB" + dept.Substring(3).ToUpper(), 1));
+        Assert.Equal(ks + "," + item, bf.GetItemfatherLst("血红蛋白" + dept, 1));
+        Assert.Equal(ks + "," + item, bf.GetItemfatherLst("XHDB" + dept.Substring(3).ToUpper(), 0));
 
         var be = new Xm_itemBE { Item_id = item, Item_name = "血红蛋白改", Father = ks, Use_state_id = 1, Modify_by = 1, Price = 15m, Discount = 1m };
         bf.UpDate(be, ref err, 1);
@@ -100,14 +100,14 @@ public class P02ItemsPackagesTests
         int item = Item(Unique("白细胞"), 0);
         string err = "";
         new Xm_item_lisBF().Insert(new Xm_item_lisBE { Item_id = item, Lis_id = 7, Use_state_id = 1, Create_by = 1, Is_show = 1, interface_type = "LIS", interface_code = "WBC" }, ref err, 1);
-        DataRow lis = new Xm_item_lisBF().GetDateByItem_ID(item).Rows[0];
+        DataRow lis = ((DataTable)new Xm_item_lisBF().GetDateByItem_ID(item)).Rows[0];
         Assert.Equal("WBC", lis["interface_code"]);
         new Xm_item_equipmentBF().Insert(new Xm_item_equipmentBE { Item_id = item, E_code = "E1", E_name = "血球仪", Use_state_id = 1, Create_by = 1 }, ref err, 1);
         Assert.Equal("血球仪", new Xm_item_equipmentBF().GetDateByItem_id(item).Rows[0]["e_name"]);
         new Xm_item_expressionsBF().Insert(new Xm_item_expressionsBE { Item_id = item, Expressions = "[1]+[2]", Use_state_id = 1, Create_by = 1 }, ref err, 1);
         Assert.Single(new Xm_item_expressionsBF().GetAll().Select("item_id = " + item));
         new Xm_item_discontBF().Insert(new Xm_item_discontBE { Item_id = item, Discount = 0.8m, Start_time = DateTime.Today, End_time = DateTime.Today.AddDays(9), Use_state_id = 1, Create_by = 1 }, ref err, 1);
-        Assert.Equal(0.8m, new Xm_item_discontBF().GetDateByItem_ID(item).Rows[0]["discount"]);
+        Assert.Equal(0.8m, ((DataTable)new Xm_item_discontBF().GetDateByItem_ID(item)).Rows[0]["discount"]);
         new Xm_item_node_typeBF().Insert(new Xm_item_node_typeBE { Item_id = item, Note_meaning_type_id = 2, Create_by = 1 }, ref err, 1);
         Assert.Equal(2m, new Xm_item_node_typeBF().GetDateByItemID(item).Rows[0]["note_meaning_type_id"]);
         Assert.Equal("", err);
