@@ -19,8 +19,8 @@ AS
   v_id NUMBER(10);
 BEGIN
   v_id := seq_xm_range.nextval;
-  INSERT INTO xm_range(range_id, person_id, item_id, create_by, ck_up, ck_down, lj_up, lj_down, fw_up, fw_down, memo, use_state_id, type, place)
-  VALUES (v_id, p_person_id, p_item_id, p_create_by, p_ck_up, p_ck_down, p_lj_up, p_lj_down, p_fw_up, p_fw_down, p_memo, p_use_state_id, p_type, v_id);
+  INSERT INTO xm_range(range_id, person_id, item_id, create_by, ck_up, ck_down, lj_up, lj_down, fw_up, fw_down, memo, use_state_id, type, place, create_time)
+  VALUES (v_id, p_person_id, p_item_id, p_create_by, p_ck_up, p_ck_down, p_lj_up, p_lj_down, p_fw_up, p_fw_down, p_memo, p_use_state_id, p_type, v_id, sysdate);
   p_flag := '0';
 END;
 $$

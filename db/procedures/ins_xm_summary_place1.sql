@@ -21,8 +21,8 @@ AS
   v_id NUMBER(10);
 BEGIN
   v_id := seq_xm_summary.nextval;
-  INSERT INTO xm_summary(summary_id, item_id, create_by, use_state_id, check_result_flag_id, content, place, memo, "key", is_defalt_show, is_show, can_del, is_zyyxzb, jb_zyyxzb_type_id)
-  VALUES (v_id, p_item_id, p_create_by, p_use_state_id, p_check_result_flag_id, p_content, p_place, p_memo, p_key, p_is_defalt_show, p_is_show, p_can_del, p_is_zyyxzb, p_jb_zyyxzb_type_id);
+  INSERT INTO xm_summary(summary_id, item_id, create_by, use_state_id, check_result_flag_id, content, place, memo, "key", is_defalt_show, is_show, can_del, is_zyyxzb, jb_zyyxzb_type_id, create_time, pym)
+  VALUES (v_id, p_item_id, p_create_by, p_use_state_id, p_check_result_flag_id, p_content, p_place, p_memo, p_key, p_is_defalt_show, p_is_show, p_can_del, p_is_zyyxzb, p_jb_zyyxzb_type_id, sysdate, f_pym(p_content));
   p_id := v_id;
   p_flag := '0';
 END;

@@ -30,7 +30,8 @@ BEGIN
          memo = p_memo,
          place = p_place,
          use_state_id = p_use_state_id,
-         type = p_type
+         type = p_type,
+         modify_time = sysdate
    WHERE range_id = p_range_id;
   IF SQL%ROWCOUNT = 0 THEN
     p_flag := 'E0002';

@@ -30,7 +30,9 @@ BEGIN
          is_show = p_is_show,
          can_del = p_can_del,
          is_zyyxzb = p_is_zyyxzb,
-         jb_zyyxzb_type_id = p_jb_zyyxzb_type_id
+         jb_zyyxzb_type_id = p_jb_zyyxzb_type_id,
+         modify_time = sysdate,
+         pym = f_pym(p_content)
    WHERE summary_id = p_summary_id;
   IF SQL%ROWCOUNT = 0 THEN
     p_flag := 'E0002';

@@ -30,7 +30,8 @@ BEGIN
          "key" = p_key,
          can_del = p_can_del,
          is_show = p_is_show,
-         is_defalt_show = p_is_defalt_show
+         is_defalt_show = p_is_defalt_show,
+         modify_time = sysdate
    WHERE wk_summary_id = p_wk_summary_id;
   IF SQL%ROWCOUNT = 0 THEN
     p_flag := 'E0002';

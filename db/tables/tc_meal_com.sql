@@ -12,5 +12,6 @@ create table tc_meal_com (
   pay_price number(12,2),
   price number(12,2),
   m_price number(12,2),
-  discount number(12,2)
+  discount number(12,2),
+  pym varchar2(100)
 );

@@ -13,5 +13,7 @@ create table xm_range (
   use_state_id number(10),
   type number(10),
   modify_by number(10),
-  place number(10)
+  place number(10),
+  create_time date default sysdate,
+  modify_time date
 );

@@ -13,5 +13,8 @@ create table xm_summary (
   can_del number(10) default 1,
   is_zyyxzb number(10),
   jb_zyyxzb_type_id number(10),
-  modify_by number(10)
+  modify_by number(10),
+  pym varchar2(100),
+  create_time date default sysdate,
+  modify_time date
 );

@@ -13,5 +13,7 @@ create table xm_wk_summary (
   is_defalt_show number(10) default 0,
   modify_by number(10),
   place number(10),
-  pym varchar2(100)
+  pym varchar2(100),
+  create_time date default sysdate,
+  modify_time date
 );

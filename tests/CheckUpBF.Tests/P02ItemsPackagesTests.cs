@@ -80,7 +80,7 @@ public class P02ItemsPackagesTests
         Assert.Equal(12.5m, bf.GetDateByID(item).Rows[0]["price"]);
         Assert.Equal(item, Convert.ToInt32(bf.Getxm_itemByKsNameid(ks).Rows[0]["item_id"]));
         Assert.Equal(ks + "," + item, bf.GetItemfatherLst("血红蛋白" + dept, 1));
-        Assert.Equal(ks + "," + item, bf.GetItemfatherLst("XHDB" + dept.Substring(3).ToUpper(), 0));
+        Assert.Equal(ks + "," + item, bf.GetItemfatherLst("XHDBXYK" + dept.Substring(3).ToUpper(), 0));
 
         var be = new Xm_itemBE { Item_id = item, Item_name = "血红蛋白改", Father = ks, Use_state_id = 1, Modify_by = 1, Price = 15m, Discount = 1m };
         bf.UpDate(be, ref err, 1);
