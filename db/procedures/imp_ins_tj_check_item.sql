@@ -26,7 +26,7 @@ BEGIN
     RETURN;
   END IF;
   INSERT INTO tj_check_item(check_item_id, reg_id, item_type_id, origin_id, item_id, check_result_flag_id, check_rusult, result_state, is_checked, check_time, up, down, memo, is_giveup, use_state_id, place, create_by, create_time)
-  VALUES (seq_tj_check_item.nextval, p_reg_id, p_item_type_id, p_origin_id, p_item_id, p_check_result_flag_id, p_check_rusult, p_result_state, p_is_checked, to_date(p_check_time, 'yyyy-mm-dd hh24:mi:ss'), p_up, p_down, p_memo, p_is_giveup, 1, p_com_id, p_create_by, sysdate);
+  VALUES (seq_tj_check_item.nextval, p_reg_id, p_item_type_id, p_origin_id, p_item_id, p_check_result_flag_id, p_check_rusult, p_result_state, p_is_checked, p_check_time, p_up, p_down, p_memo, p_is_giveup, 1, p_com_id, p_create_by, sysdate);
   p_flag := '0';
 END;
 $$
