@@ -13,5 +13,15 @@ namespace LogHelper
         {
             log.Info(msg);
         }
+
+        public static void DebugLog(string msg)
+        {
+            log.Debug(msg);
+        }
+
+        public static void ErrorLog(string msg)
+        {
+            log.Error(msg);
+        }
     }
 }
