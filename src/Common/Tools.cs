@@ -48,6 +48,15 @@ namespace Common
         }
 
         /// <summary>
+        /// 是否为小数
+        /// </summary>
+        public bool checkDecimal(string s)
+        {
+            decimal d;
+            return decimal.TryParse((s ?? "").Trim(), out d);
+        }
+
+        /// <summary>
         /// 按分隔符拆分字符串
         /// </summary>
         public string[] GetSplitString(string separator, string s)

@@ -26,6 +26,8 @@ namespace Websharp.Data
 
         public int Count { get { return items.Count; } }
 
+        public void Clear() { items.Clear(); }
+
         public QueryParameter this[int index] { get { return items[index]; } }
 
         public QueryParameter this[string name]

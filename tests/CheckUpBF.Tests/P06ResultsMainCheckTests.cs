@@ -141,4 +141,47 @@ public class P06ResultsMainCheckTests
         bf.Update(-id, "无", ref err, 1);
         Assert.Equal("记录不存在", err);
     }
+
+    [Fact]
+    public void An_illness_keeps_unique_name_and_number_and_takes_over_an_alias()
+    {
+        var bf = new Report_m_iilsBF();
+        var q = new QueryBF();
+        int type = NewId();
+        q.execSql("insert into report_m_iils_type(ills_type_id, ills_type_name) values (" + type + ", '慢性病')");
+        string err = "";
+        var a = new Report_m_iilsBE { Ills_name = Unique("高血压"), Ills_Number = Unique("I10"), Ills_type_id = type, Group_use = 1, Sicken_rate = 0.25m };
+        bf.Insert(a, ref err, 1);
+        Assert.Equal("", err);
+        a.Report_m_iils_id = Convert.ToInt32(bf.GetIllIdAndNameByNumber(a.Ills_Number).Rows[0]["report_m_iils_id"]);
+        Assert.Equal(0.25m, bf.GetAll().Select("report_m_iils_id = " + a.Report_m_iils_id).Single()["sicken_rate"]);
+
+        bf.Insert(new Report_m_iilsBE { Ills_name = a.Ills_name, Ills_Number = Unique("X"), Ills_type_id = type }, ref err, 1);
+        Assert.Equal("疾病名称已经存在，请重新输入！", err);
+        err = "";
+        bf.Insert(new Report_m_iilsBE { Ills_name = Unique("糖尿病"), Ills_Number = a.Ills_Number, Ills_type_id = type }, ref err, 1);
+        Assert.Equal("疾病编码已经存在，请重新输入！", err);
+
+        err = "";
+        var b = new Report_m_iilsBE { Ills_name = Unique("高血压病"), Ills_type_id = type };
+        b.Report_m_iils_id = bf.InsertForMainCheck(b, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(b.Ills_name, bf.GetIllModleForMainCheckByIll_Id(b.Report_m_iils_id)["疾病名称"]);
+
+        string alias = Unique("血压高");
+        bf.InsertDeleteIllOther(alias, a.Report_m_iils_id, a.Ills_name, 1, "admin");
+        bf.InsertDeleteIllOther(alias, b.Report_m_iils_id, b.Ills_name, 1, "admin");
+        Assert.Equal(b.Report_m_iils_id.ToString(), q.GetScalar("select report_m_iils_id from report_m_iils_detial where detial_name = '" + alias + "'"));
+    }
+
+    [Fact]
+    public void A_follow_up_registration_is_added_for_a_member()
+    {
+        int member = NewId();
+        new QueryBF().execSql("insert into wz_hyb(wz_hyb_id, name) values (" + member + ", '张三')");
+        int id = new Wz_gyxmBF().Ins_wz_hy_reg(member, 1);
+        Assert.True(id > 0);
+        Assert.Equal(1243, new QueryBF().GetInt("select jglx from wz_hy_reg where wz_hy_reg_id = " + id + " and wz_hyb_id = " + member));
+        Assert.Equal(0, new Wz_gyxmBF().Ins_wz_hy_reg(-member, 1));
+    }
 }
