@@ -9,6 +9,7 @@ create table tj_person_meal (
   is_checked number(10) default 0,
   is_pay number(10) default 0,
   is_refund number(10) default 0,
+  use_state_id number(10) default 1,
   memo varchar2(200),
   create_by number(10),
   create_time date default sysdate,
