@@ -16,5 +16,22 @@ create table xm_item (
   create_by number(10),
   create_time date default sysdate,
   modify_by number(10),
-  modify_time date
+  modify_time date,
+  item_kind_id number(10),
+  window_type_id number(10),
+  right_key_type_id number(10),
+  result_type_id number(10),
+  item_code varchar2(200),
+  unit varchar2(200),
+  pro_name varchar2(200),
+  short_name varchar2(200),
+  is_result_uncon number(10),
+  precision_value number(10),
+  defaul_value varchar2(200),
+  is_before_eat number(10),
+  after_report varchar2(200),
+  is_important_flag number(10),
+  window_place number(10),
+  report_place number(10),
+  position varchar2(200)
 );

@@ -1,0 +1,147 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using CheckUpBE;
+using CheckUpBF;
+using Xunit;
+
+public class P02ItemsPackagesTests
+{
+    static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
+    static readonly QueryBF Q = new QueryBF();
+    static int NewId() { return 100000 + new Random().Next(800000); }
+
+    static object Call(object o, string method, params object[] args)
+    {
+        var m = o.GetType().GetMethods().First(x => x.Name == method && x.GetParameters().Length == args.Length);
+        object r = m.Invoke(o, args);
+        return r;
+    }
+
+    // Insert, find by name, change, read back and delete one row of a master list, as its screen does.
+    [Theory]
+    [InlineData("Xm_item_kind", "item_kind")]
+    [InlineData("Xm_note_type", "note_type")]
+    [InlineData("Xm_result_type", "result_type")]
+    [InlineData("Xm_window_type", "window_type")]
+    [InlineData("Xm_right_key_type", "right_key_type")]
+    [InlineData("Xm_check_result_state", "check_result_flag")]
+    [InlineData("Tc_meal_type", "meal_type")]
+    [InlineData("Tc_com_type", "com_type")]
+    [InlineData("Cx_bar_rule_type", "bar_rule_type")]
+    [InlineData("Cx_tube_clour_type", "tube_clour_type")]
+    [InlineData("Cx_bar_gr_show_item", "bar_gr_show_item")]
+    [InlineData("Tj_item_type", "item_type")]
+    [InlineData("Xm_person", "person")]
+    public void Master_lists_are_maintained(string cls, string stem)
+    {
+        var asm = typeof(Tc_mealBE).Assembly;
+        object bf = Activator.CreateInstance(asm.GetType("CheckUpBF." + cls + "BF"));
+        Type beT = asm.GetType("CheckUpBE." + cls + "BE");
+        object be = Activator.CreateInstance(beT);
+        Action<string, object> set = (p, v) => { var pi = beT.GetProperties().FirstOrDefault(x => x.Name.ToLower() == p); if (pi != null) pi.SetValue(be, v); };
+        string name = Unique("列表");
+        set(stem + "_name", name);
+        foreach (var p in new[] { "use_state_id", "create_by", "modify_by", "is_show", "can_del" }) set(p, 1);
+        set("memo", "一");
+        object[] args = { be, "", 1 };
+        Call(bf, "Insert", args);
+        Assert.Equal("", args[1]);
+        DataRow row = ((DataTable)Call(bf, "GetAll")).Select(stem + "_name = '" + name + "'").Single();
+        Assert.Equal("在用", row["use_state_name"]);
+        int id = Convert.ToInt32(row[stem + "_id"]);
+        set(stem + "_id", id);
+        set("memo", "二");
+        args = new object[] { be, "", 1 };
+        Call(bf, "UpDate", args);
+        Assert.Equal("", args[1]);
+        Assert.Equal("二", ((DataTable)Call(bf, "GetDateByID", id)).Rows[0]["memo"]);
+        if (bf.GetType().GetMethod("Delete") == null) return;
+        args = new object[] { be, "", 1 };
+        Call(bf, "Delete", args);
+        Assert.Equal("", args[1]);
+        Assert.Equal(0, ((DataTable)Call(bf, "GetDateByID", id)).Rows.Count);
+    }
+
+    static int Item(string name, int father)
+    {
+        string err = "";
+        return new Xm_itemBF().Insert(new Xm_itemBE { Item_name = name, Father = father, Note_type_id = 1, Use_state_id = 1, Create_by = 1, Price = 12.5m, Discount = 1m, Unit = "g/L" }, ref err, 1);
+    }
+
+    [Fact]
+    public void Check_items_are_kept_under_their_department_with_pinyin_and_ancestors()
+    {
+        var bf = new Xm_itemBF();
+        string dept = Unique("血液科"), err = "";
+        int ks = Item(dept, 0);
+        int item = Item("血红蛋白" + dept, ks);
+        Assert.Equal(12.5m, bf.GetDateByID(item).Rows[0]["price"]);
+        Assert.Equal(item, Convert.ToInt32(bf.Getxm_itemByKsNameid(ks).Rows[0]["item_id"]));
+        Assert.Equal(ks + "," + item, bf.GetItemfatherLst("血红蛋白" + dept, 1));
+        Assert.Equal(ks + "," + item, bf.GetItemfatherLst("XHDBXYK" + dept.Substring(3).ToUpper(), 0));
+
+        var be = new Xm_itemBE { Item_id = item, Item_name = "血红蛋白改", Father = ks, Use_state_id = 1, Modify_by = 1, Price = 15m, Discount = 1m };
+        bf.UpDate(be, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal("XHDBG", bf.GetItemByID(item).Rows[0]["pym"]);
+        // Another item of that name in the same department is refused.
+        Assert.Throws<Exception>(() => Item("血红蛋白改", ks));
+        Assert.True(Item("血红蛋白改", Item(Unique("另科"), 0)) > 0);
+
+        bf.Delete(be, ref err, 1);
+        Assert.Equal(0, bf.GetDateByID(item).Rows.Count);
+    }
+
+    [Fact]
+    public void An_item_carries_lis_codes_equipment_expressions_discounts_note_meanings_and_ranges()
+    {
+        int item = Item(Unique("白细胞"), 0);
+        string err = "";
+        new Xm_item_lisBF().Insert(new Xm_item_lisBE { Item_id = item, Lis_id = 7, Use_state_id = 1, Create_by = 1, Is_show = 1, interface_type = "LIS", interface_code = "WBC" }, ref err, 1);
+        DataRow lis = ((DataTable)new Xm_item_lisBF().GetDateByItem_ID(item)).Rows[0];
+        Assert.Equal("WBC", lis["interface_code"]);
+        new Xm_item_equipmentBF().Insert(new Xm_item_equipmentBE { Item_id = item, E_code = "E1", E_name = "血球仪", Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal("血球仪", new Xm_item_equipmentBF().GetDateByItem_id(item).Rows[0]["e_name"]);
+        new Xm_item_expressionsBF().Insert(new Xm_item_expressionsBE { Item_id = item, Expressions = "[1]+[2]", Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Single(new Xm_item_expressionsBF().GetAll().Select("item_id = " + item));
+        new Xm_item_discontBF().Insert(new Xm_item_discontBE { Item_id = item, Discount = 0.8m, Start_time = DateTime.Today, End_time = DateTime.Today.AddDays(9), Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal(0.8m, ((DataTable)new Xm_item_discontBF().GetDateByItem_ID(item)).Rows[0]["discount"]);
+        new Xm_item_node_typeBF().Insert(new Xm_item_node_typeBE { Item_id = item, Note_meaning_type_id = 2, Create_by = 1 }, ref err, 1);
+        Assert.Equal(2m, new Xm_item_node_typeBF().GetDateByItemID(item).Rows[0]["note_meaning_type_id"]);
+        Assert.Equal("", err);
+
+        var person = new Xm_personBE { Person_name = Unique("成年男"), Sex = "男", Age_down = 18, Age_up = 60, Use_state_id = 1, Create_by = 1 };
+        new Xm_personBF().Insert(person, ref err, 1);
+        int pid = Convert.ToInt32(new Xm_personBF().GetAll().Select("person_name = '" + person.Person_name + "'")[0]["person_id"]);
+        new Xm_rangeBF().Insert(new Xm_rangeBE { Person_id = pid, Item_id = item, Ck_down = 4m, Ck_up = 10m, Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        DataRow range = new Xm_rangeBF().GetDateByPersonIDAndItemID(pid, item).Rows[0];
+        Assert.Equal(10m, range["ck_up"]);
+        Assert.Equal(person.Person_name, range["person_name"]);
+        Assert.Equal("", err);
+    }
+
+    [Fact]
+    public void Department_summaries_are_linked_to_result_descriptions()
+    {
+        int ks = Item(Unique("内科"), 0), item = Item(Unique("心率"), ks);
+        string err = "";
+        var bf = new Xm_summaryBF();
+        string id = "" + bf.Insert(new Xm_summaryBE { Item_id = ks, Content = "心动过速", Use_state_id = 1, Create_by = 1, Check_result_flag_id = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow row = bf.GetXM_SummaryByKSNameID(ks).Rows[0];
+        Assert.Equal(id, row["summary_id"].ToString());
+        Assert.Equal("XDGS", bf.GetXM_SummaryByITEM_IDAndPym(ks, "XD").Rows[0]["pym"]);
+
+        int disc = NewId();
+        Q.execSql("insert into xm_result_disc(result_disc_id, item_id, result, describe) values (" + disc + ", " + item + ", '偏快', '心率偏快')");
+        var links = new[] { new Xm_summary_resultBE { M_ks_summary_id = Convert.ToInt32(id), Result_disct_id = disc, Use_state_id = 1, Create_by = 1 } };
+        new Xm_summary_resultBF().Insert(Convert.ToInt32(id), links, ref err, 1);
+        Assert.Equal("", err);
+        DataRow link = new Xm_summary_resultBF().GetDateByXm_Summary_Id(Convert.ToInt32(id)).Rows[0];
+        Assert.Equal("心动过速", link["content"]);
+        Assert.Equal("心率偏快", link["describe"]);
+        Assert.Equal(ks, Convert.ToInt32(link["ksnameid"]));
+    }
+}
