@@ -350,7 +350,7 @@ namespace CheckUpBF
             string sqlstr = "select count(com_id),com_name || '【' ||  pay_price*discount || '】' as com_name,    pay_price,discount from V_TT_BATCHL_REG_MEAL_COM where GROUP_ID=:groupid group by com_id,com_name,    pay_price,discount ";
 
             Websharp.Data.QueryParameterCollection prams = new Websharp.Data.QueryParameterCollection();
-            prams.Add("GROUP_ID", groupid, DbType.Int32);
+            prams.Add("groupid", groupid, DbType.Int32);
 
             DataSet ds = new DataSet();
 

@@ -3,3 +3,5 @@ insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_co
 insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_code, parent_id, order_id, error_content, use_flag) values (2, 1, 1, 'E0002', 0, 2, '记录不存在', 1);
 insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_code, parent_id, order_id, error_content, use_flag) values (3, 1, 1, 'E0003', 0, 3, '该记录不允许删除', 1);
 insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_code, parent_id, order_id, error_content, use_flag) values (801, 1, 1, 'E0801', 0, 801, '余额不足', 1);
+insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_code, parent_id, order_id, error_content, use_flag) values (301, 1, 1, '-50', 0, 301, '相同父团体下已有同名子团体', 1);
+insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_code, parent_id, order_id, error_content, use_flag) values (302, 1, 1, '-100', 0, 302, '团体编码已存在', 1);

@@ -7,5 +7,6 @@ create table kh_client_info (
   address varchar2(200),
   technical_title number(10),
   identity_card varchar2(50),
+  passport varchar2(50),
   memo varchar2(200)
 );

@@ -3,6 +3,7 @@ create table tj_person_meal (
   reg_id number(10) not null,
   com_id number(10) not null,
   meal_id number(10),
+  meal_name varchar2(200),
   price number(12,2),
   com_discount number(12,2),
   pay_price number(12,2),

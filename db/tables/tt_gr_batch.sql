@@ -3,6 +3,7 @@ create table tt_gr_batch (
   group_id number(10),
   grbatch varchar2(100),
   use_state_id number(10),
+  place number(10),
   memo varchar2(200),
   create_by number(10),
   create_time date default sysdate,

@@ -1,7 +1,7 @@
 create or replace view v_client_base_info as
 select c.cid, c.ccode, c.name, c.pym, c.birthday, c.sex_id, timestampdiff(YEAR, c.birthday, sysdate) age, c.mobile_code,
        s.sex_name, us.client_use_state_name, mt.marriage_type_name, ct.country_type_name, nt.nation_type_name,
-       i.address, i.identity_card, i.group_id, cc.class_name, g.group_name
+       i.address, i.identity_card, i.passport, i.group_id, cc.class_name, g.group_name
 from kh_client c
 left join kh_client_info i on i.cid = c.cid
 left join jb_sex_lst s on s.sex_id = c.sex_id

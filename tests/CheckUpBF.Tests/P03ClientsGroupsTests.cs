@@ -273,4 +273,96 @@ public class P03ClientsGroupsTests
         bf.Delete(m, ref err, 1);
         Assert.Equal("记录不存在", err);
     }
+
+    [Fact]
+    public void Groups_are_imported_as_a_tree_and_found_with_their_fathers()
+    {
+        string err = "";
+        var bf = new imp_tt_groupsBF();
+        string name = Unique("测试集团");
+        int top = bf.Insert(new Tt_groupsBE { Group_name = name, Father = 0, Use_state_id = 1, Key = Unique("K") }, ref err, 1);
+        string dept = Unique("财务部");
+        int child = bf.Insert(new Tt_groupsBE { Group_name = dept, Father = top, Use_state_id = 1, Key = Unique("K") }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal("," + top + "," + child + ",", q.GetScalar("select fatherlst1 from v_tt_groups where group_id = " + child));
+        DataTable found = bf.GetGroupByName(dept);
+        Assert.Equal(2, found.Select("group_id in (" + top + "," + child + ")").Length);
+        Assert.True(bf.IsFather(top));
+        Assert.True(new GroupBF().IsHasChild(top));
+
+        Assert.Equal(-1, bf.Insert(new Tt_groupsBE { Group_name = dept, Father = top, Use_state_id = 1, Key = Unique("K") }, ref err, 1));
+        Assert.Equal("相同父团体下已有同名子团体", err);
+        err = "";
+        var g = new Tt_groupsBE { Group_id = child, Group_name = "财务处", Father = top, Use_state_id = 1, Place = 2, Modify_by = 1 };
+        bf.UpDate(g, ref err, 1);
+        Assert.Equal("CWC", bf.GetDateByID(child).Rows[0]["pym"]);
+        bf.Delete(new Tt_groupsBE { Group_id = top }, ref err, 1);
+        Assert.Equal("该记录不允许删除", err);
+
+        err = "";
+        new GroupBF().DelGroupByID(child, ref err, 1);
+        Assert.Equal("", err);
+        Assert.False(bf.IsFather(top));
+        new GroupBF().DelGroupByID(child, ref err, 1);
+        Assert.Equal("E0002", err);
+    }
+
+    [Fact]
+    public void Group_members_are_added_and_listed_under_the_group_and_its_fathers()
+    {
+        string err = "", ccode;
+        var imp = new imp_tt_groupsBF();
+        int top = imp.Insert(new Tt_groupsBE { Group_name = Unique("总公司"), Use_state_id = 1, Key = Unique("K") }, ref err, 1);
+        int sub = imp.Insert(new Tt_groupsBE { Group_name = "分公司", Father = top, Use_state_id = 1, Key = Unique("K") }, ref err, 1);
+        int cid = NewClient("赵六", out ccode);
+        var query = new Tt_groupsQueryBF();
+        Assert.Equal(1, query.GetTT_GR_Cilent_Max_PlaceByGroup_id(top));
+
+        var bf = new Ins_tt_gr_clientBF();
+        bf.Insert(1, sub, cid, 1, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal("赵六", query.Getgr_Clients_ByGroup_id(sub).Rows[0]["name"]);
+        Assert.Single(query.Gettt_gr_clientsByGroup_id(top).Rows);
+        Assert.Equal(2, query.GetTT_GR_Cilent_Max_PlaceByGroup_id(top));
+        bf.Insert(1, sub, cid, 1, ref err, 1);
+        Assert.Equal("名称已存在", err);
+
+        err = "";
+        bf.Delete(sub, cid, ref err, 1);
+        Assert.Empty(query.Getgr_Clients_ByGroup_id(sub).Rows);
+        bf.Delete(sub, cid, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Group_batches_show_their_registrations_combos_payments_and_discount()
+    {
+        string err = "", ccode;
+        int group = new imp_tt_groupsBF().Insert(new Tt_groupsBE { Group_name = Unique("学校"), Use_state_id = 1, Key = Unique("K") }, ref err, 1);
+        int cid = NewClient("孙七", out ccode);
+        int n = 70000 + new Random().Next(20000);
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + n + ", " + group + ", '3')");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode, meal_name) values (" + n + ", " + cid + ", 'B" + n + "', '入职套餐')");
+        q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + n + ", " + n + ")");
+        q.execSql("insert into tc_com(com_id, com_name, pay_price, discount) values (" + n + ", '血常规', 30, 0.5)");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id) values (" + n + ", " + n + ", " + n + ")");
+
+        var query = new Tt_groupsQueryBF();
+        Assert.Equal(3, query.GetKa_Client_Class_Name(group));
+        Assert.Equal("入职套餐", query.GetTT_GroupBatch_MealNameByRegID(group, n, n));
+        Assert.Equal(n, Convert.ToInt32(query.GetTT_Group_RegID_ByGroupAndBatch(group, n).Rows[0]["reg_id"]));
+        Assert.StartsWith("血常规【15", query.GetV_TT_BATCHL_REG_MEAL_COMByGroupidAndBatchid(group.ToString()).Rows[0]["com_name"].ToString());
+        Assert.Equal(ccode, query.GetTT_Group_Batch_RegInClient(group, n).Rows[0]["ccode"]);
+        Assert.True(new GroupBF().IsClientReged(group, cid));
+        Assert.Equal(1d, query.GetDiscountByGroup_id(group));
+
+        new GroupRegBF().InsertGroupMoney(n, 1, 500, 1, 1, ref err, 1);
+        Assert.Equal(500m, query.Gettt_group_batch_sf_pay_detailByGroup_id(n).Rows[0]["should_pay"]);
+        new GroupRegBF().InsertGroupMoney(-1, 1, 500, 1, 1, ref err, 1);
+        Assert.Equal("记录不存在", err);
+
+        err = "";
+        new GroupBF().DelGroupByID(group, ref err, 1);
+        Assert.Equal("E0003", err);
+    }
 }
