@@ -5,3 +5,6 @@ insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_co
 insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_code, parent_id, order_id, error_content, use_flag) values (801, 1, 1, 'E0801', 0, 801, '余额不足', 1);
 insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_code, parent_id, order_id, error_content, use_flag) values (301, 1, 1, '-50', 0, 301, '相同父团体下已有同名子团体', 1);
 insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_code, parent_id, order_id, error_content, use_flag) values (302, 1, 1, '-100', 0, 302, '团体编码已存在', 1);
+insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_code, parent_id, order_id, error_content, use_flag) values (701, 1, 1, 'E0701', 0, 701, '该报告已申请入库', 1);
+insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_code, parent_id, order_id, error_content, use_flag) values (702, 1, 1, 'E0702', 0, 702, '报告不在库中', 1);
+insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_code, parent_id, order_id, error_content, use_flag) values (802, 1, 1, 'E0802', 0, 802, '库存不足', 1);
