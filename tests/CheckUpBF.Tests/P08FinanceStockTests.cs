@@ -299,4 +299,137 @@ public class P08FinanceStockTests
         Assert.Equal("删除失败，物品消耗情况明细表", Assert.Throws<MyException>(() => bf.Delete_WPXHMX(mxId)).s);
         Assert.Equal(0, bf.MX_GetDateByG_WP_ID(wpId).Rows.Count);
     }
+
+    // A client registered in a batch of a group (a child of a parent group); returns reg_id.
+    static int NewReg(out int group, out int batch)
+    {
+        int id = NewId();
+        group = id; batch = id;
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + (id + 1) + ", '总公司')");
+        q.execSql("insert into tt_groups(group_id, group_name, father) values (" + id + ", '" + Unique("分公司") + "', " + (id + 1) + ")");
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch, memo, create_by, modify_by) values (" + id + ", " + id + ", '第一批', '年度体检', 1, 1)");
+        q.execSql("insert into kh_client(cid, ccode, name, sex_id) values (" + id + ", 'C" + id + "', '张三', 1)");
+        q.execSql("insert into kh_client_info(cid, group_id, identity_card) values (" + id + ", " + id + ", '110101199001011234')");
+        q.execSql("insert into kh_client_contact(client_contact_id, contact_type_id, cid, content) values (" + id + ", 2, " + id + ", '13800000000')");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode, reg_age, meal_name, clerk_name) values (" + id + ", " + id + ", 'B" + id + "', 36, '入职套餐', '业务甲')");
+        q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + id + ")");
+        return id;
+    }
+
+    [Fact]
+    public void A_groups_check_ups_are_spread_over_the_working_days()
+    {
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("zh-CN");
+        try
+        {
+            var pj = new pjBF();
+            var head = new Ex_paijianBF();
+            var days = new Ex_paijian_detailBF();
+            string group = Unique("排检单位");
+            var start = new DateTime(2031, 3, 2 + new Random().Next(20));
+            string err = "";
+            pj.Add(start, start.AddDays(4), 11, group, 1, start.AddDays(2).ToShortDateString(), "", "", "", "", "", "", "", "", "", ref err);
+            Assert.Equal("", err);
+            DataTable plan = days.GetAllByDay(group);
+            Assert.Equal(new[] { 3m, 3m, 3m, 2m }, plan.Rows.Cast<DataRow>().Select(r => (decimal)r["人数"]).ToArray());
+            Assert.Empty(plan.Select("日期 = '" + start.AddDays(2).ToString("yyyy-MM-dd") + "'"));
+            int id = Convert.ToInt32(plan.Rows[0]["排检号"]);
+            Assert.Single(days.GetAllByDay(start).Select("团体名称 = '" + group + "'"));
+            Assert.Equal(group, head.GetDateByID(id).Rows[0]["group_name"]);
+            Assert.Single(pj.GetAllGroup().Select("group_name = '" + group + "'"));
+            Assert.Single(days.GetMonthByDate(start).Select("排检号 = " + id));
+
+            pj.Modify(id, start, start.AddDays(1), 5, group, 1, "", "", "", "", "", "", "", "", "", "", ref err);
+            Assert.Equal(new[] { 3m, 2m }, days.GetAllByGroup_jzy(group).Rows.Cast<DataRow>().Select(r => (decimal)r["人数"]).ToArray());
+            Assert.Equal(5m, head.GetAll().Select("排检号 = " + id)[0]["总人数"]);
+
+            head.Delete(id, ref err, 1);
+            Assert.Equal("", err);
+            Assert.Equal(0, days.GetAllByDay(group).Rows.Count);
+            head.Delete(id, ref err, 1);
+            Assert.Equal("记录不存在", err);
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
+    public void Supplementary_checks_are_booked_and_closed()
+    {
+        var bf = new Ex_supplyBF();
+        int reg = NewReg(out int group, out int batch);
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked) values (" + reg + ", " + reg + ", " + reg + ", 0)");
+        q.execSql("insert into xm_item(item_id, item_name) values (" + reg + ", '胸片')");
+        string err = "";
+        bf.Insert(new Ex_supplyBE { Reg_id = reg, Supply_time = DateTime.Now, Create_by = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        bf.Insert(new Ex_supplyBE { Reg_id = reg, Supply_time = DateTime.Now, Create_by = 1 }, ref err, 1);
+        Assert.Equal("名称已存在", err);
+
+        DataRow row = bf.GetAllToday(" and reg_id = " + reg).Rows[0];
+        Assert.Equal("总公司-" + q.GetScalar("select group_name from tt_groups where group_id = " + group), row["所属单位"]);
+        Assert.Equal("13800000000", row["手机"]);
+        Assert.Equal("未检", row["状态"]);
+        Assert.Equal("业务甲", row["业务员"]);
+        Assert.Equal("胸片", bf.GetAllBJByBarcode("B" + reg).Rows[0][0]);
+        Assert.Single(bf.GetAllByInStr_Pici(" and barcode = 'B" + reg + "'", batch.ToString()).Rows);
+        int id = Convert.ToInt32(row["supply_id"]);
+        Assert.Equal(0, bf.GetAllPass(" and reg_id = " + reg).Rows.Count);
+
+        Assert.True(bf.Check(id));
+        Assert.Equal("已检", bf.GetAllByInStr(" and supply_id = " + id).Rows[0]["状态"]);
+        err = "";
+        bf.UpDate(new Ex_supplyBE { Supply_id = id, Reg_id = reg, Supply_time = DateTime.Today.AddDays(-1), Modify_by = 1 }, ref err, 1);
+        Assert.Single(bf.GetAllPass(" and reg_id = " + reg).Rows);
+        bf.Delete(new Ex_supplyBE { Supply_id = id }, ref err, 1);
+        Assert.Equal(0, bf.GetDateByID(id).Rows.Count);
+        bf.Delete(new Ex_supplyBE { Supply_id = id }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Registrations_are_handed_over_step_by_step()
+    {
+        var types = new HandBF();
+        string first = Unique("导检单"), second = Unique("报告");
+        Assert.True(types.Add(1, first, "D", 1, 0, "", 1));
+        Assert.True(types.Add(1, second, "B", 2, 0, "", 1));
+        Assert.True(types.isNameExist(first));
+        DataRow t1 = types.GetAll().Select("hand_type_name = '" + first + "'")[0];
+        int firstId = Convert.ToInt32(t1["hand_type_id"]);
+        int secondId = Convert.ToInt32(types.GetUseIDAndName().Select("hand_type_name = '" + second + "'")[0]["hand_type_id"]);
+        Assert.False(types.isNameExist(first, firstId));
+        Assert.True(types.modify(firstId, 1, 1, first, "D", -1000, 1, 0, "首步"));
+
+        var bf = new Ex_handBF();
+        int reg = NewReg(out int group, out int batch);
+        Assert.Equal(first + ",还未交接。", bf.isHasSmallPlaceNotHand(reg, secondId));
+        string err = "";
+        bf.Insert(new Ex_handBE { Hand_type_id = firstId, Reg_id = reg, Create_by = 1, Hand_state = 1 }, ref err, 1);
+        bf.Insert(new Ex_handBE { Hand_type_id = firstId, Reg_id = reg, Create_by = 1, Hand_state = 1 }, ref err, 1);
+        Assert.Equal("名称已存在", err);
+        err = "";
+        Assert.Equal("", bf.isHasSmallPlaceNotHand(reg, secondId));
+        Assert.True(types.IsTypeUsed(firstId));
+
+        DataRow h = bf.query(" and reg_id = " + reg, false).Rows[0];
+        Assert.Equal("系统管理员", h["交接人实名"]);
+        Assert.Equal("无", h["放射片"]);
+        int handId = Convert.ToInt32(h["hand_id"]);
+        types.ModifyX(handId, 1);
+        types.ModifyState(handId, 2);
+        Assert.Equal(0, bf.query(" and reg_id = " + reg, false).Rows.Count);
+        Assert.Equal("有", bf.queryTwoState(" and reg_id = " + reg, false).Rows[0]["放射片"]);
+        Assert.Single(bf.GetAllToday().Select("hand_id = " + handId));
+
+        bf.Delete(new Ex_handBE { Hand_id = handId }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, bf.GetDateByID(handId).Rows.Count);
+        Assert.Equal(1, q.GetInt("select count(*) from jb_log where content_before_operate like '%客户条码号B" + reg + "%入职套餐%'"));
+        Assert.True(types.del(secondId));
+        Assert.False(types.del(secondId));
+    }
 }

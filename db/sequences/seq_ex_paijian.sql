@@ -1,0 +1,1 @@
+create sequence seq_ex_paijian start with 1000;

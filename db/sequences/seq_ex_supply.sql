@@ -1,0 +1,1 @@
+create sequence seq_ex_supply start with 1000;

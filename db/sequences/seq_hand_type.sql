@@ -1,0 +1,1 @@
+create sequence seq_hand_type start with 1000;

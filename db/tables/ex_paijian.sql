@@ -1,0 +1,22 @@
+create table ex_paijian (
+  pj_id number(10) primary key,
+  start_date date,
+  end_date date,
+  total number(10),
+  group_name varchar2(200),
+  not_include1 date,
+  not_include2 date,
+  not_include3 date,
+  not_include4 date,
+  not_include5 date,
+  not_include6 date,
+  not_include7 date,
+  not_include8 date,
+  not_include9 date,
+  not_include10 date,
+  memo varchar2(200),
+  create_by_id number(10),
+  create_time date default sysdate,
+  modify_by_id number(10),
+  modify_time date
+);
