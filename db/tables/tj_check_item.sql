@@ -14,5 +14,16 @@ create table tj_check_item (
   memo varchar2(500),
   is_giveup number(10) default 0,
   create_by number(10),
-  create_time date default sysdate
+  create_time date default sysdate,
+  errresult varchar2(200),
+  is_aftercheck number(10),
+  report_after_check number(10),
+  mark_checked number(10),
+  is_pay number(10),
+  importanttip number(10),
+  importanttipvalue varchar2(200),
+  use_state_id number(10),
+  place number(10),
+  modify_by number(10),
+  modify_time date
 );
