@@ -32,6 +32,14 @@ namespace Common
         }
 
         /// <summary>
+        /// 表的某一列各行用给定分隔符连成一个字符串
+        /// </summary>
+        public string GetTabelToString(DataTable dt, int col, string separator)
+        {
+            return string.Join(separator, dt.Rows.Cast<DataRow>().Select(r => r[col].ToString()));
+        }
+
+        /// <summary>
         /// 表的前两列各行（列间用冒号）用逗号连成一个字符串
         /// </summary>
         public string GetTabelTwoColToString(DataTable dt)
