@@ -108,5 +108,42 @@ namespace Common
             }
             return true;
         }
+
+        /// <summary>
+        /// 表的某一列各行加序号连成一个字符串，如 (1)甲(2)乙
+        /// </summary>
+        public string GetTableToStringWithXuHao(DataTable dt, int col, string left, string right)
+        {
+            return string.Concat(dt.Rows.Cast<DataRow>().Select((r, i) => left + (i + 1) + right + r[col]));
+        }
+
+        /// <summary>
+        /// 是否为不带符号的数（整数或小数），如 5、7.25
+        /// </summary>
+        public bool checkZhengDecimal(string s)
+        {
+            return System.Text.RegularExpressions.Regex.IsMatch(s ?? "", @"^\d+(\.\d+)?$");
+        }
+
+        /// <summary>
+        /// 数字转为汉字大写序号，如 3→三、12→十二、105→一百零五
+        /// </summary>
+        public string ConvertDXSZ(int n)
+        {
+            string[] d = { "零", "一", "二", "三", "四", "五", "六", "七", "八", "九" };
+            string[] u = { "", "十", "百", "千" };
+            if (n == 0) return d[0];
+            string r = "";
+            bool zero = false;
+            for (int i = 3; i >= 0; i--)
+            {
+                int k = n / (int)Math.Pow(10, i) % 10;
+                if (k == 0) { zero = r != ""; continue; }
+                if (zero) r += d[0];
+                zero = false;
+                r += (k == 1 && i == 1 && r == "" ? "" : d[k]) + u[i];
+            }
+            return r;
+        }
     }
 }
