@@ -144,4 +144,106 @@ public class P02ItemsPackagesTests
         Assert.Equal("心率偏快", link["describe"]);
         Assert.Equal(ks, Convert.ToInt32(link["ksnameid"]));
     }
+
+    [Fact]
+    public void Result_descriptions_and_worker_templates_are_kept_per_item()
+    {
+        int ks = Item(Unique("外科"), 0), item = Item(Unique("甲状腺"), ks);
+        string err = "";
+        var bf = new Xm_result_discBF();
+        var be = new Xm_result_discBE { Item_id = item, Result = "结节", Describe = "甲状腺结节", Check_result_flag_id = 1, Use_state_id = 1, Create_by = 1, Can_del = 1, IS_ZYYXZB = 1, AGE_DOWN = 18 };
+        be.Result_disc_id = bf.Insert(be, ref err, 1);
+        Assert.Equal("", err);
+        DataRow row = bf.Get_xm_resultByKsNameid(ks).Rows[0];
+        Assert.Equal("甲状腺结节", row["describe"]);
+        Assert.Equal("是", row["is_zyyxzb_name"]);
+        Assert.Equal(18m, row["age_down"]);
+        be.Describe = "甲状腺多发结节"; be.Modify_by = 1;
+        bf.UpDate(be, ref err, 1);
+        Assert.Equal("甲状腺多发结节", bf.Get_xm_resultByResult_disc_id(be.Result_disc_id).Rows[0]["describe"]);
+        bf.Delete(be, ref err, 1);
+        Assert.Equal(0, bf.Get_xm_resultByItemid(item).Rows.Count);
+        Assert.Equal("", err);
+
+        int worker = NewId();
+        var wk = new Xm_wk_result_discBE { Item_id = item, Worker_id = worker, Result = "囊肿", Describe = "甲状腺囊肿", Use_state_id = 1, Create_by = 1 };
+        int wkDisc = new Xm_wk_result_discBF().Insert(wk, ref err, 1);
+        Assert.Equal("甲状腺囊肿", new Xm_wk_result_discBF().Getwk_result_discByWorkid(worker, item).Rows[0]["describe"]);
+        int wkSum = new Xm_wk_summaryBF().Insert(new Xm_wk_summaryBE { Item_id = ks, Worker_id = worker, Creat_by = 1, Content = "甲状腺囊肿，随访", Use_state_id = 1 }, ref err, 1);
+        Assert.Equal("甲状腺囊肿，随访", new Xm_wk_summaryBF().GetXM_SummaryByWorkID(worker).Rows[0]["content"]);
+        new Xm_wk_summary_reslutBF().Insert(wkSum, new[] { new Xm_wk_summary_reslutBE { Worker_id = worker, Worker_ks_summary_id = wkSum, Worker_result_disc_id = wkDisc, Use_state_id = 1, Create_by = 1 } }, ref err, 1);
+        DataRow link = new Xm_wk_summary_reslutBF().GetDateByKsSummaryID(wkSum).Rows[0];
+        Assert.Equal("甲状腺囊肿", link["describe"]);
+        Assert.Equal("", err);
+    }
+
+    static int Com(string name, string code, params int[] items)
+    {
+        string err = "";
+        new MealBF().InsertComAndDetail(new Tc_comBE { Com_name = name, Com_Code = code, Com_type_id = 1, Use_state_id = 1, Is_show = 1, Can_del = 1, Com_price = 40m, Pay_price = 36m, Discount = 0.9m }, ref err, 1, string.Join(",", items), items.Length);
+        Assert.Equal("", err);
+        return Convert.ToInt32(new MealBF().GetComViewAllByName(name).Rows[0]["com_id"]);
+    }
+
+    [Fact]
+    public void Combos_are_kept_with_their_items_and_packages_with_their_combos()
+    {
+        var meal = new MealBF();
+        string err = "", code = Unique("C");
+        int a = Item(Unique("谷丙转氨酶"), 0), b = Item(Unique("谷草转氨酶"), 0);
+        int com = Com(Unique("肝功能"), code, a, b), com2 = Com(Unique("血脂"), null, b);
+        Assert.Equal(2, meal.GetItemByComID(com).Rows.Count);
+
+        var be = new Tc_comBE { Com_id = com2, Com_name = Unique("血脂四项"), Com_Code = code, Use_state_id = 1, Modify_by = 1 };
+        meal.UpDateComAndDetail(be, ref err, 1, a + "," + b, 2);
+        Assert.Equal("组合编码不能重复，请确认!", err);
+        err = ""; be.Com_Code = null;
+        meal.UpDateComAndDetail(be, ref err, 1, a + "," + b, 2);
+        Assert.Equal(2, meal.GetItemByComID(com2).Rows.Count);
+
+        var m = new Tc_mealBE { Meal_name = Unique("入职套餐"), Meal_Code = Unique("M"), Meal_type_id = 1, Use_state_id = 1, Create_by = 1, Price = 76m, S_price = 70m, Discount = 1m };
+        meal.InsertMealAndMealCom(m, ref err, 1, com + "," + com2, 2, "30,34", "40,40", "", "0.75,0.85", 1m);
+        Assert.Equal("", err);
+        m.Meal_id = Convert.ToInt32(meal.GetMealViewAll().Select("meal_name = '" + m.Meal_name + "'")[0]["meal_id"]);
+        DataTable coms = meal.GetComByMealID(m.Meal_id);
+        Assert.Equal(30m, coms.Select("com_id = " + com)[0]["pay_price"]);
+        Assert.Equal(2, meal.GetComAndItemByMealID(m.Meal_id).Select("com_id = " + com2).Length);
+
+        Assert.Equal("", meal.CopyMeal(m.Meal_id, 1));
+        Assert.Equal(2, meal.GetComByMealID(Convert.ToInt32(meal.GetMealViewAll().Select("meal_name = '" + m.Meal_name + "_复制'")[0]["meal_id"])).Rows.Count);
+
+        m.Modify_by = 1;
+        meal.UpDateMealAndMealCom(m, ref err, 1, com2.ToString(), 1);
+        Assert.Single(meal.GetComByMealID(m.Meal_id).Rows.Cast<DataRow>());
+        meal.DeleteMealAndMealCom(m, ref err, 1);
+        Assert.Equal(0, meal.GetMealViewAllByID(m.Meal_id).Rows.Count);
+        meal.DeleteComAndDetail(new Tc_comBE { Com_id = com }, ref err, 1);
+        Assert.Equal(0, meal.GetItemByComID(com).Rows.Count);
+        Assert.Equal("", err);
+    }
+
+    [Fact]
+    public void Combo_groups_unions_and_links_list_their_combos()
+    {
+        string err = "";
+        int c1 = Com(Unique("胸片"), null), c2 = Com(Unique("胸部CT"), null);
+        var g = new Tc_com_groupBE { Tc_com_group_name = Unique("互斥组"), Use_state_id = 1, Create_by = 1 };
+        int gid = Convert.ToInt32(new Tc_com_groupBF().Insert(g, ref err, 1));
+        new Tc_com_group_detailBF().UpDate(new Tc_com_group_detailBE { Tc_com_group_id = gid, Com_id_str = c1 + "," + c2, Create_by = 1 }, ref err, 1);
+        Assert.Equal(2, new Tc_com_group_detailBF().GetDataByID_LW(gid).Rows.Count);
+        Assert.Equal(c2, Convert.ToInt32(new Tc_com_group_detailBF().GetHuChiComList(c1).Rows[0][0]));
+
+        var u = new Tc_com_unionBE { Tc_com_union_name = Unique("联合组"), Use_state_id = 1, Create_by = 1 };
+        int uid = Convert.ToInt32(new Tc_com_unionBF().Insert(u, ref err, 1));
+        new Tc_com_union_detailBF().UpDate(new Tc_com_union_detailBE { Tc_com_union_id = uid, Com_id_str = c2.ToString(), Create_by = 1 }, ref err, 1);
+        Assert.Equal(c2, Convert.ToInt32(new Tc_com_union_detailBF().GetDateByID(uid).Rows[0]["com_id"]));
+
+        var un = new Tc_com_unionBF();
+        string key = un.AddComJoin(c1, c2);
+        Assert.Equal(c2, Convert.ToInt32(un.GetSetedComList(c1).Rows[0]["com_id"]));
+        Assert.Equal(c1, Convert.ToInt32(un.GetFatherInnerComList(c2).Rows[0]["com_id"]));
+        un.DelComJoin(Convert.ToInt32(un.GetSetedComList(c1).Rows[0]["keyid"]));
+        Assert.Equal(0, un.GetSetedComList(c1).Rows.Count);
+        Assert.Equal("", err);
+    }
 }
