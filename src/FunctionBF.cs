@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Websharp.Data;
 using CheckUpBE;
 using System.Data;
-using CommonHelper;
 
 namespace CheckUpBF
 {
@@ -172,7 +171,7 @@ namespace CheckUpBF
                             logEntity.Deal_worker_id = workID;
                             // logEntity is one object reused for every entry, so each field is
                             // reassigned before every Add.
-                            logBF.Add(logEntity);
+                            logBF.Insert(logEntity, ref errString, workID);
                         }
 
                     }
@@ -207,7 +206,7 @@ namespace CheckUpBF
                                 logEntity.Object_id = workID;
                                 logEntity.Object_string = dt.Rows[0]["function_name"].ToString();
                                 logEntity.Deal_worker_id = workID;
-                                logBF.Add(logEntity);
+                                logBF.Insert(logEntity, ref errString, workID);
                             }
                         }
                     }

@@ -2,7 +2,6 @@ using System;
 using Websharp.Data;
 using CheckUpBE;
 using System.Data;
-using CommonHelper;
 
 namespace CheckUpBF
 {

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.OracleClient;
 using System.Windows;
 using Websharp.Data;
-using Websharp.Data.AccessRule;
 
 namespace CheckUpBF
 {

@@ -1,5 +1,4 @@
 using System.Data;
-using CheckUpDA;
 using CheckUpBE;
 using Common;
 using Websharp.Data;

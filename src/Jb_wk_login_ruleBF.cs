@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Drawing;
-using CheckUpDA;
 using CheckUpBE;
 using Common;
 using Websharp.Data;

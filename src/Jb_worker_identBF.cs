@@ -1,9 +1,7 @@
 using System;
 using System.Data;
-using CheckUpDA;
 using CheckUpBE;
 using Common;
-using CommonHelper;
 using Websharp.Data;
 
 namespace CheckUpBF

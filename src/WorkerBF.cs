@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.OracleClient;
 using Websharp.Data;
-using CheckUpInterFace;
 using CheckUpBE;
 namespace CheckUpBF
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Websharp.Data;
-using CheckUpInterFace;
 using System.Data;
 namespace CheckUpBF
 {

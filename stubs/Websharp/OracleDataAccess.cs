@@ -20,6 +20,8 @@ namespace Websharp.Data
 
         public DbConnection DbConnection { get { return conn; } }
 
+        public string GetconnectString() { return conn.ConnectionString; }
+
         public bool IsClosed { get { return conn.State != ConnectionState.Open; } }
 
         public void Open()
@@ -79,10 +81,11 @@ namespace Websharp.Data
                         {
                             var mp = new MySqlParameter { ParameterName = p.Name, Direction = p.Direction, Value = p.Value ?? System.DBNull.Value };
                             // An output comes back as the database sets it, whatever type the caller declared.
-                            if (p.Direction == ParameterDirection.Input) mp.DbType = p.DbType;
+                            if (p.Direction == ParameterDirection.Input && p.HasDbType) mp.DbType = p.DbType;
                             cmd.Parameters.Add(mp);
                         }
                     }
+                    if (type == CommandType.StoredProcedure) AddOmitted(cmd);
                     act(cmd);
                     if (parms != null)
                     {
@@ -96,6 +99,22 @@ namespace Websharp.Data
             finally
             {
                 if (wasClosed) Close();
+            }
+        }
+
+        // Oracle lets a caller leave out a procedure parameter that has a default; MariaDB has no
+        // defaults, so an omitted input goes in as null (the procedure applies its default).
+        private void AddOmitted(MySqlCommand cmd)
+        {
+            var names = new System.Collections.Generic.List<string>();
+            using (var q = new MySqlCommand("select parameter_name from information_schema.parameters where specific_schema = database() and specific_name = @n and parameter_mode = 'IN'", conn))
+            {
+                q.Parameters.AddWithValue("@n", cmd.CommandText);
+                using (var r = q.ExecuteReader()) while (r.Read()) names.Add(r.GetString(0));
+            }
+            foreach (string n in names)
+            {
+                if (!cmd.Parameters.Contains(n)) cmd.Parameters.AddWithValue(n, System.DBNull.Value);
             }
         }
 

@@ -13,6 +13,8 @@ namespace Websharp.Data
         public DbType DbType { get; set; }
         public ParameterDirection Direction { get; set; } = ParameterDirection.Input;
         public int Size { get; set; }
+        // Added without a DbType, the type is inferred from the value.
+        public bool HasDbType { get; set; } = true;
 
         public override string ToString()
         {
@@ -36,6 +38,13 @@ namespace Websharp.Data
         public QueryParameter Add(string name, object value, DbType dbType)
         {
             var p = new QueryParameter { Name = name, Value = value, DbType = dbType };
+            items.Add(p);
+            return p;
+        }
+
+        public QueryParameter Add(string name, object value)
+        {
+            var p = new QueryParameter { Name = name, Value = value, HasDbType = false };
             items.Add(p);
             return p;
         }

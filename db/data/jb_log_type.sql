@@ -1,0 +1,14 @@
+-- Log types (LogTypeS and the function-control log, 6).
+insert into jb_log_type(log_type_id, log_type_name, place) values (4, '阶段', 4);
+insert into jb_log_type(log_type_id, log_type_name, place) values (5, '检查', 5);
+insert into jb_log_type(log_type_id, log_type_name, place) values (6, '套餐', 6);
+insert into jb_log_type(log_type_id, log_type_name, place) values (7, '预约登记', 7);
+insert into jb_log_type(log_type_id, log_type_name, place) values (8, '收费', 8);
+insert into jb_log_type(log_type_id, log_type_name, place) values (9, '主检', 9);
+insert into jb_log_type(log_type_id, log_type_name, place) values (10, '采样', 10);
+insert into jb_log_type(log_type_id, log_type_name, place) values (11, '登录', 11);
+insert into jb_log_type(log_type_id, log_type_name, place) values (12, '队列', 12);
+insert into jb_log_type(log_type_id, log_type_name, place) values (13, '对外接口', 13);
+insert into jb_log_type(log_type_id, log_type_name, place) values (14, '体检服务查询', 14);
+insert into jb_log_type(log_type_id, log_type_name, place) values (15, '报表打印', 15);
+insert into jb_log_type(log_type_id, log_type_name, place) values (21, '退出', 21);

@@ -1,0 +1,16 @@
+-- Deletes a function type; E0002 when it is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE del_jb_function_type(
+  p_function_type_id IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+BEGIN
+  DELETE FROM jb_function_type WHERE function_type_id = p_function_type_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

@@ -1,0 +1,16 @@
+-- Deletes a worker group; E0002 when it is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE del_jb_wk_group_lst(
+  p_group_id IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+BEGIN
+  DELETE FROM jb_wk_group_lst WHERE group_id = p_group_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

@@ -1,0 +1,14 @@
+-- Changes a group's login rule; E0002 when it is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE upd_jb_wk_login_rule(p_group_id IN NUMBER, p_wks_group_id IN NUMBER, p_time_interval_id IN NUMBER, p_flag OUT VARCHAR2)
+AS
+BEGIN
+  UPDATE jb_wk_login_rule SET wks_group_id = p_wks_group_id, time_interval_id = p_time_interval_id WHERE group_id = p_group_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

@@ -1,0 +1,1 @@
+create sequence seq_fw_kh_area start with 1000;

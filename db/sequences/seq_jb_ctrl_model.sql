@@ -1,0 +1,1 @@
+create sequence seq_jb_ctrl_model start with 1000;

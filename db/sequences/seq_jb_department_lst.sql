@@ -1,0 +1,1 @@
+create sequence seq_jb_department_lst start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_jb_fun_ctrl start with 1000;

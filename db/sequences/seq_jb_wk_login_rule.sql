@@ -1,0 +1,1 @@
+create sequence seq_jb_wk_login_rule start with 1000;

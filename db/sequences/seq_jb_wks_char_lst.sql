@@ -1,0 +1,1 @@
+create sequence seq_jb_wks_char_lst start with 1000;

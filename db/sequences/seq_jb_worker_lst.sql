@@ -1,0 +1,1 @@
+create sequence seq_jb_worker_lst start with 1000;

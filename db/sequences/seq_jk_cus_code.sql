@@ -1,0 +1,1 @@
+create sequence seq_jk_cus_code start with 1000;

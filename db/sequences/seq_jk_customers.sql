@@ -1,0 +1,1 @@
+create sequence seq_jk_customers start with 1000;

@@ -1,0 +1,21 @@
+create table jb_department_lst (
+  depa_id number(10) primary key,
+  depa_name varchar2(200),
+  parent_id number(10),
+  order_id number(10),
+  use_flag number(10) default 1,
+  pym varchar2(200),
+  status number(10),
+  level_num number(10),
+  need_seconds number(10),
+  finish_num number(10),
+  wait_num number(10),
+  max_proc_num number(10),
+  max_wait_num number(10),
+  simultaneity_num number(10),
+  itemks_id number(10),
+  sex_id number(10),
+  is_special number(10),
+  created_by number(10),
+  create_time date default sysdate
+);

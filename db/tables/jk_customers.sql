@@ -1,0 +1,23 @@
+create table jk_customers (
+  cus_id number(10) primary key,
+  per_sortcls_id number(10),
+  sex_id number(10),
+  jk_cus_type_id number(10),
+  cus_code varchar2(200),
+  cus_name varchar2(200),
+  birthday date,
+  pym varchar2(200),
+  id_card varchar2(200),
+  phone varchar2(200),
+  mobile varchar2(200),
+  email varchar2(200),
+  qq varchar2(200),
+  address varchar2(200),
+  place number(10),
+  memo varchar2(2000),
+  create_time date default sysdate,
+  modify_time date,
+  create_by_id varchar2(50),
+  modify_by_id varchar2(50),
+  use_flag number(10) default 1
+);

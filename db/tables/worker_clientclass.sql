@@ -1,0 +1,6 @@
+create table worker_clientclass (
+  worker_id number(10),
+  client_class_id number(10),
+  create_by number(10),
+  create_time date default sysdate
+);

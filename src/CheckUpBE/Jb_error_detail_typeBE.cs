@@ -1,0 +1,17 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class Jb_error_detail_typeBE
+    {
+        public int Create_by { get; set; }
+        public int Error_detail_type_id { get; set; }
+        public string Error_detail_type_name { get; set; }
+        public int Father { get; set; }
+        public string Key { get; set; }
+        public string Memo { get; set; }
+        public int Modify_by { get; set; }
+        public int Place { get; set; }
+        public string Pym { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class Jb_logBE
+    {
+        public string Content_after_operate { get; set; }
+        public string Content_before_operate { get; set; }
+        public DateTime Create_time { get; set; }
+        public int Deal_worker_id { get; set; }
+        public int Log_type_id { get; set; }
+        public string Note { get; set; }
+        public int Object_id { get; set; }
+        public string Object_string { get; set; }
+        public int Operate_type_id { get; set; }
+        public int Wks_id { get; set; }
+        public int Worker_id { get; set; }
+        public string Worker_ip { get; set; }
+        public string Worker_name { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class Jb_para_typeBE
+    {
+        public int Create_by { get; set; }
+        public int Father { get; set; }
+        public string Key { get; set; }
+        public string Memo { get; set; }
+        public int Modify_by { get; set; }
+        public int Parameter_type_id { get; set; }
+        public string Parameter_type_name { get; set; }
+        public int Place { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class Jb_wk_role_lstBE
+    {
+        public DateTime Create_time { get; set; }
+        public int Order_id { get; set; }
+        public int Parent_id { get; set; }
+        public int Role_id { get; set; }
+        public string Role_name { get; set; }
+        public int Use_flag { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common
+{
+    /// <summary>Workstation a log entry comes from (jb_wks_lst.wks_id).</summary>
+    public enum WksInfo
+    {
+        RegS = 1,
+    }
+}
