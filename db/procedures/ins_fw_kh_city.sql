@@ -10,7 +10,7 @@ BEGIN
     RETURN;
   END IF;
   SELECT count(*) + 1 INTO n FROM kh_city WHERE "key" = p_key;
-  INSERT INTO kh_city(city_code, city_name, "key", memo, provinceplace, palce) VALUES (p_city_code, p_city_name, p_key, p_memo, p_provinceplace, n);
+  INSERT INTO kh_city(city_id, city_code, city_name, "key", memo, provinceplace, palce) VALUES (seq_kh_city.nextval, p_city_code, p_city_name, p_key, p_memo, p_provinceplace, n);
   p_flag := '0';
 END;
 $$

@@ -5,7 +5,7 @@ create table jb_department_lst (
   order_id number(10),
   use_flag number(10) default 1,
   pym varchar2(200),
-  status number(10),
+  status number(10) default 1,
   level_num number(10),
   need_seconds number(10),
   finish_num number(10),
@@ -15,7 +15,7 @@ create table jb_department_lst (
   simultaneity_num number(10),
   itemks_id number(10),
   sex_id number(10),
-  is_special number(10),
+  is_special number(10) default 0,
   created_by number(10),
   create_time date default sysdate
 );

@@ -81,7 +81,7 @@ namespace Websharp.Data
                         {
                             var mp = new MySqlParameter { ParameterName = p.Name, Direction = p.Direction, Value = p.Value ?? System.DBNull.Value };
                             // An output comes back as the database sets it, whatever type the caller declared.
-                            if (p.Direction == ParameterDirection.Input && p.HasDbType) mp.DbType = p.DbType;
+                            if (p.Direction == ParameterDirection.Input && p.DbType != DbType.Object) mp.DbType = p.DbType;
                             cmd.Parameters.Add(mp);
                         }
                     }
@@ -118,10 +118,13 @@ namespace Websharp.Data
             }
         }
 
-        // Oracle binds ":name"; MySqlConnector reads "@name". The column name "key", which MariaDB
-        // reserves, is quoted. Quoted text is left alone.
+        // Oracle binds ":name"; MySqlConnector reads "@name". The names "key" and "show", which MariaDB
+        // reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
+        // is parted. Quoted text is left alone.
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
         {
+            // Oracle's "delete t where ..." is MariaDB's "delete from t where ...".
+            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete)\s+(?!from\b)", "$1 from ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             var sb = new StringBuilder(sql.Length);
             char quote = '\0';
             for (int i = 0; i < sql.Length; i++)
@@ -140,8 +143,10 @@ namespace Websharp.Data
                     int j = i;
                     while (j < sql.Length && IsWordChar(sql[j])) j++;
                     string word = sql.Substring(i, j - i);
+                    var glued = System.Text.RegularExpressions.Regex.Match(word, @"^([0-9]+)([A-Za-z]{2,}\w*)$");
+                    if (glued.Success) word = glued.Groups[1].Value + " " + glued.Groups[2].Value;
                     bool bind = i > 0 && sql[i - 1] == ':' && parms != null && parms[word] != null;
-                    if (!bind && string.Equals(word, "key", System.StringComparison.OrdinalIgnoreCase)) word = "\"key\"";
+                    if (!bind && (string.Equals(word, "key", System.StringComparison.OrdinalIgnoreCase) || string.Equals(word, "show", System.StringComparison.OrdinalIgnoreCase))) word = "\"" + word.ToLowerInvariant() + "\"";
                     if (bind) sb[sb.Length - 1] = '@';
                     sb.Append(word);
                     i = j - 1;

@@ -13,8 +13,6 @@ namespace Websharp.Data
         public DbType DbType { get; set; }
         public ParameterDirection Direction { get; set; } = ParameterDirection.Input;
         public int Size { get; set; }
-        // Added without a DbType, the type is inferred from the value.
-        public bool HasDbType { get; set; } = true;
 
         public override string ToString()
         {
@@ -42,11 +40,10 @@ namespace Websharp.Data
             return p;
         }
 
+        // No type given: the value's own type is sent.
         public QueryParameter Add(string name, object value)
         {
-            var p = new QueryParameter { Name = name, Value = value, HasDbType = false };
-            items.Add(p);
-            return p;
+            return Add(name, value, DbType.Object);
         }
 
         public IEnumerator<QueryParameter> GetEnumerator() { return items.GetEnumerator(); }

@@ -1,0 +1,276 @@
+using System;
+using System.Data;
+using System.Linq;
+using CheckUpBE;
+using CheckUpBF;
+using Xunit;
+
+public class P03ClientsGroupsTests
+{
+    static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
+    static readonly QueryBF q = new QueryBF();
+    static int Id(DataTable t, string col, string where) { return Convert.ToInt32(t.Select(where)[0][col]); }
+
+    [Fact]
+    public void Client_dictionaries_are_maintained()
+    {
+        string err = "";
+        var city = new Kh_cityBE { City_code = "0571", City_name = Unique("杭州"), Key = "hz" };
+        new Kh_cityBF().Insert(city, ref err, 1);
+        city.City_id = Id(new Kh_cityBF().GetAll(), "city_id", "city_name = '" + city.City_name + "'");
+        var area = new Kh_areaBE { City_id = city.City_id, Area_code = "01", Area_name = Unique("西湖区") };
+        new Kh_areaBF().Insert(area, ref err, 1);
+        DataTable areas = new Kh_areaBF().GetDateByCity_ID(city.City_id);
+        Assert.Equal(area.Area_name, areas.Rows[0]["area_name"]);
+        area.Area_id = Convert.ToInt32(areas.Rows[0]["area_id"]);
+        area.Palce = 4;
+        new Kh_areaBF().UpDate(area, ref err, 1);
+        Assert.Equal(4m, new Kh_areaBF().GetDateByID(area.Area_id).Rows[0]["palce"]);
+
+        var m = new Kh_marriage_typeBF();
+        var mt = new Kh_marriage_typeBE { Marriage_type_name = Unique("已婚"), Use_state_id = 1, Create_by = 1, Is_show = 1, Can_del = 1 };
+        m.Insert(mt, ref err, 1);
+        mt.Marriage_type_id = Id(m.GetAll(), "marriage_type_id", "marriage_type_name = '" + mt.Marriage_type_name + "'");
+        Assert.True(m.UpDatePlace(mt.Marriage_type_id, 9, 1));
+        Assert.Equal("在用", m.GetDateByID(mt.Marriage_type_id).Rows[0]["use_state_name"]);
+
+        var c = new Kh_country_typeBF();
+        var ct = new Kh_country_typeBE { Country_type_name = Unique("中国"), Use_state_id = 1, Create_by = 1, Can_del = 0 };
+        c.Insert(ct, ref err, 1);
+        Assert.Equal("", err);
+        ct.Country_type_id = Id(c.GetDataSource(), "country_type_id", "country_type_name = '" + ct.Country_type_name + "'");
+        c.Delete(ct, ref err, 1);
+        Assert.Equal("该记录不允许删除", err);
+
+        err = "";
+        var us = new Kh_client_use_stateBF();
+        var st = new Kh_client_use_stateBE { Client_use_state_name = Unique("正常"), Create_by = 1, Can_del = 1 };
+        us.Insert(st, ref err, 1);
+        us.Insert(st, ref err, 1);
+        Assert.Equal("名称已存在", err);
+        err = "";
+        st.Client_use_state_id = Id(us.GetDataSource(), "client_use_state_id", "client_use_state_name = '" + st.Client_use_state_name + "'");
+        us.Delete(st, ref err, 1);
+        us.Delete(st, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    static int NewClient(string name, out string ccode)
+    {
+        string err = "";
+        ccode = Unique("C");
+        new Kh_clientBF().Insert(new Kh_clientBE { Ccode = ccode, Name = name, Birthday = DateTime.Today.AddYears(-30).AddDays(-1), Sex_id = 1, Client_use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        return q.GetInt("select cid from kh_client where ccode = '" + ccode + "'");
+    }
+
+    [Fact]
+    public void Clients_are_kept_with_their_contacts_certificates_and_extra_info()
+    {
+        string err = "", ccode;
+        int cid = NewClient("张三", out ccode);
+        new Kh_client_infoBF().Insert(new Kh_client_infoBE { Cid = cid, Identity_card = "33010619900101123X", Address = "文三路1号", Group_id = 0 }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow row = new Kh_clientBF().GetDateByID(cid).Rows[0];
+        Assert.Equal("33010619900101123X", row["identity_card"]);
+        Assert.Equal(30m, Convert.ToDecimal(row["age"]));
+        Assert.Single(new Kh_clientBF().GetDateByStr_LW(" and ccode = '" + ccode + "'").Rows);
+        new Kh_clientBF().Insert(new Kh_clientBE { Ccode = ccode, Name = "李四" }, ref err, 1);
+        Assert.Equal("名称已存在", err);
+
+        err = "";
+        int mobile = 9100 + new Random().Next(800);
+        q.execSql("insert into tt_contact_type(contact_type_id, contact_type_name) values (" + mobile + ", '手机')");
+        var cc = new Kh_client_contactBF();
+        cc.Insert(new Kh_client_contactBE { Cid = cid, Contact_type_id = mobile, Content = "13800000000", Is_defalt_show = 1, Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal("手机", cc.GetDateByCid(cid).Rows[0]["contact_type_name"]);
+        cc.UpDateNew(new Kh_client_contactBE { Cid = cid, Contact_type_id = mobile, Content = "13900000000", Use_state_id = 1 }, ref err, 1);
+        Assert.Equal("13900000000", cc.GetDateForIsDefault(cid).Rows[0]["content"]);
+        cc.Delete(mobile, cid);
+        Assert.Equal(0, cc.GetDateByCid(cid).Rows.Count);
+        cc.UpDateNew(new Kh_client_contactBE { Cid = cid, Contact_type_id = mobile }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+
+        err = "";
+        var cert = new Kh_client_certificateBF();
+        cert.Insert(new Kh_client_certificateBE { Cid = cid, Client_certificate_type_id = 1, Certificate_code = "G123", Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal("G123", cert.GetDateByCid(cid).Rows[0]["certificate_code"]);
+        var ext = new Kh_client_ext_infoBF();
+        ext.Insert(new Kh_client_ext_infoBE { Cid = cid, Info_type_id = 1, Ext_info_content = "喜欢早上体检", Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        var e = new Kh_client_ext_infoBE { Client_ext_info_id = Convert.ToInt32(ext.GetDateByCid(cid).Rows[0]["client_ext_info_id"]), Cid = cid, Info_type_id = 1, Ext_info_content = "改", Modify_by = "1" };
+        ext.UpDate(e, ref err, 1);
+        Assert.Equal("改", ext.GetDateByID(e.Client_ext_info_id).Rows[0]["ext_info_content"]);
+        Assert.Equal("", err);
+
+        new Kh_clientBF().Delete(new Kh_clientBE { Cid = cid }, ref err, 1);
+        Assert.Equal(0, new Kh_clientBF().GetDateByID(cid).Rows.Count);
+        new Kh_clientBF().Delete(new Kh_clientBE { Cid = cid }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Hospitals_keep_their_logo_and_picture()
+    {
+        string err = "";
+        var bf = new Kh_hospitalBF();
+        int area = 9000 + new Random().Next(900);
+        q.execSql("insert into kh_area(area_id, area_name) values (" + area + ", '测试区')");
+        var h = new Kh_hospitalBE { Area_id = area, Hospital_code = "H1", Hospital_name = Unique("体检中心"), Logo = new byte[] { 1, 2, 0, 255 }, Hopital_picture = new byte[300], Tjphone = "123" };
+        bf.Insert(h, ref err, 1);
+        Assert.Equal("", err);
+        DataRow row = bf.GetAll().Select("hospital_name = '" + h.Hospital_name + "'")[0];
+        Assert.Equal(h.Logo, (byte[])row["logo"]);
+        Assert.Equal("测试区", row["area_name"]);
+
+        h.Hospital_id = Convert.ToInt32(row["hospital_id"]);
+        h.Logo = new byte[] { 9 };
+        bf.UpDate(h, ref err, 1);
+        Assert.Equal(new byte[] { 9 }, (byte[])bf.GetDateByID(h.Hospital_id).Rows[0]["logo"]);
+        bf.Insert(h, ref err, 1);
+        Assert.Equal("保存失败！", err);
+        err = "";
+        h.Hospital_id = -1;
+        bf.UpDate(h, ref err, 1);
+        Assert.Equal("修改失败！", err);
+        err = "";
+        bf.Delete(h, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Cards_and_client_classes_are_kept_with_their_discounts()
+    {
+        string err = "";
+        var card = new Ka_card_typeBF();
+        var k = new Ka_card_typeBE { Card_type_name = Unique("金卡"), Persons = 2, Use_state_id = 1, Create_by = 1, Can_del = 1 };
+        card.Insert(k, ref err, 1);
+        k.Card_type_id = Id(card.GetAll(), "card_type_id", "card_type_name = '" + k.Card_type_name + "'");
+        k.Persons = 3; k.Modify_by = 1;
+        card.UpDate(k, ref err, 1);
+        Assert.Equal(3m, card.GetDateByID(k.Card_type_id).Rows[0]["persons"]);
+        Assert.Equal("", err);
+
+        var type = new Ka_client_class_typeBE { Client_class_name = Unique("VIP"), Use_state_id = 1, Create_by = 1, Can_del = 1 };
+        new Ka_client_class_typeBF().Insert(type, ref err, 1);
+        type.Client_class_type_id = Id(new Ka_client_class_typeBF().GetAll(), "client_class_type_id", "client_class_type_name = '" + type.Client_class_name + "'");
+        type.Client_class_name += "改";
+        new Ka_client_class_typeBF().UpDate(type, ref err, 1);
+        Assert.Equal(type.Client_class_name, new Ka_client_class_typeBF().GetDateByID(type.Client_class_type_id).Rows[0]["client_class_type_name"]);
+
+        var cls = new Ka_client_classBE { Class_name = Unique("钻石"), Client_class_type_id = type.Client_class_type_id, Use_state_id = 1, Create_by = 1, Can_del = 1 };
+        var cbf = new Ka_client_classBF();
+        cbf.Insert(cls, ref err, 1);
+        cls.Client_class_id = int.Parse(cbf.GetIDByName(cls.Class_name));
+        Assert.True(cbf.UpDatePlace(cls.Client_class_id, 6, 1));
+        DataRow row = cbf.GetDateByID(cls.Client_class_id).Rows[0];
+        Assert.Equal(type.Client_class_name, row["等级类型名称"]);
+        Assert.Equal(6m, row["排序位置"]);
+        Assert.Single(new Ka_client_classQBF().GetAllIdAndName().Select("class_name = '" + cls.Class_name + "'"));
+
+        var dt = new Ka_client_discount_typeBE { Client_discount_type_name = Unique("九折"), Discount = 0.9m, Use_state_id = 1, Create_by = 1 };
+        new Ka_client_discount_typeBF().Insert(dt, ref err, 1);
+        dt.Client_discount_type_id = Id(new Ka_client_discount_typeBF().GetAll(), "client_discount_type_id", "client_discount_type_name = '" + dt.Client_discount_type_name + "'");
+        var disc = new Ka_client_class_discBF();
+        disc.Insert(new Ka_client_class_discBE { Client_class_id = cls.Client_class_id, Client_discount_type_id = dt.Client_discount_type_id, Is_has_time = 1, Start_time = "2026-01-01", End_time = "2026-12-31", Score_coefficient = 1.5m, Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow d = disc.GetAllForShow().Select("class_name = '" + cls.Class_name + "'")[0];
+        Assert.Equal("是", d["is_has_time_show"]);
+        Assert.Equal(dt.Client_discount_type_name, d["client_discount_type_name"]);
+
+        cbf.Delete(cls, ref err, 1);
+        cbf.Delete(cls, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Consumer_types_and_plus_minus_kinds_are_maintained()
+    {
+        string err = "";
+        var bf = new Jj_consumer_typeBF();
+        var c = new Jj_consumer_typeBE { Consumer_type_name = Unique("现金"), Use_state_id = 1, Create_by = 1, Is_show = 1 };
+        bf.Insert(c, ref err, 1);
+        c.Consumer_type_id = Id(bf.GetAll(), "consumer_type_id", "consumer_type_name = '" + c.Consumer_type_name + "'");
+        c.Memo = "m"; c.Modify_by = 1;
+        bf.UpDate(c, ref err, 1);
+        Assert.Equal("m", bf.GetDateByID(c.Consumer_type_id).Rows[0]["memo"]);
+        bf.Insert(c, ref err, 1);
+        Assert.Equal("名称已存在", err);
+
+        err = "";
+        int id = 9000 + new Random().Next(900);
+        q.execSql("insert into jj_plus_minus_kind(plus_minus_kind_id, plus_minus_kind_name, use_state_id) values (" + id + ", '加项', 1)");
+        var kind = new Jj_plus_minus_kindBF();
+        kind.UpDate(new Jj_plus_minus_kindBE { Plus_minus_kind_id = id, Use_state_id = 2, Memo = "停", Modify_by = 1 }, ref err, 1);
+        DataRow row = kind.GetDateByID(id).Rows[0];
+        Assert.Equal("停用", row["use_state_name"]);
+        Assert.Equal("加项", row["plus_minus_kind_name"]);
+        Assert.True(kind.UpDatePlace(id, 2, 1));
+        Assert.False(new Jj_plus_minus_item_typeBF().UpDatePlace(-1, 2, 1));
+        kind.UpDate(new Jj_plus_minus_kindBE { Plus_minus_kind_id = -1 }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Group_dictionaries_report_models_analyses_and_illness_texts_are_maintained()
+    {
+        string err = "";
+        var ct = new Tt_contact_typeBE { Contact_type_name = Unique("电话"), Use_state_id = 1, Create_by = 1, Can_del = 0 };
+        new Tt_contact_typeBF().Insert(ct, ref err, 1);
+        ct.Contact_type_id = Id(new Tt_contact_typeBF().GetAll(), "contact_type_id", "contact_type_name = '" + ct.Contact_type_name + "'");
+        new Tt_contact_typeBF().Delete(ct, ref err, 1);
+        Assert.Equal("该记录不允许删除", err);
+
+        err = "";
+        var gd = new Tt_gr_discount_typeBE { Gr_discount_type_name = Unique("团折"), Discont = 8, Place = 3, Use_state_id = 1, Create_by = 1 };
+        new Tt_gr_discount_typeBF().Insert(gd, ref err, 1);
+        Assert.Equal(3m, new Tt_gr_discount_typeBF().GetAll().Select("gr_discount_type_name = '" + gd.Gr_discount_type_name + "'")[0]["place"]);
+        var gc = new Tt_gr_class_typeBE { Gr_class_type_name = Unique("大客户"), Use_state_id = 1, Create_by = 1 };
+        new Tt_gr_class_typeBF().Insert(gc, ref err, 1);
+        Assert.Single(new Tt_gr_class_typeBF().GetAll().Select("gr_class_type_name = '" + gc.Gr_class_type_name + "'"));
+
+        var mdl = new Tt_gr_report_mdlBE { Cover_title = Unique("团体报告"), Cover_content = "封面", Is_show_time = 1, Use_state_id = 1, Create_by = 1 };
+        new Tt_gr_report_mdlBF().Insert(mdl, ref err, 1);
+        mdl.Gr_report_mdl_id = q.GetInt("select gr_report_mdl_id from tt_gr_report_mdl where cover_title = '" + mdl.Cover_title + "'");
+        var dtl = new Tt_gr_report_mdl_dtlBF();
+        dtl.Insert(new Tt_gr_report_mdl_dtlBE { Gr_report_mdl_id = mdl.Gr_report_mdl_id, Content_explain = "总述", Content = "正文", Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal("正文", dtl.GetDateByGrReportMdlID(mdl.Gr_report_mdl_id).Rows[0]["content"]);
+        Assert.Equal("在用", new Tt_gr_report_mdlBF().GetDateByID(mdl.Gr_report_mdl_id).Rows[0]["use_state_name"]);
+
+        var at = new Tt_analyse_m_typeBE { Analyse_m_type_name = Unique("血脂"), Use_state_id = 1, Create_by = 1 };
+        new Tt_analyse_m_typeBF().Insert(at, ref err, 1);
+        at.Analyse_m_type_id = q.GetInt("select analyse_m_type_id from tt_analyse_m_type where analyse_m_type_name = '" + at.Analyse_m_type_name + "'");
+        new Tt_analyse_mBF().Insert(new Tt_analyse_mBE { Analyse_m_type_id = at.Analyse_m_type_id, Content = "血脂偏高", Create_by = 1 }, ref err, 1);
+        Assert.Equal("血脂偏高", new Tt_analyse_mBF().GetDateByTypeID(at.Analyse_m_type_id).Rows[0]["content"]);
+
+        new Tt_ill_reason_mBF().Insert(new Tt_ill_reason_mBE { Ill_name = Unique("脂肪肝"), Reason = "饮食", Create_by = 1 }, ref err, 1);
+        var st = new Tt_ill_sum_m_typeBE { Ill_sum_m_type_name = Unique("总结"), Create_by = 1 };
+        new Tt_ill_sum_m_typeBF().Insert(st, ref err, 1);
+        st.Ill_sum_m_type_id = q.GetInt("select ill_sum_m_type_id from tt_ill_sum_m_type where ill_sum_m_type_name = '" + st.Ill_sum_m_type_name + "'");
+        new Tt_ill_sum_mBF().Insert(new Tt_ill_sum_mBE { Ill_sum_m_type_id = st.Ill_sum_m_type_id, Content = "总体良好", Create_by = 1 }, ref err, 1);
+        Assert.Equal("总体良好", new Tt_ill_sum_mBF().GetDateByTypeID(st.Ill_sum_m_type_id).Rows[0]["content"]);
+        Assert.Equal("", err);
+        new Tt_ill_sum_mBF().Delete(new Tt_ill_sum_mBE { Ill_sum_m_id = -1 }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Group_managers_are_listed_with_their_client_details()
+    {
+        string err = "", ccode;
+        int cid = NewClient("王经理", out ccode);
+        int group = 8000 + new Random().Next(999);
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + group + ", '" + Unique("某公司") + "')");
+        var bf = new Tt_gr_managerBF();
+        bf.Insert(new Tt_gr_managerBE { Cid = cid, Group_id = group, Use_state_id = 1, Memo = "主管" }, ref err, 1);
+        DataRow row = bf.Get_TT_Group_Mamager_ClientByGroup(group).Rows[0];
+        Assert.Equal("王经理", row["name"]);
+        Assert.Equal("在用", row["use_state_name"]);
+        var m = new Tt_gr_managerBE { Gr_manager_id = Convert.ToInt32(row["gr_manager_id"]), Cid = cid, Group_id = group, Use_state_id = 2, Modify_by = 1 };
+        bf.UpDate(m, ref err, 1);
+        Assert.Equal(2m, bf.GetDateByID(m.Gr_manager_id).Rows[0]["use_state_id"]);
+        bf.Delete(m, ref err, 1);
+        Assert.Equal("", err);
+        bf.Delete(m, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+}
