@@ -7,5 +7,11 @@ create table tc_meal_com (
   create_by number(10),
   create_time date default sysdate,
   modify_by number(10),
-  modify_time date
+  modify_time date,
+  place number(10),
+  pay_price number(12,2),
+  price number(12,2),
+  m_price number(12,2),
+  discount number(12,2),
+  pym varchar2(100)
 );
