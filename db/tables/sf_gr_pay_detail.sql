@@ -5,5 +5,6 @@ create table sf_gr_pay_detail (
   pay_money number(12,2),
   pay_time date default sysdate,
   bill_code varchar2(50),
-  memo varchar2(200)
+  memo varchar2(200),
+  create_by number(10)
 );

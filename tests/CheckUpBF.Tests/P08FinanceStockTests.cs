@@ -432,4 +432,94 @@ public class P08FinanceStockTests
         Assert.True(types.del(secondId));
         Assert.False(types.del(secondId));
     }
+
+    static int NewPayMode(string name)
+    {
+        string err = "";
+        new Sf_pay_modeBF().Insert(new Sf_pay_modeBE { Pay_mode_name = Unique(name), Create_by = 1, Use_state_id = 1, Is_show = 1 }, ref err, 1);
+        return q.GetInt("select max(pay_mode_id) from sf_pay_mode");
+    }
+
+    [Fact]
+    public void A_registrations_check_up_is_paid_in_parts()
+    {
+        var bf = new AccountBF();
+        int reg = NewReg(out int group, out int batch);
+        int cash = NewPayMode("现金"), card = NewPayMode("银行卡");
+        q.execSql("insert into sf_check_pay(check_pay_id, reg_id, cid, should_pay, create_by) values (" + reg + ", " + reg + ", " + reg + ", 300, 1)");
+        string err = "";
+        Assert.True(bf.InsertCheckPayDetail(cash, 1, reg, "", 100m, "首付", 1, ref err));
+        Assert.Equal("未缴完", bf.GetPayInfoByRegID(reg).Rows[0]["缴费是否全部完成"]);
+        Assert.True(bf.InsertCheckPayDetail(cash, 1, reg, "P001", 200m, "", 1, ref err));
+        DataRow pay = bf.GetPayInfoByRegID(reg).Rows[0];
+        Assert.Equal("缴完", pay["缴费是否全部完成"]);
+        Assert.Equal(300m, pay["实缴金额"]);
+
+        DataTable details = bf.getSfCheckPayDetailByCheckPayID(reg);
+        Assert.Equal(2, details.Rows.Count);
+        int detail = Convert.ToInt32(details.Select("卡票据号 = 'P001'")[0]["明细记录编号"]);
+        Assert.Equal(1, bf.UpdateCheckZFFS(card, detail, "P002", "改卡"));
+        Assert.Equal(bf.GetZFFS(card).Rows[0]["pay_mode_name"], bf.getSfCheckPayDetailByCheckPayBarcode("B" + reg).Select("明细记录编号 = " + detail)[0]["支付方式"]);
+        Assert.Single(new Sf_pay_typeBF().GetAllAccountCreateby().Select("create_by_name = 'admin'"));
+        Assert.Equal(reg, bf.GetRegIDByBarcode("B" + reg));
+        Assert.True(bf.IsGroupReg("B" + reg));
+
+        Assert.False(bf.InsertCheckPayDetail(cash, 1, -reg, "", 1m, "", 1, ref err));
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void A_groups_members_are_settled_together()
+    {
+        var bf = new AccountBF();
+        int reg = NewReg(out int group, out int batch);
+        q.execSql("insert into sf_check_pay(check_pay_id, reg_id, cid, should_pay, create_by) values (" + reg + ", " + reg + ", " + reg + ", 500, 1)");
+        string err = "";
+        int pay = bf.AddSfGroupPayRow(group, "结账单位", 500m, 480m, 1, 1, "年底结账", Unique("结账"), ref err);
+        Assert.True(pay > 0);
+        Assert.True(bf.AddSfGroupPayModeRow(pay, NewPayMode("转账"), 1, 480m, "Z01", "", ref err));
+        Assert.False(bf.IsEndPayByReg_Id(reg));
+        Assert.True(bf.AddSfGroupPaydetailRow(pay, reg, ref err));
+        Assert.True(bf.IsEndPayByBarCode("B" + reg));
+        Assert.True(bf.IsEndPayByReg_Id(reg));
+        Assert.False(bf.AddSfGroupPaydetailRow(pay, reg, ref err));
+        Assert.Equal("E0001", err);
+
+        DataRow end = bf.GetGroupAccoupEndInfo(group).Rows[0];
+        Assert.Equal(480m, end["结账金额"]);
+        Assert.Equal("系统管理员", end["结账人"]);
+        Assert.Equal("Z01", bf.GetGroupAccoupModeInfo(pay).Rows[0]["卡票据号"]);
+        Assert.Equal("B" + reg, bf.GetGroupAccoupPersonInfo(pay).Rows[0]["barcode"]);
+
+        Assert.True(bf.DeleteSfGroupPayRow(pay, ref err));
+        Assert.False(bf.IsEndPayByBarCode("B" + reg));
+        Assert.Equal(0, bf.GetGroupAccoupEndInfo(group).Rows.Count);
+        Assert.False(bf.AddSfGroupPayModeRow(pay, 1, 1, 1m, "", "", ref err));
+        Assert.Equal("E0002", err);
+    }
+
+    [Fact]
+    public void A_groups_batch_is_charged_and_closed()
+    {
+        int reg = NewReg(out int group, out int batch);
+        string err = "";
+        int payId = -1;
+        new Ins_tt_group_sf_payBF().Insert(ref payId, group, 1, 1, 1234.56m, batch, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(1234.56m, q.GetTable("select should_pay from sf_gr_pay where gr_pay_id = " + payId).Rows[0][0]);
+        new Ins_tt_group_sf_payBF().Insert(ref payId, group, 1, 1, 1m, -batch, ref err, 1);
+        Assert.Equal("记录不存在", err);
+        Assert.Equal(0, payId);
+
+        int pay = q.GetInt("select gr_pay_id from sf_gr_pay where gr_batch_id = " + batch);
+        q.execSql("insert into sf_gr_pay_detail(gr_pay_detail_id, gr_pay_id, pay_mode_id, pay_money, create_by) values (" + pay + ", " + pay + ", 1, 1000, 1)");
+        var bf = new AccountBF();
+        Assert.Equal(1, bf.UpdateGRZFFS(NewPayMode("支票"), pay, "K9", "开票"));
+        DataRow d = bf.getGRPayDetailByGrPayID(pay).Rows[0];
+        Assert.Equal("K9", d["卡票据号"]);
+        Assert.Equal("第一批", d["批次号"]);
+        Assert.Single(bf.getGRPayDetailByGroupID(group).Rows);
+        Assert.Equal(1, bf.UpdateSf_gr_Pay_Memo(batch));
+        Assert.Equal("已结账", q.GetScalar("select memo from sf_gr_pay where gr_pay_id = " + pay));
+    }
 }
