@@ -436,3 +436,39 @@ public class P07GroupReportTests
         Assert.Equal("<高血糖> 这个疾病还有未添加的详细信息，请点疾病设置进行添加", e.Message);
     }
 }
+
+public class P07ReportPrintQueryTests
+{
+    [Fact]
+    public void Reports_to_print_are_listed_with_their_hand_over_state_and_a_salesman_sees_his_own()
+    {
+        var q = new QueryBF();
+        int id = 500000 + new Random().Next(400000);
+        q.execSql("insert into kh_client(cid, ccode, name, sex_id, client_class_id) values (" + id + ", 'C" + id + "', '王五', 1, " + id + ")");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode, clerk_code) values (" + id + ", " + id + ", 'P" + id + "', 'ywy" + id + "')");
+        q.execSql("insert into kh_client(cid, name, sex_id, client_class_id) values (" + (id + 1) + ", '赵六', 2, " + id + ")");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode, clerk_code) values (" + (id + 1) + ", " + (id + 1) + ", 'P" + (id + 1) + "', 'other')");
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + id + ", 0)");
+        q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + id + ")");
+        q.execSql("insert into ex_hand_type(hand_type_id, hand_type_name) values (" + id + ", '已交接" + id + "')");
+        q.execSql("insert into ex_hand_type(hand_type_id, hand_type_name) values (" + (id + 1) + ", '已签收" + id + "')");
+        q.execSql("insert into ex_hand(hand_id, hand_type_id, reg_id) values (" + id + ", " + id + ", " + id + ")");
+        q.execSql("insert into ex_hand(hand_id, hand_type_id, reg_id) values (" + (id + 1) + ", " + (id + 1) + ", " + id + ")");
+        q.execSql("insert into jb_wk_group_lst(group_id, group_name) select " + id + ", '业务员' from dual where not exists (select 1 from jb_wk_group_lst where group_name = '业务员')");
+        q.execSql("insert into jb_worker_lst(worker_id, worker_name, real_name, group_id) values (" + id + ", 'ywy" + id + "', '业务员甲', get_specialgroupid())");
+        q.execSql("insert into jb_worker_lst(worker_id, worker_name, real_name, group_id) values (" + (id + 1) + ", 'doc" + id + "', '医生', 0)");
+        q.execSql("insert into worker_clientclass(worker_id, client_class_id) values (" + id + ", " + id + ")");
+        q.execSql("insert into worker_clientclass(worker_id, client_class_id) values (" + (id + 1) + ", " + id + ")");
+
+        var bf = new ReportPrintQueryBF();
+        DataTable all = bf.Query(" and reg_id in (" + id + ", " + (id + 1) + ")");
+        Assert.Equal(2, all.Rows.Count);
+        DataRow wang = all.Select("姓名 = '王五'")[0];
+        Assert.Equal("已签收" + id, wang["交接状态"]);
+        Assert.Equal("", all.Select("姓名 = '赵六'")[0]["交接状态"]);
+
+        Assert.Single(bf.Query(" and reg_id in (" + id + ", " + (id + 1) + ")", id).Rows);
+        Assert.Equal(2, bf.Query(" and reg_id in (" + id + ", " + (id + 1) + ")", id + 1).Rows.Count);
+        Assert.Equal("P" + id, bf.Query_Pici("", id + 1, id.ToString()).Rows[0]["预约单号"]);
+    }
+}
