@@ -15,7 +15,5 @@ create table cx_bar_group (
   is_show number(10) default 1,
   is_defalt_show number(10) default 0,
   create_time date default sysdate,
-  modify_time date,
-  bar_gr_type_name varchar2(100),
-  com_id number(10)
+  modify_time date
 );

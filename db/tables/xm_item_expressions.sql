@@ -13,7 +13,5 @@ create table xm_item_expressions (
   pym varchar2(100),
   "key" varchar2(100),
   create_time date default sysdate,
-  modify_time date,
-  item_name varchar2(100),
-  precision_value varchar2(200)
+  modify_time date
 );
