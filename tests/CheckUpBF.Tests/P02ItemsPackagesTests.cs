@@ -246,4 +246,144 @@ public class P02ItemsPackagesTests
         Assert.Equal(0, un.GetSetedComList(c1).Rows.Count);
         Assert.Equal("", err);
     }
+
+    [Fact]
+    public void Barcode_groups_gather_combos_by_tube_and_label()
+    {
+        string err = "";
+        int c1 = Com(Unique("血常规"), null), c2 = Com(Unique("血型"), null);
+        var type = new Cx_bar_gr_typeBE { Bar_gr_type_name = Unique("采血管"), Key = "TYPE_" + NewId(), Use_state_id = 1, Create_by = 1, Can_del = 1 };
+        new Cx_bar_gr_typeBF().Insert(type, ref err, 1);
+        type.Bar_gr_type_id = Convert.ToInt32(new Cx_bar_gr_typeBF().GetAll().Select("bar_gr_type_name = '" + type.Bar_gr_type_name + "'")[0]["bar_gr_type_id"]);
+        var blood = new BloodBF();
+        var g = new Cx_bar_groupBE { Bar_gr_name = Unique("紫管"), Bar_gr_type_id = type.Bar_gr_type_id, Use_state_id = 1, Create_by = 1 };
+        blood.InsertBarGroupAndItem(g, ref err, 1, c1 + "," + c2, 2);
+        Assert.Equal("", err);
+        DataRow grp = blood.GetBarGroupView().Select("bar_gr_name = '" + g.Bar_gr_name + "'")[0];
+        Assert.Equal(type.Bar_gr_type_name, grp["bar_gr_type_name"]);
+        g.Bar_gr_id = Convert.ToInt32(grp["bar_gr_id"]);
+        Assert.Equal(2, blood.GetComByBarGroupID(g.Bar_gr_id).Rows.Count);
+        Assert.Equal(2, new tj_NeedleAndPipeBF().GetCXPipeFlagDT().Select("bar_gr_id = " + g.Bar_gr_id).Length);
+        Assert.Empty(blood.GetComNotInBarGr().Select("com_id = " + c1));
+
+        blood.InsOrUpdBarGroupCom(new Cx_bar_gr_comBE { Bar_gr_id = g.Bar_gr_id, Use_state_id = 1 }, ref err, 1, c2.ToString(), 1);
+        new Cx_bar_gr_comBF().insOrDelCom(g.Bar_gr_id, c2, "-", 1, ref err);
+        Assert.Equal(0, blood.GetComByBarGroupID(g.Bar_gr_id).Rows.Count);
+
+        var show = new Cx_bar_gr_show_itemBE { Bar_gr_show_item_name = Unique("姓名"), Use_state_id = 1, Create_by = 1 };
+        new Cx_bar_gr_show_itemBF().Insert(show, ref err, 1);
+        int sid = Convert.ToInt32(blood.Getcx_bar_gr_show_item().Select("bar_gr_show_item_name = '" + show.Bar_gr_show_item_name + "'")[0]["bar_gr_show_item_id"]);
+        new Cx_bar_gr_name_show_itemBF().Insert(new Cx_bar_gr_name_show_itemBE { Bar_gr_id = g.Bar_gr_id, Bar_gr_show_item_id = sid, Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal(show.Bar_gr_show_item_name, blood.GeItemByBarGroupID(g.Bar_gr_id).Rows[0]["bar_gr_show_item_name"]);
+        Assert.Equal("", err);
+
+        string bar = Unique("B");
+        new Cx_blood_bar_bube_barBF().Insert(new Cx_blood_bar_bube_barBE { Reg_id = 1, Blood_bar = bar, Bube_bar = "T1", Create_by = 1 }, ref err, 1);
+        new Cx_blood_bar_bube_barBF().UpDate(new Cx_blood_bar_bube_barBE { Blood_bar = bar, Bube_bar = "T2", Modify_by = 1 }, ref err, 1);
+        Assert.Equal("T2", Q.GetScalar("select bube_bar from cx_blood_bar_bube_bar where blood_bar = '" + bar + "'"));
+        new Cx_blood_bar_bube_barBF().UpDate(new Cx_blood_bar_bube_barBE { Blood_bar = Unique("none"), Bube_bar = "T3", Modify_by = 1 }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Worksheet_items_and_values_are_stored()
+    {
+        string ws = Unique("WBC"), bar = Unique("B");
+        new Ins_ws_itemBF().Insert(ws, "白细胞", 1);
+        int id = Q.GetInt("select id from ws_item where wsitemname = '" + ws + "'");
+        new Upd_ws_itemBF().Update(id, ws, "白细胞计数", 1);
+        Assert.Equal("白细胞计数", Q.GetScalar("select tjitemname from ws_item where id = " + id));
+        new Del_ws_itemBF().Delete(id);
+        Assert.Equal(0, Q.GetInt("select count(*) from ws_item where id = " + id));
+
+        string err = "";
+        new Ins_ws_item_valueBF().Insert(bar, "5.2", "张医生", DateTime.Now, "白细胞", "10", "4", ref err);
+        new Ins_ws_item_valueBF().InsertAddStateAndUnit(bar, "150", "张医生", DateTime.Now, "血小板", "100-300", "正常", "李医生", "10^9/L", ref err);
+        new Ins_ws_item_valueandsummsryBF().Insert(bar, "5.6", "张医生", DateTime.Now, "白细胞", "10", "4", "未见异常", ref err);
+        Assert.Equal("", err);
+        DataTable t = Q.GetTable("select item_name, check_result, unit, summary from ws_item_value where barcode = '" + bar + "'");
+        Assert.Equal(2, t.Rows.Count);
+        Assert.Equal("5.6", t.Select("item_name = '白细胞'")[0]["check_result"]);
+        Assert.Equal("10^9/L", t.Select("item_name = '血小板'")[0]["unit"]);
+    }
+
+    [Fact]
+    public void Check_items_are_imported_from_a_workbook()
+    {
+        int reg = NewId(), item = Item(Unique("身高"), 0);
+        Q.execSql("insert into tj_regist(reg_id, check_state_id) values (" + reg + ", 1)");
+        string path = Path.Combine(Path.GetTempPath(), Unique("items") + ".xlsx");
+        var app = new Excel.Application();
+        Excel.Workbook book = app.Workbooks.Add();
+        Excel.Worksheet sheet = book.Worksheets[1];
+        object[][] rows = { new object[] { "reg_id", "item_id", "result", "com_id" }, new object[] { reg, item, "172", 31 }, new object[] { reg + 1, item, "180", 31 } };
+        for (int r = 0; r < rows.Length; r++)
+            for (int c = 0; c < 4; c++) sheet.Cells[r + 1, c + 1].Value2 = rows[r][c];
+        book.SaveAs(path);
+        book.Close();
+
+        sheet = app.Workbooks.Open(path).Worksheets[1];
+        var imp = new imp_tj_check_itemBF();
+        var errors = new System.Collections.Generic.List<string>();
+        for (int r = 2; r <= sheet.UsedRange.Rows.Count; r++)
+        {
+            var be = new imp_Tj_check_itemBE { Reg_id = Convert.ToInt32(sheet.Cells[r, 1].Value2), Item_id = Convert.ToInt32(sheet.Cells[r, 2].Value2), Check_rusult = (string)sheet.Cells[r, 3].Value2, Place = Convert.ToInt32(sheet.Cells[r, 4].Value2), Is_checked = 1, Create_by = 1, Check_time = "2026-12-01 08:30:00" };
+            string err = "";
+            imp.Insert_Tj_Check_Item(be, ref err, 1);
+            if (err != "") errors.Add(err);
+        }
+        File.Delete(path);
+        Assert.Equal(new[] { "E0002" + (reg + 1) }, errors);
+        DataRow row = Q.GetTable("select check_rusult, place from tj_check_item where reg_id = " + reg).Rows[0];
+        Assert.Equal("172", row["check_rusult"]);
+        Assert.Equal(31m, row["place"]);
+    }
+
+    [Fact]
+    public void Check_items_of_a_registration_are_changed_and_its_state_follows()
+    {
+        int reg = NewId(), item = Item(Unique("视力"), 0);
+        Q.execSql("insert into tj_regist(reg_id, check_state_id) values (" + reg + ", 1)");
+        Q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + reg + ", " + reg + ", 77, 0)");
+        var bf = new Tj_check_itemBF();
+        string err = "";
+        bf.Insert(new Tj_check_itemBE { Reg_id = reg, Item_id = item, Check_rusult = "5.0", Is_checked = 0, Create_by = 1 }, ref err, 1);
+        int id = Q.GetInt("select check_item_id from tj_check_item where reg_id = " + reg);
+        bf.UpDate(new Tj_check_itemBE { Check_item_id = id, Reg_id = reg, Item_id = item, Check_rusult = "4.8", Errresult = "", Is_checked = 1, Modify_by = 1, ImportantTipValue = "低" }, ref err, 1);
+        Assert.Equal("4.8", bf.GetDateByID(id).Rows[0]["check_rusult"]);
+        Q.execSql("update tj_check_item set place = 77 where check_item_id = " + id);
+        bf.Upd_Tj_Pesion_meal_state(reg, 77);
+        Assert.Equal(1, Q.GetInt("select is_checked from tj_person_meal where reg_id = " + reg));
+        bf.Dpd_tj_regist_check_state(5, reg, ref err, 1);
+        Assert.Equal(5, Q.GetInt("select check_state_id from tj_regist where reg_id = " + reg));
+        Assert.Equal("", err);
+        bf.Dpd_tj_regist_check_state(5, -1, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Workers_departments_and_stock_links_are_kept()
+    {
+        int worker = NewId(), ks1 = Item(Unique("眼科"), 0), ks2 = Item(Unique("口腔科"), 0);
+        string err = "";
+        var wi = new Xm_worker_itemBF();
+        wi.InsertOrUpdate(worker, ks1 + "," + ks2, 2, ref err, 1);
+        Assert.Equal(2, wi.GetDateByWorkerID(worker).Rows.Count);
+        wi.InsertOrUpdate(worker, ks2.ToString(), 1, ref err, 1);
+        Assert.Equal(ks2, Convert.ToInt32(wi.GetDateByWorkerID(worker).Rows[0]["item_id"]));
+        wi.Delete(worker, ref err, 1);
+        Assert.Equal(0, wi.GetDateByWorkerID(worker).Rows.Count);
+        Assert.Equal("", err);
+
+        string wp = Unique("WP");
+        Q.execSql("insert into g_wp(g_wp_id, wpbh, wpmc, syyq) values (" + NewId() + ", '" + wp + "', '采血针', 3)");
+        var g = new G_xmdyhcBF();
+        g.Insert(new G_xmdyhcBE { Xmbh = ks1, Wpbh = wp, Syjl = 1.5, Create_id = 1, Is_show = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(1.5m, g.GetDataByXMBHAndWPBH(ks1, wp).Rows[0]["syjl"]);
+        Assert.Equal("采血针", new G_XM_ItemBF().GetWpByXm(ks1).Rows[0]["wpmc1"]);
+
+        Assert.Equal("", new Tc_com_outBF().ins_tc_com_out(ks1 + "," + ks2, 2, 1));
+        Assert.Equal(2, new Tc_com_outBF().GetAll().Select("com_id in (" + ks1 + "," + ks2 + ")").Length);
+    }
 }
