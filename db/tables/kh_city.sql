@@ -6,5 +6,6 @@ create table kh_city (
   "key" varchar2(200),
   is_defalt_show number(10) default 0,
   palce number(10),
+  provinceplace number(10),
   pym varchar2(200)
 );
