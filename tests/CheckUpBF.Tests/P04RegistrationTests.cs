@@ -225,4 +225,47 @@ public class P04RegistrationTests
         new Ins_tt_tuifeiremoveitemBF().Insert(regId, 1, c1.ToString(), 1, 48, 0, 0, 1, ref err, 1);
         Assert.Equal("记录不存在", err);
     }
+
+    [Fact]
+    public void A_registration_is_arranged_and_checked_in()
+    {
+        var ab = new Tj_arrangeBF();
+        string barcode = Unique("A");
+        int cid = NewClient("郑十");
+        int regId = Register(cid, barcode);
+        string err = "";
+        int arrangeId = 0;
+        var a = new Tj_arrangeBE { Use_state_id = 1, Create_by = 1, State_time = new DateTime(2026, 3, 2, 8, 0, 0), End_time = new DateTime(2026, 3, 2, 11, 30, 0), Memo = "上午" };
+        ab.Insert(a, ref err, 1, ref arrangeId);
+        Assert.Equal("", err);
+        ab.UpDateTjRegistByTjArrange(regId, arrangeId, 1, ref err);
+        Assert.Equal("", err);
+        DataRow row = ab.GetArrangeByCid(cid).Rows[0];
+        Assert.Equal(barcode, row["体检号"]);
+        Assert.Equal(a.End_time, row["排检结束时间"]);
+        Assert.Equal(barcode, ab.GetBarcodeByCcode("C" + cid));
+        a.Arrange_id = arrangeId; a.End_time = a.End_time.AddHours(1); a.Modify_by = 1;
+        ab.UpDate(a, ref err, 1);
+        Assert.Equal(a.End_time, ab.GetArrangeByRegID(regId).Rows[0]["排检结束时间"]);
+        ab.Delete(a, ref err, 1);
+        Assert.Equal("该记录不允许删除", err);
+
+        var ci = new Tj_check_inBF();
+        err = "";
+        ci.Insert(new Tj_check_inBE { Reg_id = regId, Barcode = barcode, Check_in_date = DateTime.Now, Create_by = 1, Use_state_id = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        row = ci.GetDateByCheckInNoByBarCode(barcode).Rows[0];
+        Assert.Equal("C" + cid, row["客户编号"]);
+        Assert.Single(ci.GetDateByCheckInNo(row["检查序号"].ToString() + " ").Rows);
+        Assert.Single(ci.GetDateByCheckInSN(row["体检短号"].ToString()).Select("预约编号 = '" + barcode + "'"));
+        Assert.Equal(barcode, ci.GetBarCodeByRegId(regId));
+        ci.Insert(new Tj_check_inBE { Reg_id = regId, Barcode = barcode, Check_in_date = DateTime.Now }, ref err, 1);
+        Assert.Equal("E0001", err);
+        err = "";
+        int id = Convert.ToInt32(row["tj_check_in_id"]);
+        ci.Delete(new Tj_check_inBE { Tj_check_in_id = id }, ref err, 1);
+        Assert.Equal("", err);
+        ci.Delete(new Tj_check_inBE { Tj_check_in_id = id }, ref err, 1);
+        Assert.Equal("E0002", err);
+    }
 }
