@@ -29,7 +29,7 @@ create table tj_regist (
   should_pay number(12,2),
   clerk_code varchar2(50),
   clerk_name varchar2(50),
-  account_check_id number(10),
+  account_check number(10) default 0,
   check_pay_id number(10),
   account_chk_time date,
   is_blood number(10) default 0,

@@ -268,4 +268,106 @@ public class P04RegistrationTests
         ci.Delete(new Tj_check_inBE { Tj_check_in_id = id }, ref err, 1);
         Assert.Equal("E0002", err);
     }
+
+    [Fact]
+    public void Guide_sheet_and_report_photos_are_stored()
+    {
+        string barcode = Unique("P");
+        int regId = Register(NewClient("钱一"), barcode);
+        var bf = new tj_dirbillphotoBF();
+        string err = "";
+        byte[] jpeg = { 0xFF, 0xD8, 0xFF, 0xE0, 0x00, 0x10, 0x4A, 0x46 };
+        bf.Insert(new tj_dirbillphotoBE { Reg_Id = regId, BarCode = barcode, Photo = jpeg, File_Name = barcode + ".jpg", Create_By = 1, SaveType = 0 }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow row = bf.GetPhotoByCondtion(" and barcode = '" + barcode + "'").Rows[0];
+        Assert.Equal(jpeg, (byte[])row["photo"]);
+        Assert.Equal("", bf.Delete(regId));
+        Assert.Empty(bf.GetPhotoByCondtion(" and barcode = '" + barcode + "'").Rows);
+        bf.Insert(new tj_dirbillphotoBE { Reg_Id = -1, BarCode = barcode, Photo = jpeg }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+
+        var cp = new tj_clientphotoBF();
+        cp.Ins_tj_clientphoto(new Tj_clientphotoBE { Reg_id = regId, Create_by = 1, Createtime = DateTime.Now, Pacs_hit = "CT01", File_name = "ct.jpg", Imagesavetype = "FTP" });
+        Assert.Equal(1, new QueryBF().GetInt("select count(*) from tj_clientphoto where reg_id = " + regId + " and pacs_hit = 'CT01'"));
+        cp.Del_tj_clientphoto(regId.ToString(), "CT01");
+        Assert.Equal(0, new QueryBF().GetInt("select count(*) from tj_clientphoto where reg_id = " + regId));
+        Assert.Throws<Exception>(() => cp.Ins_tj_clientphoto(new Tj_clientphotoBE { Reg_id = -1, Createtime = DateTime.Now }));
+    }
+
+    [Fact]
+    public void The_process_record_follows_a_registration_through_departments()
+    {
+        string barcode = Unique("W");
+        int regId = Register(NewClient("冯二"), barcode);
+        var bf = new tj_process_recordBF();
+        string err = "";
+        bf.Insert(new tj_process_recordBE { Reg_Id = regId, Create_By = 1, Node_Name = "登记", Next_Node_Tip = "抽血" }, ref err, 1);
+        bf.InsertKs(new tj_process_recordBE { Reg_Id = regId, Create_By = 1, Curr_KsId = 12, Node_Name = "抽血", Next_Node_Tip = "B超" }, ref err, 1);
+        bf.UpdateKs(new tj_process_recordBE { Reg_Id = regId, Curr_KsId = 12, Modify_By = 1, Next_Node_Tip = "心电图" }, ref err, 1);
+        Assert.Equal("", err);
+        DataTable t = bf.GetByCondtion(" and reg_id = " + regId);
+        Assert.Equal(2, t.Rows.Count);
+        Assert.Equal(barcode, t.Rows[0]["barcode"]);
+        Assert.Equal("抽血", t.Rows[0]["realnext_node_name"]);
+        Assert.NotEqual(DBNull.Value, t.Rows[0]["endtime"]);
+        Assert.Equal("心电图", t.Rows[1]["next_node_tip"]);
+        bf.UpdateKs(new tj_process_recordBE { Reg_Id = regId, Curr_KsId = 99 }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Auditing_finance_and_finish_states_of_a_registration_are_set()
+    {
+        string barcode = Unique("S");
+        int regId = Register(NewClient("陈三"), barcode);
+        var bf = new upd_Tj_Reg_Auditing_State_IdBF();
+        string err = "";
+        bf.UpDate_Auditing_State_Id(ref err, regId.ToString(), "2", 1);
+        Assert.True(bf.Get_tj_regist_AndAuditing_state(regId.ToString()));
+        bf.UpDate_Auditing_State_Id_200809(ref err, regId.ToString(), "1", 1, "退审");
+        Assert.False(bf.Get_tj_regist_AndAuditing_state(regId.ToString()));
+        Assert.Equal(1, new QueryBF().GetInt("select count(*) from tj_reg_time where memo = '退审' and reg_id = " + regId));
+        Assert.False(bf.Get_tj_regist_Account_check(regId.ToString()));
+        bf.UpDate_Account_check_Id(ref err, regId.ToString(), "1", "5", 1);
+        Assert.Equal("", err);
+        Assert.True(bf.Get_tj_regist_AccountCheck_state(regId.ToString()));
+        bf.UpDate_Auditing_State_Id(ref err, "-1", "2", 1);
+        Assert.Equal("记录不存在", err);
+
+        err = "";
+        new Tj_reg_timeBF().Insert(new Tj_reg_timeBE { Reg_id = regId, Create_by = 1, Check_state_id = 2 }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(3, new QueryBF().GetInt("select count(*) from tj_reg_time where reg_id = " + regId));
+
+        var fc = new Tj_finish_confirmBF();
+        fc.Confirm(new Tj_finish_confirmBE { Reg_id = regId, Create_by = 1, Wjks = "B超", Wjxm = "肝胆" });
+        DataRow row = fc.GetDateByRegid(regId).Rows[0];
+        Assert.Equal("B超", row["wjks"]);
+        Assert.Equal(barcode, fc.GetAll().Select("reg_id = " + regId)[0]["barcode"]);
+        fc.CancelConfirm(Convert.ToInt32(row["tj_finish_confirm_id"]));
+        Assert.Empty(fc.GetDateByRegid(regId).Rows);
+        Assert.Throws<Exception>(() => fc.Confirm(new Tj_finish_confirmBE { Reg_id = -1 }));
+    }
+
+    [Fact]
+    public void Dictionaries_and_booking_schedules_are_read_by_their_keys()
+    {
+        string type = Unique("T");
+        new QueryBF().execSql("insert into tj_dictionarys(dictionarys_id, dictionarys_type_code, dictionarys_code, dictionarys_name) values (" + NewId() + ", '" + type + "', '02', '复查')");
+        new QueryBF().execSql("insert into tj_dictionarys(dictionarys_id, dictionarys_type_code, dictionarys_code, dictionarys_name) values (" + NewId() + ", '" + type + "', '01', '初查')");
+        DataTable d = new TJ_DICTIONARYS_BF().Get_TJ_DICTIONARYS(type);
+        Assert.Equal(new[] { "初查", "复查" }, new[] { d.Rows[0]["dictionarys_name"].ToString(), d.Rows[1]["dictionarys_name"].ToString() });
+
+        var bs = new Tj_Booking_SchedulesBF();
+        int batch = NewId();
+        bs.Insert(batch, "2026-04-01", 30, 1);
+        bs.Insert(7, batch + 1, new DateTime(2026, 4, 1), 20);
+        var list = bs.GetListBybatchID(batch);
+        Assert.Single(list);
+        Assert.Equal(30, list[0].BOOKING_COUNT);
+        Assert.Equal("星期三", list[0].CHECKWEEK);
+        Assert.Equal(10, bs.GetDayday_booked_countByCheckDateAndNoInbatchID(batch + 1, new DateTime(2026, 4, 1)) - bs.GetDayday_booked_countByCheckDateAndNoInbatchID(batch, new DateTime(2026, 4, 1)));
+        DataRow row = bs.GetDataBybatchID(batch).Rows[0];
+        Assert.Equal("星期三", row["CHECKWEEK"]);
+    }
 }
