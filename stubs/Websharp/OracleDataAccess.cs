@@ -20,6 +20,8 @@ namespace Websharp.Data
 
         public DbConnection DbConnection { get { return conn; } }
 
+        public string GetconnectString() { return conn.ConnectionString; }
+
         public bool IsClosed { get { return conn.State != ConnectionState.Open; } }
 
         public void Open()
@@ -83,6 +85,7 @@ namespace Websharp.Data
                             cmd.Parameters.Add(mp);
                         }
                     }
+                    if (type == CommandType.StoredProcedure) AddOmitted(cmd);
                     act(cmd);
                     if (parms != null)
                     {
@@ -96,6 +99,22 @@ namespace Websharp.Data
             finally
             {
                 if (wasClosed) Close();
+            }
+        }
+
+        // Oracle lets a caller leave out a procedure parameter that has a default; MariaDB has no
+        // defaults, so an omitted input goes in as null (the procedure applies its default).
+        private void AddOmitted(MySqlCommand cmd)
+        {
+            var names = new System.Collections.Generic.List<string>();
+            using (var q = new MySqlCommand("select parameter_name from information_schema.parameters where specific_schema = database() and specific_name = @n and parameter_mode = 'IN'", conn))
+            {
+                q.Parameters.AddWithValue("@n", cmd.CommandText);
+                using (var r = q.ExecuteReader()) while (r.Read()) names.Add(r.GetString(0));
+            }
+            foreach (string n in names)
+            {
+                if (!cmd.Parameters.Contains(n)) cmd.Parameters.AddWithValue(n, System.DBNull.Value);
             }
         }
 
