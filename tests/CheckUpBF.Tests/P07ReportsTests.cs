@@ -356,7 +356,7 @@ public class P07ReportStorageTests
 public class P07GroupReportTests
 {
     // One group batch: two men checked (ages 30 and 50), one woman only booked.
-    static int Seed(QueryBF q, out int illId)
+    internal static int Seed(QueryBF q, out int illId)
     {
         int id = 400000 + new Random().Next(500000);
         q.execSql("insert into tt_groups(group_id, group_name, father) values (" + id + ", '团检单位', 0)");
@@ -470,5 +470,46 @@ public class P07ReportPrintQueryTests
         Assert.Single(bf.Query(" and reg_id in (" + id + ", " + (id + 1) + ")", id).Rows);
         Assert.Equal(2, bf.Query(" and reg_id in (" + id + ", " + (id + 1) + ")", id + 1).Rows.Count);
         Assert.Equal("P" + id, bf.Query_Pici("", id + 1, id.ToString()).Rows[0]["预约单号"]);
+    }
+}
+
+public class P07NewGroupReportTests
+{
+    static NewGroupReportBF Report(int batch, int ill)
+    {
+        var model = new DataTable(); model.Columns.Add("name"); model.Columns.Add("content");
+        model.Rows.Add("目录", "");
+        var e = new DataTable(); e.Columns.Add("a");
+        return new NewGroupReportBF("", 0, batch.ToString(), 5, model, true, true, true, false, false, false, false, false, false, false,
+            false, "", e, e, e, e, e, e, false, 5, false, false, "", "", -1, -1, -1, -1, "", ill.ToString(), "");
+    }
+
+    [Fact]
+    public void The_new_group_report_fills_attendance_ages_combos_and_top_diseases()
+    {
+        var q = new QueryBF();
+        int ill, batch = P07GroupReportTests.Seed(q, out ill);
+        DataSet ds = Report(batch, ill).GetDataSet();
+        Assert.Equal(5, ds.Tables["Organization"].Rows[0]["Front1"]);
+        DataTable v = ds.Tables["Values"];
+        Assert.StartsWith("登记人数3,其中男性2人,女性1人；实际参检人数2,", v.Select("CaptionName = '体检基本情况'")[0]["Value1"].ToString());
+        DataRow meal = v.Select("CaptionName = '服务套餐内容'")[0];
+        Assert.Equal("化验室", meal["Value1"]);
+        Assert.Equal("空腹血糖", meal["Value2"]);
+        DataRow top = v.Select("CaptionName = '单位前5位疾病情况统计排名'")[0];
+        Assert.Equal("高血糖", top["ValueCol2"]);
+        Assert.Equal(2m, top["ValueCol4"]);
+        Assert.Equal("2", top["ValueCol10"]);
+    }
+
+    [Fact]
+    public void A_combo_without_items_stops_the_new_group_report()
+    {
+        var q = new QueryBF();
+        int ill, batch = P07GroupReportTests.Seed(q, out ill);
+        q.execSql("insert into tc_com(com_id, com_name) values (" + (batch + 9) + ", '空组合')");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id) values (" + (batch + 9) + ", " + batch + ", " + (batch + 9) + ")");
+        var e = Assert.Throws<fendavioException>(() => Report(batch, ill).GetDataSet());
+        Assert.Equal("空组合 这个组合下缺少明细", e.Message);
     }
 }

@@ -1,0 +1,3 @@
+create table tt_report_cid_temp (
+  cid number(10)
+);

@@ -1,0 +1,3 @@
+create table tt_report_temp (
+  reg_id number(10)
+);
