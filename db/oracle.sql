@@ -5,7 +5,8 @@ AS
   f VARCHAR2(100) := lower(p_fmt);
 BEGIN
   f := replace(replace(replace(replace(replace(replace(replace(f, 'yyyy', '%Y'), 'mm', '%m'), 'dd', '%d'), 'hh24', '%H'), 'hh', '%h'), 'mi', '%i'), 'ss', '%s');
-  RETURN str_to_date(p_str, f);
+  -- Oracle takes any punctuation where the mask has some: '/' stands for '-'.
+  RETURN str_to_date(replace(p_str, '/', '-'), replace(f, '/', '-'));
 END;
 $$
 CREATE OR REPLACE FUNCTION trunc(p_date DATETIME) RETURN DATETIME

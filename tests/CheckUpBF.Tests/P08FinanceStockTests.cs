@@ -522,4 +522,79 @@ public class P08FinanceStockTests
         Assert.Equal(1, bf.UpdateSf_gr_Pay_Memo(batch));
         Assert.Equal("已结账", q.GetScalar("select memo from sf_gr_pay where gr_pay_id = " + pay));
     }
+
+    // A batch charged 1000 (800 paid) with 100 refunded, whose one member is not checked yet.
+    static int ChargedBatch(out int group, out int batch, DateTime day)
+    {
+        int reg = NewReg(out group, out batch);
+        string d = "to_date('" + day.ToString("yyyy-MM-dd") + " 10:00:00', 'yyyy-mm-dd hh24:mi:ss')";
+        q.execSql("update tj_regist set check_state_id = 23, book_discont_price = 150 where reg_id = " + reg);
+        q.execSql("update tt_gr_batch set create_time = " + d + " where gr_batch_id = " + batch);
+        q.execSql("insert into tj_reg_clerk(reg_id, clerk_code, clerk_name) values (" + reg + ", 'YW01', '业务甲')");
+        q.execSql("insert into sf_gr_pay(gr_pay_id, gr_batch_id, pay_type_id, should_pay, has_pay, create_time) values (" + reg + ", " + batch + ", 1, 1000, 800, " + d + "), (" + (reg + 1) + ", " + batch + ", 2, 100, 100, " + d + ")");
+        q.execSql("insert into sf_gr_pay_detail(gr_pay_detail_id, gr_pay_id, pay_mode_id, pay_money, pay_time, create_by) values (" + reg + ", " + reg + ", 1, 800, " + d + ", 1), (" + (reg + 1) + ", " + (reg + 1) + ", 1, 100, " + d + ", 1)");
+        return reg;
+    }
+
+    [Fact]
+    public void A_groups_payments_are_summed_with_its_sub_groups()
+    {
+        var bf = new GroupPayQueryBF();
+        int reg = ChargedBatch(out int group, out int batch, DateTime.Today);
+        Assert.Equal("(" + (group + 1) + "," + group + ")", bf.getItSlefAndChilder(group + 1));
+
+        DataRow g = bf.QueryGroup(group.ToString(), "", true).Rows[0];
+        Assert.Equal("900", g["应收金额"]);
+        Assert.Equal("700", g["实收金额"]);
+        Assert.Equal("否", g["是否完成缴费"]);
+        Assert.Equal("否", g["是否完成体检"]);
+        Assert.Equal("1", g["未检总人数"]);
+
+        DataRow b = bf.QueryBatch(new System.Collections.Generic.List<int> { group + 1 }, "", "YW01").Rows[0];
+        Assert.Equal("第一批", b["团体批次"]);
+        Assert.Equal("业务甲", b["业务员姓名"]);
+        Assert.Equal("150", b["未检应退金额"]);
+        Assert.Equal(0, bf.QueryBatch(new System.Collections.Generic.List<int> { group + 1 }, "", "YW99").Rows.Count);
+        Assert.Equal(2, bf.QueryGrPayDetail(batch).Rows.Count);
+        Assert.Equal("张三", bf.GetWeiJianInfoByGrBatchID(batch).Rows[0]["姓名"]);
+        Assert.Equal(150d, bf.getBatchYingTuiMoney(batch));
+    }
+
+    [Fact]
+    public void Daily_takings_split_walk_in_clients_from_groups()
+    {
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("zh-CN");
+        try
+        {
+            var day = new DateTime(2035, 1, 1).AddDays(new Random().Next(3000));
+            string d = "to_date('" + day.ToString("yyyy-MM-dd") + " 09:00:00', 'yyyy-mm-dd hh24:mi:ss')";
+            int reg = ChargedBatch(out int group, out int batch, day);
+            q.execSql("insert into sf_check_pay(check_pay_id, reg_id, pay_type_id, should_pay) values (" + reg + ", " + reg + ", 1, 100), (" + (reg + 1) + ", " + reg + ", 2, 30)");
+            q.execSql("insert into sf_check_pay_detail(check_pay_detail_id, check_pay_id, pay_mode_id, pay_money, create_time) values (" + reg + ", " + reg + ", 1, 100, " + d + "), (" + (reg + 1) + ", " + (reg + 1) + ", 1, 30, " + d + ")");
+            var bf = new PayQueryFor306BF();
+            string s = day.ToString("yyyy-MM-dd");
+
+            q.execSql("update tj_regist set clerk_code = 'YW01' where reg_id = " + reg);
+            DataRow walkIn = bf.SkDay(s, s).Rows[0];
+            Assert.Equal("1", walkIn["有人带人数"]);
+            Assert.Equal("70", walkIn["有人带收款金额"]);
+            Assert.Equal("70", walkIn["合计收款金额"]);
+            q.execSql("update tj_regist set clerk_code = null where reg_id = " + reg);
+            Assert.Equal("70", bf.SkDay(s, s).Rows[0]["无人带收款金额"]);
+
+            DataRow all = bf.SkTt(s, s).Rows[0];
+            Assert.Equal("70", all["散客收款金额"]);
+            Assert.Equal("700", all["团体收款金额"]);
+            Assert.Equal("1", all["团体人数"]);
+
+            DataRow reg1 = bf.GroupReg(s, s).Select("批次名称 = '第一批' and 人数 = '1'")[0];
+            Assert.Equal("700", reg1["实收金额"]);
+            Assert.Equal("系统管理员", reg1["经办人"]);
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
 }
