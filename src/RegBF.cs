@@ -8,7 +8,6 @@ using CheckUpBE;
 using CheckUpInterFace;
 using Common;
 using LogHelper;
-using CommonHelper;
 using Newtonsoft;
 using Newtonsoft.Json;
 

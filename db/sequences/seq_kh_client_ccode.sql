@@ -1,0 +1,1 @@
+create sequence seq_kh_client_ccode start with 100000;
