@@ -153,7 +153,7 @@ public class P05QueueWorkflowTests
     {
         var bf = new W_depa_prerequisiteBF();
         string err = "";
-        int meal = Depa("用餐室"), blood = Depa("抽血室"), bmode = Depa("B超室");
+        int meal = Depa("早餐室"), blood = Depa("抽血室"), bmode = Depa("B超室");
         var p = new W_depa_prerequisiteBE { Depa_id = meal, Prep_depa_id = blood, Created_by = 1 };
         bf.Insert(p, ref err, 1);
         bf.Insert(new W_depa_prerequisiteBE { Depa_id = meal, Prep_depa_id = bmode, Created_by = 1 }, ref err, 1);
@@ -161,7 +161,7 @@ public class P05QueueWorkflowTests
         DataTable t = bf.GetDateByDepaID(meal);
         Assert.Equal(2, t.Rows.Count);
         Assert.Equal("抽血室", t.Select("prep_depa_id = " + blood)[0]["prep_depa_name"]);
-        Assert.Equal("用餐室", bf.GetDepaIDAndName().Select("depa_id = " + meal)[0]["depa_name"]);
+        Assert.Equal("早餐室", bf.GetDepaIDAndName().Select("depa_id = " + meal)[0]["depa_name"]);
         // A department that needs meal first is not offered as meal's prerequisite.
         Assert.Empty(bf.GetAllNameAndIDNotDepaID(blood).Select("depa_id = " + meal));
         Assert.Single(bf.GetAllNameAndIDNotDepaID(meal).Select("depa_id = " + blood));
@@ -387,5 +387,143 @@ public class P05QueueWorkflowTests
         string reg = NewId().ToString();
         new WX_SYNCHRONOUS_DATA_BF().AddTJRegistTask("1", "体检登记", reg);
         Assert.Equal("体检登记", q.GetScalar("select data_type_name from wx_synchronous_data where data_primary_key = '" + reg + "'"));
+    }
+
+    // A registration with one combination in each given department; returns its barcode.
+    static string Examinee(out int reg, params int[] depas)
+    {
+        reg = NewId();
+        string barcode = "B" + reg;
+        q.execSql("insert into tj_regist(reg_id, barcode) values (" + reg + ", '" + barcode + "')");
+        foreach (int depa in depas)
+        {
+            int com = NewId();
+            q.execSql("insert into tc_com(com_id, com_name) values (" + com + ", '项目" + depa + "')");
+            q.execSql("insert into w_department_power(depa_power_id, depa_id, com_id, level_num, seconds) values (" + com + ", " + depa + ", " + com + ", 1, 60)");
+            q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id) values (" + com + ", " + reg + ", " + com + ")");
+        }
+        return barcode;
+    }
+
+    static string Name(int depa) { return q.GetScalar("select depa_name from jb_department_lst where depa_id = " + depa); }
+
+    [Fact]
+    public void An_examinee_is_queued_through_the_departments()
+    {
+        var bf = new PaiDuiBF();
+        int a = Depa(Unique("内科")), b = Depa(Unique("外科")), special = Depa(Unique("B超"), 1);
+        string barcode = Examinee(out int reg, a, b, special);
+        Assert.Equal("-3", bf.RuDui(barcode, 1));
+        bf.ReCreateExamCom(reg, 1);
+        string first = bf.RuDui(barcode, 1);
+        int now = first == Name(a) ? a : b, other = now == a ? b : a;
+        Assert.Equal(Name(now), first);
+        Assert.True(bf.isPaiDui(barcode) && bf.isPaiDui(reg) && bf.isPaiDui(reg, special) && bf.isPaiDui(barcode, special));
+        DataTable state = bf.GetPaiduiInfoByBarCode(barcode);
+        Assert.Equal(2, state.Rows.Count);
+        Assert.Equal("散户", state.Rows[0]["团体名称"]);
+        Assert.Equal(barcode, bf.GetPaiduiStateByDepaIDAndRegID(special, 1).Rows[0]["体检号"]);
+        Assert.Equal(" (" + Name(special) + "排在第1位) ", bf.GetSpecailTip(reg));
+
+        Assert.True(bf.AlterKhPaiduiState3(now, reg));
+        Assert.Equal(reg, Assert.Single(bf.GetPleaseInRegList(now, "请进")));
+        Assert.Equal("请进", bf.GetPaiduiStateNameByDepaID(now).Rows[0]["排队状态"]);
+        Assert.True(bf.AlterKhPaiduiState2(special, reg, "2号B超室"));
+        Assert.Equal("检查中", bf.GetPaiduiStateNameByDepaID_Specail(special).Rows[0]["排队状态"]);
+        Assert.False(bf.AlterKhPaiduiState3(other, reg));
+
+        Assert.Equal("请您去下一体检科室：" + Name(other), bf.FinishKsShowNext(barcode, 1, now, false));
+        Assert.Equal("请您去下一体检科室：" + Name(now), bf.ReQueue3(barcode, now, 1));
+        Assert.Equal(1m, bf.GetDepaHasPaidui().Select("depa_id = " + now)[0]["排队人数"]);
+        Assert.Equal("", bf.Stop(barcode, 1));
+        Assert.Equal("终止排队失败", bf.Stop(barcode, 1));
+        Assert.False(bf.isPaiDui(barcode));
+        Assert.Equal("指定排队失败(-1)", bf.ReQueue3(barcode, now, 1));
+    }
+
+    [Fact]
+    public void Finishing_the_last_department_ends_the_checkup()
+    {
+        var bf = new PaiDuiBF();
+        int a = Depa(Unique("眼科"));
+        string barcode = Examinee(out int reg, a);
+        bf.RuDui_SEVEN(barcode, 1);
+        Assert.False(bf.IsFinishedDepaCom(a, barcode));
+        Assert.Single(bf.GetNotCheckedDepa(barcode).Rows);
+        Assert.Equal("体检完成", bf.FinishKsShowNext(barcode, 1, a, true));
+        Assert.False(bf.isPaiDui(reg));
+
+        Assert.True(bf.PauseDepByRegID(barcode, a));
+        Assert.True(bf.IsFinishedDepaCom(a, barcode));
+        Assert.True(bf.RecoverDepByRegID(barcode));
+        Assert.False(bf.RecoverDepByRegID(barcode));
+        q.execSql("update tj_person_meal set is_checked = 1 where reg_id = " + reg);
+        Assert.Equal("此客户已体检完可排队科室需要检查的项目！", Assert.Throws<fendavioException>(() => bf.RuDui_SEVEN(barcode, 1)).Message);
+        Examinee(out int none);
+        Assert.Equal("此客户没有需要排队检查的项目,无需进行排队操作！", Assert.Throws<fendavioException>(() => bf.RuDui_SEVEN("B" + none, 1)).Message);
+    }
+
+    [Fact]
+    public void The_meal_room_waits_for_its_prerequisite_departments()
+    {
+        var bf = new PaiDuiBF();
+        int blood = Depa(Unique("抽血室")), meal = Depa("用餐室");
+        string err = "";
+        new W_depa_prerequisiteBF().Insert(new W_depa_prerequisiteBE { Depa_id = meal, Prep_depa_id = blood, Created_by = 1 }, ref err, 1);
+        string barcode = Examinee(out int reg, blood, meal);
+        Assert.True(bf.IsPrepMealAllChecked(barcode));
+        bf.RuDui_SEVEN(barcode, 1);
+        Assert.Equal(blood, q.GetInt("select depa_id from w_dispose_num_lst where reg_id = " + reg));
+        Assert.False(bf.IsPrepMealAllChecked(barcode));
+        q.execSql("update w_depa_prerequisite set prep_depa_id = " + meal + " where depa_id = " + meal);
+        Assert.Equal("未完成体检项目未设置处理部门或相关部门已排满！", bf.FinishKsShowNext(barcode, 1, blood, false));
+        q.execSql("update w_depa_prerequisite set prep_depa_id = " + blood + " where depa_id = " + meal);
+        Assert.StartsWith("请您去下一体检科室：用餐室", bf.FinishKsShowNext(barcode, 1, blood, false));
+        Assert.True(bf.IsPrepMealAllChecked(barcode));
+
+        q.execSql("update w_dispose_num_lst set start_wait_time = sysdate - 1 where reg_id = " + reg);
+        bf.ChuShiHua(1);
+        Assert.False(bf.isPaiDui(reg));
+    }
+
+    [Fact]
+    public void Queueing_is_switched_by_its_system_parameter()
+    {
+        var bf = new PaiDuiBF();
+        q.execSql("update jb_sys_para_lst set para_values = '1' where para_code = '20003'");
+        Assert.True(bf.usePaidui());
+        q.execSql("update jb_sys_para_lst set para_values = '0' where para_code = '20003'");
+        Assert.False(bf.usePaidui());
+    }
+
+    [Fact]
+    public void The_queue_web_api_queues_calls_and_sends_examinees_on()
+    {
+        string api = System.Configuration.ConfigurationManager.AppSettings["QueueWebApi"];
+        var bf = new PaiDuiBF();
+        using (new WebApi.QueueApiServer(api, new System.Collections.Generic.Dictionary<int, string> { { 1, "内科" }, { 2, "外科" } }))
+        {
+            Assert.Equal(2, bf.GetAllNamesAndID_API(api).data.Rows.Count);
+            pdResult joined = bf.JoinApi(api, "X1");
+            Assert.Equal("请您去下一体检科室：内科", joined.message);
+            Assert.Equal("请您去下一体检科室：外科", bf.JoinApi(api, "X2").message);
+            Assert.Equal("已在排队中", bf.JoinApi(api, "X1").message);
+            Assert.True(bf.IsqueueApi(api, "X1").success);
+            Assert.Equal("内科排在第1位", bf.getmessageApi(api, "X1").message);
+
+            Assert.Equal("X1", bf.CallNext_API(api, new callnextBE { depa_id = 1 }).message);
+            Assert.False(bf.CallNext_API(api, new callnextBE { depa_id = 1 }).success);
+            Assert.True(bf.AlterKhPaiduiState3Api(api, new pdBarcodeDepa { barcode = "X1", depa_id = 1 }).success);
+            Assert.Equal("检查中", bf.GetDepartmentPdState_API(api, 1).data.Rows[0]["status"]);
+
+            Assert.Equal("请您去下一体检科室：外科", bf.SaveAndGotoNextKs(api, new pdReqeustNext { barcode = "X1", depa_id = 1 }).message);
+            Assert.Equal("外科排在第2位", bf.getmessageApi(api, "X1").message);
+            Assert.Equal("体检完成", bf.SaveAndGotoNextKs(api, new pdReqeustNext { barcode = "X1", depa_id = 2 }).message);
+            Assert.True(bf.StopqueueApi(api, "X2").success);
+            Assert.False(bf.IsqueueApi(api, "X2").success);
+        }
+        pdResult down = bf.JoinApi(api, "X3");
+        Assert.Equal("-200", down.code);
+        Assert.False(down.success);
     }
 }

@@ -1,0 +1,10 @@
+namespace CheckUpBE
+{
+    /// <summary>
+    /// A queue web API request that a department calls its next examinee.
+    /// </summary>
+    public class callnextBE
+    {
+        public int depa_id { get; set; }
+    }
+}
