@@ -434,7 +434,7 @@ public class P05QueueWorkflowTests
 
         Assert.Equal("请您去下一体检科室：" + Name(other), bf.FinishKsShowNext(barcode, 1, now, false));
         Assert.Equal("请您去下一体检科室：" + Name(now), bf.ReQueue3(barcode, now, 1));
-        Assert.Equal(1m, bf.GetDepaHasPaidui().Select("depa_id = " + now)[0]["排队人数"]);
+        Assert.Equal(1, Convert.ToInt32(bf.GetDepaHasPaidui().Select("depa_id = " + now)[0]["排队人数"]));
         Assert.Equal("", bf.Stop(barcode, 1));
         Assert.Equal("终止排队失败", bf.Stop(barcode, 1));
         Assert.False(bf.isPaiDui(barcode));
@@ -481,7 +481,7 @@ public class P05QueueWorkflowTests
         Assert.StartsWith("请您去下一体检科室：用餐室", bf.FinishKsShowNext(barcode, 1, blood, false));
         Assert.True(bf.IsPrepMealAllChecked(barcode));
 
-        q.execSql("update w_dispose_num_lst set start_wait_time = sysdate - 1 where reg_id = " + reg);
+        q.execSql("update w_dispose_num_lst set start_wait_time = sysdate - interval '1' day where reg_id = " + reg);
         bf.ChuShiHua(1);
         Assert.False(bf.isPaiDui(reg));
     }
