@@ -99,8 +99,8 @@ namespace Websharp.Data
             }
         }
 
-        // Oracle binds ":name"; MySqlConnector reads "@name". The names "key" and "show", which MariaDB
-        // reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
+        // Oracle binds ":name"; MySqlConnector reads "@name". The names "key", "show" and "describe", which
+        // MariaDB reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
         // is parted. Quoted text is left alone.
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
         {
@@ -127,7 +127,7 @@ namespace Websharp.Data
                     var glued = System.Text.RegularExpressions.Regex.Match(word, @"^([0-9]+)([A-Za-z]{2,}\w*)$");
                     if (glued.Success) word = glued.Groups[1].Value + " " + glued.Groups[2].Value;
                     bool bind = i > 0 && sql[i - 1] == ':' && parms != null && parms[word] != null;
-                    if (!bind && (string.Equals(word, "key", System.StringComparison.OrdinalIgnoreCase) || string.Equals(word, "show", System.StringComparison.OrdinalIgnoreCase))) word = "\"" + word.ToLowerInvariant() + "\"";
+                    if (!bind && (string.Equals(word, "key", System.StringComparison.OrdinalIgnoreCase) || string.Equals(word, "show", System.StringComparison.OrdinalIgnoreCase) || string.Equals(word, "describe", System.StringComparison.OrdinalIgnoreCase))) word = "\"" + word.ToLowerInvariant() + "\"";
                     if (bind) sb[sb.Length - 1] = '@';
                     sb.Append(word);
                     i = j - 1;
