@@ -14,12 +14,13 @@ CREATE OR REPLACE PACKAGE w_dispose AS
 END;
 $$
 CREATE OR REPLACE PACKAGE BODY w_dispose AS
-  -- The next ordinary department: one with unfinished, unpaused combinations whose prerequisite
-  -- departments are done; the most urgent level first, then the shortest queue.
+  -- The next ordinary department: one not full (max_wait_num) with unfinished, unpaused combinations
+  -- whose prerequisite departments are done; the most urgent level first, then the shortest queue.
   FUNCTION next_depa(p_reg_id NUMBER) RETURN NUMBER AS
   BEGIN
     FOR r IN (SELECT e.depa_id FROM w_dispose_exam_com e JOIN jb_department_lst d ON d.depa_id = e.depa_id
                WHERE e.reg_id = p_reg_id AND e.is_finished = 0 AND nvl(d.is_special, 0) = 0
+                 AND (nvl(d.max_wait_num, 0) = 0 OR (SELECT count(*) FROM w_dispose_num_lst w WHERE w.depa_id = e.depa_id) < d.max_wait_num)
                  AND EXISTS (SELECT 1 FROM wv_not_check_com m WHERE m.reg_id = e.reg_id AND m.com_id = e.com_id)
                  AND NOT EXISTS (SELECT 1 FROM w_depa_prerequisite p JOIN w_dispose_exam_com x ON x.depa_id = p.prep_depa_id
                                   WHERE p.depa_id = e.depa_id AND x.reg_id = p_reg_id AND x.is_finished = 0)

@@ -459,6 +459,12 @@ public class P05QueueWorkflowTests
         Assert.False(bf.RecoverDepByRegID(barcode));
         q.execSql("update tj_person_meal set is_checked = 1 where reg_id = " + reg);
         Assert.Equal("此客户已体检完可排队科室需要检查的项目！", Assert.Throws<fendavioException>(() => bf.RuDui_SEVEN(barcode, 1)).Message);
+        int full = Depa(Unique("耳鼻喉科"));
+        q.execSql("update jb_department_lst set max_wait_num = 1 where depa_id = " + full);
+        bf.RuDui_SEVEN(Examinee(out int first, full), 1);
+        string second = Examinee(out int reg2, full);
+        bf.ReCreateExamCom(reg2, 1);
+        Assert.Equal("未完成体检项目未设置处理部门或相关部门已排满！", Assert.Throws<fendavioException>(() => bf.RuDui_SEVEN(second, 1)).Message);
         Examinee(out int none);
         Assert.Equal("此客户没有需要排队检查的项目,无需进行排队操作！", Assert.Throws<fendavioException>(() => bf.RuDui_SEVEN("B" + none, 1)).Message);
     }
