@@ -365,4 +365,65 @@ public class P03ClientsGroupsTests
         new GroupBF().DelGroupByID(group, ref err, 1);
         Assert.Equal("E0003", err);
     }
+
+    [Fact]
+    public void Groups_are_kept_with_their_money_cap_and_salesperson()
+    {
+        string err = "";
+        var bf = new Tt_groupsBF();
+        string name = Unique("电力公司");
+        int top = bf.Insert(new Tt_groupsBE { Group_name = name, Use_state_id = 1, Key = Unique("K") }, ref err, 1);
+        int sub = bf.Insert(new Tt_groupsBE { Group_name = "一车间", Father = top, Use_state_id = 1, Key = Unique("K") }, ref err, 1);
+        Assert.Equal("", err);
+        var ex = Assert.Throws<Exception>(() => bf.Insert(new Tt_groupsBE { Group_name = "一车间", Father = top, Use_state_id = 1, Key = Unique("K") }, ref err, 1));
+        Assert.Equal("相同父团体下不能添加相同的子团体，请确认！", ex.Message);
+        Assert.Equal(2, bf.GetGroupByPYM(new QueryBF().GetScalar("select pym from tt_groups where group_id = " + sub)).Select("group_id in (" + top + "," + sub + ")").Length);
+        bf.UpDate(new Tt_groupsBE { Group_id = sub, Group_name = "二车间", Father = top, Use_state_id = 1, Pym = "EJ", Modify_by = 1 }, ref err, 1);
+        Assert.Equal("EJ", bf.GetDateByID(sub).Rows[0]["pym"]);
+
+        Assert.True(bf.UpdateGroupMaxMoney(top, 1000m));
+        Assert.Equal(1000m, bf.GetGroupMaxMoney(top));
+        int n = 60000 + new Random().Next(9000);
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + n + ", " + top + ", '1')");
+        q.execSql("insert into tj_regist(reg_id, should_pay) values (" + n + ", 800)");
+        q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + n + ", " + n + ")");
+        Assert.Equal(800m, bf.GetGroupRegMaxMoney(top));
+        Assert.Equal("", bf.UpDateYwy(n, 1, 1));
+        Assert.Equal("系统管理员", bf.GetGroupBatchYwyByGroupID(top, n).Rows[0]["real_name"]);
+        Assert.Equal("E0002", bf.UpDateYwy(-1, 1, 1));
+        Assert.False(bf.UpdateGroupYwyID(top, -1, 1, 1));
+
+        bf.Delete(new Tt_groupsBE { Group_id = top }, ref err, 1);
+        Assert.Equal("该记录不允许删除", err);
+    }
+
+    [Fact]
+    public void Member_cards_are_made_topped_up_charged_and_printed()
+    {
+        string err = "";
+        var bf = new Ka_card_type_detailBF();
+        string type = Unique("银卡");
+        bf.Insert(1, 1, 0, 0, 0, 0, 0, 0, 0, 0m, 0m, 0.95m, "", type, ref err);
+        Assert.Equal("", err);
+        int typeId = Convert.ToInt32(bf.getDataByTypeName(type).Rows[0]["card_type_detail_id"]);
+        string code = Unique("V");
+        Assert.Equal("0", bf.CardInsert(code, typeId, 1, 1, 1, "123", 100m, 100m, "", "", "钱八", "某路", "", "", "127.0.0.1", "2099-12-31", "2020-01-01"));
+        Assert.Equal("0", bf.UpdCardMoney(code, 50m, 1, "127.0.0.1", "2"));
+        Assert.Equal("0", bf.UpdCardMoney(code, 30m, 1, "127.0.0.1", "3"));
+        Assert.Equal(120m, bf.GetCardManagerByCodeHasClomntName(code).Rows[0]["余额"]);
+        Assert.Equal(new[] { "充值", "初始金额", "扣费" }, bf.GetCardLog(code).Rows.Cast<DataRow>().Select(r => r["memo"].ToString()).OrderBy(m => m, StringComparer.Ordinal).ToArray());
+        bf.CheckCardAvailability(code);
+        bf.CheckCardPwd(code, "123");
+        Assert.Equal("E0801", Assert.Throws<MyException>(() => bf.UpdCardMoney(code, 500m, 1, "127.0.0.1", "3")).s);
+        Assert.Equal("密码错误！", Assert.Throws<MyException>(() => bf.CheckCardPwd(code, "x")).s);
+
+        DataSet receipt = bf.GetPiaoJu("50", code, 1, "L001");
+        Assert.Equal("钱八", receipt.Tables["UserInfo"].Rows[0]["UserName"]);
+        Assert.Equal("体检中心", receipt.Tables["Hospital"].Rows[0]["HospitalName"]);
+
+        bf.UpdCardState(code, 2, 1, "127.0.0.1");
+        Assert.Throws<MyException>(() => bf.CheckCardState(code));
+        bf.Delete(typeId, ref err);
+        Assert.Equal("E0003", err);
+    }
 }

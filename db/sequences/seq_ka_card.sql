@@ -1,0 +1,1 @@
+create sequence seq_ka_card start with 1000;

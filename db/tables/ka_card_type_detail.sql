@@ -1,0 +1,21 @@
+create table ka_card_type_detail (
+  card_type_detail_id number(10) primary key,
+  card_type_name varchar2(100),
+  use_state_id number(10),
+  is_upgrade_by_score number(10),
+  score_up number(10),
+  score_down number(10),
+  is_upgrade_by_num number(10),
+  num_up number(10),
+  num_down number(10),
+  is_upgrace_by_money number(10),
+  money_up number(12,2),
+  money_down number(12,2),
+  card_discount number(12,2),
+  memo varchar2(200),
+  place number(10),
+  create_by number(10),
+  create_time date default sysdate,
+  modify_by number(10),
+  modify_time date
+);
