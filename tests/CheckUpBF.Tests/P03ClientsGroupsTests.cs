@@ -388,6 +388,12 @@ public class P03ClientsGroupsTests
         q.execSql("insert into tj_regist(reg_id, should_pay) values (" + n + ", 800)");
         q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + n + ", " + n + ")");
         Assert.Equal(800m, bf.GetGroupRegMaxMoney(top));
+        q.execSql("delete from jb_sys_para_lst where para_code = '30000'");
+        q.execSql("insert into jb_sys_para_lst(para_id, para_code, para_values) values (" + n + ", '30000', '1')");
+        Assert.True(bf.isRegGroupInfo(top, 200m));
+        Assert.False(bf.isRegGroupInfo(top, 250m));
+        q.execSql("delete from jb_sys_para_lst where para_code = '30000'");
+        Assert.True(bf.isRegGroupInfo(top, 250m));
         Assert.Equal("", bf.UpDateYwy(n, 1, 1));
         Assert.Equal("系统管理员", bf.GetGroupBatchYwyByGroupID(top, n).Rows[0]["real_name"]);
         Assert.Equal("E0002", bf.UpDateYwy(-1, 1, 1));
