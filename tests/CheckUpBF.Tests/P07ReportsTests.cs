@@ -361,6 +361,8 @@ public class P07GroupReportTests
         int id = 400000 + new Random().Next(500000);
         q.execSql("insert into tt_groups(group_id, group_name, father) values (" + id + ", '团检单位', 0)");
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + id + ", " + id + ", '第一批')");
+        q.execSql("insert into kh_marriage_type(marriage_type_id, marriage_type_name) values (" + id + ", '已婚')");
+        q.execSql("insert into tj_check_state(check_state_id, check_state_name) select s, n from (select 3 s, '检中' n from dual union select 4, '检完' from dual union select 22, '预约' from dual) x where s not in (select check_state_id from tj_check_state)");
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + id + ", '化验室', 0)");
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '血糖', " + id + ")");
         q.execSql("insert into tc_com(com_id, com_name) values (" + id + ", '空腹血糖')");
@@ -373,6 +375,7 @@ public class P07GroupReportTests
             int r = id + i;
             q.execSql("insert into kh_client(cid, name, sex_id) values (" + r + ", '员工" + i + "', " + sex[i] + ")");
             q.execSql("insert into tj_regist(reg_id, cid, reg_age, check_state_id) values (" + r + ", " + r + ", " + age[i] + ", " + state[i] + ")");
+            q.execSql("insert into kh_client_info(cid, marriage_type_id) values (" + r + ", " + id + ")");
             q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + r + ")");
             q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + r + ", " + r + ", " + id + ", " + (i < 2 ? 1 : 0) + ")");
             if (i == 2) continue;
@@ -480,7 +483,7 @@ public class P07NewGroupReportTests
         var model = new DataTable(); model.Columns.Add("name"); model.Columns.Add("content");
         model.Rows.Add("目录", "");
         var e = new DataTable(); e.Columns.Add("a");
-        return new NewGroupReportBF("", 0, batch.ToString(), 5, model, true, true, true, false, false, false, false, false, false, false,
+        return new NewGroupReportBF("", 0, batch.ToString(), 5, model, true, true, true, true, false, false, false, true, true, false,
             false, "", e, e, e, e, e, e, false, 5, false, false, "", "", -1, -1, -1, -1, "", ill.ToString(), "");
     }
 
@@ -500,6 +503,13 @@ public class P07NewGroupReportTests
         Assert.Equal("高血糖", top["ValueCol2"]);
         Assert.Equal(2m, top["ValueCol4"]);
         Assert.Equal("2", top["ValueCol10"]);
+        DataRow ages = v.Select("CaptionName = '疾病年龄性别的分布'")[0];
+        Assert.Equal("1", ages["ValueCol7"]);
+        Assert.Equal("1", ages["ValueCol11"]);
+        Assert.Equal(3, v.Select("CaptionName = '所有登记人员名单'").Length);
+        DataRow waiting = v.Select("CaptionName = '未检人员名单'")[0];
+        Assert.Equal("员工1", waiting["Value3"]);
+        Assert.Equal("已婚", waiting["Value6"]);
     }
 
     [Fact]
