@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using CheckUpBE;
-using CheckUpInterFace;
 using Common;
 using System.Data;
 using CommonAccess;

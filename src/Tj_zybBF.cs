@@ -1,9 +1,6 @@
 using Websharp.Data;
 using System.Data;
-using Websharp.Data.Update;
 using CheckUpBE;
-using Websharp.Data.Query;
-using CheckUpInterFace;
 
 namespace CheckUpBF
 {
