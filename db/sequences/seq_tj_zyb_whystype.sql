@@ -1,0 +1,1 @@
+create sequence seq_tj_zyb_whystype start with 1000;

@@ -1,0 +1,5 @@
+create or replace view v_tj_zyb_whys_result as
+select t.*, w.whys_type_id tj_zyb_whystype_id, z.check_type
+from tj_zyb_wxys_result t
+left join tj_zyb_whys w on w.tj_zyb_whys_id = t.whys_id
+left join kh_client_zyb z on z.regid = t.reg_id;

@@ -1,0 +1,3 @@
+create or replace view v_tj_zyb_wxys_result as
+select t.*, z.check_type from tj_zyb_wxys_result t
+left join kh_client_zyb z on z.regid = t.reg_id;

@@ -1,0 +1,4 @@
+create or replace view v_zyb_hz_1 as
+select distinct b.group_id, g.group_name, b.check_type
+from v_tj_zyb_reg_client_base b
+left join tt_groups g on g.group_id = b.group_id;

@@ -1,0 +1,133 @@
+using System;
+using System.Data;
+using CheckUpBE;
+using CheckUpBF;
+using Xunit;
+
+public class P10OccupationalTests
+{
+    static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
+    static int NewId() { return 800000 + new Random(Guid.NewGuid().GetHashCode()).Next(100000); }
+
+    [Fact]
+    public void Occupational_item_types_are_added_edited_and_deleted()
+    {
+        var bf = new JB_ZYYXZB_TYPE();
+        string name = Unique("噪声'类");
+        bf.Add(name, 1, 1);
+        DataRow row = bf.GetDataByTypeName(name).Rows[0];
+        int id = Convert.ToInt32(row["jb_zyyxzb_type_id"]);
+        Assert.Equal("是", row["check_state_name"]);
+        Assert.Equal("admin", row["worker_name"]);
+
+        bf.Edit(id, name, 5, 2, 1);
+        Assert.Equal("否", bf.GetDataByID(id).Rows[0]["check_state_name"]);
+        Assert.Empty(bf.GetDataTable().Select("jb_zyyxzb_type_id = " + id));
+        Assert.Single(bf.GetAll().Select("jb_zyyxzb_type_id = " + id));
+
+        bf.Del(id);
+        Assert.Equal(0, bf.GetDataByID(id).Rows.Count);
+    }
+
+    [Fact]
+    public void Hazard_types_factors_and_contraindications_are_kept()
+    {
+        string err = "";
+        var types = new Tj_zyb_whystypeBF();
+        var type = new Tj_zyb_whystypeBE { Whystype_name = Unique("粉尘"), Place = 1, Is_show = 1 };
+        types.Insert(type, ref err, 1);
+        Assert.Equal("", err);
+        type.Tj_zyb_whystype_id = Convert.ToInt32(types.GetAll().Select("whystype_name = '" + type.Whystype_name + "'")[0]["tj_zyb_whystype_id"]);
+        Assert.Single(types.GetAllTypeName().Select("类型名称 = '" + type.Whystype_name + "'"));
+
+        var factors = new Tj_zyb_whysBF();
+        var f = new Tj_zyb_whysBE { Whys_no = "F01", Whys_name = Unique("矽尘"), Whys_type_id = type.Tj_zyb_whystype_id, Use_state_id = 1, Create_by = 1, Is_show = 1 };
+        factors.Insert(f, ref err, 1);
+        Assert.Equal("", err);
+        DataRow fr = factors.GetAll().Select("whys_name = '" + f.Whys_name + "'")[0];
+        Assert.Equal(type.Whystype_name, fr["whystype_name"]);
+        f.Tj_zyb_whys_id = Convert.ToInt32(fr["tj_zyb_whys_id"]);
+        f.Whys_no = "F02";
+        factors.UpDate(f, ref err, 1);
+        Assert.Equal("F02", factors.GetDateByID(f.Tj_zyb_whys_id).Rows[0]["whys_no"]);
+
+        var zyjj = new Tj_zyb_zyjjBF();
+        var j = new Tj_zyb_zyjjBE { Tj_zyb_whys_id = f.Tj_zyb_whys_id, Zyjj_name = "活动性肺结核", Place = 1, Is_show = 1 };
+        zyjj.Insert(j, ref err, 1);
+        zyjj.Insert(j, ref err, 1);
+        Assert.Equal("名称已存在", err);
+        err = "";
+        DataTable byFactor = zyjj.GetDateByWhysID(f.Tj_zyb_whys_id);
+        Assert.Equal(1, byFactor.Rows.Count);
+        j.Tj_zyb_zyjj_id = Convert.ToInt32(byFactor.Rows[0]["tj_zyb_zyjj_id"]);
+        zyjj.Delete(j, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, zyjj.GetDateByID(j.Tj_zyb_zyjj_id).Rows.Count);
+
+        types.Delete(type, ref err, 1);
+        Assert.Equal("该记录不允许删除", err);
+    }
+
+    [Fact]
+    public void A_registrations_hazards_contraindications_and_conclusions_are_recorded_and_summed_up()
+    {
+        var q = new QueryBF();
+        int reg = NewId(), group = NewId(), whysType = NewId(), whys = NewId();
+        q.execSql("insert into kh_client(cid, ccode, name, sex_id) values (" + reg + ", 'C" + reg + "', '张三', 2)");
+        q.execSql("insert into jb_sex_lst(sex_id, sex, sex_name) select 2, 'F', '女' from dual where not exists (select 1 from jb_sex_lst where sex_id = 2)");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode) values (" + reg + ", " + reg + ", 'B" + reg + "')");
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + group + ", '化工厂')");
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + group + ", " + group + ")");
+        q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + group + ", " + reg + ")");
+        q.execSql("insert into kh_client_zyb(id, regid, check_type) values (" + reg + ", " + reg + ", 2)");
+        q.execSql("insert into tj_zyb_whystype(tj_zyb_whystype_id, whystype_name, is_show, place) values (" + whysType + ", '" + Unique("化学") + "', 1, 99)");
+        q.execSql("insert into tj_zyb_whys(tj_zyb_whys_id, whys_name, whys_type_id) values (" + whys + ", '苯', " + whysType + ")");
+
+        string err = "";
+        var hazards = new Tj_zyb_wxys_resultBF();
+        var h = new Tj_zyb_wxys_resultBE { Reg_id = reg, Whys_id = whys, Whys_name = "苯", Group_id = group, Creat_by = 1 };
+        hazards.Insert(h, ref err, 1);
+        hazards.Insert(h, ref err, 1);
+        Assert.Equal("名称已存在", err);
+        err = "";
+        Assert.Equal(1, hazards.GetWhysByRegid(reg).Rows.Count);
+
+        new Tj_zyb_zyjj_resultBF().Insert(new Tj_zyb_zyjj_resultBE { Reg_id = reg, Check_date = DateTime.Today, Zyjj_name = "血液病", Whys_name = "苯", Group_id = group, Creat_by = 1 }, ref err, 1);
+        var results = new Tj_zyb_resultBF();
+        results.Insert(new Tj_zyb_resultBE { Reg_id = reg, Check_date = DateTime.Today, Zyb_result_type = 2, Zyb_result_name = "疑似苯中毒", Whys_id = whys, Group_id = group, Creat_by = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow r = results.GetDateByReg_ID(reg).Rows[0];
+        Assert.Equal("苯", r["whys_name"]);
+
+        string day = DateTime.Today.ToString("yyyy-MM-dd");
+        DataRow sum = new ZYBBF().GetZYBHZResultByString(day, day, " and group_id = " + group).Rows[0];
+        Assert.Equal("1", sum["检查人数"]);
+        Assert.Equal("1", sum["检查女工数"]);
+        Assert.Equal("1", sum["职业禁忌人数"]);
+        Assert.Equal("1", sum["疑似职业病人数"]);
+        Assert.Equal("0", sum["职业病人数"]);
+        Assert.Single(new ZYBBF().GetZYBResultByString(" and reg_id = " + reg).Rows);
+
+        hazards.Delete(h, ref err, 1);
+        Assert.Equal("", err);
+        hazards.Delete(h, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Packages_are_linked_to_hazard_sets_and_check_kinds_are_listed()
+    {
+        var bf = new zybBF();
+        int group = NewId();
+        string err = "";
+        var link = new zyb_MealToHarmfulBE { GroupId = group, BatchId = 1, MealId = 7, Harmful_idList = "3;5", SexId = 1 };
+        bf.Insert(link, ref err, 1);
+        Assert.Equal("", err);
+        bf.Insert(link, ref err, 1);
+        Assert.Equal("名称已存在", err);
+        Assert.Equal("7", bf.GetMealIdByHarmfulList(group, 1, 1, "3;5"));
+        Assert.Equal("", bf.GetMealIdByHarmfulList(group, 1, 1, "3"));
+        Assert.Equal(1, bf.GetHarmfulByKey(group, 1, 7, 1).Rows.Count);
+        Assert.Equal("上岗前", new Tj_zybBF().GetAlljclb().Rows[0]["jclb_name"]);
+    }
+}
