@@ -88,7 +88,7 @@ namespace CheckUpBF
             }
             // This condition is always applied, so results are limited to the calendar day of
             // bean.Create_time.
-            strSql=strSql+" and (  Create_time  > '"+ bean.Create_time.ToShortDateString()+"00:00:00 'and Create_time < '"+bean.Create_time.ToShortDateString()+"23:59:59')";
+            strSql=strSql+" and (  Create_time  > '"+ bean.Create_time.ToShortDateString()+" 00:00:00' and Create_time < '"+bean.Create_time.ToShortDateString()+" 23:59:59')";
             
             if (bean.Content_after_operate != null)
             {

@@ -5,7 +5,7 @@ create table jb_time_interval_lst (
   begin_date date,
   end_date date,
   aweek varchar2(200),
-  begin_time date,
-  end_time date,
+  begin_time varchar2(20),
+  end_time varchar2(20),
   use_flag number(10) default 1
 );

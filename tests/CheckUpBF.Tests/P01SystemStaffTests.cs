@@ -159,4 +159,201 @@ public class P01SystemStaffTests
         rule.UpDate(new Jb_wk_login_ruleBE { Group_id = -1, Wks_group_id = 1, Time_interval_id = 1 }, ref err, 1);
         Assert.Equal("记录不存在", err);
     }
+
+    [Fact]
+    public void Function_rights_flow_from_group_roles_to_workers_and_screen_controls()
+    {
+        string err = "";
+        string gname = Unique("组");
+        new Jb_wk_group_lstBF().Insert(new Jb_wk_group_lstBE { Group_name = gname, User_flag = 1 }, ref err, 1);
+        int gid = Convert.ToInt32(new Jb_wk_group_lstBF().GetAll().Select("group_name = '" + gname + "'")[0]["group_id"]);
+        int rid = 9000 + gid;
+        q.execSql("insert into jb_wk_role_lst(role_id, role_name, parent_id, use_flag) values (" + rid + ", '" + Unique("角色") + "', 0, 1)");
+        var fbf = new Jb_function_lstBF();
+        string fname = Unique("登记");
+        fbf.Insert(new Jb_function_lstBE { Function_name = fname, Use_flag = 1 }, ref err, 1);
+        int fid = Convert.ToInt32(fbf.GetAll().Select("function_name = '" + fname + "'")[0]["function_id"]);
+        var ctrl = new Jb_ctrl_modelBF();
+        string form = Unique("Frm"), button = Unique("btn");
+        ctrl.Insert(new Jb_ctrl_modelBE { Name_on_ctrl = form, Ctrl_name = "登记窗体", Father = 0 }, ref err, 1);
+        int formId = Convert.ToInt32(ctrl.GetAll().Select("name_on_ctrl = '" + form + "'")[0]["ctrl_mdl_id"]);
+        ctrl.Insert(new Jb_ctrl_modelBE { Name_on_ctrl = "保存", Ctrl_name = button, Father = formId }, ref err, 1);
+        int btnId = Convert.ToInt32(ctrl.GetAll().Select("ctrl_name = '" + button + "'")[0]["ctrl_mdl_id"]);
+        Assert.Equal("", err);
+
+        int wid = NewWorker(Unique("wr"), "x", gid);
+        var worker = new WorkerBF();
+        Assert.False(worker.WkHasfun(wid, fid));
+        new Jb_wk_group_roleBF().Insert(gid, 1, new List<int> { rid }, ref err);
+        var fun = new FunctionBF();
+        fun.InsOrUpdRoleFunction(rid, ref err, 1, fid.ToString(), 1);
+        fun.InsOrUpdFunCtrl(fid, ref err, 1, formId + "," + btnId, 2, new List<int> { formId, btnId });
+        Assert.Equal("", err);
+        Assert.True(worker.WkHasfun(wid, fid));
+        Assert.True(worker.WkLogIn(wid, fid));
+        Assert.Equal(fname, new JBBusiness().GetFunctionByWorkID(wid).Rows[0]["function_name"]);
+        Assert.Equal(rid, Id(new JBBusiness().GetRoleByWorkID(wid), "role_id"));
+        Assert.Equal(2, fun.GetJbFunCtrlByFunID(fid).Rows.Count);
+        var back = new Back_Works();
+        Assert.True(back.IsHavePower(button, wid));
+        Assert.False(back.IsHavePower(button, 1));
+        Assert.Equal("保存", back.GetFunctionListByWorkerID(wid, form).Rows[0]["name_on_ctrl"]);
+        Assert.Single(new Jb_wk_group_roleBF().GetRoleByGroupID(gid).Rows);
+
+        fun.InsOrUpdFunCtrl(fid, ref err, 1, formId.ToString(), 1, new List<int> { formId });
+        Assert.False(back.IsHavePower(button, wid));
+    }
+
+    [Fact]
+    public void Departments_and_staff_dictionaries_are_maintained_and_a_taken_name_is_refused()
+    {
+        string err = "";
+        var dep = new Jb_department_lstBF();
+        string dname = Unique("内科");
+        dep.Insert(new Jb_department_lstBE { Depa_name = dname, Status = 1, Sex_Id = 13, Spcial = 0 }, ref err, 1);
+        Assert.Equal("", err);
+        DataTable t = dep.GetDateByName(dname);
+        int did = Id(t, "depa_id");
+        Assert.StartsWith("NK", t.Rows[0]["pym"].ToString());
+        Assert.Equal("男", dep.GetDateByID(did).Rows[0]["sex_name"]);
+        Assert.True(dep.IsHasDepa_Name(dname));
+        Assert.False(dep.IsHasDepa_Name(dname, did.ToString()));
+        Assert.True(dep.UpDatePlace(did, 5, 1));
+        Assert.Equal(dname, dep.GetDepartmentById(did));
+        dep.Insert(new Jb_department_lstBE { Depa_name = dname }, ref err, 1);
+        Assert.Equal("名称已存在", err);
+        err = "";
+        int wid = NewWorker(Unique("wdep"), "x", 0);
+        q.execSql("update jb_worker_lst set depa_id = " + did + " where worker_id = " + wid);
+        dep.Delete(new Jb_department_lstBE { Depa_id = did }, ref err, 1);
+        Assert.Equal("该记录不允许删除", err);
+
+        err = "";
+        var spec = new Jb_specialty_lstBF();
+        string sname = Unique("放射");
+        spec.Insert(new Jb_specialty_lstBE { Specialty_name = sname, Use_flag = 1 }, ref err, 1);
+        DataRow sp = spec.GetAll().Select("specialty_name = '" + sname + "'")[0];
+        var sbe = new Jb_specialty_lstBE { Specialty_id = Convert.ToInt32(sp["specialty_id"]), Specialty_name = sname + "科", Use_flag = 1 };
+        spec.UpDate(sbe, ref err, 1);
+        Assert.Equal(sname + "科", spec.GetDateByID(sbe.Specialty_id).Rows[0]["specialty_name"]);
+        spec.Delete(sbe, ref err, 1);
+        spec.Delete(sbe, ref err, 1);
+        Assert.Equal("记录不存在", err);
+
+        err = "";
+        new Jb_academic_level_lstBF().Insert(new Jb_academic_level_lstBE { Academic_level_name = Unique("本科"), Use_flag = 1 }, ref err, 1);
+        new Jb_academic_subject_lstBF().Insert(new Jb_academic_subject_lstBE { Discipline_name = Unique("临床"), Use_flag = 1 }, ref err, 1);
+        var ti = new Jb_time_interval_lstBF();
+        string tname = Unique("上午");
+        ti.Insert(new Jb_time_interval_lstBE { Time_interval_name = tname, Begin_date = DateTime.Today, End_date = DateTime.Today.AddDays(30), Begin_time = "08:00", End_time = "12:00", Aweek = "1,2,3", Use_flag = 1 }, ref err, 1);
+        new Jb_para_typeBF().Insert(new Jb_para_typeBE { Parameter_type_name = Unique("界面"), Father = 0 }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal("12:00", ti.GetAll().Select("time_interval_name = '" + tname + "'")[0]["end_time"]);
+    }
+
+    [Fact]
+    public void Error_types_and_detail_types_are_maintained_through_both_facades()
+    {
+        string err = "";
+        var et = new Jb_error_type_lstBF();
+        string name = Unique("校验");
+        et.Insert(new Jb_error_type_lstBE { Error_type_name = name, Use_flag = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        var be = new Jb_error_type_lstBE { Error_type_name = Unique("校验2") };
+        var facade = new JbErrorTypeBF();
+        Assert.True(facade.AddJbErrorTypeLst(be));
+        DataRow row = et.GetAll().Select("error_type_name = '" + be.Error_type_name + "'")[0];
+        Assert.Equal(1m, row["use_flag"]);
+        be.Error_type_id = Convert.ToInt32(row["error_type_id"]);
+        be.Error_type_name += "改";
+        Assert.True(facade.UpdJbErrorTypeLst(be));
+        Assert.Equal(be.Error_type_name, et.GetDateByID(be.Error_type_id).Rows[0]["error_type_name"]);
+        Assert.True(facade.DelJbErrorTypeLst(be.Error_type_id));
+        et.Insert(new Jb_error_type_lstBE { Error_type_name = name }, ref err, 1);
+        Assert.Equal("名称已存在", err);
+        Assert.NotEmpty(new JBBusiness().GetErrorLogByWorkID(1).Select("error_content = '名称已存在'"));
+
+        var dt = new JbErrorDetailTypeBF();
+        var d = new Jb_error_detail_typeBE { Error_detail_type_name = Unique("保存"), Pym = "BC", Place = 1 };
+        Assert.True(dt.AddErrorDetailType(d, 1));
+        d.Error_detail_type_id = Convert.ToInt32(new Jb_error_detail_typeBF().GetAll().Select("error_detail_type_name = '" + d.Error_detail_type_name + "'")[0]["error_detail_type_id"]);
+        Assert.True(dt.UpdErrorDetailType(d, 1));
+        Assert.True(dt.UpdErrorDetailType(d.Error_detail_type_id));
+        Assert.False(dt.UpdErrorDetailType(d.Error_detail_type_id));
+        Assert.Equal("记录不存在", new Jb_error_lstBF().GetDateByID(2).Rows[0]["error_content"]);
+    }
+
+    [Fact]
+    public void Operator_function_and_website_logs_are_written_and_read_back()
+    {
+        string err = "";
+        string text = Unique("退出系统");
+        new LogBF().Insert(new Jb_logBE { Operate_type_id = 1, Log_type_id = 21, Worker_id = 1, Wks_id = 3, Worker_ip = "127.0.0.1", Content_before_operate = text, Content_after_operate = "" }, ref err);
+        new Jb_logBF().Insert(new Jb_logBE { Operate_type_id = 2, Log_type_id = 21, Worker_id = 1, Wks_id = 3, Content_before_operate = "", Content_after_operate = text }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow[] rows = new Jb_logBF().GetAll().Select("原始内容 = '" + text + "'");
+        Assert.Equal("退出", rows[0]["日志类型"]);
+        Assert.Equal("admin", rows[0]["登陆帐号"]);
+        // The day filter is written in the short date form of the clients' culture.
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("zh-CN");
+        try
+        {
+            DataTable found = new LogBF().GetLogViewByBean(new Jb_logBE { Log_type_id = 21, Worker_id = 1, Create_time = DateTime.Today, Content_after_operate = text });
+            Assert.Equal("修改", found.Rows[0]["operate_type_name"]);
+            Assert.Single(found.Rows);
+        }
+        finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+
+        var fl = new Jb_function_logBF();
+        fl.Insert(new Jb_function_logBE { Function_id = 7 }, ref err, 1);
+        fl.Delete(new Jb_function_logBE { Worker_id = -1 }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+
+        var wz = new Wz_logBF();
+        int before = wz.GetZyLogCount(" and wkid = 1");
+        wz.Insert(1, 1, "127.0.0.1", 11, 1, "登录网站", "");
+        Assert.Equal(before + 1, wz.GetZyLogCount(" and wkid = 1"));
+    }
+
+    [Fact]
+    public void Cities_and_districts_are_added_under_their_province()
+    {
+        string prov = Unique("P"), city = Unique("C"), area = Unique("A");
+        AreaCls.InsertCitys(city, "杭州", prov, "浙江", "3");
+        DataTable provinces = AreaCls.GetProvince();
+        Assert.Equal("浙江", provinces.Select("province_Id = '" + prov + "'")[0]["province_Name"]);
+        Assert.Equal("杭州", AreaCls.GetCity(prov).Rows[0]["city_name"]);
+        AreaCls.InsertAreas(city, area, "西湖区");
+        Assert.Equal("西湖区", AreaCls.GetArea(city).Rows[0]["area_name"]);
+    }
+
+    [Fact]
+    public void Use_states_settings_files_and_read_only_lists_work()
+    {
+        string err = "";
+        var bf = new Qt_use_stateBF();
+        string name = Unique("暂停");
+        bf.Insert(new Qt_use_stateBE { Use_state_name = name, Is_show = 1, Can_del = 1, Create_by = "1" }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Single(new UseStateBF().GetUseState().Select("use_state_name = '" + name + "'"));
+
+        string file = Path.Combine(Path.GetTempPath(), Unique("WindowConfig") + ".xml");
+        File.WriteAllText(file, "<?xml version=\"1.0\"?><config><skin>blue</skin></config>");
+        var x = new xmlBF(file);
+        Assert.Equal("blue", x.GetNodeValue("config/skin"));
+        Assert.Equal(1, x.SetNodeValue("config/skin", "black"));
+        Assert.Equal("black", new xmlBF(file).GetNodeValue("config/skin"));
+
+        q.execSql("insert into jb_developer_lst(developer_id, developer_name, real_name, password, use_flag) select nvl(max(developer_id), 0) + 1, '" + Unique("dev") + "', '开发', 'p', 1 from jb_developer_lst");
+        string dev = q.GetScalar("select developer_name from jb_developer_lst order by developer_id desc");
+        Assert.True(new DeveloperBF().IsDeveloperOK(dev, "p", ""));
+        Assert.False(new DeveloperBF().IsDeveloperOK(dev, "q", ""));
+        Assert.True(new DeveloperBF().GetIDByName(dev) > 0);
+        Assert.NotNull(new Jb_version_lstBF().GetAll());
+        Assert.NotNull(new Jb_sys_model_ver_lstBF().GetAll());
+        Assert.Equal("新增", new Jb_operate_typeBF().GetDateByID(1).Rows[0]["operate_type_name"]);
+        Assert.Equal("登录", new Jb_log_typeBF().GetDateByID(11).Rows[0]["log_type_name"]);
+        Assert.Empty(new workStationBF().GetQuestionByKey("x", -1).Rows);
+    }
 }
