@@ -11,5 +11,10 @@ namespace CommonAccess
         {
             return JsonConvert.SerializeObject(obj);
         }
+
+        public object JsonToClass(string json, System.Type type)
+        {
+            return JsonConvert.DeserializeObject(json, type);
+        }
     }
 }
