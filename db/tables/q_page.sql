@@ -1,4 +1,5 @@
 create table q_page (
-  id number(10) primary key,
-  code varchar2(50)
+  id varchar2(50) primary key,
+  code varchar2(50),
+  name varchar2(200)
 );
