@@ -130,4 +130,47 @@ public class P10OccupationalTests
         Assert.Equal(1, bf.GetHarmfulByKey(group, 1, 7, 1).Rows.Count);
         Assert.Equal("上岗前", new Tj_zybBF().GetAlljclb().Rows[0]["jclb_name"]);
     }
+
+    [Fact]
+    public void Occupational_registrations_are_kept_one_per_registration_and_printed()
+    {
+        var q = new QueryBF();
+        var bf = new Kh_client_zybBF();
+        int reg = NewId(), trade = NewId();
+        q.execSql("insert into kh_client(cid, ccode, name) values (" + reg + ", 'C" + reg + "', '李四')");
+        q.execSql("insert into tj_trade_type(trade_type_id, trade_type_name) values (" + trade + ", '职业病')");
+        q.execSql("delete from tj_trade_type where \"key\" = 'ZYB'");
+        q.execSql("insert into tj_regist(reg_id, cid, trade_type_id) values (" + reg + ", " + reg + ", " + trade + ")");
+        Assert.Equal(trade, bf.ExistZybType());
+        Assert.Equal(trade, bf.ExistZybType());
+        Assert.True(bf.IsZYB(reg));
+        Assert.Throws<Exception>(() => bf.IsZYB(-1));
+
+        bf.AddOnly(new Kh_client_zybBE { Regid = reg, Check_type = 1, Taboo = "无" });
+        var zyb = new Kh_client_zybBE { Regid = reg, Check_type = 2, Taboo = "高血压", Workertype = "" };
+        bf.AddOnly(zyb);
+        Assert.True(bf.Exist(reg));
+        Assert.Single(bf.GetList<Kh_client_zybBE>("regid = " + reg));
+        zyb.Remark = "无职业病史";
+        bf.UpdateOnly(zyb);
+        Assert.Equal("无职业病史", bf.GetDataByRegId(reg).Rows[0]["remark"]);
+
+        int rel = NewId();
+        q.execSql("insert into printrelation(id, flag, type, \"key\", relation) values (" + rel + ", 'ZYB', 'Kh_client_zybBE', 'TABOO', 'C01')");
+        q.execSql("insert into printrelation(id, flag, type, \"key\", relation) values (" + (rel + 1) + ", 'ZYB', 'radio', 'k" + rel + "', 'C02')");
+        q.execSql("insert into q_element(id, name) values ('e" + rel + "', '是')");
+        q.execSql("insert into q_value(reg_id, item_key, value, place) values (" + reg + ", 'k" + rel + "', 'e" + rel + "', 1)");
+        var user = new DataTable();
+        for (int i = 9; i <= 13; i++) user.Columns.Add("UserInfo" + i);
+        user.Rows.Add(user.NewRow());
+        DataRow printed = bf.GetZYBPrintData(reg, reg, user).Tables["zyb"].Rows[0];
+        Assert.Equal("高血压", printed["C01"]);
+        Assert.Equal("是", printed["C02"]);
+        Assert.Equal("无职业病史", user.Rows[0]["UserInfo11"]);
+        Assert.Contains(bf.GetPrintFields<Kh_client_zybBE>(), f => f.Key == "Taboo" && f.Value == "职业禁忌证");
+
+        Assert.Equal(1, bf.DeleteByRegId(reg));
+        Assert.False(bf.Exist(reg));
+        q.execSql("delete from printrelation where id in (" + rel + ", " + (rel + 1) + ")");
+    }
 }

@@ -1,0 +1,1 @@
+create sequence seq_kh_client_zyb start with 1000;
