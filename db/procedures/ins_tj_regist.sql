@@ -1,5 +1,8 @@
 -- Registers a check-up for a client; E0001 when the barcode is taken, E0002 when the client is missing.
--- The age at registration comes from the client's birthday; the discount given back is the registration's (1 = none).
+-- Called two ways: the front desk's Tj_registBF gives no discount and reads back the registration's
+-- (1 = none); RegBF gives the discount and the first p_count combos of p_com_id_string at the
+-- discounts of p_com_dis_string, with the package prices and the amount to pay.
+-- The age at registration comes from the client's birthday.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_tj_regist(
   p_cid IN NUMBER,
@@ -9,15 +12,25 @@ CREATE OR REPLACE PROCEDURE ins_tj_regist(
   p_create_by IN NUMBER,
   p_memo IN VARCHAR2,
   p_card_code IN VARCHAR2,
+  p_discount IN OUT NUMBER,
+  p_com_id_string IN VARCHAR2,
+  p_com_dis_string IN VARCHAR2,
+  p_count IN NUMBER,
+  p_meal_name IN VARCHAR2,
+  p_should_pay IN NUMBER,
+  p_BOOK_MEAL_PRICE IN NUMBER,
+  p_BOOK_DISCONT_PRICE IN NUMBER,
+  p_BOOK_MEAL_DISCOUNT IN NUMBER,
+  p_clerk_code IN VARCHAR2,
+  p_clerk_name IN VARCHAR2,
   p_flag OUT VARCHAR2,
-  p_new_reg_id OUT NUMBER,
-  p_discount OUT NUMBER)
+  p_new_reg_id OUT NUMBER)
 AS
   n NUMBER(10);
   v_age NUMBER(10);
 BEGIN
   p_new_reg_id := 0;
-  p_discount := 1;
+  p_discount := nvl(p_discount, 1);
   SELECT count(*) INTO n FROM tj_regist WHERE barcode = p_barcode;
   IF n > 0 THEN
     p_flag := 'E0001';
@@ -28,11 +41,14 @@ BEGIN
     p_flag := 'E0002';
     RETURN;
   END IF;
-  p_new_reg_id := seq_tj_regist.nextval;
-  INSERT INTO tj_regist(reg_id, cid, barcode, check_state_id, trade_type_id, create_by, memo, card_code, discount, reg_age, check_times, place, create_time)
+  SELECT seq_tj_regist.nextval INTO p_new_reg_id FROM dual;
+  INSERT INTO tj_regist(reg_id, cid, barcode, check_state_id, trade_type_id, create_by, memo, card_code, discount, reg_age, check_times, place,
+                        meal_name, should_pay, book_meal_price, book_discont_price, book_meal_discount, clerk_code, clerk_name, create_time)
   VALUES (p_new_reg_id, p_cid, p_barcode, p_check_state_id, p_trade_type_id, p_create_by, p_memo, p_card_code, p_discount, v_age,
-          (SELECT count(*) + 1 FROM tj_regist WHERE cid = p_cid), p_new_reg_id, sysdate);
+          (SELECT count(*) + 1 FROM tj_regist WHERE cid = p_cid), p_new_reg_id,
+          p_meal_name, p_should_pay, p_BOOK_MEAL_PRICE, p_BOOK_DISCONT_PRICE, p_BOOK_MEAL_DISCOUNT, p_clerk_code, p_clerk_name, sysdate);
   INSERT INTO tj_reg_time(reg_time_id, reg_id, create_by, check_state_id, time) VALUES (seq_tj_reg_time.nextval, p_new_reg_id, p_create_by, p_check_state_id, sysdate);
+  tj_person_meal_add(p_new_reg_id, p_com_id_string, p_count, p_com_dis_string, NULL, NULL, NULL, p_create_by);
   p_flag := '0';
 END;
 $$

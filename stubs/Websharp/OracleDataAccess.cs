@@ -104,17 +104,19 @@ namespace Websharp.Data
 
         // Oracle lets a caller leave out a procedure parameter that has a default; MariaDB has no
         // defaults, so an omitted input goes in as null (the procedure applies its default).
+        // Oracle also takes a plain input for an IN OUT parameter; MariaDB needs a variable there.
         private void AddOmitted(MySqlCommand cmd)
         {
-            var names = new System.Collections.Generic.List<string>();
-            using (var q = new MySqlCommand("select parameter_name from information_schema.parameters where specific_schema = database() and specific_name = @n and parameter_mode = 'IN'", conn))
+            var modes = new System.Collections.Generic.Dictionary<string, string>();
+            using (var q = new MySqlCommand("select parameter_name, parameter_mode from information_schema.parameters where specific_schema = database() and specific_name = @n and parameter_mode in ('IN', 'INOUT')", conn))
             {
                 q.Parameters.AddWithValue("@n", cmd.CommandText);
-                using (var r = q.ExecuteReader()) while (r.Read()) names.Add(r.GetString(0));
+                using (var r = q.ExecuteReader()) while (r.Read()) modes[r.GetString(0)] = r.GetString(1);
             }
-            foreach (string n in names)
+            foreach (var m in modes)
             {
-                if (!cmd.Parameters.Contains(n)) cmd.Parameters.AddWithValue(n, System.DBNull.Value);
+                if (!cmd.Parameters.Contains(m.Key)) cmd.Parameters.AddWithValue(m.Key, System.DBNull.Value);
+                if (m.Value == "INOUT" && cmd.Parameters[m.Key].Direction == ParameterDirection.Input) cmd.Parameters[m.Key].Direction = ParameterDirection.InputOutput;
             }
         }
 

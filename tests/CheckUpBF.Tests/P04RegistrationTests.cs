@@ -370,4 +370,59 @@ public class P04RegistrationTests
         DataRow row = bs.GetDataBybatchID(batch).Rows[0];
         Assert.Equal("星期三", row["CHECKWEEK"]);
     }
+
+    [Fact]
+    public void A_person_is_registered_with_a_package()
+    {
+        int cid = NewClient("褚四");
+        int c1 = NewCom("血脂", 40), c2 = NewCom("血糖", 10);
+        string barcode = Unique("Q");
+        string err = "";
+        var bean = new Tj_registBE { Cid = cid, Barcode = barcode, Check_state_id = 1, Trade_type_id = 1, Create_by = 1, Discount = 0.8m, Card_code = "" };
+        int regId = new RegBF().PersonReg("血脂,血糖", "admin", "0.8,0.8", bean, ref err, 1, c1 + "," + c2, 2, "生化", 40d, "", "", 50, 40, 0.8m);
+        Assert.Equal("", err);
+        Assert.Equal(2, Items(regId).Rows.Count);
+        Assert.Equal(32m, Items(regId).Select("com_id = " + c1)[0]["pay_price"]);
+        Assert.Equal(regId, new RegBF().getRegIDByBarCode(barcode));
+        Assert.Equal(0.8d, new RegBF().GetDiscountByRegID(regId));
+        Assert.Equal(1, new QueryBF().GetInt("select count(*) from jb_log where content_before_operate = '登记，体检号：" + barcode + "，套餐组合：血脂,血糖，组合折扣：0.8,0.8，套餐名称：生化'"));
+
+        new RegBF().PersonReg("", "admin", "", bean, ref err, 1, "", 0, "", 0d, "", "", 0, 0, 1);
+        Assert.Equal("名称已存在", err);
+    }
+
+    [Fact]
+    public void Arranged_registrations_are_counted_in_a_time_span()
+    {
+        int regId = Register(NewClient("卫五"), Unique("D"));
+        DateTime day = new DateTime(2031, 1, 1).AddDays(Rnd.Next(3000));
+        int arrangeId = 0; string err = "";
+        new Tj_arrangeBF().Insert(new Tj_arrangeBE { Use_state_id = 1, Create_by = 1, State_time = day.AddHours(8), End_time = day.AddHours(9) }, ref err, 1, ref arrangeId);
+        new Tj_arrangeBF().UpDateTjRegistByTjArrange(regId, arrangeId, 1, ref err);
+        var bf = new Tj_regist_tj_arrangeBF();
+        string d = day.ToString("yyyy-MM-dd");
+        Assert.Equal("1", bf.GetTjArrangeByDataTime(d + " 00:00:00", d + " 23:59:59").Rows[0]["TjArrangeCountPerson"]);
+        Assert.Equal("0", bf.GetTjArrangeByDataTime(d + " 08:30:00", d + " 23:59:59").Rows[0]["TjArrangeCountPerson"]);
+    }
+
+    [Fact]
+    public void An_imported_client_is_opened_with_a_given_or_generated_code()
+    {
+        var bf = new imp_QianTaiBF();
+        string code = Unique("K"), err = "";
+        var k = new Kh_clientBE { Name = "蒋六", Birthday = new DateTime(1990, 7, 15), Sex_id = 2, Client_use_state_id = 1, Create_by = 1 };
+        var info = new Kh_client_infoBE { Identity_card = Unique("3301"), Address = "杭州" };
+        int cid = bf.OpenAcount(k, info, ref code, ref err, 1);
+        Assert.Equal("", err);
+        DataRow row = new QueryBF().GetTable("select k.ccode, k.birthday, i.address from kh_client k join kh_client_info i on i.cid = k.cid where k.cid = " + cid).Rows[0];
+        Assert.Equal(code, row["ccode"]);
+        Assert.Equal(k.Birthday, row["birthday"]);
+        Assert.Equal(0, bf.OpenAcount(k, info, ref code, ref err, 1));
+        Assert.Equal("名称已存在", err);
+
+        Assert.NotEqual(new GivenCodeBF().GetCCode(), new GivenCodeBF().GetCCode());
+        string none = "";
+        Assert.Equal(code, new GivenCodeBF().GetCCodeByOnly("", 0, "", info.Identity_card, "", "", "", ref none));
+        Assert.Equal(code, new GivenCodeBF().GetCCodeByOnly("蒋六", 2, "1990-07-15", "", "", "", "", ref none));
+    }
 }
