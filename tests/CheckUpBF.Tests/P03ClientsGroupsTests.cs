@@ -432,4 +432,34 @@ public class P03ClientsGroupsTests
         bf.Delete(typeId, ref err);
         Assert.Equal("E0003", err);
     }
+
+    [Fact]
+    public void Group_members_are_registered_into_a_batch_with_their_combos()
+    {
+        string err = "", ccode, barcode = "";
+        int group = new imp_tt_groupsBF().Insert(new Tt_groupsBE { Group_name = Unique("医院"), Use_state_id = 1, Key = Unique("K") }, ref err, 1);
+        int cid = NewClient("周九", out ccode);
+        int n = 40000 + new Random().Next(20000);
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + n + ", " + group + ", '1')");
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + (n + 1) + ", " + group + ", '2')");
+        q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + n + ", '肝功能', 80, 80)");
+        q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + (n + 1) + ", '胸片', 100, 100)");
+
+        var bf = new Ins_tt_group_tj_registBF();
+        string coms = n + "," + (n + 1) + ",";
+        string reg = bf.InsertClient_discount_pay(0, "肝功能,胸片", "0.5,1,", "", "操作员", 180m, 140m, 1m, n, cid, "", 1, 1, "", "", 1m, coms, 2, "入职套餐", 140m,
+            "", "", ref err, 1, 0, 180m, 0, 0, ref barcode, 0);
+        Assert.Equal("", err);
+        Assert.Equal(reg, barcode);
+        DataTable meal = q.GetTable("select com_id, pay_price from tj_person_meal where reg_id = " + reg + " order by com_id");
+        Assert.Equal(new[] { 40m, 100m }, meal.Rows.Cast<DataRow>().Select(r => (decimal)r["pay_price"]).ToArray());
+        Assert.Equal(ccode, new Tt_groupsQueryBF().GetTT_Group_Batch_RegInClient(group, n).Rows[0]["ccode"]);
+        Assert.Equal(1, q.GetInt("select count(*) from jb_log where content_before_operate like '团体登记，体检号：" + "%入职套餐' and worker_id = 1"));
+
+        bf.Insert(0, "", "操作员", 0m, 0m, 1m, n, cid, "", 1, 1, "", "", 1m, coms, 2, "入职套餐", 0m, "", "", ref err, 1);
+        Assert.Equal("名称已存在", err);
+        Assert.True(bf.Update_tt_groupBatch_byregid(Convert.ToInt32(reg), group, 2, 1));
+        Assert.Single(new Tt_groupsQueryBF().GetTT_Group_Batch_RegInClient(group, n + 1).Rows);
+        Assert.False(bf.Update_tt_groupBatch_byregid(Convert.ToInt32(reg), group, 9, 1));
+    }
 }
