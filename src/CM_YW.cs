@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Websharp.Common;
 using System.Data;
 using System.Data.OracleClient;
 using CheckUpBE;

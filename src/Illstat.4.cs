@@ -5,7 +5,6 @@ using LogHelper;
 using System.Data.OracleClient;
 using System.Data;
 using Common;
-using Checkup.Data;
 using System.Collections;
 
 namespace CheckUpBF

@@ -4,12 +4,9 @@ using System;
 using System.Data;
 using System.Linq;
 using Websharp.Data;
-using Client.Common;
-using CheckUpInterFace;
 using CheckUpBE;
 using System.Data.OracleClient;
 using Common;
-using OperateExcel;
 
 #endregion
 

@@ -1,10 +1,8 @@
 using System;
-using Checkup.Function;
 using CommonAccess;
 using CheckUpBE;
 using CheckUpBF;
 using System.Data;
-using CheckUpDA;
 using Websharp.Data;
 
 namespace CheckUpBF
