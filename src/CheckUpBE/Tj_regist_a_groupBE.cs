@@ -1,0 +1,8 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class Tj_regist_a_groupBE
+    {
+    }
+}
