@@ -298,6 +298,11 @@ public class P08FinanceStockTests
         bf.Delete_WPXHMX(mxId);
         Assert.Equal("删除失败，物品消耗情况明细表", Assert.Throws<MyException>(() => bf.Delete_WPXHMX(mxId)).s);
         Assert.Equal(0, bf.MX_GetDateByG_WP_ID(wpId).Rows.Count);
+
+        q.execSql("insert into g_xmdyhc(g_xmdyhc_id, wpbh, sygzlx, syjl) values (" + NewId() + ", '" + wpbh + "', 2009, 2)");
+        bf.G_WPXH();
+        Assert.Equal("每天消耗规则", bf.MX_GetDateByG_WP_ID(wpId).Rows[0]["xhgz"]);
+        Assert.Equal(5m, q.GetTable("select xhzl from g_wpxhqkb where g_wp_id = " + wpId).Rows[0][0]);
     }
 
     // A client registered in a batch of a group (a child of a parent group); returns reg_id.
