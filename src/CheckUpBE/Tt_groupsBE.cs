@@ -5,7 +5,7 @@ namespace CheckUpBE
     public class Tt_groupsBE
     {
         public int Client_class_id { get; set; }
-        public string Create_by { get; set; }
+        public int Create_by { get; set; }
         public int Father { get; set; }
         public int Group_id { get; set; }
         public string Group_name { get; set; }
