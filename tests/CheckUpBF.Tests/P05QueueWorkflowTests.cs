@@ -423,6 +423,9 @@ public class P05QueueWorkflowTests
         Assert.Equal(2, state.Rows.Count);
         Assert.Equal("散户", state.Rows[0]["团体名称"]);
         Assert.Equal(barcode, bf.GetPaiduiStateByDepaIDAndRegID(special, 1).Rows[0]["体检号"]);
+        Assert.Equal(barcode, bf.GetPaiduiStateByDepaID(now).Rows[0]["体检号"]);
+        Assert.Equal(barcode, bf.GetPaiduiSencondStateNameByDepaID(now).Rows[0]["barcode"]);
+        Assert.Equal(2, bf.GetPaiduiState().Select("体检号 = '" + barcode + "'").Length);
         Assert.Equal(" (" + Name(special) + "排在第1位) ", bf.GetSpecailTip(reg));
 
         Assert.True(bf.AlterKhPaiduiState3(now, reg));
