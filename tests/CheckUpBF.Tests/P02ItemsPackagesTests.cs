@@ -386,4 +386,101 @@ public class P02ItemsPackagesTests
         Assert.Equal("", new Tc_com_outBF().ins_tc_com_out(ks1 + "," + ks2, 2, 1));
         Assert.Equal(2, new Tc_com_outBF().GetAll().Select("com_id in (" + ks1 + "," + ks2 + ")").Length);
     }
+
+    [Fact]
+    public void Combos_are_kept_directly_with_their_items_and_lis_codes()
+    {
+        string err = "";
+        var be = new Tc_comBE { Com_name = Unique("尿常规"), Com_type_id = 1, Use_state_id = 1, Create_by = 1, Com_price = 20m, Pay_price = 18m, Can_del = 1, Is_show = 1 };
+        new Tc_comBF().Insert(be, ref err, 1);
+        be.Com_id = Convert.ToInt32(new Tc_comBF().GetAll().Select("com_name = '" + be.Com_name + "'")[0]["com_id"]);
+        be.Pay_price = 16m; be.Modify_by = 1;
+        new Tc_comBF().UpDate(be, ref err, 1);
+        Assert.Equal(16m, new Tc_comBF().GetComNewInfo(be.Com_id).Rows[0]["pay_price"]);
+        int item = Item(Unique("尿蛋白"), 0);
+        new Tc_com_detailBF().Insert(new Tc_com_detailBE { Com_id = be.Com_id, Item_id = item, Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal(item, Convert.ToInt32(new MealBF().GetItemByComID(be.Com_id).Rows[0]["item_id"]));
+        new Tc_com_lisBF().Insert(new Tc_com_lisBE { Com_id = be.Com_id, Lis_id = 12, Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal(12m, Q.GetTable("select lis_id from tc_com_lis where com_id = " + be.Com_id).Rows[0][0]);
+        Assert.Equal("", err);
+    }
+
+    [Fact]
+    public void Package_combos_discounts_and_group_packages_are_kept()
+    {
+        string err = "";
+        int com = Com(Unique("心电图"), null);
+        var meal = new Tc_mealBE { Meal_name = Unique("团检套餐"), Use_state_id = 1, Create_by = 1, Price = 50m, S_price = 45m, Discount = 0.9m };
+        int group = NewId();
+        Q.execSql("insert into tt_groups(group_id, group_name) values (" + group + ", '" + Unique("某公司") + "')");
+        new MealBF().InsertMealGroupAndMealCom(meal, ref err, 1, com.ToString(), 1, group, 0);
+        Assert.Equal("", err);
+        DataRow m = new MealBF().GetMealDTByGroupId(group).Rows[0];
+        Assert.Equal(meal.Meal_name, m["meal_name"]);
+        meal.Meal_id = Convert.ToInt32(m["meal_id"]);
+        Assert.Equal(45m, new Tc_meal_comBF().GetMealAndComInfo(meal.Meal_id).Rows[0]["meal_payprice"]);
+        new MealBF().UpdateMealToGroup(meal.Meal_id);
+        Assert.Equal(0, new MealBF().GetMealDTByGroupId(group).Rows.Count);
+
+        var mc = new Tc_meal_comBF();
+        int com2 = Com(Unique("B超"), null);
+        mc.Insert(new Tc_meal_comBE { Meal_id = meal.Meal_id, Com_id = com2, Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal(2, new MealBF().GetComByMealID(meal.Meal_id).Rows.Count);
+        var d = new Tc_meal_discontBF();
+        d.Insert(new Tc_meal_discontBE { Meal_id = meal.Meal_id, Discount = 0.7m, Dis_start_time = DateTime.Today, Dis_end_time = DateTime.Today.AddDays(30), Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal(0.7m, d.GetAll().Select("meal_id = " + meal.Meal_id)[0]["discount"]);
+        Assert.Equal("", err);
+    }
+
+    [Fact]
+    public void Item_body_parts_note_meanings_and_the_package_list_are_read()
+    {
+        int item = Item(Unique("乳腺"), 0);
+        var bw = new Xm_item_bwBF();
+        bw.Insert(item, "左乳", 1, 1, 1);
+        int id = Convert.ToInt32(bw.GetDateByItemID(item, 1).Rows[0]["xm_item_bw_id"]);
+        bw.Update(id, "右乳", 2, 0, 1);
+        Assert.Equal("右乳", bw.GetDateByBWID(id).Rows[0]["bw_name"]);
+        Assert.Equal(0, bw.GetDateByItemID(item, 1).Rows.Count);
+        bw.Delete(id);
+        Assert.Equal(0, bw.GetDateByBWID(id).Rows.Count);
+
+        int nm = NewId();
+        Q.execSql("insert into xm_note_meaning_type(note_meaning_type_id, note_meaning_type_name, use_state_id, is_show) values (" + nm + ", '阳性', 1, 1)");
+        Assert.Single(new Xm_note_meaning_typeBF().getAllForCmb().Select("note_meaning_type_id = " + nm));
+        var meal = new Tc_mealBE { Meal_name = Unique("基础套餐"), Meal_type_id = 1, Use_state_id = 1, Create_by = 1 };
+        string err = "";
+        new Tc_mealBF().Insert(meal, ref err, 1);
+        Assert.Single(new Tc_MealTypeBF().GetMealType().Select("套餐名称 = '" + meal.Meal_name + "'"));
+    }
+
+    [Fact]
+    public void Refused_writes_return_the_message_of_their_code()
+    {
+        var bf = new Xm_item_kindBF();
+        string err = "";
+        var kind = new Xm_item_kindBE { Item_kind_name = Unique("检验类"), Use_state_id = 1, Create_by = 1, Can_del = 0 };
+        bf.Insert(kind, ref err, 1);
+        bf.Insert(kind, ref err, 1);
+        Assert.Equal("名称已存在", err);
+        kind.Item_kind_id = Convert.ToInt32(bf.GetAll().Select("item_kind_name = '" + kind.Item_kind_name + "'")[0]["item_kind_id"]);
+        err = "";
+        bf.Delete(kind, ref err, 1);
+        Assert.Equal("该记录不允许删除", err);
+        err = "";
+        kind.Item_kind_id = -1; kind.Item_kind_name = Unique("无");
+        bf.UpDate(kind, ref err, 1);
+        Assert.Equal("记录不存在", err);
+
+        var meal = new MealBF();
+        var m = new Tc_mealBE { Meal_name = Unique("重码套餐"), Meal_Code = Unique("M"), Use_state_id = 1, Create_by = 1 };
+        meal.InsertMealAndMealCom(m, ref err, 1, "", 0);
+        err = "";
+        m.Meal_name = Unique("另一套餐");
+        meal.InsertMealAndMealCom(m, ref err, 1, "", 0);
+        Assert.Equal("套餐编码不能重复，请确认!", err);
+        err = "";
+        meal.DeleteComAndDetail(new Tc_comBE { Com_id = -1 }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
 }
