@@ -403,6 +403,15 @@ public class P02ItemsPackagesTests
         new Tc_com_lisBF().Insert(new Tc_com_lisBE { Com_id = be.Com_id, Lis_id = 12, Use_state_id = 1, Create_by = 1 }, ref err, 1);
         Assert.Equal(12m, Q.GetTable("select lis_id from tc_com_lis where com_id = " + be.Com_id).Rows[0][0]);
         Assert.Equal("", err);
+
+        int reg = NewId();
+        Q.execSql("insert into kh_client(cid, name, sex_id) values (" + reg + ", '王五', 1)");
+        Q.execSql("insert into tj_regist(reg_id, cid, barcode, check_state_id) values (" + reg + ", " + reg + ", 'B" + reg + "', 1)");
+        Q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + reg + ", " + reg + ", " + be.Com_id + ", 0)");
+        Q.execSql("update xm_item set father = " + Item(Unique("检验科"), 0) + " where item_id = " + item);
+        DataRow who = new Tc_comBF().GetComInfoByCondtion(" and reg_id = " + reg).Rows[0];
+        Assert.Equal("王五", who["姓名"]);
+        Assert.StartsWith("检验科", who["科室名称"].ToString());
     }
 
     [Fact]
