@@ -1,0 +1,40 @@
+-- Adds a finding to a main check with its class mark, warning, illness, department, advice name and contact of a doctor; E0002 when the main check is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE ins_ZJ_MC_DETAIL200807(
+  p_create_by IN NUMBER,
+  p_mc_id IN NUMBER,
+  p_use_state_id IN NUMBER,
+  p_ksnameid IN NUMBER,
+  p_item_name IN VARCHAR2,
+  p_check_result IN VARCHAR2,
+  p_advice IN VARCHAR2,
+  p_memo IN VARCHAR2,
+  p_mc_hist_id IN NUMBER,
+  p_class IN VARCHAR2,
+  p_WARNING IN VARCHAR2,
+  p_IllInfo IN NUMBER,
+  p_ksname IN VARCHAR2,
+  p_JB_ZYYXZB_TYPE_ID IN NUMBER,
+  p_Medical_Adive IN VARCHAR2,
+  p_Contact_Doctor_Id IN NUMBER,
+  p_Contact_Date IN DATE,
+  p_rz_flag IN NUMBER,
+  p_flag OUT VARCHAR2,
+  p_ADVICENAME IN VARCHAR2)
+AS
+  n NUMBER(10);
+BEGIN
+  SELECT count(*) INTO n FROM zj_main_check WHERE mc_id = p_mc_id;
+  IF n = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  INSERT INTO zj_mc_detail(mc_detail_id, create_by, create_time, mc_id, use_state_id, ksnameid, item_name, check_result, advice, memo, mc_hist_id, pym, place,
+                           class, warning, illinfo, ksname, jb_zyyxzb_type_id, medical_adive, contact_doctor_id, contact_date, rz_flag, advicename)
+  VALUES (seq_zj_mc_detail.nextval, p_create_by, sysdate, p_mc_id, p_use_state_id, p_ksnameid, p_item_name, p_check_result, p_advice, p_memo, p_mc_hist_id,
+          f_pym(p_check_result), seq_zj_mc_detail.currval, p_class, p_WARNING, p_IllInfo, p_ksname, p_JB_ZYYXZB_TYPE_ID, p_Medical_Adive, p_Contact_Doctor_Id,
+          p_Contact_Date, p_rz_flag, p_ADVICENAME);
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

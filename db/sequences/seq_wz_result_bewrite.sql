@@ -1,0 +1,1 @@
+create sequence seq_wz_result_bewrite start with 1000;

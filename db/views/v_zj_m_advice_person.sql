@@ -1,0 +1,6 @@
+create or replace view v_zj_m_advice_person as
+select t.*, i.item_name, a.advice_type_name, u.use_state_name
+from zj_m_advice_person t
+left join xm_item i on i.item_id = t.item_id
+left join zj_advice_type a on a.advice_type_id = t.advice_type_id
+left join qt_use_state u on u.use_state_id = t.use_state_id;

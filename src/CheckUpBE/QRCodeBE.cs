@@ -1,0 +1,11 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class QRCodeBE
+    {
+        public string Abnormal { get; set; }
+        public string BaseInfo { get; set; }
+        public string MainZS { get; set; }
+    }
+}
