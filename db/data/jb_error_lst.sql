@@ -6,3 +6,5 @@ insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_co
 insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_code, parent_id, order_id, error_content, use_flag) values (701, 1, 1, 'E0701', 0, 701, '该报告已申请入库', 1);
 insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_code, parent_id, order_id, error_content, use_flag) values (702, 1, 1, 'E0702', 0, 702, '报告不在库中', 1);
 insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_code, parent_id, order_id, error_content, use_flag) values (802, 1, 1, 'E0802', 0, 802, '库存不足', 1);
+insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_code, parent_id, order_id, error_content, use_flag) values (601, 1, 1, 'E0601', 0, 601, '该登记已有总检记录', 1);
+insert into jb_error_lst(error_id, error_type_id, error_detail_type_id, error_code, parent_id, order_id, error_content, use_flag) values (602, 1, 1, 'E0602', 0, 602, '该检查结果已有建议', 1);

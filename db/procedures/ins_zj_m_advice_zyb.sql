@@ -1,4 +1,4 @@
--- Adds an advice for a check result of a department; E0001 when that result already has one.
+-- Adds an advice for a check result of a department; E0602 when that result already has one.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_zj_m_advice_zyb(
   p_advice_type_id IN NUMBER,
@@ -16,7 +16,7 @@ AS
 BEGIN
   SELECT count(*) INTO n FROM zj_m_advice_zyb WHERE item_id = p_item_id AND familiar_check_result = p_familiar_check_result;
   IF n > 0 THEN
-    p_flag := 'E0001';
+    p_flag := 'E0602';
     RETURN;
   END IF;
   INSERT INTO zj_m_advice_zyb(m_advice_id, advice_type_id, item_id, familiar_check_result, advicename, advice, memo, "key", use_state_id, create_by, create_time, place, pym)

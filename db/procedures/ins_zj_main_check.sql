@@ -1,4 +1,4 @@
--- Opens the main check of a registration with its first version; E0001 when the registration already has one.
+-- Opens the main check of a registration with its first version; E0601 when the registration already has one.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_zj_main_check(
   p_reg_id IN NUMBER,
@@ -14,7 +14,7 @@ AS
 BEGIN
   SELECT count(*) INTO n FROM zj_main_check WHERE reg_id = p_reg_id;
   IF n > 0 THEN
-    p_flag := 'E0001';
+    p_flag := 'E0601';
     RETURN;
   END IF;
   INSERT INTO zj_main_check(mc_id, reg_id, create_by, create_time, main_check_state_id, use_state_id, isprint, memo, chushen_by, mc_date)

@@ -19,7 +19,7 @@ BEGIN
     p_flag := 'E0002';
     RETURN;
   END IF;
-  INSERT INTO zj_mc_diagnose(mc_diagnose_id, create_by, create_time, mc_id, memo, diagnose_result, is_countercheck, countercheck_days, direction_medicine, countercheck_content, ill_id)
+  INSERT INTO zj_mc_diagnose(main_check_diagnose_id, create_by, create_time, mc_id, memo, diagnose_result, is_countercheck, countercheck_days, direction_medicine, countercheck_content, ill_id)
   VALUES (seq_zj_mc_diagnose.nextval, p_create_by, sysdate, p_mc_id, p_memo, p_diagnose_result, p_is_countercheck, p_countercheck_days, p_direction_medicine, p_COUNTERCHECK_CONTENT, p_ill_id);
   p_flag := '0';
 END;

@@ -1,4 +1,4 @@
--- Changes an advice; E0001 when another advice has that check result, E0002 when it is missing.
+-- Changes an advice; E0602 when another advice has that check result, E0002 when it is missing.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE upd_zj_m_advice_person200117(
   p_m_advice_id IN NUMBER,
@@ -17,7 +17,7 @@ AS
 BEGIN
   SELECT count(*) INTO n FROM zj_m_advice_person WHERE item_id = p_item_id AND familiar_check_result = p_familiar_check_result AND m_advice_id <> p_m_advice_id AND worker_id = (SELECT max(worker_id) FROM zj_m_advice_person WHERE m_advice_id = p_m_advice_id);
   IF n > 0 THEN
-    p_flag := 'E0001';
+    p_flag := 'E0602';
     RETURN;
   END IF;
   UPDATE zj_m_advice_person SET advice_type_id = p_advice_type_id, item_id = p_item_id, familiar_check_result = p_familiar_check_result, advicename = p_advicename,

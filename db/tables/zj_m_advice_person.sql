@@ -7,6 +7,7 @@ create table zj_m_advice_person (
   familiar_check_result varchar2(500),
   advicename varchar2(200),
   advice varchar2(4000),
+  direction_medicine varchar2(2000),
   memo varchar2(2000),
   place number(10),
   pym varchar2(200),

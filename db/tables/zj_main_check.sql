@@ -8,6 +8,7 @@ create table zj_main_check (
   main_check_state_id number(10),
   use_state_id number(10) default 1,
   isprint number(10) default 0,
+  print_time date,
   place number(10),
   memo varchar2(200),
   chushen_by number(10),

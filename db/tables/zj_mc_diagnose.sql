@@ -1,5 +1,5 @@
 create table zj_mc_diagnose (
-  mc_diagnose_id number(10) primary key,
+  main_check_diagnose_id number(10) primary key,
   mc_id number(10),
   ill_id number(10),
   diagnose_result varchar2(2000),
