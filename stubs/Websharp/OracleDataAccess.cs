@@ -20,6 +20,8 @@ namespace Websharp.Data
 
         public DbConnection DbConnection { get { return conn; } }
 
+        public string GetconnectString() { return conn.ConnectionString; }
+
         public bool IsClosed { get { return conn.State != ConnectionState.Open; } }
 
         public void Open()
@@ -83,6 +85,7 @@ namespace Websharp.Data
                             cmd.Parameters.Add(mp);
                         }
                     }
+                    if (type == CommandType.StoredProcedure) AddOmitted(cmd);
                     act(cmd);
                     if (parms != null)
                     {
@@ -99,8 +102,24 @@ namespace Websharp.Data
             }
         }
 
-        // Oracle binds ":name"; MySqlConnector reads "@name". The names "key" and "show", which MariaDB
-        // reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
+        // Oracle lets a caller leave out a procedure parameter that has a default; MariaDB has no
+        // defaults, so an omitted input goes in as null (the procedure applies its default).
+        private void AddOmitted(MySqlCommand cmd)
+        {
+            var names = new System.Collections.Generic.List<string>();
+            using (var q = new MySqlCommand("select parameter_name from information_schema.parameters where specific_schema = database() and specific_name = @n and parameter_mode = 'IN'", conn))
+            {
+                q.Parameters.AddWithValue("@n", cmd.CommandText);
+                using (var r = q.ExecuteReader()) while (r.Read()) names.Add(r.GetString(0));
+            }
+            foreach (string n in names)
+            {
+                if (!cmd.Parameters.Contains(n)) cmd.Parameters.AddWithValue(n, System.DBNull.Value);
+            }
+        }
+
+        // Oracle binds ":name"; MySqlConnector reads "@name". The names "key", "show" and "describe", which
+        // MariaDB reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
         // is parted. Quoted text is left alone.
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
         {
@@ -127,7 +146,7 @@ namespace Websharp.Data
                     var glued = System.Text.RegularExpressions.Regex.Match(word, @"^([0-9]+)([A-Za-z]{2,}\w*)$");
                     if (glued.Success) word = glued.Groups[1].Value + " " + glued.Groups[2].Value;
                     bool bind = i > 0 && sql[i - 1] == ':' && parms != null && parms[word] != null;
-                    if (!bind && (string.Equals(word, "key", System.StringComparison.OrdinalIgnoreCase) || string.Equals(word, "show", System.StringComparison.OrdinalIgnoreCase))) word = "\"" + word.ToLowerInvariant() + "\"";
+                    if (!bind && (string.Equals(word, "key", System.StringComparison.OrdinalIgnoreCase) || string.Equals(word, "show", System.StringComparison.OrdinalIgnoreCase) || string.Equals(word, "describe", System.StringComparison.OrdinalIgnoreCase))) word = "\"" + word.ToLowerInvariant() + "\"";
                     if (bind) sb[sb.Length - 1] = '@';
                     sb.Append(word);
                     i = j - 1;
