@@ -3,7 +3,6 @@ using System.Linq;
 using Websharp.Data;
 using System.Data;
 using Common;
-using CheckUpInterFace.Model;
 
 namespace CheckUpBF
 {

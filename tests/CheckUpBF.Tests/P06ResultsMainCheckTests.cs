@@ -184,4 +184,70 @@ public class P06ResultsMainCheckTests
         Assert.Equal(1243, new QueryBF().GetInt("select jglx from wz_hy_reg where wz_hy_reg_id = " + id + " and wz_hyb_id = " + member));
         Assert.Equal(0, new Wz_gyxmBF().Ins_wz_hy_reg(-member, 1));
     }
+
+    [Fact]
+    public void A_main_check_keeps_its_findings_diagnoses_and_versions()
+    {
+        var bf = new Zj_main_checkBF();
+        int reg = NewId();
+        string mc = "", hst = "", err = "";
+        bf.Ins_zj_main_check(1, ref mc, ref hst, reg, 1, "初审", ref err, 1);
+        Assert.Equal("", err);
+        int mcId = int.Parse(mc), hstId = int.Parse(hst);
+        bf.Ins_zj_main_check(1, ref mc, ref hst, reg, 1, "初审", ref err, 1);
+        Assert.Equal("该登记已有总检记录", err);
+
+        err = "";
+        bf.Ins_zj_mc_detail2("血压", mcId, 1, 11052, " Ⅰ级高血压 ", "低盐饮食", "", hstId, ref err, 1, "▲");
+        bf.Ins_zj_mc_detail2("血常规", mcId, 1, 11060, "白细胞偏高", "复查", "", hstId, ref err, 1, "");
+        Assert.Equal("", err);
+        Assert.Equal(2, bf.GetAdvicedByReg_id(reg, "张三").Rows.Count);
+        DataRow marked = bf.GetSinglAdvicedByReg_id(reg, "张三").Rows.Cast<DataRow>().Single();
+        Assert.Equal("Ⅰ级高血压", marked["CHECK_RESULT"]);
+        Assert.Equal("张三", marked["NAME"]);
+
+        bf.Ins_zj_mc_diagnose(mcId, "", "高血压病", 1, 30, "遵医嘱服药", ref err, 1, "一月后复查血压");
+        Assert.Equal("", err);
+        Assert.True((bool)bf.Getzj_mc_diagnoseByReg_id(reg).Rows[0]["ISRECHECK"]);
+
+        string hst2 = bf.Upd_zj_main_check(mcId, reg, 2, 1, 0, 1, "终审", ref err, 1);
+        Assert.Equal("", err);
+        Assert.NotEqual(hstId.ToString(), hst2);
+        Assert.Equal(2m, bf.GetMainCheck(reg).Rows[0]["MAIN_CHECK_STATE_ID"]);
+
+        bf.Delete_zj_kh_all(reg, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, bf.GetMainCheck(reg).Rows.Count);
+        Assert.Null(bf.GetAdvicedByReg_id(reg, "张三"));
+        bf.Delete_zj_kh_all(reg, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void A_department_result_has_one_common_advice_which_a_doctor_can_copy()
+    {
+        var bf = new Zj_main_checkBF();
+        int ks = NewId();
+        string result = Unique("脂肪肝"), err = "";
+        bf.Ins_zj_m_advice(1, 1, 1, ks, result, "脂肪肝", "控制饮食，增加运动", "", "1", ref err, 1);
+        Assert.Equal("", err);
+        DataRow advice = bf.GetM_AdviceByKsNameId(ks, result).Rows.Cast<DataRow>().Single();
+        Assert.Equal("控制饮食，增加运动", advice["ADVICE"]);
+        int adviceId = Convert.ToInt32(advice["M_ADVICE_ID"]);
+
+        bf.Ins_zj_m_advice(1, 1, 1, ks, result, "脂肪肝", "另一条", "", "1", ref err, 1);
+        Assert.Equal("该检查结果已有建议", err);
+
+        int doctor = NewId();
+        bf.InsertMAdvicePersonFromCommon(doctor, adviceId.ToString(), 1, ref err);
+        Assert.Equal("", err);
+        bf.InsertMAdvicePersonFromCommon(doctor, adviceId.ToString(), 1, ref err);
+        Assert.Equal(result, bf.GetAllM_Advice_P(doctor).Rows.Cast<DataRow>().Single()["FAMILIAR_CHECK_RESULT"]);
+        Assert.Empty(bf.GetAllM_AdviceNotInPerson(doctor).Select("M_ADVICE_ID = " + adviceId));
+
+        bf.Del_zj_m_advice(adviceId, ref err, 1);
+        Assert.Equal("", err);
+        bf.Del_zj_m_advice(adviceId, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
 }
