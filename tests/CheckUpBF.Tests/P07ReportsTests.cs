@@ -523,3 +523,31 @@ public class P07NewGroupReportTests
         Assert.Equal("空组合 这个组合下缺少明细", e.Message);
     }
 }
+
+public class P07TrendReportTests
+{
+    [Fact]
+    public void The_trend_report_lists_each_result_of_every_visit_by_department()
+    {
+        var q = new QueryBF();
+        int id = 600000 + new Random().Next(300000);
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + id + ", '检验类" + id + "', 0)");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '血液科', " + id + ")");
+        q.execSql("insert into xm_item(item_id, item_name, father, unit) values (" + (id + 2) + ", '血糖', " + (id + 1) + ", 'mmol/L')");
+        q.execSql("insert into kh_client(cid, ccode, name, sex_id) values (" + id + ", 'C" + id + "', '孙七', 1)");
+        q.execSql("insert into kh_client_info(cid, group_id) values (" + id + ", 0)");
+        for (int i = 0; i < 2; i++)
+        {
+            q.execSql("insert into tj_regist(reg_id, cid, barcode, check_times) values (" + (id + i) + ", " + id + ", 'Q" + (id + i) + "', " + (i + 1) + ")");
+            q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_rusult, check_time) values (" + (id + i) + ", " + (id + i) + ", " + (id + 2) + ", '" + (i == 0 ? "5.6" : "6.1") + "', '202" + (5 + i) + "-03-01')");
+        }
+        DataSet ds = new Tj_Report_QSFX(id, 1, 0).CreateTjZjTable();
+        Assert.Equal("孙七", ds.Tables["UserInfo"].Rows[0]["UserName"]);
+        Assert.Equal("血液科", ds.Tables["KsType"].Rows[0]["KsName"]);
+        DataTable items = ds.Tables["Item"];
+        Assert.Equal(2, items.Rows.Count);
+        Assert.Equal("5.6", items.Rows[0]["ItemCol1"]);
+        Assert.Equal("mmol/L", items.Rows[1]["ItemCol2"]);
+        Assert.Equal("Q" + (id + 1), items.Rows[1]["Ietminfo4"]);
+    }
+}
