@@ -45,6 +45,12 @@ namespace Websharp.Data
             return ds;
         }
 
+        public DataSet ExecuteDataset(CommandType type, string sql, QueryParameterCollection parms, DataSet ds, string tableName)
+        {
+            Run(type, sql, parms, cmd => new MySqlDataAdapter(cmd).Fill(ds, tableName));
+            return ds;
+        }
+
         public int ExecuteNonQuery(string sql) { return ExecuteNonQuery(CommandType.Text, sql, null); }
         public int ExecuteNonQuery(string sql, QueryParameterCollection parms) { return ExecuteNonQuery(CommandType.Text, sql, parms); }
         public int ExecuteNonQuery(CommandType type, string sql) { return ExecuteNonQuery(type, sql, null); }
