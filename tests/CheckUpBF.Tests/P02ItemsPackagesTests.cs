@@ -492,4 +492,18 @@ public class P02ItemsPackagesTests
         meal.DeleteComAndDetail(new Tc_comBE { Com_id = -1 }, ref err, 1);
         Assert.Equal("记录不存在", err);
     }
+
+    [Fact]
+    public void Department_items_resolve_a_result_to_its_major_positive_range()
+    {
+        int ks = Item(Unique("检验科"), 0), item = Item(Unique("血糖"), ks), type = NewId();
+        var bf = new KsAndItemBF();
+        Assert.Equal(item, Convert.ToInt32(bf.GetV_ItemsByItemID(item).Rows[0]["item_id"]));
+        Assert.Equal(item, Convert.ToInt32(bf.GetXm_item_idByFatherAndItem_Name(new Xm_itemBF().GetDateByID(item).Rows[0]["item_name"].ToString(), ks).Rows[0][0]));
+        Q.execSql("insert into jb_zyyxzb_type(jb_zyyxzb_type_id, type_name, place) values (" + type + ", '高血糖', 1)");
+        Q.execSql("insert into xm_zyyx_range(xm_zyyx_range_id, item_id, jb_zyyxzb_type_id, ck_up, ck_down, type, use_state_id) values (" + type + ", " + item + ", " + type + ", 99, 7, 3, 1)");
+        Assert.Equal("高血糖", bf.GetZYYXRanageByItemID(item).Rows[0]["type_name"]);
+        Assert.Equal(type, bf.GetJbZyyxzbTypeIdByCheckResult(item, "8.5"));
+        Assert.Equal(0, bf.GetJbZyyxzbTypeIdByCheckResult(item, "6.1"));
+    }
 }
