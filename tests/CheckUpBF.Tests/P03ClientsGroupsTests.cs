@@ -289,6 +289,8 @@ public class P03ClientsGroupsTests
         Assert.Equal(2, found.Select("group_id in (" + top + "," + child + ")").Length);
         Assert.True(bf.IsFather(top));
         Assert.True(new GroupBF().IsHasChild(top));
+        Assert.True(new Tt_groupsQueryBF().IsGroupHasChildrenGroup(top));
+        Assert.Equal(child, Convert.ToInt32(new Tt_groupsQueryBF().GetIsHasGroup_NameByFatherAndGroup_Name(dept, top).Rows[0]["group_id"]));
 
         Assert.Equal(-1, bf.Insert(new Tt_groupsBE { Group_name = dept, Father = top, Use_state_id = 1, Key = Unique("K") }, ref err, 1));
         Assert.Equal("相同父团体下已有同名子团体", err);
@@ -355,6 +357,9 @@ public class P03ClientsGroupsTests
         Assert.Equal(ccode, query.GetTT_Group_Batch_RegInClient(group, n).Rows[0]["ccode"]);
         Assert.True(new GroupBF().IsClientReged(group, cid));
         Assert.Equal(1d, query.GetDiscountByGroup_id(group));
+        q.execSql("insert into tt_gr_contact(gr_contact_id, group_id, contact_type_id, content) values (" + n + ", " + group + ", 0, '0571-1234')");
+        Assert.Equal("0571-1234", query.Getv_tt_gr_contactByGroup_id(group).Rows[0]["content"]);
+        Assert.Empty(query.Getperson_mealComNotInMealID(n).Select("com_id = " + n));
 
         new GroupRegBF().InsertGroupMoney(n, 1, 500, 1, 1, ref err, 1);
         Assert.Equal(500m, query.Gettt_group_batch_sf_pay_detailByGroup_id(n).Rows[0]["should_pay"]);
