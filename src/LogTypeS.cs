@@ -68,5 +68,10 @@ namespace CheckUpBF {
         /// 取消指引单
         /// </summary>
         UnLoginIng = 21,
+        
+        /// <summary>
+        /// 客户BF
+        /// </summary>
+        Client = 22,
     }
 }

@@ -6,7 +6,6 @@ using System.Data;
 using CheckUpInterFace;
 using CheckUpBF;
 
-using Websharp.CommonHelper.Security;
 using LogHelper;
 
 using System.Data.OracleClient;

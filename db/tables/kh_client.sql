@@ -8,6 +8,8 @@ create table kh_client (
   client_use_state_id number(10),
   client_class_id number(10),
   mobile_code varchar2(50),
+  outpatientno varchar2(50),
+  hisid varchar2(50),
   create_by number(10),
   create_time date default sysdate
 );

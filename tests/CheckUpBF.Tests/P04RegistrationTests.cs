@@ -425,4 +425,30 @@ public class P04RegistrationTests
         Assert.Equal(code, new GivenCodeBF().GetCCodeByOnly("", 0, "", info.Identity_card, "", "", "", ref none));
         Assert.Equal(code, new GivenCodeBF().GetCCodeByOnly("蒋六", 2, "1990-07-15", "", "", "", "", ref none));
     }
+
+    [Fact]
+    public void The_front_desk_opens_a_client_and_sets_a_card()
+    {
+        var bf = new QianTaiBF();
+        string code = Unique("F"), err = "";
+        var k = new Kh_clientBE { Name = "沈七", Birthday = new DateTime(1985, 2, 3), Sex_id = 1, Client_use_state_id = 1, Create_by = 1, Outpatientno = "MZ1" };
+        var info = new Kh_client_infoBE { Identity_card = Unique("1101"), Passport = "E123" };
+        int cid = bf.OpenAcount(k, info, ref code, ref err, 1, " 13800000000 ");
+        Assert.Equal("", err);
+        DataRow row = new QueryBF().GetTable("select k.mobile_code, k.outpatientno, i.passport from kh_client k join kh_client_info i on i.cid = k.cid where k.cid = " + cid).Rows[0];
+        Assert.Equal(new[] { "13800000000", "MZ1", "E123" }, new[] { row[0].ToString(), row[1].ToString(), row[2].ToString() });
+        Assert.True(bf.IsCCodeExist(code));
+        Assert.Equal(0, bf.OpenAcount(k, info, ref code, ref err, 1, ""));
+        Assert.Equal("名称已存在", err);
+
+        string auto = "";
+        err = "";
+        Assert.True(bf.OpenAcount(k, new Kh_client_infoBE { Identity_card = Unique("1102") }, ref auto, ref err, 1, "", new CheckUpInterFace.NoCheckUpInterFace()) > 0);
+        Assert.Equal("", err);
+
+        int regId = Register(cid, Unique("F"));
+        Assert.True(bf.SetRegCarcodeInfo(regId, "VIP8"));
+        Assert.False(bf.SetRegCarcodeInfo(-1, "VIP8"));
+        Assert.Equal("VIP8", new Tj_registBF().GetDateByID(regId).Rows[0]["card_code"]);
+    }
 }
