@@ -451,4 +451,35 @@ public class P04RegistrationTests
         Assert.False(bf.SetRegCarcodeInfo(-1, "VIP8"));
         Assert.Equal("VIP8", new Tj_registBF().GetDateByID(regId).Rows[0]["card_code"]);
     }
+    [Fact]
+    public void Barcodes_are_printed_for_a_registration_and_its_blood_groups()
+    {
+        var q = new QueryBF();
+        int cid = NewClient("韩八");
+        q.execSql("update kh_client set outpatientno = 'MZ" + cid + "' where cid = " + cid);
+        int c1 = NewCom("血常规", 20), c2 = NewCom("尿常规", 10);
+        string barcode = Unique("C");
+        int regId = Register(cid, barcode);
+        string err = "";
+        new AddandremoveitemBF().Insert("", "血常规,尿常规", barcode, "admin", "1,1", 0, 0, 1, cid, regId, 1, 30, 0, c1 + "," + c2, 2, "", 0, "", 1, ref err, 1, 1);
+        var bf = new Tj_Barcode_InfoBF();
+        DataTable t = bf.GetBarcodeInfoByDataTable(barcode);
+        Assert.Single(t.Rows);
+        Assert.Equal(barcode, t.Rows[0]["REG_BAR_GR_ID"]);
+        Assert.Equal("0", t.Rows[0]["ISBARCODE"].ToString());
+        Assert.Equal("血常规,尿常规", t.Rows[0]["COM_NAMES"]);
+
+        int gr = NewId();
+        q.execSql("insert into cx_bar_group(bar_gr_id, bar_gr_name, \"key\", can_del) values (" + gr + ", '门诊管', '2', 2)");
+        q.execSql("insert into cx_bar_gr_com(bar_gr_com_id, bar_gr_id, com_id) values (" + gr + ", " + gr + ", " + c1 + ")");
+        q.execSql("insert into cx_reg_bar_group(reg_bar_gr_id, reg_id, bar_gr_id) values (" + gr + ", " + regId + ", " + gr + ")");
+        t = bf.GetBarcodeInfoByDataTable(barcode);
+        Assert.Equal(2, t.Rows.Count);
+        Assert.Equal("MZ" + cid, t.Rows[1]["REG_BAR_GR_ID"]);
+        Assert.Equal("2", t.Rows[1]["ISBARCODE"].ToString());
+        Assert.Equal("血常规", t.Rows[1]["COM_NAMES"]);
+
+        bf.UpdateRegMemoByRegID(regId, " 回执 ");
+        Assert.Equal("回执", bf.GetTj_BarcodeByReg_id(regId).Rows[0]["memo"]);
+    }
 }
