@@ -467,7 +467,7 @@ public class P04RegistrationTests
         Assert.Single(t.Rows);
         Assert.Equal(barcode, t.Rows[0]["REG_BAR_GR_ID"]);
         Assert.Equal("0", t.Rows[0]["ISBARCODE"].ToString());
-        Assert.Equal("血常规,尿常规", t.Rows[0]["COM_NAMES"]);
+        Assert.Equal(c1 < c2 ? "血常规,尿常规" : "尿常规,血常规", t.Rows[0]["COM_NAMES"]);
 
         int gr = NewId();
         q.execSql("insert into cx_bar_group(bar_gr_id, bar_gr_name, \"key\", can_del) values (" + gr + ", '门诊管', '2', 2)");
