@@ -425,4 +425,61 @@ public class P04RegistrationTests
         Assert.Equal(code, new GivenCodeBF().GetCCodeByOnly("", 0, "", info.Identity_card, "", "", "", ref none));
         Assert.Equal(code, new GivenCodeBF().GetCCodeByOnly("蒋六", 2, "1990-07-15", "", "", "", "", ref none));
     }
+
+    [Fact]
+    public void The_front_desk_opens_a_client_and_sets_a_card()
+    {
+        var bf = new QianTaiBF();
+        string code = Unique("F"), err = "";
+        var k = new Kh_clientBE { Name = "沈七", Birthday = new DateTime(1985, 2, 3), Sex_id = 1, Client_use_state_id = 1, Create_by = 1, Outpatientno = "MZ1" };
+        var info = new Kh_client_infoBE { Identity_card = Unique("1101"), Passport = "E123" };
+        int cid = bf.OpenAcount(k, info, ref code, ref err, 1, " 13800000000 ");
+        Assert.Equal("", err);
+        DataRow row = new QueryBF().GetTable("select k.mobile_code, k.outpatientno, i.passport from kh_client k join kh_client_info i on i.cid = k.cid where k.cid = " + cid).Rows[0];
+        Assert.Equal(new[] { "13800000000", "MZ1", "E123" }, new[] { row[0].ToString(), row[1].ToString(), row[2].ToString() });
+        Assert.True(bf.IsCCodeExist(code));
+        Assert.Equal(0, bf.OpenAcount(k, info, ref code, ref err, 1, ""));
+        Assert.Equal("名称已存在", err);
+
+        string auto = "";
+        err = "";
+        Assert.True(bf.OpenAcount(k, new Kh_client_infoBE { Identity_card = Unique("1102") }, ref auto, ref err, 1, "", new CheckUpInterFace.NoCheckUpInterFace()) > 0);
+        Assert.Equal("", err);
+
+        int regId = Register(cid, Unique("F"));
+        Assert.True(bf.SetRegCarcodeInfo(regId, "VIP8"));
+        Assert.False(bf.SetRegCarcodeInfo(-1, "VIP8"));
+        Assert.Equal("VIP8", new Tj_registBF().GetDateByID(regId).Rows[0]["card_code"]);
+    }
+    [Fact]
+    public void Barcodes_are_printed_for_a_registration_and_its_blood_groups()
+    {
+        var q = new QueryBF();
+        int cid = NewClient("韩八");
+        q.execSql("update kh_client set outpatientno = 'MZ" + cid + "' where cid = " + cid);
+        int c1 = NewCom("血常规", 20), c2 = NewCom("尿常规", 10);
+        string barcode = Unique("C");
+        int regId = Register(cid, barcode);
+        string err = "";
+        new AddandremoveitemBF().Insert("", "血常规,尿常规", barcode, "admin", "1,1", 0, 0, 1, cid, regId, 1, 30, 0, c1 + "," + c2, 2, "", 0, "", 1, ref err, 1, 1);
+        var bf = new Tj_Barcode_InfoBF();
+        DataTable t = bf.GetBarcodeInfoByDataTable(barcode);
+        Assert.Single(t.Rows);
+        Assert.Equal(barcode, t.Rows[0]["REG_BAR_GR_ID"]);
+        Assert.Equal("0", t.Rows[0]["ISBARCODE"].ToString());
+        Assert.Equal(c1 < c2 ? "血常规,尿常规" : "尿常规,血常规", t.Rows[0]["COM_NAMES"]);
+
+        int gr = NewId();
+        q.execSql("insert into cx_bar_group(bar_gr_id, bar_gr_name, \"key\", can_del) values (" + gr + ", '门诊管', '2', 2)");
+        q.execSql("insert into cx_bar_gr_com(bar_gr_com_id, bar_gr_id, com_id) values (" + gr + ", " + gr + ", " + c1 + ")");
+        q.execSql("insert into cx_reg_bar_group(reg_bar_gr_id, reg_id, bar_gr_id) values (" + gr + ", " + regId + ", " + gr + ")");
+        t = bf.GetBarcodeInfoByDataTable(barcode);
+        Assert.Equal(2, t.Rows.Count);
+        Assert.Equal("MZ" + cid, t.Rows[1]["REG_BAR_GR_ID"]);
+        Assert.Equal("2", t.Rows[1]["ISBARCODE"].ToString());
+        Assert.Equal("血常规", t.Rows[1]["COM_NAMES"]);
+
+        bf.UpdateRegMemoByRegID(regId, " 回执 ");
+        Assert.Equal("回执", bf.GetTj_BarcodeByReg_id(regId).Rows[0]["memo"]);
+    }
 }
