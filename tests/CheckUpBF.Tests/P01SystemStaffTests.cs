@@ -356,4 +356,56 @@ public class P01SystemStaffTests
         Assert.Equal("登录", new Jb_log_typeBF().GetDateByID(11).Rows[0]["log_type_name"]);
         Assert.Empty(new workStationBF().GetQuestionByKey("x", -1).Rows);
     }
+
+    [Fact]
+    public void Workstation_settings_and_client_class_rights_are_kept_per_worker()
+    {
+        string err = "";
+        int wid = NewWorker(Unique("ws"), "x", 0);
+        var types = new Jb_wks_char_type_lstBF();
+        string tname = Unique("打印机");
+        types.Insert(new Jb_wks_char_type_lstBE { Type_name = tname, Use_flag = 1 }, ref err, 1);
+        int tid = Convert.ToInt32(types.GetAll().Select("type_name = '" + tname + "'")[0]["wks_char_type_id"]);
+        new Jb_wks_char_lstBF().Insert(new Jb_wks_char_lstBE { Wks_char_type_id = tid, Char_values = "HP-1020", Worker_id = wid }, ref err, 1);
+        Assert.Equal("", err);
+        DataTable ws = new WorksBF().GetWorkerWS(wid);
+        Assert.Equal(tname, ws.Rows[0]["type_name"]);
+        Assert.Equal("HP-1020", ws.Rows[0]["char_values"]);
+        var groups = new Jb_wks_group_lstBF();
+        groups.Insert(new Jb_wks_group_lstBE { Wks_group_name = Unique("前台"), Use_flag = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.True(groups.GetMaxId() >= 1000);
+
+        int cls = 8000 + wid % 1000;
+        q.execSql("delete from ka_client_class where client_class_id = " + cls);
+        q.execSql("insert into ka_client_class(client_class_id, class_name) values (" + cls + ", '" + Unique("VIP") + "')");
+        new Worker_ClientClassBF().InsertOrUpdate(wid, cls.ToString(), 1, ref err, 1);
+        new Jb_wk_classBF().InsOrUpd(wid, cls + ",", 1, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(cls, Id(new Worker_ClientClassBF().GetClassListByWorkId(wid), "client_class_id"));
+        Assert.Equal(cls, Id(new Jb_wk_classBF().GetDateByWorkerID(wid), "client_class_id"));
+        Assert.Equal("", new Worker_ClientClassBF().Delete(wid));
+        Assert.Empty(new Worker_ClientClassBF().GetClassListByWorkId(wid).Rows);
+    }
+
+    [Fact]
+    public void Health_service_customers_are_kept_with_a_unique_code()
+    {
+        string err = "";
+        var bf = new Jk_customersBF();
+        var c = new Jk_customersBE { Cus_code = Unique("K"), Cus_name = "王小明", Sex_id = 1, Birthday = new DateTime(1990, 3, 4), Mobile = "13800000000", Create_by_id = "1", Use_flag = 1 };
+        c.Cus_id = bf.Insert(c, ref err, 1);
+        Assert.Equal("", err);
+        DataTable t = bf.GetDateByCode(c.Cus_code);
+        Assert.Equal(c.Cus_id, Id(t, "cus_id"));
+        Assert.Equal("WXM", t.Rows[0]["pym"]);
+        c.Mobile = "13900000000"; c.Pym = "WXM"; c.Modify_by_id = "1";
+        bf.UpDate(c, ref err, 1);
+        Assert.Equal("13900000000", bf.GetDateByID(c.Cus_id).Rows[0]["mobile"]);
+        Assert.Equal(0, bf.Insert(c, ref err, 1));
+        Assert.Equal("名称已存在", err);
+        err = "";
+        bf.Delete(c, ref err, 1);
+        Assert.Equal(0, bf.GetDateByID(c.Cus_id).Rows.Count);
+    }
 }
