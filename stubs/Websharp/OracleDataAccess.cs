@@ -1,6 +1,7 @@
 // Stand-in for the Websharp data-access framework's OracleDataAccess (the real library cannot be
 // had here): the members CheckUpBF calls, handed on to MySqlConnector and so to MariaDB running in
-// Oracle mode. The connection string is the host program's setting "CheckUp" in its .config.
+// Oracle mode. The connection string is the host program's setting "CheckUp" in its .config
+// (the LIS database's: "CheckUpLis").
 using System.Configuration;
 using System.Data;
 using System.Data.Common;
@@ -18,9 +19,18 @@ namespace Websharp.Data
             conn = new MySqlConnection(ConfigurationManager.ConnectionStrings["CheckUp"].ConnectionString);
         }
 
+        // The LIS database: a second connection string, handed over by GetconnectStringLis.
+        public OracleDataAccess(string connectionString)
+        {
+            conn = new MySqlConnection(connectionString);
+        }
+
         public DbConnection DbConnection { get { return conn; } }
 
         public string GetconnectString() { return conn.ConnectionString; }
+
+        // The LIS database's connection string: the host program's setting "CheckUpLis".
+        public string GetconnectStringLis() { return ConfigurationManager.ConnectionStrings["CheckUpLis"].ConnectionString; }
 
         public bool IsClosed { get { return conn.State != ConnectionState.Open; } }
 

@@ -35,4 +35,16 @@ public class P12StatisticsTests
         Assert.Single(notBack.Select("预约单号 = 'B" + reg + "' and 手机 = '13900000000'"));
         Assert.Empty(notBack.Select("预约单号 = 'B" + done + "'"));
     }
+
+    [Fact]
+    public void Lis_query_reads_the_lis_database_setting()
+    {
+        // QueryLisBF is internal: created as its caller (the LIS import) does, by its constructor.
+        var t = typeof(KsCheckStatBF).Assembly.GetType("CheckUpBF.QueryLisBF");
+        object lis = Activator.CreateInstance(t, true);
+        int id = 790000 + new Random(Guid.NewGuid().GetHashCode()).Next(9000);
+        new QueryBF().execSql("insert into tj_regist(reg_id, barcode) values (" + id + ", 'L" + id + "')");
+        var dt = (DataTable)t.GetMethod("GetTable").Invoke(lis, new object[] { "select barcode from tj_regist where reg_id = " + id });
+        Assert.Equal("L" + id, dt.Rows[0]["barcode"]);
+    }
 }
