@@ -47,4 +47,25 @@ public class P12StatisticsTests
         var dt = (DataTable)t.GetMethod("GetTable").Invoke(lis, new object[] { "select barcode from tj_regist where reg_id = " + id });
         Assert.Equal("L" + id, dt.Rows[0]["barcode"]);
     }
+
+    [Fact]
+    public void Data_set_export_writes_one_sheet_per_table_with_a_header_row()
+    {
+        var ds = new DataSet();
+        var t1 = ds.Tables.Add("人数");
+        t1.Columns.Add("科室"); t1.Columns.Add("人次");
+        t1.Rows.Add("内科", "12");
+        var t2 = ds.Tables.Add("金额");
+        t2.Columns.Add("项目");
+        t2.Rows.Add("血常规"); t2.Rows.Add("心电图");
+        // The export saves to F:\a.xls; here (backslashes read as slashes) a folder "F:" beside the tests.
+        System.IO.Directory.CreateDirectory("F:");
+        System.IO.File.Delete("F:\\a.xls");
+        // The last step kills the Excel process by its window; there is none here (no User32).
+        Assert.ThrowsAny<Exception>(() => new ExportExcel().DataSetToExcel(ds));
+        var book = new Excel.Application().Workbooks.Open("F:\\a.xls");
+        Assert.Equal("科室", book.Worksheets["人数"].Cells[1, 1].Value2);
+        Assert.Equal("12", book.Worksheets["人数"].Cells[2, 2].Value2);
+        Assert.Equal("心电图", book.Worksheets["金额"].Cells[3, 1].Value2);
+    }
 }
