@@ -2,8 +2,6 @@ using System;
 using System.Data;
 
 using Websharp.Data;
-using CommonHelper;
-using CommonHelper.Enum;
 using CheckUpBE;
 
 namespace CheckUpBF

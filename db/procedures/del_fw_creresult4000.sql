@@ -1,0 +1,16 @@
+-- Deletes a row of fw_creresult4000; E0002 when the row is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE del_fw_creresult4000(
+  p_srvcrerest4000_id IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+BEGIN
+  DELETE FROM fw_creresult4000 WHERE srvcrerest4000_id = p_srvcrerest4000_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

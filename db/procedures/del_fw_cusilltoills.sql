@@ -1,0 +1,16 @@
+-- Deletes a row of fw_cusilltoills; E0002 when the row is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE del_fw_cusilltoills(
+  p_dyid IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+BEGIN
+  DELETE FROM fw_cusilltoills WHERE dyid = p_dyid;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

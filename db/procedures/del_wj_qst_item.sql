@@ -1,0 +1,16 @@
+-- Deletes a row of wj_qst_item; E0002 when the row is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE del_wj_qst_item(
+  p_qst_item_id IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+BEGIN
+  DELETE FROM wj_qst_item WHERE qst_item_id = p_qst_item_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

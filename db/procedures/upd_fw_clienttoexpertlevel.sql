@@ -1,0 +1,19 @@
+-- Changes a row of fw_clienttoexpertlevel; E0002 when the row is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE upd_fw_clienttoexpertlevel(
+  p_compare_id IN NUMBER,
+  p_client_class_id IN NUMBER,
+  p_exlevl_id IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+BEGIN
+  UPDATE fw_clienttoexpertlevel SET client_class_id = p_client_class_id, exlevl_id = p_exlevl_id
+   WHERE compare_id = p_compare_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

@@ -1,0 +1,19 @@
+-- Changes a row of fw_cusilltoproducts; E0002 when the row is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE upd_fw_cusilltoproducts(
+  p_compore_id IN NUMBER,
+  p_autoid IN NUMBER,
+  p_product_id IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+BEGIN
+  UPDATE fw_cusilltoproducts SET autoid = p_autoid, product_id = p_product_id
+   WHERE compore_id = p_compore_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

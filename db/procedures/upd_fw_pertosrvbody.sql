@@ -1,0 +1,21 @@
+-- Changes a row of fw_pertosrvbody; E0002 when the row is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE upd_fw_pertosrvbody(
+  p_pertosrvbody_id IN NUMBER,
+  p_percrerule_id IN NUMBER,
+  p_body_id IN NUMBER,
+  p_isdefault IN NUMBER,
+  p_isuse IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+BEGIN
+  UPDATE fw_pertosrvbody SET percrerule_id = p_percrerule_id, body_id = p_body_id, isdefault = p_isdefault, isuse = p_isuse
+   WHERE pertosrvbody_id = p_pertosrvbody_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

@@ -1,0 +1,26 @@
+-- Changes a row of fw_srvcrerst_xml; E0002 when the row is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE upd_fw_srvcrerst_xml(
+  p_crerstxml_id IN NUMBER,
+  p_creresttype_id IN NUMBER,
+  p_rstbody IN VARCHAR2,
+  p_barcode IN VARCHAR2,
+  p_cid IN VARCHAR2,
+  p_groupcode IN VARCHAR2,
+  p_empcode IN VARCHAR2,
+  p_printnums IN NUMBER,
+  p_isuse IN NUMBER,
+  p_isdispose IN NUMBER,
+  p_flag OUT VARCHAR2)
+AS
+BEGIN
+  UPDATE fw_srvcrerst_xml SET creresttype_id = p_creresttype_id, rstbody = p_rstbody, barcode = p_barcode, cid = p_cid, groupcode = p_groupcode, empcode = p_empcode, printnums = p_printnums, isuse = p_isuse, isdispose = p_isdispose
+   WHERE crerstxml_id = p_crerstxml_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

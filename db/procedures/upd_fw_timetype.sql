@@ -1,0 +1,18 @@
+-- Changes a row of fw_timetype; E0002 when the row is missing.
+DELIMITER $$
+CREATE OR REPLACE PROCEDURE upd_fw_timetype(
+  p_timetype_id IN NUMBER,
+  p_timetype_name IN VARCHAR2,
+  p_flag OUT VARCHAR2)
+AS
+BEGIN
+  UPDATE fw_timetype SET timetype_name = p_timetype_name
+   WHERE timetype_id = p_timetype_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
+  p_flag := '0';
+END;
+$$
+DELIMITER ;

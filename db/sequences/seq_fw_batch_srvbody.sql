@@ -1,0 +1,1 @@
+create sequence seq_fw_batch_srvbody start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_fw_bodytostyle start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_fw_creresult500 start with 1000;

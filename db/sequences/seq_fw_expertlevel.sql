@@ -1,0 +1,1 @@
+create sequence seq_fw_expertlevel start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_fw_grptyp_percrerul start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_fw_percretimerule_name start with 1000;

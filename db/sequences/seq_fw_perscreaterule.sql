@@ -1,0 +1,1 @@
+create sequence seq_fw_perscreaterule start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_fw_reg_srvbody start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_fw_srvcrerst_html start with 1000;

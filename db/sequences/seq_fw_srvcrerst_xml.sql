@@ -1,0 +1,1 @@
+create sequence seq_fw_srvcrerst_xml start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_fw_srvcrerstlog start with 1000;

@@ -1,0 +1,1 @@
+create sequence seq_fw_timerule_name start with 1000;

@@ -1,0 +1,4 @@
+create table fw_timetype (
+  timetype_name varchar2(200),
+  timetype_id number(10) primary key
+);

@@ -1,0 +1,6 @@
+create or replace view v_wj_qst_item_type as
+select t.can_del, t.create_by, j0.worker_name create_by_name, t.create_time, t.father, t.is_defalt_show, t.is_show, t."key", t.memo, t.modify_by, j1.worker_name modify_by_name, t.modify_time, t.place, t.pym, t.qst_item_type_id, t.qst_item_type_name, t.use_state_id, j2.use_state_name
+  from wj_qst_item_type t
+  left join jb_worker_lst j0 on j0.worker_id = t.create_by
+  left join jb_worker_lst j1 on j1.worker_id = t.modify_by
+  left join qt_use_state j2 on j2.use_state_id = t.use_state_id;

@@ -1,0 +1,13 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class Fw_custosrvbodyBE
+    {
+        public int Body_id { get; set; }
+        public int Cid { get; set; }
+        public int Custosrvbody_id { get; set; }
+        public int Isdefault { get; set; }
+        public int Isuse { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class Fw_expertlevelBE
+    {
+        public int Exlevl_id { get; set; }
+        public string Exlevl_name { get; set; }
+    }
+}

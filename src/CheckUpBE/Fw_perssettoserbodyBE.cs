@@ -1,0 +1,11 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class Fw_perssettoserbodyBE
+    {
+        public int Auto_id { get; set; }
+        public int Body_id { get; set; }
+        public int Srvbodypers_id { get; set; }
+    }
+}

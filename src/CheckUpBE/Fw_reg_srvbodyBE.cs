@@ -1,0 +1,11 @@
+using System;
+
+namespace CheckUpBE
+{
+    public class Fw_reg_srvbodyBE
+    {
+        public int Body_id { get; set; }
+        public int Reg_id { get; set; }
+        public int Reg_srvbody_id { get; set; }
+    }
+}
