@@ -5,3 +5,4 @@ insert into w_object_lst(object_id, object_name) values (3, '电话');
 insert into w_object_lst(object_id, object_name) values (4, '信函');
 insert into w_object_lst(object_id, object_name) values (5, '传真');
 insert into w_object_lst(object_id, object_name) values (6, '任务');
+insert into w_object_lst(object_id, object_name) values (7, '约会');

@@ -11,5 +11,6 @@ create table fw_perscreaterule (
   modify_by_id number(10),
   create_time date,
   modify_time date,
-  pym varchar2(200)
+  pym varchar2(200),
+  flag number(10)
 );

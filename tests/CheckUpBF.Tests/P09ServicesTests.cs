@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using CheckUpBE;
 using CheckUpBF;
+using Expressions;
 using Xunit;
 
 public class P09ServicesTests
@@ -74,5 +75,114 @@ public class P09ServicesTests
         Assert.Equal(1, Convert.ToInt32(b["place"]));
         Assert.Equal(7, Convert.ToInt32(b["father"]));
         Assert.False(bf.UpDatePlace(-1, 1, 1));
+    }
+    static int NewId() { return new Random().Next(100000, 2000000000); }
+
+    static int Body(string name)
+    {
+        int id = NewId();
+        new QueryBF().execSql("insert into fw_serverbodys(body_id, body_name, isuse) values (" + id + ", '" + name + "', 1)");
+        return id;
+    }
+
+    [Fact]
+    public void A_mail_is_queued_and_waits_to_be_sent()
+    {
+        int worker = NewId();
+        string err = "";
+        var act = new W_activity_pointer_lstBE { Subject = Unique("复查提醒"), Description = "请于下周复查", Scheduled_start = DateTime.Now, Scheduled_end = DateTime.Now.AddDays(1), Priority_code = 1 };
+        var mail = new W_email_lstBE { Sender = "center@example.org", To_recipients = "client@example.org", Mime_type = "text/plain", Tracking_token = 5, Notifications = "1" };
+        new Fw_MailBF().InsertMail(0, act, mail, worker, ref err);
+        Assert.Equal("", err);
+        var q = new QueryBF();
+        Assert.Equal("client@example.org", q.GetScalar("select to_recipients from wv_need_send_email where subject = '" + act.Subject + "'"));
+        Assert.Equal("100000", q.GetScalar("select i.queue_id from w_queue_item_lst i join w_activity_pointer_lst a on a.activity_id = i.object_id where a.subject = '" + act.Subject + "'"));
+        var col = new Websharp.Data.QueryParameterCollection();
+        col.Add("p_Worker_ID", worker, DbType.Int32);
+        col.Add("p_flag", 0, DbType.Int32);
+        col["p_flag"].Direction = ParameterDirection.Output;
+        var oda = new Websharp.Data.OracleDataAccess();
+        oda.Open();
+        oda.ExecuteNonQuery(CommandType.StoredProcedure, "w_service.get_need_send_email_count", col);
+        oda.Close();
+        Assert.Equal(1, Convert.ToInt32(col["p_flag"].Value));
+    }
+
+    [Fact]
+    public void A_service_body_keeps_one_module_that_later_saves_change()
+    {
+        int body = Body(Unique("慢病随访"));
+        var bf = new Fw_bodymoduleBF();
+        string err = "";
+        bf.InsOrUpd(body, new Fw_bodymoduleBE { Modshow = "模板一", Modbody = "<p>一</p>", Isuse = 1, Create_by_id = 1 }, ref err, 1);
+        bf.InsOrUpd(body, new Fw_bodymoduleBE { Modshow = "模板二", Modbody = "<p>二</p>", Isuse = 1, Create_by_id = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow[] rows = new Fw_bodytobodymodBF().GetAll().Select("body_id = " + body);
+        Assert.Single(rows);
+        Assert.Equal("模板二", rows[0]["modshow"]);
+    }
+
+    [Fact]
+    public void Creation_and_send_times_are_kept_per_service_body()
+    {
+        int body = Body(Unique("年度回访"));
+        var bf = new Fw_timerule_nameBF();
+        string err = "";
+        var send = new Fw_timerule_nameBE { Timetype_id = 22, Timerule_name = "体检后", Startdate = DateTime.Today, Enddate = DateTime.Today.AddDays(30), Isbelate = 1, Belatedays = 3 };
+        bf.InsUpdSendSer(body, send, ref err, 1);
+        send.Belatedays = 5;
+        bf.InsUpdSendSer(body, send, ref err, 1);
+        Assert.Equal("", err);
+        DataTable s = bf.GetSendTimeByBody_Id(body);
+        Assert.Equal(1, s.Rows.Count);
+        Assert.Equal(5, Convert.ToInt32(s.Rows[0]["belatedays"]));
+
+        var create = new Fw_timerule_nameBE { Timetype_id = 21, Timerule_name = "健康服务后", Startdate = DateTime.Today, Enddate = DateTime.Today.AddDays(7) };
+        bf.InsUpdCreateSer(body, create, ref err, 1);
+        Assert.Equal("记录不存在", err);
+        err = "";
+        new Fw_perscreateruleBF().InsOrUpd_FwPersCreateRule(body, Unique("规则"), "select cid from kh_client", "group_id", "cid", 1, 1, 0, ref err, 1);
+        bf.InsUpdCreateSer(body, create, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal("健康服务后", bf.GetCreateTimeByBody_Id(body).Rows[0]["timerule_name"]);
+    }
+
+    [Fact]
+    public void A_rule_select_loads_a_group_s_clients()
+    {
+        int group = NewId(), c1 = NewId(), c2 = NewId();
+        string tag = Unique("规则客户");
+        var q = new QueryBF();
+        q.execSql("insert into kh_client(cid, name) values (" + c1 + ", '" + tag + "')");
+        q.execSql("insert into kh_client(cid, name) values (" + c2 + ", '" + tag + "')");
+        var bf = new Fw_percretimerule_nameBF();
+        string err = "";
+        string rule = "select cid from kh_client where name = '" + tag + "'";
+        bf.DelIns_tt_gr_client(group, rule, 1, ref err);
+        bf.Ins_tt_gr_client_Forback(group, rule, 1, ref err);
+        Assert.Equal("", err);
+        Assert.Equal("2", q.GetScalar("select count(*) from tt_gr_client where group_id = " + group));
+        bf.DelIns_tt_gr_client(group, rule + " and cid = " + c1, 1, ref err);
+        Assert.Equal("1", q.GetScalar("select count(*) from tt_gr_client where group_id = " + group));
+    }
+
+    [Fact]
+    public void Diabetes_risk_rises_with_the_risk_factors()
+    {
+        Func<bool, TangNiaoBing> calc = risky =>
+        {
+            var t = new TangNiaoBing();
+            t.Result_Sex = "男"; t.Result_Age = 50;
+            t.Result_TNBJiaZuShi = risky ? "父母双方都有糖尿病史" : "无";
+            t.Result_ShenGao = 1.70m; t.Result_TiZhong = risky ? 90m : 62m; t.Result_YaoWei1 = risky ? 100m : 75m;
+            t.Result_YinJiu = "不饮酒"; t.Result_TiLiHuoDong = "经常"; t.Result_RouLeiShiWu = "适量"; t.Result_XinXianShuCai = "经常";
+            t.Result_XiYan = "不吸烟"; t.Result_XueTang = risky ? "7.5" : "5.0"; t.Result_GXYJiWangBingShi = "无";
+            t.Result_ZongDanGuChun = "4.5"; t.Result_GanYouSanZhi = "1.2"; t.Result_RenQunFaBingLv = 0.05m; t.Result_FaBingWeiXianNianShu = 10;
+            t.CalcuResult();
+            return t;
+        };
+        TangNiaoBing low = calc(false), high = calc(true);
+        Assert.True(high.A_FaBingWeiXian > low.A_FaBingWeiXian);
+        Assert.True(high.A_Z_GeRenWeiXianXiShu > 1m);
     }
 }
