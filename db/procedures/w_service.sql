@@ -11,6 +11,7 @@ CREATE OR REPLACE PACKAGE w_service AS
   PROCEDURE insert_leter(p_queue_id IN NUMBER, p_is_billed IN NUMBER, p_subject IN VARCHAR2, p_description IN VARCHAR2, p_service_id IN NUMBER, p_scheduled_start IN DATE, p_scheduled_end IN DATE, p_actual_duration_minutes IN NUMBER, p_priority_code IN NUMBER, p_regarding_objectid IN NUMBER, p_regarding_object_type_code IN NUMBER, p_regarding_object_id_name IN VARCHAR2, p_state_code IN NUMBER, p_status_code IN NUMBER, p_letter_address IN VARCHAR2, p_direction_code IN NUMBER, p_category IN VARCHAR2, p_subcategory IN VARCHAR2, p_subscription IN VARCHAR2, p_worker_id IN NUMBER, p_flag OUT NUMBER);
   PROCEDURE insert_fax(p_queue_id IN NUMBER, p_is_billed IN NUMBER, p_subject IN VARCHAR2, p_description IN VARCHAR2, p_service_id IN NUMBER, p_scheduled_start IN DATE, p_scheduled_end IN DATE, p_actual_duration_minutes IN NUMBER, p_priority_code IN NUMBER, p_regarding_objectid IN NUMBER, p_regarding_object_type_code IN NUMBER, p_regarding_object_id_name IN VARCHAR2, p_state_code IN NUMBER, p_status_code IN NUMBER, p_fax_number IN VARCHAR2, p_direction_code IN NUMBER, p_cover_page_name IN VARCHAR2, p_category IN VARCHAR2, p_subcategory IN VARCHAR2, p_subscription IN VARCHAR2, p_worker_id IN NUMBER, p_flag OUT NUMBER);
   PROCEDURE insert_Appointment(p_queue_id IN NUMBER, p_is_billed IN NUMBER, p_subject IN VARCHAR2, p_description IN VARCHAR2, p_service_id IN NUMBER, p_scheduled_start IN DATE, p_scheduled_end IN DATE, p_actual_duration_minutes IN NUMBER, p_priority_code IN NUMBER, p_regarding_objectid IN NUMBER, p_regarding_object_type_code IN NUMBER, p_regarding_object_id_name IN VARCHAR2, p_state_code IN NUMBER, p_status_code IN NUMBER, p_is_all_day_event IN NUMBER, p_location IN VARCHAR2, p_category IN VARCHAR2, p_subcategory IN VARCHAR2, p_subscription IN VARCHAR2, p_worker_id IN NUMBER, p_flag OUT NUMBER);
+  FUNCTION get_client_service_mode(p_cid IN NUMBER) RETURN NUMBER;
 END;
 $$
 CREATE OR REPLACE PACKAGE BODY w_service AS
@@ -103,6 +104,15 @@ CREATE OR REPLACE PACKAGE BODY w_service AS
     INSERT INTO w_queue_item_lst(queue_item_id, queue_id, object_id, object_type_code, title, entered_on, priority_code, created_on, created_by, modified_on, modified_by, state_code, status_code, deletion_state_code)
     VALUES (seq_w_queue_item_lst.nextval, p_queue_id, v_id, 7, p_subject, sysdate, p_priority_code, sysdate, p_worker_id, sysdate, p_worker_id, 0, 0, 0);
     p_flag := 0;
+  END;
+  -- How a client is reached: 11 e-mail, 12 short message, 13 phone, 15 letter, by the first kind of contact
+  -- (kh_client_contact.contact_type_id 3 e-mail, 1 mobile, 2 phone, 6 address) the client has; 0 when none.
+  FUNCTION get_client_service_mode(p_cid IN NUMBER) RETURN NUMBER AS
+    v_type NUMBER(10);
+  BEGIN
+    SELECT min(decode(contact_type_id, 3, 1, 1, 2, 2, 3, 6, 4)) INTO v_type FROM kh_client_contact
+     WHERE cid = p_cid AND contact_type_id IN (1, 2, 3, 6);
+    RETURN nvl(decode(v_type, 1, 11, 2, 12, 3, 13, 4, 15), 0);
   END;
 END;
 $$

@@ -185,4 +185,48 @@ public class P09ServicesTests
         Assert.True(high.A_FaBingWeiXian > low.A_FaBingWeiXian);
         Assert.True(high.A_Z_GeRenWeiXianXiShu > 1m);
     }
+    [Fact]
+    public void A_finished_check_up_notifies_the_client_by_the_service_of_its_class()
+    {
+        int cls = NewId(), cid = NewId(), reg = NewId();
+        string name = Unique("服务客户");
+        var q = new QueryBF();
+        q.execSql("insert into kh_client(cid, name, client_class_id) values (" + cid + ", '" + name + "', " + cls + ")");
+        q.execSql("insert into tj_regist(reg_id, cid) values (" + reg + ", " + cid + ")");
+        q.execSql("insert into kh_client_contact(client_contact_id, contact_type_id, cid, content) values (" + NewId() + ", 1, " + cid + ", '13900001111')");
+        q.execSql("insert into w_client_class_service(client_class_id, service_id) values (" + cls + ", 1)");
+        string err = "";
+        new FuWuBF(1).ZhuJianHou(reg, false, ref err);
+        Assert.Equal("", err);
+        DataTable t = q.GetTable("select a.subject, s.phone_number from w_activity_pointer_lst a join w_short_message_lst s on s.activity_id = a.activity_id where a.regarding_objectid = " + cid);
+        Assert.Equal(1, t.Rows.Count);
+        Assert.Equal("体检完成通知", t.Rows[0]["subject"]);
+        Assert.Equal("13900001111", t.Rows[0]["phone_number"]);
+    }
+    [Fact]
+    public void A_questionnaire_gives_its_questions_answers_and_a_client_s_replies()
+    {
+        int qst = NewId(), sub = NewId(), cls = NewId(), grp = NewId(), type = NewId(), reg = NewId(), ill = NewId();
+        string code = Unique("R");
+        var q = new QueryBF();
+        q.execSql("insert into jk_ill_eval_qst(eval_qst_id, eval_qst_name, is_default_qst) values (" + qst + ", '糖尿病问卷', 1)");
+        q.execSql("insert into jk_ill_eval_qst_sub_cls(subject_cls_id, subject_cls_name, place) values (" + cls + ", '生活方式', 1)");
+        q.execSql("insert into jk_eval_subgrouptype(eval_subgrptyp_id, eval_subgrptyp_name, place) values (" + grp + ", '饮食', 1)");
+        q.execSql("insert into jk_ill_eval_qst_sub(qst_subject_id, eval_qst_id, per_sortcls_id, qst_subject_name, subject_cls_id, eval_subgrptyp_id, ismust, place) values (" + sub + ", " + qst + ", 1, '您吸烟吗', " + cls + ", " + grp + ", 1, 1)");
+        q.execSql("insert into jk_qst_sub_mayselect(mayselect_id, qst_subject_id, answer_body) values (" + NewId() + ", " + sub + ", '吸烟')");
+        q.execSql("insert into jk_qst_sub_mayselect(mayselect_id, qst_subject_id, answer_body) values (" + NewId() + ", " + sub + ", '不吸烟')");
+        DataTable questions = null, answers = null;
+        new QuestTemplet().GetQuestionByEval_ID(1, qst, ref questions, ref answers);
+        Assert.Equal(1, questions.Rows.Count);
+        Assert.Equal("您吸烟吗", questions.Rows[0]["QuestionContent"]);
+        Assert.Equal(2, answers.Rows.Count);
+
+        q.execSql("insert into jk_register_type(eval_type_id, eval_type_name, eval_qst_id) values (" + type + ", '糖尿病', " + qst + ")");
+        q.execSql("insert into jk_cus_register(register, register_code, eval_type_id) values (" + reg + ", '" + code + "', " + type + ")");
+        q.execSql("insert into jk_per_ill_eval(eval_ill_id, register) values (" + ill + ", " + reg + ")");
+        q.execSql("insert into jk_pill_eval_qst_sub_answ(eval_ill_id, qst_subject_id, cus_answ_body, place) values (" + ill + ", " + sub + ", '不吸烟', 1)");
+        DataTable replies = new QuestTemplet().Get_PopleAnswer(" " + code + " ");
+        Assert.Equal(1, replies.Rows.Count);
+        Assert.Equal("不吸烟", replies.Rows[0]["cus_answ_body"]);
+    }
 }
