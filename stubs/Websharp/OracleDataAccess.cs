@@ -121,14 +121,22 @@ namespace Websharp.Data
         // Oracle lets a caller leave out a procedure parameter that has a default; MariaDB has no
         // defaults, so an omitted input goes in as null (the procedure applies its default).
         // Oracle also takes a plain input for an IN OUT parameter; MariaDB needs a variable there.
+        // A procedure's parameter modes, read once per database and procedure.
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, System.Collections.Generic.Dictionary<string, string>> ParameterModes =
+            new System.Collections.Concurrent.ConcurrentDictionary<string, System.Collections.Generic.Dictionary<string, string>>(System.StringComparer.OrdinalIgnoreCase);
+
         private void AddOmitted(MySqlCommand cmd)
         {
-            var modes = new System.Collections.Generic.Dictionary<string, string>();
-            using (var q = new MySqlCommand("select parameter_name, parameter_mode from information_schema.parameters where specific_schema = database() and specific_name = @n and parameter_mode in ('IN', 'INOUT')", conn))
+            var modes = ParameterModes.GetOrAdd(conn.Database + "." + cmd.CommandText, _ =>
             {
-                q.Parameters.AddWithValue("@n", cmd.CommandText);
-                using (var r = q.ExecuteReader()) while (r.Read()) modes[r.GetString(0)] = r.GetString(1);
-            }
+                var found = new System.Collections.Generic.Dictionary<string, string>();
+                using (var q = new MySqlCommand("select parameter_name, parameter_mode from information_schema.parameters where specific_schema = database() and specific_name = @n and parameter_mode in ('IN', 'INOUT')", conn))
+                {
+                    q.Parameters.AddWithValue("@n", cmd.CommandText);
+                    using (var r = q.ExecuteReader()) while (r.Read()) found[r.GetString(0)] = r.GetString(1);
+                }
+                return found;
+            });
             foreach (var m in modes)
             {
                 if (!cmd.Parameters.Contains(m.Key)) cmd.Parameters.AddWithValue(m.Key, System.DBNull.Value);
