@@ -594,7 +594,7 @@ namespace CheckUpBF
                 ds = oda.ExecuteDataset(System.Data.CommandType.Text, sql);
             }
             oda.Close();
-            if (ds.Tables[0].Rows[0][0].ToString().Equals("1"))
+            if (ds.Tables[0].Rows[0]["IS_PAY_ALL"].ToString().Equals("1"))
             {
                 return true;
             }

@@ -41,5 +41,6 @@ create table tj_regist (
   create_by number(10),
   create_time date default sysdate,
   modify_by number(10),
-  modify_time date
+  modify_time date,
+  report_collection_method number(10)
 );

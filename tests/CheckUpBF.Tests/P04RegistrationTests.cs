@@ -482,4 +482,147 @@ public class P04RegistrationTests
         bf.UpdateRegMemoByRegID(regId, " 回执 ");
         Assert.Equal("回执", bf.GetTj_BarcodeByReg_id(regId).Rows[0]["memo"]);
     }
+
+    [Fact]
+    public void Origin_record_type_print_state_and_guide_back_state_lists_are_maintained()
+    {
+        string err = "";
+        var ob = new Tj_originBF();
+        var o = new Tj_originBE { Origin_name = Unique("电话"), Use_state_id = 1, Create_by = 1, Can_del = 1, Key = "DH" };
+        ob.Insert(o, ref err, 1);
+        o.Origin_id = Convert.ToInt32(ob.GetAll().Select("origin_name = '" + o.Origin_name + "'")[0]["origin_id"]);
+        o.Memo = "来电"; o.Modify_by = 1;
+        ob.UpDate(o, ref err, 1);
+        Assert.True(ob.UpDatePlace(o.Origin_id, 4, 1));
+        DataRow row = ob.GetDateByID(o.Origin_id).Rows[0];
+        Assert.Equal(new[] { "来电", "4", "在用" }, new[] { row["memo"].ToString(), row["place"].ToString(), row["use_state_name"].ToString() });
+        ob.Insert(o, ref err, 1);
+        Assert.Equal("名称已存在", err);
+        err = "";
+        ob.Delete(o, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Empty(ob.GetDateByID(o.Origin_id).Rows);
+
+        var rb = new Tj_record_typeBF();
+        var r = new Tj_record_typeBE { Record_type_name = Unique("普通"), Use_state_id = 1, Create_by = 1, Can_del = 0 };
+        rb.Insert(r, ref err, 1);
+        r.Record_type_id = Convert.ToInt32(rb.GetAll().Select("record_type_name = '" + r.Record_type_name + "'")[0]["record_type_id"]);
+        r.Record_type_name += "档"; r.Modify_by = 1;
+        rb.UpDate(r, ref err, 1);
+        Assert.Equal(r.Record_type_name, rb.GetDateByID(r.Record_type_id).Rows[0]["record_type_name"]);
+        rb.Delete(r, ref err, 1);
+        Assert.Equal("该记录不允许删除", err);
+
+        err = "";
+        var pb = new Tj_print_stateBF();
+        var ps = new Tj_print_stateBE { Print_state_name = Unique("已打印"), Use_state_id = 1, Create_by = 1 };
+        pb.Insert(ps, ref err, 1);
+        ps.Print_state_id = Convert.ToInt32(pb.GetAll().Select("print_state_name = '" + ps.Print_state_name + "'")[0]["print_state_id"]);
+        ps.Memo = "报告"; ps.Modify_by = 1;
+        pb.UpDate(ps, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal("报告", pb.GetDateByID(ps.Print_state_id).Rows[0]["memo"]);
+
+        var gb = new Tj_guide_b_stateBF();
+        var g = new Tj_guide_b_stateBE { Guide_back_state_name = Unique("已回收"), Use_state_id = 1, Create_by = 1 };
+        gb.Insert(g, ref err, 1);
+        g.Guide_back_state_id = Convert.ToInt32(gb.GetAll().Select("guide_back_state_name = '" + g.Guide_back_state_name + "'")[0]["guide_back_state_id"]);
+        Assert.True(gb.UpDatePlace(g.Guide_back_state_id, 2, 1));
+        Assert.False(gb.UpDatePlace(-1, 2, 1));
+        gb.Delete(g, ref err, 1);
+        Assert.Equal("", err);
+        gb.Delete(g, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void The_meal_at_the_check_up_is_recorded()
+    {
+        string barcode = Unique("M");
+        int regId = Register(NewClient("朱九"), barcode);
+        var bf = new Tj_Dining();
+        Assert.False(bf.isDining(57, barcode));
+        Assert.Equal("", bf.UpDateYongCanState(barcode, 1));
+        Assert.True(bf.isDining(57, barcode));
+        DataRow row = bf.GetTJInfoByCheckState(57, regId).Rows[0];
+        Assert.Equal(new[] { "用餐", "系统管理员", "朱九" }, new[] { row["CHECK_STATE_NAME"].ToString(), row["REAL_NAME"].ToString(), row["NAME"].ToString() });
+        string d = DateTime.Now.ToString("yyyy-MM-dd");
+        Assert.Single(bf.GetTJInfoByCheckState(57, barcode, d + " 00:00:00", d + " 23:59:59").Rows);
+        Assert.Empty(bf.GetTJInfoByCheckState(57, barcode, "2000-01-01 00:00:00", "2000-01-02 00:00:00").Rows);
+        Assert.Equal(1, new QueryBF().GetInt("select is_dining from tj_regist where reg_id = " + regId));
+        Assert.Equal("E0002", bf.UpDateYongCanState(Unique("none"), 1));
+    }
+
+    [Fact]
+    public void The_guide_sheet_is_taken_back_and_its_unchecked_items_given_up()
+    {
+        var q = new QueryBF();
+        string barcode = Unique("H");
+        int regId = Register(NewClient("秦十"), barcode);
+        int lab = NewId(), labKs = NewId(), labItem = NewId(), clin = NewId(), ks = NewId(), item = NewId(), done = NewId(), com = NewId();
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + lab + ", '实验室', null)");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + labKs + ", '生化室', " + lab + ")");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + labItem + ", '血糖', " + labKs + ")");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + clin + ", '临床', null)");
+        q.execSql("insert into xm_item(item_id, item_name, father, window_type_id) values (" + ks + ", '内科', " + clin + ", 1)");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + item + ", '血压', " + ks + ")");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + done + ", '心率', " + ks + ")");
+        foreach (int i in new[] { ks, labKs, item, done, labItem })
+            q.execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + i + ", " + i + ", 1)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, place, is_checked) values (" + item + ", " + regId + ", " + item + ", " + com + ", 0)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, place, is_checked, check_rusult) values (" + done + ", " + regId + ", " + done + ", " + com + ", 1, '72')");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, place, is_checked) values (" + labItem + ", " + regId + ", " + labItem + ", " + com + ", 0)");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + com + ", " + regId + ", " + com + ", 1)");
+
+        var bf = new GuideBackBF();
+        DataTable notChecked = bf.GetNotCheckItemByBarCode(barcode);
+        Assert.Single(notChecked.Rows);
+        Assert.Equal("血压", notChecked.Rows[0]["项目名称"]);
+        Assert.True(bf.GiveUp(barcode, true, true));
+        DataTable items = q.GetTable("select item_id, check_rusult, is_giveup from tj_check_item where reg_id = " + regId + " order by check_item_id");
+        Assert.Equal("自动放弃", items.Select("item_id = " + item)[0]["check_rusult"]);
+        Assert.Equal(0m, items.Select("item_id = " + labItem)[0]["is_giveup"]);
+        Assert.Equal("72", items.Select("item_id = " + done)[0]["check_rusult"]);
+
+        Assert.True(bf.Back(barcode, 1, 2));
+        Assert.True(bf.isBacked(barcode));
+        Assert.Equal(1, q.GetInt("select count(*) from wx_synchronous_data where data_type_id = '101' and data_primary_key = '" + regId + "'"));
+        Assert.True(bf.CancelBack(barcode, 1));
+        Assert.False(bf.isBacked2(regId));
+        Assert.Equal(0, q.GetInt("select count(*) from tj_check_item where is_giveup = 1 and reg_id = " + regId));
+        Assert.Equal(2, q.GetInt("select is_checked from tj_person_meal where person_meal_id = " + com));
+
+        Assert.True(bf.BlankOut(barcode, 1));
+        Assert.True(bf.isBlankOuted(barcode));
+        Assert.True(bf.CancelBlankOut(barcode, 1));
+        Assert.True(bf.Check_guide_b_state(barcode, 2));
+        Assert.False(bf.Back(Unique("none"), 1, 2));
+    }
+
+    [Fact]
+    public void The_front_desk_finds_registrations_by_state_and_cancels_a_sign_in()
+    {
+        string barcode = Unique("J");
+        int regId = Register(NewClient("尤一"), barcode);
+        var qt = new Tj_Query_QT();
+        string d = qt.GetCurrentDate();
+        Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), d);
+        DataRow row = qt.GetAllRegStateByTime(1, d, d).Select("预约单号 = '" + barcode + "'")[0];
+        Assert.Equal(new[] { "尤一", "admin" }, new[] { row["姓名"].ToString(), row["操作员"].ToString() });
+        Assert.Empty(qt.GetAllRegStateByTime(1, "2000-01-01", "2000-01-01").Rows);
+        Assert.True(qt.Is_RegistByBarcodeAndStateID(barcode, 1));
+        Assert.False(qt.Is_RegistByRegIDAndStateID(regId, 3));
+
+        Assert.True(qt.isPayAll(regId));
+        new QueryBF().execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_pay) values (" + NewId() + ", " + regId + ", 1, 0)");
+        Assert.False(qt.isPayAll(regId));
+
+        string err = "";
+        new Tj_check_inBF().Insert(new Tj_check_inBE { Reg_id = regId, Barcode = barcode, Check_in_date = DateTime.Now, Create_by = 1 }, ref err, 1);
+        new QueryBF().execSql("update tj_regist set auditing_state_id = 2 where reg_id = " + regId);
+        Assert.Equal("取消成功", qt.CancelSign(barcode, 1));
+        Assert.Equal(1, new QueryBF().GetInt("select auditing_state_id from tj_regist where reg_id = " + regId));
+        Assert.Equal("此预约单号已经取消过签到，无需再次取消！", qt.CancelSign(barcode, 1));
+        Assert.Throws<MyException>(() => qt.GetItemIDByItemName(Unique("无此科")));
+    }
 }
