@@ -625,4 +625,38 @@ public class P04RegistrationTests
         Assert.Equal("此预约单号已经取消过签到，无需再次取消！", qt.CancelSign(barcode, 1));
         Assert.Throws<MyException>(() => qt.GetItemIDByItemName(Unique("无此科")));
     }
+
+    [Fact]
+    public void Main_check_doctors_take_confirmed_registrations_one_each()
+    {
+        string[] b = { Unique("Z"), Unique("Z"), Unique("Z") };
+        int[] reg = new int[3];
+        for (int i = 0; i < 3; i++) reg[i] = Register(NewClient("许" + i), b[i]);
+        var fc = new Tj_finish_confirmBF();
+        fc.Confirm(new Tj_finish_confirmBE { Reg_id = reg[0], Create_by = 1 });
+        fc.Confirm(new Tj_finish_confirmBE { Reg_id = reg[1], Create_by = 1 });
+        string where = " and r.barcode in ('" + string.Join("','", b) + "')";
+        Assert.Equal(b[0], fc.GetCanMainCheckBracode(where, 1, 1));
+        Assert.Equal(b[1], fc.GetCanMainCheckBracode(where, 1, 2));
+        Assert.Equal(b[0], fc.GetCanMainCheckBracode(where, 1, 1));
+        Assert.Equal("", fc.GetCanMainCheckBracode(where, 1, 3));
+        Assert.Equal("", fc.GetCanMainCheckBracode(where, 2, 1));
+        new QueryBF().execSql("insert into zj_main_check(mc_id, reg_id) values (" + NewId() + ", " + reg[0] + ")");
+        Assert.Equal(b[0], fc.GetCanMainCheckBracode(where, 2, 1));
+        Assert.Equal("", fc.GetCanMainCheckBracode(where.Replace("@", "") + " and to_char(r.create_time, 'hh24@mi') = 'x'", 1, 1));
+    }
+
+    [Fact]
+    public void A_recheck_is_marked_as_told_to_the_client()
+    {
+        int id = NewId();
+        new QueryBF().execSql("insert into zj_mc_diagnose(main_check_diagnose_id, diagnose_result, is_countercheck, countercheck_days) values (" + id + ", '血脂偏高', 1, 30)");
+        var bf = new ReCheckBF();
+        Assert.False(bf.Change_IsFromValue(id, 1));
+        Assert.True(bf.Change_IsFromValue(id, 1, 5));
+        Assert.True(bf.Change_IsFromValue(id, 1));
+        Assert.Equal(5, new QueryBF().GetInt("select modify_by from zj_mc_diagnose where main_check_diagnose_id = " + id));
+        Assert.False(bf.Change_IsFromValue(-1, 1, 5));
+        Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), bf.GetSysDate());
+    }
 }
