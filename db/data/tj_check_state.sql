@@ -1,1 +1,4 @@
 insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (57, '用餐', 1, 57, 'yc', 0, 1);
+insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (58, '留尿', 1, 58, 'ln', 0, 1);
+insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (59, '留便', 1, 59, 'lb', 0, 1);
+insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (60, '抽血', 1, 60, 'cx', 0, 1);

@@ -11,5 +11,8 @@ create table kh_client (
   outpatientno varchar2(50),
   hisid varchar2(50),
   create_by number(10),
-  create_time date default sysdate
+  create_time date default sysdate,
+  place number(10),
+  modify_by number(10),
+  modify_time date
 );

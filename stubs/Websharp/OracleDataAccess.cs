@@ -144,7 +144,7 @@ namespace Websharp.Data
             }
         }
 
-        // Oracle binds ":name"; MySqlConnector reads "@name". The names "key", "show" and "describe", which
+        // Oracle binds ":name" (or ": name"); MySqlConnector reads "@name". The names "key", "show" and "describe", which
         // MariaDB reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
         // is parted. Quoted text is left alone.
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
@@ -172,9 +172,11 @@ namespace Websharp.Data
                     string word = sql.Substring(i, j - i);
                     var glued = System.Text.RegularExpressions.Regex.Match(word, @"^([0-9]+)([A-Za-z]{2,}\w*)$");
                     if (glued.Success) word = glued.Groups[1].Value + " " + glued.Groups[2].Value;
-                    bool bind = i > 0 && sql[i - 1] == ':' && parms != null && parms[word] != null;
+                    int colon = i - 1;
+                    while (colon >= 0 && sql[colon] == ' ') colon--;
+                    bool bind = colon >= 0 && sql[colon] == ':' && parms != null && parms[word] != null;
                     if (!bind && (string.Equals(word, "key", System.StringComparison.OrdinalIgnoreCase) || string.Equals(word, "show", System.StringComparison.OrdinalIgnoreCase) || string.Equals(word, "describe", System.StringComparison.OrdinalIgnoreCase))) word = "\"" + word.ToLowerInvariant() + "\"";
-                    if (bind) sb[sb.Length - 1] = '@';
+                    if (bind) { sb.Length -= i - 1 - colon; sb[sb.Length - 1] = '@'; }
                     sb.Append(word);
                     i = j - 1;
                     continue;

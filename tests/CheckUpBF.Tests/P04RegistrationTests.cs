@@ -659,4 +659,108 @@ public class P04RegistrationTests
         Assert.False(bf.Change_IsFromValue(-1, 1, 5));
         Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), bf.GetSysDate());
     }
+
+    [Fact]
+    public void The_front_desk_finds_and_changes_a_client_and_lists_todays_registrations()
+    {
+        var bf = new QianTaiBF();
+        string code = Unique("L"), err = "", idc = Unique("3302");
+        var k = new Kh_clientBE { Name = Unique("杨"), Birthday = new DateTime(1980, 1, 2), Sex_id = 1, Client_use_state_id = 1, Create_by = 1 };
+        int cid = bf.OpenAcount(k, new Kh_client_infoBE { Identity_card = idc, Address = "宁波" }, ref code, ref err, 1, "13900000000");
+        Assert.Equal(code, bf.GetClentByName(k.Name).Rows[0]["客户编号"]);
+        Assert.Equal(k.Name, bf.GetClentByIdentityCard(idc).Rows[0]["客户姓名"]);
+
+        k.Cid = cid; k.Name += "改"; k.Birthday = new DateTime(1981, 3, 4); k.Modify_by = 1;
+        bf.UpDate(k, new Kh_client_infoBE { Identity_card = idc, Address = "温州" }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow row = bf.GetClentByCid2(cid).Rows[0];
+        Assert.Equal(new object[] { k.Name, k.Birthday, "温州" }, new[] { row["客户姓名"], row["出生日期"], row["地址"] });
+        bf.UpDate(new Kh_clientBE { Cid = -1, Name = "无" }, new Kh_client_infoBE(), ref err, 1);
+        Assert.Equal("记录不存在", err);
+
+        Assert.Equal("", bf.InsertOrUpdateMobile(cid, "13700000000", 1));
+        Assert.Equal("13700000000", bf.GetMobileByCId(cid));
+        Assert.Equal("E0002", bf.InsertOrUpdateMobile(-1, "1", 1));
+        Assert.True(bf.IsExitsSameNameAndMobile(k.Name, "13700000000"));
+        Assert.False(bf.IsExitsSameNameAndMobile(cid, k.Name, "13700000000"));
+
+        string barcode = Unique("L");
+        int regId = 0; double discount = 0;
+        new Tj_registBF().Insert(new Tj_registBE { Cid = cid, Barcode = barcode, Check_state_id = 23, Trade_type_id = 1, Create_by = 1, Card_code = "" }, ref regId, ref discount, ref err, 1);
+        DataRow today = bf.GetTodayReg().Select("预约单号 = '" + barcode + "'")[0];
+        Assert.Equal(new[] { "登记", k.Name, "13700000000", "系统管理员" }, new[] { today["记录类型"].ToString(), today["姓名"].ToString(), today["手机"].ToString(), today["登记人"].ToString() });
+        Assert.Equal(barcode, bf.GetClentByBarCode(barcode).Rows[0]["预约编号"]);
+
+        Assert.Equal("", bf.updateRegAge(regId, 45, 44, 1));
+        Assert.Equal(45, new QueryBF().GetInt("select reg_age from tj_regist where reg_id = " + regId));
+        Assert.Equal(1, new QueryBF().GetInt("select count(*) from jb_log where content_before_operate like '%登记号:" + regId + " 人员的年龄，由44修改为45'"));
+    }
+
+    [Fact]
+    public void Items_may_not_be_changed_once_the_sheet_is_back_confirmed_booked_or_paid_off()
+    {
+        var bf = new QianTaiBF();
+        string barcode = Unique("E");
+        int regId = Register(NewClient("何二"), barcode);
+        Assert.Equal("", bf.IsAddandRemoveItem(barcode, "登记", "未回收"));
+        Assert.Equal("指引单已回收,不能执行加减项操作！", bf.IsAddandRemoveItem(barcode, "登记", "已回收"));
+        Assert.Equal("预约的记录不能执行加减项目操作！", bf.IsAddandRemoveItem(barcode, "预约", ""));
+        new QueryBF().execSql("update tj_regist_state set is_checkout = 1 where reg_id = " + regId);
+        Assert.Equal("此体检号所在的团体已经结账，不能执行加减项操作，请确定！", bf.IsAddandRemoveItem(barcode, "登记", ""));
+        new Tj_finish_confirmBF().Confirm(new Tj_finish_confirmBE { Reg_id = regId, Create_by = 1 });
+        Assert.Equal("体检号已经体检确认,不能再加减项，请取消确认后再操作！", bf.IsAddandRemoveItem(barcode, "登记", ""));
+    }
+
+    [Fact]
+    public void Blood_is_drawn_for_a_registrations_tubes_and_received_by_the_laboratory()
+    {
+        var q = new QueryBF();
+        string barcode = Unique("X"), err = "";
+        int regId = Register(NewClient("施三"), barcode);
+        int com = NewCom("血常规", 20), item = NewId(), tube = NewId(), type = NewId(), pee = NewId(), gr = NewId(), rbg = NewId();
+        q.execSql("insert into xm_item(item_id, item_name, item_kind_id) values (" + item + ", '白细胞', 4)");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + item + ", " + com + ", " + item + ")");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id) values (" + com + ", " + regId + ", " + com + ")");
+        q.execSql("insert into cx_tube_clour_type(tube_clour_type_id, tube_clour_type_name) values (" + tube + ", '紫色')");
+        q.execSql("insert into cx_bar_gr_type(bar_gr_type_id, bar_gr_type_name) values (" + type + ", '血液')");
+        q.execSql("insert into cx_bar_gr_type(bar_gr_type_id, bar_gr_type_name) values (" + pee + ", '尿液')");
+        q.execSql("insert into cx_bar_group(bar_gr_id, bar_gr_name, tube_clour_type_id, bar_gr_type_id, place) values (" + gr + ", '血常规管', " + tube + ", " + type + ", 1)");
+        q.execSql("insert into cx_bar_gr_com(bar_gr_com_id, bar_gr_id, com_id) values (" + gr + ", " + gr + ", " + com + ")");
+        q.execSql("insert into cx_reg_bar_group(reg_bar_gr_id, reg_id, bar_gr_id) values (" + rbg + ", " + regId + ", " + gr + ")");
+
+        var bf = new Tj_CxBF();
+        DataRow row = bf.GetCxRegBarGroupByBarcode(barcode, "").Rows[0];
+        Assert.Equal(new[] { "血常规管", "紫色", "血常规", rbg.ToString() }, new[] { row["BAR_GR_NAME"].ToString(), row["TUBE_CLOUR_TYPE_NAME"].ToString(), row["COM_NAMES"].ToString(), row["REG_BAR_GR_ID"].ToString() });
+        Assert.False(bf.IsHaveBloodRecord(barcode, ""));
+        bf.Insert(new Cx_blood_recordBE { Reg_bar_gr_id = rbg, Use_state_id = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.True(bf.IsHaveBloodRecord(barcode, ""));
+        Assert.True(bf.isBloodRecordByBarcode(regId));
+        int recId = Convert.ToInt32(bf.GetCxRecordAll(" and barcode = '" + barcode + "'").Rows[0]["BLOOD_REC_ID"]);
+        bf.Insert(new Cx_blood_recordBE { Reg_bar_gr_id = rbg }, ref err, 1);
+        Assert.Equal("名称已存在", err);
+
+        Assert.Equal("", bf.UpDateChouxue(barcode, 1, 1));
+        Assert.Equal(1, q.GetInt("select is_blood from tj_regist where reg_id = " + regId));
+        Assert.Equal("E0002", bf.UpDateChouxue(Unique("none"), 1, 1));
+        err = "";
+        bf.InsertCXToRegTime(barcode, ref err, 1);
+        bf.InsertNiaoBianToRegTime(barcode, pee, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(new[] { 1, 1 }, new[] { q.GetInt("select count(*) from tj_reg_time where check_state_id = 60 and reg_id = " + regId), q.GetInt("select count(*) from tj_reg_time where check_state_id = 58 and reg_id = " + regId) });
+
+        string batch = Unique("批");
+        var lis = new Cx_lis_blood_recordBE { Lisbarcode = rbg.ToString(), Barcode = barcode, Name = "检验科", Batch = batch, Content = "血常规" };
+        bf.Insert_Cx_lis_blood_record(lis, ref err);
+        Assert.Equal("", err);
+        Assert.True(bf.IsExtisBatchToday(batch));
+        bf.Insert_Cx_lis_blood_record(lis, ref err);
+        Assert.Equal("已经接收过此标本信息！", err);
+
+        err = "";
+        bf.Delete(new Cx_blood_recordBE { Blood_rec_id = recId }, ref err, 1);
+        Assert.False(bf.IsHaveBloodRecord(barcode, ""));
+        bf.Delete(new Cx_blood_recordBE { Blood_rec_id = recId }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
 }
