@@ -763,4 +763,19 @@ public class P04RegistrationTests
         bf.Delete(new Cx_blood_recordBE { Blood_rec_id = recId }, ref err, 1);
         Assert.Equal("记录不存在", err);
     }
+
+    [Fact]
+    public void The_auditing_states_are_changed_but_keep_their_names()
+    {
+        var bf = new Tj_auditing_stateBF();
+        string err = "";
+        Assert.Equal("未审核", bf.GetDateByID(1).Rows[0]["auditing_state_name"]);
+        bf.UpDate(new Tj_auditing_stateBE { Auditing_state_id = 2, Modify_by = 1, Use_state_id = 1, Memo = "已签到", Place = 2, Is_show = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow row = bf.GetAll().Select("auditing_state_id = 2")[0];
+        Assert.Equal(new[] { "审核", "已签到", "系统管理员" }, new[] { row["auditing_state_name"].ToString(), row["memo"].ToString(), row["modify_by_name"].ToString() });
+        Assert.True(bf.UpDatePlace(2, 2, 1));
+        bf.UpDate(new Tj_auditing_stateBE { Auditing_state_id = -1 }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
 }
