@@ -36,7 +36,7 @@ BEGIN
   END IF;
   SELECT seq_tj_regist.nextval INTO p_new_reg_id FROM dual;
   INSERT INTO tj_regist(reg_id, cid, barcode, check_state_id, trade_type_id, create_by, memo, card_code, discount, clerk_code, clerk_name, reg_age, place, create_time, meal_name, book_meal_price, book_discont_price, book_meal_discount, should_pay)
-  VALUES (p_new_reg_id, p_cid, p_barcode, 0, p_trade_type_id, p_create_by, p_memo, p_card_code, p_discount, p_clerk_code, p_clerk_name, v_age, p_new_reg_id, sysdate, p_meal_name, p_BOOK_MEAL_PRICE, p_BOOK_DISCONT_PRICE, p_BOOK_MEAL_DISCOUNT, p_BOOK_DISCONT_PRICE);
+  VALUES (p_new_reg_id, p_cid, p_barcode, 22, p_trade_type_id, p_create_by, p_memo, p_card_code, p_discount, p_clerk_code, p_clerk_name, v_age, p_new_reg_id, sysdate, p_meal_name, p_BOOK_MEAL_PRICE, p_BOOK_DISCONT_PRICE, p_BOOK_MEAL_DISCOUNT, p_BOOK_DISCONT_PRICE);
   tj_person_meal_add(p_new_reg_id, p_com_id_string, p_count, p_com_dis_string, NULL, NULL, NULL, p_create_by);
   p_flag := '0';
 END;

@@ -29,7 +29,7 @@ BEGIN
   END IF;
   SELECT seq_tj_regist.nextval INTO p_new_reg_id FROM dual;
   INSERT INTO tj_regist(reg_id, cid, barcode, check_state_id, trade_type_id, create_by, memo, card_code, discount, clerk_code, clerk_name, reg_age, place, create_time)
-  VALUES (p_new_reg_id, p_cid, p_barcode, 0, p_trade_type_id, p_create_by, p_memo, p_card_code, p_discount, p_clerk_code, p_clerk_name, v_age, p_new_reg_id, sysdate);
+  VALUES (p_new_reg_id, p_cid, p_barcode, 22, p_trade_type_id, p_create_by, p_memo, p_card_code, p_discount, p_clerk_code, p_clerk_name, v_age, p_new_reg_id, sysdate);
   p_flag := '0';
 END;
 $$

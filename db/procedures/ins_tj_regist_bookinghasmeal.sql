@@ -1,4 +1,4 @@
--- Registers a booked check-up (check state 1) with its package prices and the amount to pay; E0002 when the booking is missing.
+-- Registers a booked check-up (check state 23, 登记; a booking is 22, 预约) with its package prices and the amount to pay; E0002 when the booking is missing.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_tj_regist_bookinghasmeal(
   p_create_by IN NUMBER,
@@ -12,7 +12,7 @@ CREATE OR REPLACE PROCEDURE ins_tj_regist_bookinghasmeal(
   p_flag OUT VARCHAR2)
 AS
 BEGIN
-  UPDATE tj_regist SET check_state_id = 1, card_code = p_card_code, discount = p_discount, book_meal_price = p_BOOK_MEAL_PRICE,
+  UPDATE tj_regist SET check_state_id = 23, card_code = p_card_code, discount = p_discount, book_meal_price = p_BOOK_MEAL_PRICE,
          book_discont_price = p_BOOK_DISCONT_PRICE, book_meal_discount = p_BOOK_MEAL_DISCOUNT, should_pay = p_should_pay,
          modify_by = p_create_by, modify_time = sysdate
    WHERE reg_id = p_reg_id;
@@ -20,7 +20,7 @@ BEGIN
     p_flag := 'E0002';
     RETURN;
   END IF;
-  INSERT INTO tj_reg_time(reg_time_id, reg_id, create_by, check_state_id, time) VALUES (seq_tj_reg_time.nextval, p_reg_id, p_create_by, 1, sysdate);
+  INSERT INTO tj_reg_time(reg_time_id, reg_id, create_by, check_state_id, time) VALUES (seq_tj_reg_time.nextval, p_reg_id, p_create_by, 23, sysdate);
   p_flag := '0';
 END;
 $$

@@ -1,5 +1,5 @@
 create or replace view v_fendavio_client as
-select k.cid, k.ccode, k.name, k.pym, k.birthday, timestampdiff(YEAR, k.birthday, sysdate) age, k.sex_id, s.sex_name, k.mobile_code mobile,
+select k.cid, k.ccode, k.name, k.pym, k.birthday, timestampdiff(YEAR, k.birthday, sysdate) age, k.sex_id, s.sex_name, k.mobile_code mobile, k.outpatientno,
        k.client_class_id, c.class_name, k.client_use_state_id, i.identity_card, i.passport, i.address, i.group_id, i.memo,
        i.marriage_type_id, m.marriage_type_name, i.nation_type_id, n.nation_type_name, i.country_type_id, ct.country_type_name
 from kh_client k

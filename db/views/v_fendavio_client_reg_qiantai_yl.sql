@@ -7,7 +7,9 @@ select r.reg_id, r.cid, r.barcode, r.reg_age, r.card_code, r.meal_name, r.book_d
        cw.real_name reg_createname, aw.real_name arrangename, a.state_time, a.end_time,
        c.ccode, c.name, c.pym, c.sex_id, c.sex_name, c.identity_card, c.passport, c.class_name, c.address, c.group_id, c.marriage_type_name, c.nation_type_name,
        nvl(f.group_name, g.group_name) group_name, nvl2(f.group_name, f.group_name || '-', '') || g.group_name group_name_all,
-       tt.trade_type_name, (select max(b.gr_batch_id) from tt_gr_batchl_reg b where b.reg_id = r.reg_id) batchid,
+       tt.trade_type_name, br.gr_batch_id batch_id, gb2.grbatch batchid,
+       c.birthday, c.client_class_id, c.marriage_type_id, c.nation_type_id, c.country_type_id, c.country_type_name, c.outpatientno, c.memo,
+       r.auditing_state_id, r.create_time reg_date, cw.worker_name, null photo,
        (select max(p.meal_id) from tj_person_meal p where p.reg_id = r.reg_id) meal_id,
        null pay_type, null sales_code, null pay_receipt, null coupon, null coupon_money
 from tj_regist r
@@ -21,4 +23,6 @@ left join tj_print_state ps on ps.print_state_id = r.print_state_id
 left join tj_trade_type tt on tt.trade_type_id = r.trade_type_id
 left join tj_arrange a on a.arrange_id = r.arrange_id
 left join jb_worker_lst cw on cw.worker_id = r.create_by
-left join jb_worker_lst aw on aw.worker_id = a.create_by;
+left join jb_worker_lst aw on aw.worker_id = a.create_by
+left join tt_gr_batchl_reg br on br.reg_id = r.reg_id
+left join tt_gr_batch gb2 on gb2.gr_batch_id = br.gr_batch_id;

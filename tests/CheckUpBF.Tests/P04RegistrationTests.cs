@@ -139,7 +139,8 @@ public class P04RegistrationTests
         DataTable items = Items(regId);
         Assert.Equal(2, items.Rows.Count);
         Assert.Equal(90m, items.Select("com_id = " + c1)[0]["pay_price"]);
-        Assert.Equal(0m, new Tj_registBF().GetDateByID(regId).Rows[0]["check_state_id"]);
+        Assert.Equal(22m, new Tj_registBF().GetDateByID(regId).Rows[0]["check_state_id"]);
+        Assert.Equal("预约", new QianTaiBF().GetTodayBook().Select("预约单号 = '" + barcode + "'")[0]["记录类型"]);
 
         new Booking_addandremoveitemBF().Insert(true, "肝功", "尿常规", barcode, "admin", "1", 120, 110, 1, regId, 1, c3.ToString(), 1, c2.ToString(), 1, "入职", ref err, 1);
         Assert.Equal("", err);
@@ -152,7 +153,8 @@ public class P04RegistrationTests
         new Ins_tj_regist_bookinghasmealBF().Insert("入职", "1", "血常规,尿常规", "admin", barcode, 120, 110, 1, regId, 1, "K9", 1, 110, ref err, 1);
         Assert.Equal("", err);
         DataRow reg = new Tj_registBF().GetDateByID(regId).Rows[0];
-        Assert.Equal(1m, reg["check_state_id"]);
+        Assert.Equal(23m, reg["check_state_id"]);
+        Assert.Single(new QianTaiBF().GetTodayReg().Select("预约单号 = '" + barcode + "'"));
         Assert.Equal("K9", reg["card_code"]);
     }
 
@@ -690,6 +692,7 @@ public class P04RegistrationTests
         DataRow today = bf.GetTodayReg().Select("预约单号 = '" + barcode + "'")[0];
         Assert.Equal(new[] { "登记", k.Name, "13700000000", "系统管理员" }, new[] { today["记录类型"].ToString(), today["姓名"].ToString(), today["手机"].ToString(), today["登记人"].ToString() });
         Assert.Equal(barcode, bf.GetClentByBarCode(barcode).Rows[0]["预约编号"]);
+        Assert.Equal("13700000000", bf.GetTodayReg_WorkStation(" and cid = " + cid).Rows[0]["手机"]);
 
         Assert.Equal("", bf.updateRegAge(regId, 45, 44, 1));
         Assert.Equal(45, new QueryBF().GetInt("select reg_age from tj_regist where reg_id = " + regId));

@@ -1,0 +1,2 @@
+create or replace view v_ka_client_reg_qiantai_yl as
+select * from v_fendavio_client_reg_qiantai_yl;
