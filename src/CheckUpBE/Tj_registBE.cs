@@ -4,6 +4,7 @@ namespace CheckUpBE
 {
     public class Tj_registBE
     {
+        public string AddComIds { get; set; }
         public int Arrange_id { get; set; }
         public int Auditing_state_id { get; set; }
         public string BaoXiao_Type { get; set; }
@@ -13,6 +14,7 @@ namespace CheckUpBE
         public int Check_times { get; set; }
         public int Cid { get; set; }
         public int Create_by { get; set; }
+        public string DelComIds { get; set; }
         public decimal Discount { get; set; }
         public string Doctor_Name { get; set; }
         public string Doctor_Phone { get; set; }

@@ -10,6 +10,7 @@ namespace CheckUpInterFace
         Kh_clientBE Kh_client { get; set; }
         Kh_client_infoBE Kh_client_info { get; set; }
         string Worker_name { get; set; }
+        Tj_registBE Tj_regist { get; set; }
 
         /// <summary>读取接口的基础设置</summary>
         void InitBaseInfo();
@@ -22,5 +23,11 @@ namespace CheckUpInterFace
 
         /// <summary>通知一次登记，返回出错信息，成功为空</summary>
         string SendClinetManager(string cid, string regId);
+
+        /// <summary>送出登记加的组合（Tj_regist.AddComIds），返回出错信息，成功为空</summary>
+        string OutputPersonAddRegCom();
+
+        /// <summary>送出登记减的组合（Tj_regist.DelComIds），返回出错信息，成功为空</summary>
+        string OutputPersonDelRegCom();
     }
 }

@@ -24,10 +24,13 @@ namespace CheckUpInterFace
         public Kh_clientBE Kh_client { get; set; }
         public Kh_client_infoBE Kh_client_info { get; set; }
         public string Worker_name { get; set; }
+        public Tj_registBE Tj_regist { get; set; }
 
         public void InitBaseInfo() { }
         public string OutputPersonBaseInfo2() { return ""; }
         public string UpdateClient(int cid) { return ""; }
         public string SendClinetManager(string cid, string regId) { return ""; }
+        public string OutputPersonAddRegCom() { return ""; }
+        public string OutputPersonDelRegCom() { return ""; }
     }
 }

@@ -40,6 +40,30 @@ namespace Common
         }
 
         /// <summary>
+        /// 表的某一列各行连成一个字符串：开头 + 各值以分隔符相连 + 结尾，如 'a','b'；无行时为空
+        /// </summary>
+        public string GetTabelToString(DataTable dt, int col, string head, string separator, string tail)
+        {
+            return dt.Rows.Count == 0 ? "" : head + GetTabelToString(dt, col, separator) + tail;
+        }
+
+        /// <summary>
+        /// 表的第一列中不为空的值用逗号连成一个字符串
+        /// </summary>
+        public string GetTabelToStringNoSpace(DataTable dt)
+        {
+            return string.Join(",", dt.Rows.Cast<DataRow>().Select(r => r[0].ToString().Trim()).Where(v => v != ""));
+        }
+
+        /// <summary>
+        /// 数组各元素用给定分隔符连成一个字符串
+        /// </summary>
+        public string GetArrayToString(System.Collections.ArrayList list, string separator)
+        {
+            return string.Join(separator, list.Cast<object>());
+        }
+
+        /// <summary>
         /// 表的前两列各行（列间用冒号）用逗号连成一个字符串
         /// </summary>
         public string GetTabelTwoColToString(DataTable dt)

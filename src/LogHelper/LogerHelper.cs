@@ -23,5 +23,10 @@ namespace LogHelper
         {
             log.Error(msg);
         }
+
+        public static void ExcepLog(string msg, System.Exception ex)
+        {
+            log.Error(msg, ex);
+        }
     }
 }

@@ -1,0 +1,9 @@
+namespace CheckUpBE
+{
+    /// <summary>
+    /// 体检web接口：一份图片数据（调用方未用到其成员）
+    /// </summary>
+    public class FileServiceBE
+    {
+    }
+}
