@@ -139,4 +139,63 @@ public class P11InterfacesTests
         Assert.Equal("false", bf.SetWeb_MainChecData(new Check_Main_SaveBE(), nobody, "u", "p").result);
         Assert.Empty(bf.GetWorkNum(new Query_Workload_BE(), nobody, "u", "p"));
     }
+
+    // A registration with two items of one department, their LIS codes and a lab barcode (= reg_bar_gr_id),
+    // and the LIS results for that barcode: one above its range, one text result, one code the system lacks.
+    static int LisCase(string receiver)
+    {
+        var q = new QueryBF();
+        int id = NewId(), day = id % 2000;
+        q.execSql("insert into jb_worker_lst(worker_id, worker_name) values (" + id + ", 'lisr" + id + "')");
+        q.execSql("insert into jb_worker_lst(worker_id, worker_name) values (" + (id + 1) + ", 'lisc" + id + "')");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + id + ", '检验科', 0)");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '白细胞', " + id + ")");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 2) + ", '尿蛋白', " + id + ")");
+        q.execSql("insert into xm_item_lis(item_lis_id, item_id, lis_id, use_state_id) values (" + id + ", " + (id + 1) + ", '" + id + "1', 1)");
+        q.execSql("insert into xm_item_lis(item_lis_id, item_id, lis_id, use_state_id) values (" + (id + 1) + ", " + (id + 2) + ", '" + id + "2', 1)");
+        q.execSql("insert into xm_result_disc(result_disc_id, item_id, check_result_flag_id, result) values (" + id + ", " + (id + 2) + ", 1, '阴性')");
+        q.execSql("insert into kh_client(cid, ccode, name) values (" + id + ", 'C" + id + "', '张三')");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode, check_state_id) values (" + id + ", " + id + ", 'B" + id + "', 1)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked) values (" + id + ", " + id + ", " + (id + 1) + ", 0)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked) values (" + (id + 1) + ", " + id + ", " + (id + 2) + ", 0)");
+        q.execSql("insert into cx_reg_bar_group(reg_bar_gr_id, reg_id, com_names) values (" + id + ", " + id + ", '血常规')");
+        q.execSql("insert into cx_blood_bar_bube_bar(blood_bar_bube_bar_id, reg_id, blood_bar, bube_bar) values (" + id + ", " + id + ", '" + id + "', 'T" + id + "')");
+        string lis = "insert into zhlis.vi_testresult_tj(per_doctadviseno, barcode_tj, testid, testresult, reflo, refhi, hint, receiver, checkoperator, receivetime) values ('" + id + "', 'B" + id + "', '" + id;
+        string rest = "', '" + receiver.Replace("{id}", id.ToString()) + "', 'lisc" + id + "', date'2020-01-01' + interval " + day + " day)";
+        q.execSql(lis + "1', '12.5', '3.5', '9.5', '↑" + rest);
+        q.execSql(lis + "2', '阳性', '', '', 'H" + rest);
+        q.execSql(lis + "9', '1.0', '', '', '" + rest);
+        return id;
+    }
+
+    [Fact]
+    public void Lis_results_are_imported_into_the_registration()
+    {
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("zh-CN");
+        int id = LisCase("LISR{id}");
+        var q = new QueryBF();
+        var bf = new InPutLisDataFendaVio();
+        string day = new DateTime(2020, 1, 1).AddDays(id % 2000).ToString("yyyy-MM-dd");
+        Assert.Equal(id.ToString(), bf.GetCheckUser(day).Select("登记编号 = " + id)[0]["实验室条码"].ToString());
+        Assert.Equal("张三", bf.GetCheckUserByBarcode("B" + id).Rows[0]["姓名"]);
+
+        string err = "";
+        Assert.False(bf.Insert(id.ToString(), ref err, id.ToString()));
+        Assert.Equal("实验室号码：" + id + " Lis项目编号：" + id + "9", err);
+        var items = q.GetTable("select check_rusult, check_result_flag_id, result_state, memo, is_checked, create_by, modify_by from tj_check_item where reg_id = " + id + " order by item_id");
+        Assert.Equal("12.5|2|↑|3.5-9.5|1|" + id + "|" + (id + 1), string.Join("|", items.Rows[0].ItemArray));
+        Assert.Equal("阳性|2|||", string.Join("|", items.Rows[1].ItemArray).Substring(0, 7));
+        Assert.Equal(1, q.GetInt("select count(*) from tj_ks_summary where reg_id = " + id + " and item_id = " + id));
+        Assert.Equal(4, q.GetInt("select check_state_id from tj_regist where reg_id = " + id));
+    }
+
+    [Fact]
+    public void Lis_import_stops_at_an_operator_the_system_lacks()
+    {
+        int id = LisCase("nobody{id}");
+        string err = "";
+        var ex = Assert.Throws<MyException>(() => new InPutLisDataFendaVio().Insert(id.ToString(), ref err, id.ToString()));
+        Assert.Equal("lis操作员账号：nobody" + id + " 未在体检软件中创建账号，请在体检软件中创建后，重新导入！", ex.s);
+        Assert.Equal(0, new QueryBF().GetInt("select count(*) from tj_check_item where is_checked = 1 and reg_id = " + id));
+    }
 }
