@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Linq;
 using System.Drawing;
 using CheckUpBE;
 using CheckUpBF;
@@ -197,5 +198,46 @@ public class P11InterfacesTests
         var ex = Assert.Throws<MyException>(() => new InPutLisDataFendaVio().Insert(id.ToString(), ref err, id.ToString()));
         Assert.Equal("lis操作员账号：nobody" + id + " 未在体检软件中创建账号，请在体检软件中创建后，重新导入！", ex.s);
         Assert.Equal(0, new QueryBF().GetInt("select count(*) from tj_check_item where is_checked = 1 and reg_id = " + id));
+    }
+
+    [Fact]
+    public void Web_api_lists_departments_paid_only_when_checking_needs_payment()
+    {
+        var q = new QueryBF();
+        int id = NewId();
+        q.execSql("insert into ka_client_class(client_class_id, class_name) values (" + id + ", '散客')");
+        q.execSql("insert into kh_client(cid, ccode, name, client_class_id) values (" + id + ", 'C" + id + "', '李四', " + id + ")");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode, check_state_id) values (" + id + ", " + id + ", 'W" + id + "', 1)");
+        for (int k = 0; k < 3; k++)
+        {
+            q.execSql("insert into xm_item(item_id, item_name, item_code, father, window_place) values (" + (id + k) + ", '科室" + k + "', 'K" + k + id + "', 0, " + k + ")");
+            q.execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + (id + k) + ", " + (id + k) + ", 1)");
+            q.execSql("insert into xm_item(item_id, item_name, father, window_place) values (" + (id + 3 + k) + ", '项目" + k + "', " + (id + k) + ", 1)");
+            q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, item_type_id, is_pay) values (" + (id + k) + ", " + id + ", " + (id + 3 + k) + ", " + (k == 0 ? 1 : 2) + ", " + (k == 2 ? 1 : 0) + ")");
+        }
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + id + ", " + id + ", " + id + ", 1)");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + id + ", " + id + ", " + (id + 3) + ")");
+        q.execSql("insert into tj_ks_summary(ks_summary_id, item_id, reg_id) values (" + id + ", " + id + ", " + id + ")");
+        q.execSql("insert into tj_ks_sumary_detail(ks_sumary_detail_id, ks_summary_id, sum_content) values (" + id + ", " + id + ", '未见异常')");
+
+        var bf = new WebBF();
+        Assert.Equal(3, bf.GetCheckItemInfo(id).Rows.Count);
+        Assert.Equal("未见异常", bf.GetKsSummaryInfo(id).Rows[0]["sum_content"]);
+        var all = bf.GetKsState(id, "W" + id);
+        Assert.Equal(3, all.Rows.Count);
+        Assert.Equal("已检", all.Select("ks_id = " + id)[0]["state"]);
+        Assert.Equal("无", all.Select("ks_id = " + (id + 1))[0]["state"]);
+        try
+        {
+            q.execSql("update jb_sys_para_lst set para_values = '1' where para_code = '54'");
+            var paid = bf.GetKsState(id, "W" + id);
+            Assert.Equal(new[] { "K0" + id, "K2" + id }, paid.Select("", "ks_place").Select(r => r["ks_code"].ToString()));
+            q.execSql("update ka_client_class set memo = '免费' where client_class_id = " + id);
+            Assert.Equal(3, bf.GetKsState(id, "W" + id).Rows.Count);
+        }
+        finally
+        {
+            q.execSql("update jb_sys_para_lst set para_values = '0' where para_code = '54'");
+        }
     }
 }
