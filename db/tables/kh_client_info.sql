@@ -8,5 +8,6 @@ create table kh_client_info (
   technical_title number(10),
   identity_card varchar2(50),
   passport varchar2(50),
-  memo varchar2(200)
+  memo varchar2(200),
+  score number(10)
 );

@@ -156,7 +156,15 @@ public class P01SystemStaffTests
         groups.Insert(new Jb_wk_group_lstBE { Group_name = gname, User_flag = 1 }, ref err, 1);
         int gid = Convert.ToInt32(groups.GetAll().Select("group_name = '" + gname + "'")[0]["group_id"]);
         var rule = new Jb_wk_login_ruleBF();
-        rule.UpDate(new Jb_wk_login_ruleBE { Group_id = -1, Wks_group_id = 1, Time_interval_id = 1 }, ref err, 1);
+        int wksGroup = -gid;
+        rule.Insert(new Jb_wk_login_ruleBE { Wks_group_id = wksGroup, Time_interval_id = 1 }, ref err, 1);
+        int ruleId = Convert.ToInt32(rule.GetAll().Select("wks_group_id = " + wksGroup)[0]["group_id"]);
+        rule.UpDate(new Jb_wk_login_ruleBE { Group_id = ruleId, Wks_group_id = wksGroup, Time_interval_id = 2 }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(2m, rule.GetDateByID(ruleId).Rows[0]["time_interval_id"]);
+        rule.Delete(new Jb_wk_login_ruleBE { Group_id = ruleId }, ref err, 1);
+        Assert.Empty(rule.GetDateByID(ruleId).Rows);
+        rule.UpDate(new Jb_wk_login_ruleBE { Group_id = ruleId, Wks_group_id = 1, Time_interval_id = 1 }, ref err, 1);
         Assert.Equal("记录不存在", err);
     }
 
@@ -202,6 +210,74 @@ public class P01SystemStaffTests
 
         fun.InsOrUpdFunCtrl(fid, ref err, 1, formId.ToString(), 1, new List<int> { formId });
         Assert.False(back.IsHavePower(button, wid));
+    }
+
+    [Fact]
+    public void Roles_and_function_types_are_maintained_and_a_taken_role_name_is_refused()
+    {
+        string err = "";
+        var bf = new Jb_wk_role_lstBF();
+        string name = Unique("角色");
+        bf.Insert(new Jb_wk_role_lstBE { Role_name = name, Parent_id = 0, Use_flag = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow row = bf.GetAll().Select("role_name = '" + name + "'")[0];
+        var be = new Jb_wk_role_lstBE { Role_id = Convert.ToInt32(row["role_id"]), Role_name = name, Parent_id = 0, Order_id = 3, Use_flag = 1, Create_time = (DateTime)row["create_time"] };
+        Assert.Equal("角色名已存在！", Assert.Throws<MyException>(() => bf.Insert(be, ref err, 1)).s);
+        be.Role_name = name + "'改";
+        bf.UpDate(be, ref err, 1);
+        Assert.Equal("", err);
+        DataRow saved = bf.GetDateByID(be.Role_id).Rows[0];
+        Assert.Equal(be.Role_name, saved["role_name"]);
+        Assert.Equal(3m, saved["order_id"]);
+
+        string fname = Unique("收费");
+        new Jb_function_lstBF().Insert(new Jb_function_lstBE { Function_name = fname, Use_flag = 1 }, ref err, 1);
+        int fid = Convert.ToInt32(new Jb_function_lstBF().GetAll().Select("function_name = '" + fname + "'")[0]["function_id"]);
+        var rights = new Jb_worker_role_functionBF();
+        rights.Insert(be.Role_id, new List<Jb_function_lstBE> { new Jb_function_lstBE { Function_id = fid, Use_flag = 1 } }, 1, ref err);
+        Assert.Equal(be.Role_name, rights.GetDateByRole_ID(be.Role_id).Rows[0]["role_name"]);
+        rights.Delete(ref err, be.Role_id, 1);
+        Assert.Empty(rights.GetDateByRole_ID(be.Role_id).Rows);
+
+        bf.Delete(be, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Empty(bf.GetDateByID(be.Role_id).Rows);
+        bf.Delete(be, ref err, 1);
+        Assert.Equal("记录不存在", err);
+
+        err = "";
+        var ft = new Jb_function_typeBF();
+        var t = new Jb_function_typeBE { Function_type_name = Unique("前台"), Father = 0, Create_by = 1, Key = "QT" };
+        ft.Insert(t, ref err, 1);
+        Assert.Equal("", err);
+        t.Function_type_id = Convert.ToInt32(ft.GetAll().Select("function_type_name = '" + t.Function_type_name + "'")[0]["function_type_id"]);
+        t.Memo = "登记与收费"; t.Place = 2; t.Modify_by = 1;
+        ft.UpDate(t, ref err, 1);
+        Assert.Equal("登记与收费", ft.GetDateByID(t.Function_type_id).Rows[0]["memo"]);
+        ft.Insert(t, ref err, 1);
+        Assert.Equal("名称已存在", err);
+        err = "";
+        ft.Delete(t, ref err, 1);
+        Assert.Empty(ft.GetDateByID(t.Function_type_id).Rows);
+    }
+
+    [Fact]
+    public void A_clients_member_cards_move_to_the_card_type_its_score_reaches()
+    {
+        int n = new Random().Next(100000, 900000);
+        int cid = -n, silver = -n, gold = -n - 1;
+        string card = Unique("C");
+        q.execSql("insert into kh_client_info(cid, score) values (" + cid + ", 1500)");
+        q.execSql("insert into ka_card_type_detail(card_type_detail_id, card_type_name, is_upgrade_by_score, score_down, score_up) values (" + silver + ", '银卡', 1, 0, 999)");
+        q.execSql("insert into ka_card_type_detail(card_type_detail_id, card_type_name, is_upgrade_by_score, score_down, score_up) values (" + gold + ", '金卡', 1, 1000, 1999)");
+        q.execSql("insert into ka_card(card_id, card_code, card_type_detail_id, card_state) values (" + cid + ", '" + card + "', " + silver + ", 1)");
+        q.execSql("insert into tj_regist(reg_id, cid, card_code) values (" + cid + ", " + cid + ", '" + card + "')");
+        string err = "";
+        new AutoUpGradeBF().upDate(cid, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(gold.ToString(), q.GetScalar("select card_type_detail_id from ka_card where card_code = '" + card + "'"));
+        new AutoUpGradeBF().upDate(cid - 1, ref err, 1);
+        Assert.Equal("记录不存在", err);
     }
 
     [Fact]
