@@ -147,6 +147,8 @@ namespace Websharp.Data
         // Oracle binds ":name"; MySqlConnector reads "@name". The names "key", "show" and "describe", which
         // MariaDB reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
         // is parted. Quoted text is left alone.
+        private static readonly System.Collections.Generic.HashSet<string> Reserved = new System.Collections.Generic.HashSet<string>(System.StringComparer.OrdinalIgnoreCase) { "key", "show", "describe" };
+
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
         {
             // Oracle's "delete t where ..." is MariaDB's "delete from t where ...", and "delete [from] t a where ..." is "delete a from t a where ...".
@@ -173,7 +175,7 @@ namespace Websharp.Data
                     var glued = System.Text.RegularExpressions.Regex.Match(word, @"^([0-9]+)([A-Za-z]{2,}\w*)$");
                     if (glued.Success) word = glued.Groups[1].Value + " " + glued.Groups[2].Value;
                     bool bind = i > 0 && sql[i - 1] == ':' && parms != null && parms[word] != null;
-                    if (!bind && (string.Equals(word, "key", System.StringComparison.OrdinalIgnoreCase) || string.Equals(word, "show", System.StringComparison.OrdinalIgnoreCase) || string.Equals(word, "describe", System.StringComparison.OrdinalIgnoreCase))) word = "\"" + word.ToLowerInvariant() + "\"";
+                    if (!bind && Reserved.Contains(word)) word = "\"" + word.ToLowerInvariant() + "\"";
                     if (bind) sb[sb.Length - 1] = '@';
                     sb.Append(word);
                     i = j - 1;
