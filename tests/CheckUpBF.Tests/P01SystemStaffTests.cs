@@ -71,6 +71,19 @@ public class P01SystemStaffTests
         Assert.Equal(0, bf.GetDateByID(p.Para_id).Rows.Count);
         Assert.False(new ParaBF().UpdSysParaLstMaiLog(p, 1));
 
+        var log = new Jb_sys_para_mai_logBF();
+        var lb = new Jb_sys_para_mai_logBE { Sys_para_id = 7, Developer_id = 1, Para_record_data = Unique("旧->新") };
+        log.Insert(lb, ref err, 1);
+        lb.Sys_para_mai_id = Convert.ToInt32(log.GetAll().Select("para_record_data = '" + lb.Para_record_data + "'")[0]["sys_para_mai_id"]);
+        lb.Para_record_data += "改";
+        log.UpDate(lb, ref err, 1);
+        Assert.Equal(lb.Para_record_data, log.GetDateByID(lb.Sys_para_mai_id).Rows[0]["para_record_data"]);
+        log.Delete(lb, ref err, 1);
+        Assert.Equal("", err);
+        log.UpDate(lb, ref err, 1);
+        Assert.Equal("记录不存在", err);
+        err = "";
+
         var jk = new Jk_sys_paraBF();
         var jp = new Jk_sys_paraBE { Para_code = Unique("jk"), Para_name = "短信开关", Para_value = "1", Para_type_id = 1, Create_by_id = "1", Use_flag = 1 };
         jk.Insert(jp, ref err, 1);
@@ -348,6 +361,7 @@ public class P01SystemStaffTests
         et.Insert(new Jb_error_type_lstBE { Error_type_name = name }, ref err, 1);
         Assert.Equal("名称已存在", err);
         Assert.NotEmpty(new JBBusiness().GetErrorLogByWorkID(1).Select("error_content = '名称已存在'"));
+        Assert.NotEmpty(new Jb_error_logBF().GetAll().Select("worker_id = 1"));
 
         var dt = new JbErrorDetailTypeBF();
         var d = new Jb_error_detail_typeBE { Error_detail_type_name = Unique("保存"), Pym = "BC", Place = 1 };
@@ -382,7 +396,9 @@ public class P01SystemStaffTests
         finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
 
         var fl = new Jb_function_logBF();
+        int used = fl.GetAll().Select("function_id = 7").Length;
         fl.Insert(new Jb_function_logBE { Function_id = 7 }, ref err, 1);
+        Assert.Equal(used + 1, fl.GetAll().Select("function_id = 7").Length);
         fl.Delete(new Jb_function_logBE { Worker_id = -1 }, ref err, 1);
         Assert.Equal("记录不存在", err);
 
@@ -425,12 +441,22 @@ public class P01SystemStaffTests
         string dev = q.GetScalar("select developer_name from jb_developer_lst order by developer_id desc");
         Assert.True(new DeveloperBF().IsDeveloperOK(dev, "p", ""));
         Assert.False(new DeveloperBF().IsDeveloperOK(dev, "q", ""));
-        Assert.True(new DeveloperBF().GetIDByName(dev) > 0);
+        Assert.Equal(dev, new Jb_developer_lstBF().GetDateByID(new DeveloperBF().GetIDByName(dev)).Rows[0]["developer_name"]);
+        Assert.NotNull(new Jb_moduleBF().GetAll());
+        Assert.NotNull(new Jb_module_functionBF().GetAll());
+        Assert.NotNull(new Jb_module_function_typeBF().GetAll());
+        Assert.NotNull(new Jb_error_mai_logBF().GetAll());
+        Assert.NotNull(new Jb_wk_info_type_lstBF().GetAll());
         Assert.NotNull(new Jb_version_lstBF().GetAll());
         Assert.NotNull(new Jb_sys_model_ver_lstBF().GetAll());
         Assert.Equal("新增", new Jb_operate_typeBF().GetDateByID(1).Rows[0]["operate_type_name"]);
         Assert.Equal("登录", new Jb_log_typeBF().GetDateByID(11).Rows[0]["log_type_name"]);
-        Assert.Empty(new workStationBF().GetQuestionByKey("x", -1).Rows);
+        int qid = -new Random().Next(1, 1000000);
+        string code = Unique("xg");
+        q.execSql("insert into q_page(id, code, name) values ('" + qid + "', '" + code.ToUpper() + "', '核酸问卷')");
+        q.execSql("insert into q_main(id, regid, pageid) values (" + qid + ", " + qid + ", " + qid + ")");
+        Assert.Equal(qid.ToString(), new workStationBF().GetQuestionByKey(code, qid).Rows[0]["pageId"].ToString());
+        Assert.Empty(new workStationBF().GetQuestionByKey(code, qid - 1).Rows);
     }
 
     [Fact]
