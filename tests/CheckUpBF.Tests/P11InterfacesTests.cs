@@ -100,6 +100,8 @@ public class P11InterfacesTests
             Assert.False(FaceBF.QueryFaceBase(down, "1", ref sfz));
             Assert.Equal("", sfz);
         }
+        using (new WebApi.FaceServer(url, "tj", "changed"))
+            Assert.Equal("连接人脸数据失败！", Assert.Throws<Exception>(() => FaceBF.SaveCheckInFace(down, "11010519491231002X")).Message);
     }
 
     [Fact]
