@@ -152,21 +152,21 @@ public class P11InterfacesTests
         q.execSql("insert into jb_worker_lst(worker_id, worker_name) values (" + id + ", 'lisr" + id + "')");
         q.execSql("insert into jb_worker_lst(worker_id, worker_name) values (" + (id + 1) + ", 'lisc" + id + "')");
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + id + ", '检验科', 0)");
-        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '白细胞', " + id + ")");
-        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 2) + ", '尿蛋白', " + id + ")");
-        q.execSql("insert into xm_item_lis(item_lis_id, item_id, lis_id, use_state_id) values (" + id + ", " + (id + 1) + ", '" + id + "1', 1)");
-        q.execSql("insert into xm_item_lis(item_lis_id, item_id, lis_id, use_state_id) values (" + (id + 1) + ", " + (id + 2) + ", '" + id + "2', 1)");
-        q.execSql("insert into xm_result_disc(result_disc_id, item_id, check_result_flag_id, result) values (" + id + ", " + (id + 2) + ", 1, '阴性')");
         q.execSql("insert into kh_client(cid, ccode, name) values (" + id + ", 'C" + id + "', '张三')");
         q.execSql("insert into tj_regist(reg_id, cid, barcode, check_state_id) values (" + id + ", " + id + ", 'B" + id + "', 1)");
-        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked) values (" + id + ", " + id + ", " + (id + 1) + ", 0)");
-        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked) values (" + (id + 1) + ", " + id + ", " + (id + 2) + ", 0)");
         q.execSql("insert into cx_reg_bar_group(reg_bar_gr_id, reg_id, com_names) values (" + id + ", " + id + ", '血常规')");
         q.execSql("insert into cx_blood_bar_bube_bar(blood_bar_bube_bar_id, reg_id, blood_bar, bube_bar) values (" + id + ", " + id + ", '" + id + "', 'T" + id + "')");
         string lis = "insert into zhlis.vi_testresult_tj(per_doctadviseno, barcode_tj, testid, testresult, reflo, refhi, hint, receiver, checkoperator, receivetime) values ('" + id + "', 'B" + id + "', '" + id;
         string rest = "', '" + receiver.Replace("{id}", id.ToString()) + "', 'lisc" + id + "', date'2020-01-01' + interval " + day + " day)";
-        q.execSql(lis + "1', '12.5', '3.5', '9.5', '↑" + rest);
-        q.execSql(lis + "2', '阳性', '', '', 'H" + rest);
+        string[] results = { "12.5', '3.5', '9.5', '↑", "阳性', '', '', 'H", "5.0', '3.5', '9.5', '", "阴性', '', '', '" };
+        for (int k = 1; k <= 4; k++)
+        {
+            q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + k) + ", '项目" + k + "', " + id + ")");
+            q.execSql("insert into xm_item_lis(item_lis_id, item_id, lis_id, use_state_id) values (" + (id + k) + ", " + (id + k) + ", '" + id + k + "', 1)");
+            q.execSql("insert into xm_result_disc(result_disc_id, item_id, check_result_flag_id, result) values (" + (id + k) + ", " + (id + k) + ", 1, '阴性')");
+            q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked) values (" + (id + k) + ", " + id + ", " + (id + k) + ", 0)");
+            q.execSql(lis + k + "', '" + results[k - 1] + rest);
+        }
         q.execSql(lis + "9', '1.0', '', '', '" + rest);
         return id;
     }
@@ -188,6 +188,7 @@ public class P11InterfacesTests
         var items = q.GetTable("select check_rusult, check_result_flag_id, result_state, memo, is_checked, create_by, modify_by from tj_check_item where reg_id = " + id + " order by item_id");
         Assert.Equal("12.5|2|↑|3.5-9.5|1|" + id + "|" + (id + 1), string.Join("|", items.Rows[0].ItemArray));
         Assert.Equal("阳性|2|||", string.Join("|", items.Rows[1].ItemArray).Substring(0, 7));
+        Assert.Equal("2 2 1 1", string.Join(" ", items.Rows.Cast<System.Data.DataRow>().Select(r => r["check_result_flag_id"])));
         Assert.Equal(1, q.GetInt("select count(*) from tj_ks_summary where reg_id = " + id + " and item_id = " + id));
         Assert.Equal(4, q.GetInt("select check_state_id from tj_regist where reg_id = " + id));
     }
