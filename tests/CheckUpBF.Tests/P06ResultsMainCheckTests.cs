@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using CheckUpBE;
@@ -249,5 +250,50 @@ public class P06ResultsMainCheckTests
         Assert.Equal("", err);
         bf.Del_zj_m_advice(adviceId, ref err, 1);
         Assert.Equal("记录不存在", err);
+    }
+
+    static string PostReport(DataRow set, string userId, string status, string pdf)
+    {
+        string json = Newtonsoft.Json.JsonConvert.SerializeObject(new { userId, status, pdf });
+        return CommonAccess.WebApiHelper.HttpApiAuth("http://" + set["DATA_PATH"] + "/api/HealthManager/UploadReport", json, "post", set["DATA_USER"].ToString(), set["DATA_PWD"].ToString());
+    }
+
+    [Fact]
+    public void Merged_liver_gallbladder_reports_are_read_from_their_web_api()
+    {
+        var bf = new GanZhenBF();
+        DataTable set = bf.GetWebApiConfig();
+        DataRow s = set.Rows[0];
+        using (new WebApi.GanZhenApiServer(s["DATA_PATH"].ToString(), s["DATA_USER"].ToString(), s["DATA_PWD"].ToString()))
+        {
+            string id = Unique("GZ");
+            PostReport(s, id, "已合并", "JVBERi0xLjQ=");
+            DataTable result = null;
+            Assert.Equal("", bf.GetPersonalReportStatus(set, new List<string> { id, Unique("GZ") }, 1, ref result));
+            Assert.Equal("已合并", result.Rows.Cast<DataRow>().Single()["status"]);
+            Assert.Equal("文件流:JVBERi0xLjQ=", bf.GetMergedPDF(set, new GetMergedPDFInput { userId = id }, 1));
+        }
+    }
+
+    [Fact]
+    public void Merged_reports_not_had_from_the_web_api_are_told()
+    {
+        var bf = new GanZhenBF();
+        DataTable set = bf.GetWebApiConfig();
+        DataRow s = set.Rows[0];
+        using (new WebApi.GanZhenApiServer(s["DATA_PATH"].ToString(), s["DATA_USER"].ToString(), s["DATA_PWD"].ToString()))
+        {
+            string id = Unique("GZ");
+            PostReport(s, id, "合并中", null);
+            Assert.Equal("此人报表路径未生成", bf.GetMergedPDF(set, new GetMergedPDFInput { userId = id }, 1));
+            Assert.Equal("API错误：无此人报表", bf.GetMergedPDF(set, new GetMergedPDFInput { userId = id + "X" }, 1));
+            DataTable result = null;
+            Assert.Equal("没有返回记录", bf.GetPersonalReportStatus(set, new List<string> { id + "X" }, 1, ref result));
+            Assert.Null(result);
+
+            s["DATA_PWD"] = "wrong";
+            Assert.StartsWith("接口调用前的错误", bf.GetPersonalReportStatus(set, new List<string> { id }, 1, ref result));
+            Assert.Equal(1, new QueryBF().GetInt("select count(*) from jb_log where content_before_operate like '%GetPersonalReportStatus)错误日志%" + id + "%'"));
+        }
     }
 }
