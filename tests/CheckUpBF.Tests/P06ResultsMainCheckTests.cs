@@ -127,6 +127,19 @@ public class P06ResultsMainCheckTests
         Assert.Equal("", bf.splited_chuShen(reg, 1, 1, 1));
         Assert.Equal("", bf.upd_splited_Extract(reg, 1));
         Assert.Equal("此记录已经提取，不能再取消分配", bf.Cacel_Split(reg, 1));
+
+        var q = new QueryBF();
+        int doctor = NewId(), group = NewId(), role = NewId(), fn = NewId(), form = NewId(), button = NewId();
+        q.execSql("insert into jb_worker_lst(worker_id, worker_name, real_name, group_id) values (" + doctor + ", 'zj" + doctor + "', '王医生', " + group + ")");
+        q.execSql("insert into jb_wk_group_role(group_id, role_id) values (" + group + ", " + role + ")");
+        q.execSql("insert into jb_wk_role_lst(role_id, role_name) values (" + role + ", '复审医生')");
+        q.execSql("insert into jb_worker_role_function(role_id, function_id) values (" + role + ", " + fn + ")");
+        q.execSql("insert into jb_function_lst(function_id, function_name, frm_name) values (" + fn + ", '总检', 'FrmCheckMain')");
+        q.execSql("insert into jb_ctrl_model(ctrl_mdl_id, name_on_ctrl, ctrl_name) values (" + form + ", 'FrmCheckMain', 'FrmCheckMain')");
+        q.execSql("insert into jb_ctrl_model(ctrl_mdl_id, name_on_ctrl, ctrl_name, father) values (" + button + ", '保存', 'btnSave', " + form + ")");
+        q.execSql("insert into jb_fun_ctrl(fun_ctrl_id, function_id, ctrl_mdl_id) values (" + button + ", " + fn + ", " + button + ")");
+        Assert.Equal("WYS", bf.GetFuShenWorkerList().Select("worker_id = " + doctor).Single()["pym"]);
+        Assert.Empty(bf.GetChuShenWorkerList().Select("worker_id = " + doctor));
     }
 
     [Fact]
@@ -245,6 +258,9 @@ public class P06ResultsMainCheckTests
         bf.InsertMAdvicePersonFromCommon(doctor, adviceId.ToString(), 1, ref err);
         Assert.Equal(result, bf.GetAllM_Advice_P(doctor).Rows.Cast<DataRow>().Single()["FAMILIAR_CHECK_RESULT"]);
         Assert.Empty(bf.GetAllM_AdviceNotInPerson(doctor).Select("M_ADVICE_ID = " + adviceId));
+        DataRow named = new ZJ_JoinMainCheckBF().GetAdviceNameByKsIdAndCheckResult(ks, result).Rows[0];
+        Assert.Equal("脂肪肝", named[0]);
+        Assert.Equal("控制饮食，增加运动", named[1]);
 
         bf.Del_zj_m_advice(adviceId, ref err, 1);
         Assert.Equal("", err);
@@ -295,5 +311,85 @@ public class P06ResultsMainCheckTests
             Assert.StartsWith("接口调用前的错误", bf.GetPersonalReportStatus(set, new List<string> { id }, 1, ref result));
             Assert.Equal(1, new QueryBF().GetInt("select count(*) from jb_log where content_before_operate like '%GetPersonalReportStatus)错误日志%" + id + "%'"));
         }
+    }
+
+    // A site's master item (general check and its measurements), added once.
+    static int SiteItem(string name, int father)
+    {
+        var q = new QueryBF();
+        int id = q.GetInt("select nvl(min(item_id), 0) from xm_item where item_name = '" + name + "'");
+        if (id == 0) q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id = NewId()) + ", '" + name + "', " + father + ")");
+        return id;
+    }
+
+    static void Summary(int reg, int ks, params string[] abnormal)
+    {
+        var q = new QueryBF();
+        int sid = NewId();
+        q.execSql("insert into tj_ks_summary(ks_summary_id, item_id, reg_id) values (" + sid + ", " + ks + ", " + reg + ")");
+        q.execSql("insert into tj_ks_sumary_detail(ks_sumary_detail_id, ks_summary_id, sum_content, is_abnormity, place) values (" + NewId() + ", " + sid + ", '未见异常', 1, 0)");
+        for (int i = 0; i < abnormal.Length; i++)
+            q.execSql("insert into tj_ks_sumary_detail(ks_sumary_detail_id, ks_summary_id, sum_content, is_abnormity, place) values (" + NewId() + ", " + sid + ", '" + abnormal[i] + "', 2, " + (i + 1) + ")");
+    }
+
+    [Fact]
+    public void A_clients_check_results_are_read_with_department_flag_range_and_doctor()
+    {
+        var q = new QueryBF();
+        int reg = NewId(), ks = NewId(), item = NewId();
+        q.execSql("insert into tj_regist(reg_id, cid, barcode) values (" + reg + ", " + reg + ", 'B" + reg + "')");
+        q.execSql("insert into xm_item(item_id, item_name, window_place) values (" + ks + ", '内科', 1)");
+        q.execSql("insert into xm_item(item_id, item_name, father, window_place, unit) values (" + item + ", '心率', " + ks + ", 2, '次/分')");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, item_type_id, check_rusult, check_result_flag_id, result_state, is_checked, down, up, modify_by, is_pay) values ("
+            + NewId() + ", " + reg + ", " + item + ", 1, '110', 3, '↑', 1, 60, 100, 1, 0)");
+        DataRow row = new Tj_ClientCheckBF().GetKhKsCheckItem(reg).Rows.Cast<DataRow>().Single();
+        Assert.Equal("内科", row["ksname"]);
+        Assert.Equal("偏高", row["check_result_flag_name"]);
+        Assert.Equal("60.00-100.00", row["DownAndUp"]);
+        Assert.Equal("系统管理员", row["real_name"]);
+        Assert.True((bool)row["CHECKED"]);
+    }
+
+    [Fact]
+    public void Without_saved_findings_the_main_check_draws_them_from_abnormal_summaries()
+    {
+        var bf = new Zj_main_checkBF();
+        int reg = NewId(), ks = NewId();
+        new QueryBF().execSql("insert into xm_item(item_id, item_name, window_place) values (" + ks + ", '彩超室', 3)");
+        string result = Unique("脂肪肝"), err = "";
+        bf.Ins_zj_m_advice(1, 1, 1, ks, result, "脂肪肝", "控制饮食", "", "1", ref err, 1);
+        Summary(reg, ks, result);
+        DataRow row = bf.GetAdviceByReg_id(reg).Rows.Cast<DataRow>().Single();
+        Assert.Equal("彩超室", row["ITEM_NAME"]);
+        Assert.Equal(result, row["CHECK_RESULT"]);
+        Assert.Equal("控制饮食", row["ADVICE"]);
+
+        // A raised blood pressure of the general check adds its own finding.
+        var q = new QueryBF();
+        int general = SiteItem("一般检查", 0);
+        q.execSql("insert into tj_regist(reg_id) values (" + reg + ")");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_rusult) values (" + NewId() + ", " + reg + ", " + SiteItem("收缩压", general) + ", '165')");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_rusult) values (" + NewId() + ", " + reg + ", " + SiteItem("舒张压", general) + ", '95')");
+        DataRow pressure = bf.GetAdviceByReg_id(reg).Select("ITEM_NAMES = '血压'").Single();
+        Assert.Equal((decimal)general, pressure["KSNAMEID"]);
+    }
+
+    [Fact]
+    public void Department_summaries_are_found_one_row_per_department_and_client()
+    {
+        var q = new QueryBF();
+        int reg = NewId(), ks = NewId(), unit = NewId();
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + unit + ", '江南机械厂')");
+        q.execSql("insert into kh_client(cid, ccode, name, pym) values (" + reg + ", 'C" + reg + "', '李四', 'LS')");
+        q.execSql("insert into kh_client_info(cid, group_id) values (" + reg + ", " + unit + ")");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode, reg_age) values (" + reg + ", " + reg + ", 'B" + reg + "', 40)");
+        q.execSql("insert into xm_item(item_id, item_name) values (" + ks + ", '外科')");
+        Summary(reg, ks, "甲状腺结节", "脂肪瘤");
+        DataRow row = new ksSumQueryBF().GetSum(ks.ToString(), "L", "B" + reg, unit.ToString(), "", "", "", "", "", "").Rows.Cast<DataRow>().Single();
+        Assert.Equal("李四", row["姓名"]);
+        Assert.Equal("江南机械厂", row["所属单位"]);
+        Assert.Contains("]甲状腺结节\n", row["小结"].ToString());
+        Assert.Contains("]脂肪瘤\n", row["小结"].ToString());
+        Assert.Empty(new ksSumQueryBF().GetSum(ks.ToString(), "", "B" + reg, "", "", "", "", "", "", "瘤瘤").Rows);
     }
 }

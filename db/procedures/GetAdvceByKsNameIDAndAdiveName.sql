@@ -1,0 +1,17 @@
+-- The advice name for a department's check result: the worker's own advice (zj_m_advice_person) when a worker is
+-- given, else the common one (zj_m_advice). p_type is the kind of advice asked for; one kind is kept here.
+DELIMITER $$
+CREATE OR REPLACE FUNCTION GetAdvceByKsNameIDAndAdiveName(p_ksnameid NUMBER, p_check_result VARCHAR2, p_type NUMBER, p_worker_id NUMBER) RETURN VARCHAR2
+AS
+  v_name VARCHAR2(200);
+BEGIN
+  IF p_worker_id IS NOT NULL THEN
+    SELECT max(advicename) INTO v_name FROM zj_m_advice_person
+     WHERE item_id = p_ksnameid AND familiar_check_result = p_check_result AND worker_id = p_worker_id;
+  ELSE
+    SELECT max(advicename) INTO v_name FROM zj_m_advice WHERE item_id = p_ksnameid AND familiar_check_result = p_check_result;
+  END IF;
+  RETURN v_name;
+END;
+$$
+DELIMITER ;
