@@ -143,8 +143,9 @@ public class P11InterfacesTests
         Assert.Empty(bf.GetWorkNum(new Query_Workload_BE(), nobody, "u", "p"));
     }
 
-    // A registration with two items of one department, their LIS codes and a lab barcode (= reg_bar_gr_id),
-    // and the LIS results for that barcode: one above its range, one text result, one code the system lacks.
+    // A registration with four items of one department, their LIS codes and a lab barcode (= reg_bar_gr_id),
+    // and the LIS results for that barcode: above and within a range, a text result that is not and one that
+    // is among the item's normal results, and a code the system lacks.
     static int LisCase(string receiver)
     {
         var q = new QueryBF();
