@@ -147,6 +147,8 @@ namespace Websharp.Data
         // Oracle binds ":name" (or ": name"); MySqlConnector reads "@name". The names "key", "show" and "describe", which
         // MariaDB reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
         // is parted. Quoted text is left alone.
+        private static readonly System.Collections.Generic.HashSet<string> Reserved = new System.Collections.Generic.HashSet<string>(System.StringComparer.OrdinalIgnoreCase) { "key", "show", "describe" };
+
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
         {
             // Oracle's "delete t where ..." is MariaDB's "delete from t where ...", and "delete [from] t a where ..." is "delete a from t a where ...".
@@ -175,7 +177,7 @@ namespace Websharp.Data
                     int colon = i - 1;
                     while (colon >= 0 && sql[colon] == ' ') colon--;
                     bool bind = colon >= 0 && sql[colon] == ':' && parms != null && parms[word] != null;
-                    if (!bind && (string.Equals(word, "key", System.StringComparison.OrdinalIgnoreCase) || string.Equals(word, "show", System.StringComparison.OrdinalIgnoreCase) || string.Equals(word, "describe", System.StringComparison.OrdinalIgnoreCase))) word = "\"" + word.ToLowerInvariant() + "\"";
+                    if (!bind && Reserved.Contains(word)) word = "\"" + word.ToLowerInvariant() + "\"";
                     if (bind) { sb.Length -= i - 1 - colon; sb[sb.Length - 1] = '@'; }
                     sb.Append(word);
                     i = j - 1;
