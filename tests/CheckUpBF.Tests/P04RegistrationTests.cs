@@ -612,6 +612,12 @@ public class P04RegistrationTests
         DataRow row = qt.GetAllRegStateByTime(1, d, d).Select("预约单号 = '" + barcode + "'")[0];
         Assert.Equal(new[] { "尤一", "admin" }, new[] { row["姓名"].ToString(), row["操作员"].ToString() });
         Assert.Empty(qt.GetAllRegStateByTime(1, "2000-01-01", "2000-01-01").Rows);
+        Assert.Single(qt.GetCheckListByDate(d, d).Select("预约单号 = '" + barcode + "'"));
+        int cls = NewId();
+        new QueryBF().execSql("insert into ka_client_class(client_class_id, class_name) values (" + cls + ", '金卡')");
+        Assert.Equal("金卡", qt.GetAllClientClass().Select("client_class_id = " + cls)[0]["class_name"]);
+        new QueryBF().execSql("insert into tt_groups(group_id, group_name) values (" + NewId() + ", '个人')");
+        Assert.Equal("个人", qt.GetTT_GR_GeRenName());
         Assert.True(qt.Is_RegistByBarcodeAndStateID(barcode, 1));
         Assert.False(qt.Is_RegistByRegIDAndStateID(regId, 3));
 
