@@ -346,6 +346,7 @@ public class P04RegistrationTests
         DataRow row = fc.GetDateByRegid(regId).Rows[0];
         Assert.Equal("B超", row["wjks"]);
         Assert.Equal(barcode, fc.GetAll().Select("reg_id = " + regId)[0]["barcode"]);
+        Assert.Equal("陈三", fc.GetConfirmedDataTable(" and t.reg_id = " + regId).Rows[0]["name"]);
         fc.CancelConfirm(Convert.ToInt32(row["tj_finish_confirm_id"]));
         Assert.Empty(fc.GetDateByRegid(regId).Rows);
         Assert.Throws<Exception>(() => fc.Confirm(new Tj_finish_confirmBE { Reg_id = -1 }));
@@ -635,23 +636,26 @@ public class P04RegistrationTests
     }
 
     [Fact]
-    public void Main_check_doctors_take_confirmed_registrations_one_each()
+    public void The_next_confirmed_registration_is_held_for_one_summary_at_a_time()
     {
-        string[] b = { Unique("Z"), Unique("Z"), Unique("Z") };
-        int[] reg = new int[3];
-        for (int i = 0; i < 3; i++) reg[i] = Register(NewClient("许" + i), b[i]);
+        string[] b = { Unique("Z"), Unique("Z"), Unique("Z"), Unique("Z") };
+        int[] reg = new int[4];
         var fc = new Tj_finish_confirmBF();
-        fc.Confirm(new Tj_finish_confirmBE { Reg_id = reg[0], Create_by = 1 });
-        fc.Confirm(new Tj_finish_confirmBE { Reg_id = reg[1], Create_by = 1 });
+        for (int i = 0; i < 4; i++)
+        {
+            reg[i] = Register(NewClient("许" + i), b[i]);
+            if (i < 3) fc.Confirm(new Tj_finish_confirmBE { Reg_id = reg[i], Create_by = 1 });
+        }
         string where = " and r.barcode in ('" + string.Join("','", b) + "')";
-        Assert.Equal(b[0], fc.GetCanMainCheckBracode(where, 1, 1));
-        Assert.Equal(b[1], fc.GetCanMainCheckBracode(where, 1, 2));
-        Assert.Equal(b[0], fc.GetCanMainCheckBracode(where, 1, 1));
-        Assert.Equal("", fc.GetCanMainCheckBracode(where, 1, 3));
-        Assert.Equal("", fc.GetCanMainCheckBracode(where, 2, 1));
-        new QueryBF().execSql("insert into zj_main_check(mc_id, reg_id) values (" + NewId() + ", " + reg[0] + ")");
         Assert.Equal(b[0], fc.GetCanMainCheckBracode(where, 2, 1));
-        Assert.Equal("", fc.GetCanMainCheckBracode(where.Replace("@", "") + " and to_char(r.create_time, 'hh24@mi') = 'x'", 1, 1));
+        Assert.Equal(b[1], fc.GetCanMainCheckBracode(where, 2, 2));
+        Assert.Equal(b[0], fc.GetCanMainCheckBracode(where, 2, 1));
+        Assert.False(fc.Reg_idIsInMAIN_CHECK_CACHE(reg[0]));
+        Assert.Equal(b[2], fc.GetCanMainCheckBracode(where, 1, 9));
+        Assert.True(fc.Reg_idIsInMAIN_CHECK_CACHE(reg[2]));
+        Assert.Equal("", fc.GetCanMainCheckBracode(where, 2, 3));
+        new QueryBF().execSql("insert into zj_main_check(mc_id, reg_id) values (" + NewId() + ", " + reg[0] + ")");
+        Assert.Equal("", fc.GetCanMainCheckBracode(where, 2, 1));
     }
 
     [Fact]
