@@ -745,6 +745,8 @@ public class P04RegistrationTests
         DataRow row = bf.GetCxRegBarGroupByBarcode(barcode, "").Rows[0];
         Assert.Equal(new[] { "血常规管", "紫色", "血常规", rbg.ToString() }, new[] { row["BAR_GR_NAME"].ToString(), row["TUBE_CLOUR_TYPE_NAME"].ToString(), row["COM_NAMES"].ToString(), row["REG_BAR_GR_ID"].ToString() });
         Assert.False(bf.IsHaveBloodRecord(barcode, ""));
+        string d = DateTime.Now.ToString("yyyy-MM-dd");
+        Assert.Equal("血常规", bf.GetCxqkByDate(d, d).Select("预约编号 = '" + barcode + "'")[0]["条码内容"]);
         bf.Insert(new Cx_blood_recordBE { Reg_bar_gr_id = rbg, Use_state_id = 1 }, ref err, 1);
         Assert.Equal("", err);
         Assert.True(bf.IsHaveBloodRecord(barcode, ""));
@@ -769,6 +771,14 @@ public class P04RegistrationTests
         Assert.True(bf.IsExtisBatchToday(batch));
         bf.Insert_Cx_lis_blood_record(lis, ref err);
         Assert.Equal("已经接收过此标本信息！", err);
+        err = "";
+        byte[] sign = { 0x89, 0x50, 0x4E, 0x47 };
+        int signId = bf.Insert_SignRecord(sign, sign, 1, "签收", ref err);
+        lis.Lisbarcode += "S";
+        bf.Insert_Cx_lis_blood_record_Sign(lis, signId, ref err);
+        Assert.Equal("", err);
+        Assert.Equal(sign, (byte[])bf.GetSignById(signId).Rows[0]["sign2"]);
+        Assert.Equal(signId.ToString(), bf.GetCxLISRecordAll(" and lisbarcode = '" + lis.Lisbarcode + "'").Rows[0]["SIGN_ID"].ToString());
 
         err = "";
         bf.Delete(new Cx_blood_recordBE { Blood_rec_id = recId }, ref err, 1);
