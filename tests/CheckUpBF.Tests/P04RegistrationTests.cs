@@ -687,6 +687,8 @@ public class P04RegistrationTests
         Assert.Equal("", err);
         DataRow row = bf.GetClentByCid2(cid).Rows[0];
         Assert.Equal(new object[] { k.Name, k.Birthday, "温州" }, new[] { row["客户姓名"], row["出生日期"], row["地址"] });
+        bf.UpDate190925(k, new Kh_client_infoBE { Identity_card = idc, Address = "温州", Passport = "G99" }, ref err, 1);
+        Assert.Equal("G99", bf.GetClentByCid(cid).Rows[0]["passport"]);
         bf.UpDate(new Kh_clientBE { Cid = -1, Name = "无" }, new Kh_client_infoBE(), ref err, 1);
         Assert.Equal("记录不存在", err);
 
@@ -703,6 +705,8 @@ public class P04RegistrationTests
         Assert.Equal(new[] { "登记", k.Name, "13700000000", "系统管理员" }, new[] { today["记录类型"].ToString(), today["姓名"].ToString(), today["手机"].ToString(), today["登记人"].ToString() });
         Assert.Equal(barcode, bf.GetClentByBarCode(barcode).Rows[0]["预约编号"]);
         Assert.Equal("13700000000", bf.GetTodayReg_WorkStation(" and cid = " + cid).Rows[0]["手机"]);
+        Assert.Equal("温州", bf.GetClentByCid(cid).Rows[0]["address"]);
+        Assert.Equal(new[] { barcode, "系统管理员" }, new[] { bf.GetRegByCid(cid).Rows[0]["barcode"].ToString(), bf.GetRegByCid(cid).Rows[0]["create_by_name"].ToString() });
 
         Assert.Equal("", bf.updateRegAge(regId, 45, 44, 1));
         Assert.Equal(45, new QueryBF().GetInt("select reg_age from tj_regist where reg_id = " + regId));
