@@ -805,4 +805,19 @@ public class P04RegistrationTests
         bf.UpDate(new Tj_auditing_stateBE { Auditing_state_id = -1 }, ref err, 1);
         Assert.Equal("记录不存在", err);
     }
+
+    [Fact]
+    public void Checked_up_clients_without_a_main_check_are_listed_until_exported()
+    {
+        var bf = new QianTaiBF();
+        string barcode = Unique("O"), err = "";
+        string otherCode = Unique("O");
+        int regId = Register(NewClient("吕四"), barcode), other = Register(NewClient("吕五"), otherCode);
+        new Tj_reg_timeBF().Insert(new Tj_reg_timeBE { Reg_id = regId, Create_by = 1, Check_state_id = 3 }, ref err, 1);
+        Assert.Equal("吕四", bf.Get_NotCheckedMainList().Select("barcode = '" + barcode + "'")[0]["name"]);
+        Assert.Empty(bf.Get_NotCheckedMainList().Select("barcode = '" + otherCode + "'"));
+        Assert.Equal("", bf.InsertToNotMainCheckExport(regId + "セ" + other + "セ", 1, "提取标志", 2));
+        Assert.Empty(bf.Get_NotCheckedMainList().Select("barcode = '" + barcode + "'"));
+        Assert.Equal(2, new QueryBF().GetInt("select count(*) from zj_notmaincheckedexport where reg_id in (" + regId + ", " + other + ")"));
+    }
 }

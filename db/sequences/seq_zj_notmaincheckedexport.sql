@@ -1,0 +1,1 @@
+create sequence seq_zj_notmaincheckedexport start with 1000;
