@@ -614,11 +614,25 @@ public class P04RegistrationTests
         Assert.Equal(new[] { "尤一", "admin" }, new[] { row["姓名"].ToString(), row["操作员"].ToString() });
         Assert.Empty(qt.GetAllRegStateByTime(1, "2000-01-01", "2000-01-01").Rows);
         Assert.Single(qt.GetCheckListByDate(d, d).Select("预约单号 = '" + barcode + "'"));
+        string err = "";
         int cls = NewId();
         new QueryBF().execSql("insert into ka_client_class(client_class_id, class_name) values (" + cls + ", '金卡')");
         Assert.Equal("金卡", qt.GetAllClientClass().Select("client_class_id = " + cls)[0]["class_name"]);
         new QueryBF().execSql("insert into tt_groups(group_id, group_name) values (" + NewId() + ", '个人')");
         Assert.Equal("个人", qt.GetTT_GR_GeRenName());
+
+        int arrangeId = 0;
+        DateTime day = new DateTime(2040, 1, 1).AddDays(Rnd.Next(3000));
+        new Tj_arrangeBF().Insert(new Tj_arrangeBE { Use_state_id = 1, Create_by = 1, State_time = day.AddHours(8), End_time = day.AddHours(10) }, ref err, 1, ref arrangeId);
+        new Tj_arrangeBF().UpDateTjRegistByTjArrange(regId, arrangeId, 1, ref err);
+        string a = day.ToString("yyyy-MM-dd");
+        Assert.Equal("尤一", qt.GetAllRegArrangeByTime(a, a).Select("体检号 = '" + barcode + "'")[0]["姓名"]);
+        Assert.Empty(qt.GetAllRegArrangeByTime(day.AddDays(1).ToString("yyyy-MM-dd"), day.AddDays(1).ToString("yyyy-MM-dd")).Select("体检号 = '" + barcode + "'"));
+        int item = NewId();
+        new QueryBF().execSql("insert into xm_item(item_id, item_name) values (" + item + ", '身高')");
+        new QueryBF().execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + item + ", " + item + ", 5)");
+        Assert.True(qt.isShowItemNoteMeaning(item, 5));
+        Assert.False(qt.isShowItemNoteMeaning(item, 1));
         Assert.True(qt.Is_RegistByBarcodeAndStateID(barcode, 1));
         Assert.False(qt.Is_RegistByRegIDAndStateID(regId, 3));
 
@@ -626,7 +640,6 @@ public class P04RegistrationTests
         new QueryBF().execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_pay) values (" + NewId() + ", " + regId + ", 1, 0)");
         Assert.False(qt.isPayAll(regId));
 
-        string err = "";
         new Tj_check_inBF().Insert(new Tj_check_inBE { Reg_id = regId, Barcode = barcode, Check_in_date = DateTime.Now, Create_by = 1 }, ref err, 1);
         new QueryBF().execSql("update tj_regist set auditing_state_id = 2 where reg_id = " + regId);
         Assert.Equal("取消成功", qt.CancelSign(barcode, 1));

@@ -1,0 +1,4 @@
+create or replace view v_tj_item_and_note_meaning as
+select n.item_id, n.note_meaning_type_id, i.item_name
+from xm_item_node_type n
+join xm_item i on i.item_id = n.item_id;
