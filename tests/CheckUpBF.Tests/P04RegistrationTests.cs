@@ -719,6 +719,11 @@ public class P04RegistrationTests
         Assert.Equal(barcode, bf.GetClentByBarCode(barcode).Rows[0]["预约编号"]);
         Assert.Equal("13700000000", bf.GetTodayReg_WorkStation(" and cid = " + cid).Rows[0]["手机"]);
         Assert.Equal("温州", bf.GetClentByCid(cid).Rows[0]["address"]);
+        Assert.Equal(barcode, bf.GetClentByBarCode(barcode, 0).Rows[0]["预约单号"]);
+        string tel = Unique("0574");
+        new QueryBF().execSql("insert into kh_client_contact(client_contact_id, contact_type_id, cid, content) values (" + NewId() + ", 1, " + cid + ", '" + tel + "')");
+        Assert.Equal(k.Name, bf.GetClentByMobil(tel).Rows[0]["客户姓名"]);
+        Assert.Equal(tel, bf.GetClentByTel(tel.Substring(2)).Rows[0]["电话号码"]);
         Assert.Equal(new[] { barcode, "系统管理员" }, new[] { bf.GetRegByCid(cid).Rows[0]["barcode"].ToString(), bf.GetRegByCid(cid).Rows[0]["create_by_name"].ToString() });
 
         Assert.Equal("", bf.updateRegAge(regId, 45, 44, 1));
