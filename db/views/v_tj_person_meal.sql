@@ -1,6 +1,6 @@
 create or replace view v_tj_person_meal as
 select t.person_meal_id, t.reg_id, r.barcode, r.cid, t.com_id, t.meal_id, t.memo, t.is_checked,
-       decode(t.is_checked, 1, '已检', 2, '弃检', 3, '延期', '未检') is_checked_china,
+       decode(t.is_checked, 1, '已检', 2, '部分录入', 3, '弃检', '未检') is_checked_china,
        t.price com_price, t.pay_price, t.com_discount person_meal_discount, t.com_discount discount,
        t.is_pay, t.is_refund, t.create_time, t.modify_time,
        c.com_name, c.m_price com_m_price, c.pym, c.use_state_id com_use_state_id, c.place com_place, 0 is_barcodeprint, 0 isinbargroup,

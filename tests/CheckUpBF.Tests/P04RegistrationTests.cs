@@ -593,7 +593,11 @@ public class P04RegistrationTests
         Assert.True(bf.CancelBack(barcode, 1));
         Assert.False(bf.isBacked2(regId));
         Assert.Equal(0, q.GetInt("select count(*) from tj_check_item where is_giveup = 1 and reg_id = " + regId));
-        Assert.Equal(2, q.GetInt("select is_checked from tj_person_meal where person_meal_id = " + com));
+        Assert.Equal("部分录入", q.GetTable("select is_checked_china from v_tj_person_meal where person_meal_id = " + com).Rows[0][0]);
+        Assert.False(bf.GiveUp_CheckState(regId));
+        q.execSql("update tj_person_meal set is_checked = 0 where person_meal_id = " + com);
+        Assert.True(bf.GiveUp_CheckState(regId));
+        Assert.Equal("弃检", q.GetTable("select is_checked_china from v_tj_person_meal where person_meal_id = " + com).Rows[0][0]);
 
         Assert.True(bf.BlankOut(barcode, 1));
         Assert.True(bf.isBlankOuted(barcode));
