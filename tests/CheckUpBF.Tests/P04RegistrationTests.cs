@@ -783,6 +783,10 @@ public class P04RegistrationTests
 
         Assert.Equal("", bf.UpDateChouxue(barcode, 1, 1));
         Assert.Equal(1, q.GetInt("select is_blood from tj_regist where reg_id = " + regId));
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, item_type_id, is_checked) values (" + item + ", " + regId + ", " + item + ", 1, 0)");
+        DataRow wait = new QianTaiBF().GetNotCheckItemByRegID(" and reg_id = " + regId).Rows[0];
+        Assert.Equal(new[] { "白细胞", "未检" }, new[] { wait["项目名称"].ToString(), wait["是否检验"].ToString() });
+        Assert.NotEqual(DBNull.Value, wait["抽血时间"]);
         Assert.Equal("E0002", bf.UpDateChouxue(Unique("none"), 1, 1));
         err = "";
         bf.InsertCXToRegTime(barcode, ref err, 1);
