@@ -220,6 +220,11 @@ public class P06ResultsMainCheckTests
         Assert.Equal("Ⅰ级高血压", marked["CHECK_RESULT"]);
         Assert.Equal("张三", marked["NAME"]);
 
+        new QueryBF().execSql("insert into tj_regist(reg_id, cid, barcode) values (" + reg + ", " + reg + ", 'B" + reg + "')");
+        DataRow past = bf.GetAdvice_HstByCid(reg).Select("检查结果 = 'Ⅰ级高血压'").Single();
+        Assert.Equal("系统管理员", past["初审医生"]);
+        Assert.Equal("B" + reg, past["体检号"]);
+
         bf.Ins_zj_mc_diagnose(mcId, "", "高血压病", 1, 30, "遵医嘱服药", ref err, 1, "一月后复查血压");
         Assert.Equal("", err);
         Assert.True((bool)bf.Getzj_mc_diagnoseByReg_id(reg).Rows[0]["ISRECHECK"]);
@@ -391,5 +396,113 @@ public class P06ResultsMainCheckTests
         Assert.Contains("]甲状腺结节\n", row["小结"].ToString());
         Assert.Contains("]脂肪瘤\n", row["小结"].ToString());
         Assert.Empty(new ksSumQueryBF().GetSum(ks.ToString(), "", "B" + reg, "", "", "", "", "", "", "瘤瘤").Rows);
+    }
+
+    [Fact]
+    public void A_departments_items_are_read_for_the_doctor_the_history_and_the_workstation()
+    {
+        var q = new QueryBF();
+        int cid = NewId(), reg1 = NewId(), reg2 = NewId(), ks = NewId(), item = NewId(), doctor = NewId();
+        q.execSql("insert into jb_worker_lst(worker_id, worker_name, real_name) values (" + doctor + ", 'd" + doctor + "', '赵医生')");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode, check_times) values (" + reg1 + ", " + cid + ", 'A" + reg1 + "', 1)");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode, check_times) values (" + reg2 + ", " + cid + ", 'A" + reg2 + "', 2)");
+        q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id, time) values (" + NewId() + ", " + reg2 + ", 3, to_date('2026-03-02 09:00:00', 'yyyy-mm-dd hh24:mi:ss'))");
+        q.execSql("insert into xm_item(item_id, item_name, window_place) values (" + ks + ", '眼科', 1)");
+        q.execSql("insert into xm_item(item_id, item_name, father, window_place, is_important_flag) values (" + item + ", '视力', " + ks + ", 2, 1)");
+        q.execSql("insert into tj_notcheckitemsamechecked(item_id) values (" + item + ")");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, item_type_id, check_rusult, is_checked, is_giveup, modify_by) values ("
+            + NewId() + ", " + reg1 + ", " + item + ", 1, '4.8', 1, 0, " + doctor + ")");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, item_type_id, check_rusult, is_checked, is_giveup, is_aftercheck) values ("
+            + NewId() + ", " + reg2 + ", " + item + ", 1, '', 0, 0, 1)");
+        var bf = new Tj_ClientCheckBF();
+
+        DataRow now = bf.GetKhKsCheckItem(reg2, ks, false).Rows.Cast<DataRow>().Single();
+        Assert.True((bool)now["IS_AFTERCHECK"]);
+        Assert.False((bool)now["CHECKED"]);
+        Assert.Equal(1m, now["is_important_flag"]);
+
+        Assert.Equal("4.8", bf.GetKhCheckDataByCidAndKsnameId(cid, ks).Select("条码号 = 'A" + reg1 + "'").Single()["检查结果"]);
+        DataTable history = bf.GetKHCheckLiShiItemDate(cid, ks);
+        Assert.Equal(2, history.Rows.Count);
+        Assert.Equal("赵医生", history.Select("体检号 = 'A" + reg1 + "'").Single()["检查人"]);
+
+        DataRow station = bf.GetItemListByRegId(reg2).Rows.Cast<DataRow>().Single();
+        Assert.Equal("未检", station["检查状态"]);
+        Assert.Equal("是", station["特殊项目"]);
+        Assert.Equal(new DateTime(2026, 3, 2, 9, 0, 0), station["检查时间"]);
+        Assert.False(bf.IsFinishedKs(reg2, ks));
+        Assert.True(bf.IsFinishedKs(reg1, ks));
+    }
+
+    [Fact]
+    public void The_result_the_conclusion_and_the_web_lists_draw_findings_until_some_are_saved()
+    {
+        var bf = new Zj_main_checkBF();
+        int reg = NewId(), ks = NewId();
+        new QueryBF().execSql("insert into xm_item(item_id, item_name, window_place) values (" + ks + ", '放射科', 4)");
+        string result = Unique("肺纹理增粗"), err = "";
+        bf.Ins_zj_m_advice(1, 1, 1, ks, result, "肺纹理增粗", "戒烟", "", "1", ref err, 1);
+        Summary(reg, ks, result);
+        foreach (DataTable drawn in new[] { bf.GetResultAndAdviceByReg_id(reg, null), bf.GetAdviceByReg_id_Jzlr(reg), bf.GetWebAdviceByReg_id(reg) })
+        {
+            DataRow row = drawn.Rows.Cast<DataRow>().Single();
+            Assert.Equal("放射科", row["ITEM_NAME"]);
+            Assert.Equal(result, row["CHECK_RESULT"]);
+            Assert.Equal("戒烟", row["ADVICE"]);
+        }
+
+        string mc = "", hst = "";
+        bf.Ins_zj_main_check(1, ref mc, ref hst, reg, 2, "初审", ref err, 1);
+        bf.Ins_zj_mc_detail2("胸片", int.Parse(mc), 1, ks, "肺结节", "随访", "", int.Parse(hst), ref err, 1, "");
+        Assert.Equal("", err);
+        Assert.Equal("肺结节", bf.GetResultAndAdviceByReg_id(reg, null).Rows.Cast<DataRow>().Single()["CHECK_RESULT"]);
+        Assert.Equal("肺结节", bf.GetAdviceByReg_id_Jzlr(reg).Rows.Cast<DataRow>().Single()["CHECK_RESULT"]);
+        Assert.Equal(result, bf.GetWebAdviceByReg_id(reg).Rows.Cast<DataRow>().Single()["CHECK_RESULT"]);
+    }
+
+    [Fact]
+    public void A_doctors_own_advice_goes_with_the_findings_drawn_for_him()
+    {
+        var bf = new Zj_main_checkBF();
+        int reg = NewId(), ks = NewId(), doctor = NewId();
+        new QueryBF().execSql("insert into xm_item(item_id, item_name, window_place) values (" + ks + ", '彩超室', 3)");
+        string result = Unique("胆囊息肉"), err = "";
+        bf.Ins_zj_m_advice(1, 1, 1, ks, result, "胆囊息肉", "定期复查", "", "1", ref err, 1);
+        bf.Ins_zj_m_advice_P(1, doctor, 1, ks, result, "胆囊息肉", "半年后复查彩超", "", "1", ref err, doctor);
+        Assert.Equal("", err);
+        Summary(reg, ks, result);
+        DataRow row = bf.GetAdviceByReg_id_P(reg, doctor).Rows.Cast<DataRow>().Single();
+        Assert.Equal(result, row["CHECK_RESULT"]);
+        Assert.Equal("半年后复查彩超", row["ADVICE"]);
+        Assert.Equal("", bf.GetAdviceByReg_id_P(reg, doctor + 1).Rows.Cast<DataRow>().Single()["ADVICE"]);
+    }
+
+    [Fact]
+    public void Result_and_summary_templates_are_copied_between_doctor_and_operator_once()
+    {
+        var bf = new V_xm_result_discBF();
+        var q = new QueryBF();
+        int ks = NewId(), item = NewId(), doc = NewId();
+        string result = Unique("视物模糊'"), content = Unique("屈光不正'");
+        Func<string, int> count = sql => q.GetInt("select count(*) from " + sql);
+
+        var mine = new Xm_result_discBE { Item_id = item, Result = result, Describe = "双眼", Use_state_id = 1, Is_show = 1 };
+        bf.XM_ResultToWrokerResult(mine, 1, doc);
+        bf.XM_ResultToWrokerResult(mine, 1, doc);
+        Assert.Equal(1, count("xm_wk_result_disc where worker_id = " + doc + " and item_id = " + item));
+        var his = new Xm_wk_result_discBE { Item_id = item, Result = result, Use_state_id = 1, Is_show = 1 };
+        bf.WrokerResultToXM_Result(his, 1);
+        his.Describe = "左眼";
+        bf.WrokerResultToXM_Result(his, 1);
+        Assert.Equal(1, count("xm_result_disc where item_id = " + item));
+
+        var summary = new Xm_summaryBE { Item_id = ks, Content = content, Use_state_id = 1, Is_show = 1 };
+        bf.AddWrokerResult(summary, 1, doc);
+        bf.AddWrokerResult(summary, 1, doc);
+        Assert.Equal(1, count("xm_wk_summary where worker_id = " + doc + " and item_id = " + ks));
+        var wkSummary = new Xm_wk_summaryBE { Item_id = ks, Content = content, Use_state_id = 1, Is_show = 1 };
+        bf.AddWrokerResult(wkSummary, 1, doc);
+        bf.AddWrokerResult(wkSummary, 1, doc);
+        Assert.Equal(1, count("xm_summary where item_id = " + ks));
     }
 }
