@@ -4,10 +4,8 @@ using System.Linq;
 using System.IO;
 using Common;
 using CommonAccess;
-using CheckUpInterFace.BE;
 using System.Windows.Forms;
 
-using CommonHelper;
 using CheckUpBE;
 
 

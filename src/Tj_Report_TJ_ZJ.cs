@@ -4407,7 +4407,7 @@ namespace CheckUpBF
 
                         string error = string.Empty;
 
-                        buffer2 = ImageHelper.GetImageByType(storetype, a2, loadtype, a3, a4, buffer1, out error);
+                        buffer2 = ImageHelper.GetImageByType(storetype, a2, loadtype, a3, a4, buffer1, ref error);
                         if (error == string.Empty)
                         {
                             dr["Picture1"] = buffer2;
@@ -4495,7 +4495,7 @@ namespace CheckUpBF
 
                                     string error = string.Empty;
 
-                                    buffer2 = ImageHelper.GetImageByType(storetype, a2, loadtype, a3, a4, buffer1, out error);
+                                    buffer2 = ImageHelper.GetImageByType(storetype, a2, loadtype, a3, a4, buffer1, ref error);
                                     if (error == string.Empty)
                                     {
                                         string pacsName1 = photoTable1.Rows[photoIndex]["pacs_hit"].ToString().Trim();
@@ -4622,7 +4622,7 @@ namespace CheckUpBF
                         // replaces Picture1 in place. Each further image is a copy of the row,
                         // inserted directly below it, and p1 is advanced past the copies so they
                         // are not expanded again.
-                        List<byte[]> allByteData = ImageHelper.GetImageByTypeMulitWithHit(pacs_hit, storetype, a2, loadtype, a3, a4, buffer1, out error);
+                        List<byte[]> allByteData = ImageHelper.GetImageByTypeMulitWithHit(pacs_hit, storetype, a2, loadtype, a3, a4, buffer1, ref error);
                         if (error == string.Empty)
                         {
                             if (allByteData.Count == 0)
@@ -4782,7 +4782,7 @@ namespace CheckUpBF
 
                                     string error = string.Empty;
 
-                                    buffer2 = ImageHelper.GetImageByType(storetype, a2, loadtype, a3, a4, buffer1, out error);
+                                    buffer2 = ImageHelper.GetImageByType(storetype, a2, loadtype, a3, a4, buffer1, ref error);
                                     if (error == string.Empty)
                                     {
                                         string pacsName1 = photoTable1.Rows[photoIndex]["pacs_hit"].ToString().Trim();

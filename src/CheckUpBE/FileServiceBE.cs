@@ -1,0 +1,7 @@
+namespace CheckUpBE
+{
+    public class FileServiceBE
+    {
+        public byte[] FileBytes { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace CheckUpBE
+{
+    public class FileServiceReturnBE
+    {
+        public string FileGuid { get; set; }
+    }
+}
