@@ -13,5 +13,8 @@ create table tj_clientphoto (
   ftpuserid varchar2(50),
   ftppassword varchar2(50),
   imagesavetype varchar2(20),
-  imagetype varchar2(20)
+  imagetype varchar2(20),
+  typenumber number(10),
+  photo blob,
+  place number(10)
 );

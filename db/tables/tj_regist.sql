@@ -16,6 +16,7 @@ create table tj_regist (
   place number(10),
   memo varchar2(500),
   card_code varchar2(50),
+  reg_group_code varchar2(50),
   meal_name varchar2(200),
   meal_type_id number(10),
   is_pay number(10) default 0,

@@ -146,7 +146,8 @@ namespace Websharp.Data
 
         // Oracle binds ":name"; MySqlConnector reads "@name". The names "key", "show" and "describe", which
         // MariaDB reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
-        // is parted. Quoted text is left alone.
+        // is parted. An ideographic space (U+3000), which Oracle reads as a blank, becomes a plain one.
+        // Quoted text is left alone.
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
         {
             // Oracle's "delete t where ..." is MariaDB's "delete from t where ...", and "delete [from] t a where ..." is "delete a from t a where ...".
@@ -179,7 +180,7 @@ namespace Websharp.Data
                     i = j - 1;
                     continue;
                 }
-                sb.Append(c);
+                sb.Append(quote == '\0' && c == '\u3000' ? ' ' : c);
             }
             return sb.ToString();
         }

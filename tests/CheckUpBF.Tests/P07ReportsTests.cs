@@ -382,7 +382,9 @@ public class P07GroupReportTests
             q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id, time) values (" + r + ", " + r + ", 3, to_date('2026-03-0" + (i + 1) + "','yyyy-mm-dd'))");
             q.execSql("insert into zj_main_check(mc_id, reg_id) values (" + r + ", " + r + ")");
             q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, ill_id, diagnose_result) values (" + r + ", " + r + ", " + id + ", '血糖偏高')");
-            q.execSql("insert into zj_mc_detail(mc_detail_id, mc_id, check_result) values (" + r + ", " + r + ", '空腹血糖 7.2')");
+            q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, diagnose_result, is_countercheck, countercheck_days) values (" + id + ", " + id + ", '高血压', 1, 30)");
+        q.execSql("insert into tj_ks_sumary_detail(ks_sumary_detail_id, ks_summary_id, sum_content, place) values (" + id + ", " + id + ", '血压高', 1)");
+        q.execSql("insert into zj_mc_detail(mc_detail_id, mc_id, check_result) values (" + r + ", " + r + ", '空腹血糖 7.2')");
         }
         q.execSql("insert into kh_age_group_m(age_group_m_id, down, up) values (" + id + ", 0, " + (100 + id % 100000) + ")");
         illId = id;
@@ -549,5 +551,106 @@ public class P07TrendReportTests
         Assert.Equal("5.6", items.Rows[0]["ItemCol1"]);
         Assert.Equal("mmol/L", items.Rows[1]["ItemCol2"]);
         Assert.Equal("Q" + (id + 1), items.Rows[1]["Ietminfo4"]);
+    }
+}
+
+public class P07PersonalReportTests
+{
+    // A hospital, a client checked in one clinical department (内科, item 血压) with a main check.
+    internal static int Seed(QueryBF q)
+    {
+        int id = 300000 + new Random(Guid.NewGuid().GetHashCode()).Next(600000);
+        q.execSql("insert into kh_hospital(hospital_id, hospital_name, tjphone, logo) values (" + id + ", '体检中心', '12345', 'LOGO')");
+        q.execSql("insert into jb_worker_lst(worker_id, worker_name, real_name, depa_id) values (" + id + ", 'w" + id + "', '李医生', 6)");
+        q.execSql("insert into tt_groups(group_id, group_name, father) values (" + id + ", '报告单位', 0)");
+        q.execSql("insert into kh_client(cid, ccode, name, sex_id) values (" + id + ", 'C" + id + "', '张三', 1)");
+        q.execSql("insert into kh_client_info(cid, group_id) values (" + id + ", " + id + ")");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode, reg_age, check_state_id, check_times) values (" + id + ", " + id + ", 'B" + id + "', 40, 48, 1)");
+        q.execSql("insert into xm_item(item_id, item_name, father, report_place) values (" + id + ", '临床" + id + "', 0, 1)");
+        q.execSql("insert into xm_item(item_id, item_name, father, report_place) values (" + (id + 1) + ", '内科', " + id + ", 1)");
+        q.execSql("insert into xm_item(item_id, item_name, father, unit) values (" + (id + 2) + ", '血压', " + (id + 1) + ", 'mmHg')");
+        q.execSql("insert into tc_com(com_id, com_name) values (" + id + ", '内科检查')");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + id + ", " + id + ", " + (id + 2) + ")");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + id + ", " + id + ", " + id + ", 1)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_rusult, check_result_flag_id, is_checked, create_by, modify_by, modify_time) values (" + id + ", " + id + ", " + (id + 2) + ", '150/95', 2, 1, " + id + ", " + id + ", sysdate)");
+        q.execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + id + ", " + (id + 2) + ", 1)");
+        q.execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + (id + 1) + ", " + (id + 1) + ", 3)");
+        q.execSql("insert into tj_ks_summary(ks_summary_id, item_id, reg_id, create_by, modify_by, modify_time) values (" + id + ", " + (id + 1) + ", " + id + ", " + id + ", " + id + ", sysdate)");
+        q.execSql("insert into zj_main_check(mc_id, reg_id, modify_by, mc_date) values (" + id + ", " + id + ", " + id + ", sysdate)");
+        q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, diagnose_result, is_countercheck, countercheck_days) values (" + id + ", " + id + ", '高血压', 1, 30)");
+        q.execSql("insert into tj_ks_sumary_detail(ks_sumary_detail_id, ks_summary_id, sum_content, place) values (" + id + ", " + id + ", '血压高', 1)");
+        q.execSql("insert into zj_mc_detail(mc_detail_id, mc_id, ksnameid, item_name, check_result, advicename, advice) values (" + id + ", " + id + ", " + (id + 1) + ", '血压', '血压偏高', '高血压', '低盐饮食')");
+        return id;
+    }
+
+    static DataTable Para(int id, int reportType)
+    {
+        var t = new DataTable();
+        t.Columns.Add("cid"); t.Columns.Add("regid"); t.Columns.Add("reportType");
+        t.Rows.Add(id, id, reportType);
+        return t;
+    }
+
+    [Fact]
+    public void The_personal_report_holds_the_client_departments_results_and_main_check()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        DataSet ds = new Tj_Report_TJ_ZJ(Para(id, 1), id, 1).CreateTjZjTable();
+        Assert.Equal("体检中心", ds.Tables["Hospital"].Rows[0]["HospitalName"]);
+        DataRow user = ds.Tables["UserInfo"].Rows[0];
+        Assert.Equal("张三", user["UserName"]);
+        Assert.Equal("6", user["UserIsShow"].ToString());
+        DataRow ks = ds.Tables["KsType"].Select("KsName = '内科'")[0];
+        DataRow item = ds.Tables["Item"].Select("KsTypeID = " + ks["KsTypeID"])[0];
+        Assert.Equal("150/95", item["ItemCol1"]);
+        Assert.Equal("mmHg", item["ItemCol2"]);
+        Assert.Equal("血压高", ks["KsNodule"]);
+        Assert.Equal("李医生", ks["KsCheckDoc"]);
+        Assert.Equal("血压偏高", ds.Tables["Item"].Select("KsTypeID = " + ds.Tables["KsType"].Select("KsClassName = '检查综述'")[0]["KsTypeID"])[0]["ItemCol1"]);
+        Assert.Equal("低盐饮食", ds.Tables["Item"].Select("KsTypeID = " + ds.Tables["KsType"].Select("KsClassName = '主检建议'")[0]["KsTypeID"])[0]["ItemCol3"]);
+        Assert.Equal("高血压  复查天数:30", ds.Tables["Item"].Select("KsTypeID = " + ds.Tables["KsType"].Select("KsClassName = '主检诊断'")[0]["KsTypeID"])[0]["ItemCol1"]);
+        Assert.Equal("已检", ds.Tables["ksstate"].Select("C02 = '内科检查'")[0]["C03"]);
+    }
+    // A two-page PDF (pages drawn with a filled box), as a PACS writes its report.
+    static string TwoPagePdf()
+    {
+        string page = "<< /Type /Page /Parent 2 0 R /MediaBox [0 0 200 100] /Contents 5 0 R >>";
+        string[] objs = { "<< /Type /Catalog /Pages 2 0 R >>", "<< /Type /Pages /Kids [3 0 R 4 0 R] /Count 2 >>", page, page,
+                          "<< /Length 26 >>\nstream\n0 0 1 rg 20 20 80 40 re f\nendstream" };
+        var sb = new System.Text.StringBuilder("%PDF-1.4\n");
+        var offsets = new int[objs.Length];
+        for (int i = 0; i < objs.Length; i++) { offsets[i] = sb.Length; sb.Append((i + 1) + " 0 obj\n" + objs[i] + "\nendobj\n"); }
+        int xref = sb.Length;
+        sb.Append("xref\n0 " + (objs.Length + 1) + "\n0000000000 65535 f \n");
+        foreach (int o in offsets) sb.Append(o.ToString("D10") + " 00000 n \n");
+        sb.Append("trailer\n<< /Size " + (objs.Length + 1) + " /Root 1 0 R >>\nstartxref\n" + xref + "\n%%EOF\n");
+        string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+        System.IO.File.WriteAllText(path, sb.ToString());
+        return path;
+    }
+
+    [Fact]
+    public void Report_types_follow_the_main_check_and_a_pdf_attachment_gives_one_picture_a_page()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        q.execSql("update tj_regist set check_state_id = 4 where reg_id = " + id);
+        DataSet noMain = new Tj_Report_TJ_ZJ(Para(id, 2), id, 1).CreateTjZjTable();
+        Assert.Equal(0, noMain.Tables["UserInfo"].Rows.Count);
+
+        q.execSql("insert into tj_clientphoto(photo_id, reg_id, create_by, modify_by, createtime, memo, memo_sj, pacs_hit, typenumber, file_name, ftpuserid, ftppassword, imagesavetype, imagetype) values ("
+            + id + ", " + id + ", " + id + ", " + id + ", sysdate, 'H1:ECG:心电图', '窦性心律', 'H1', 1, '" + TwoPagePdf() + "', 'u', 'p', '1', '2')");
+        DataSet ds = new Tj_Report_TJ_ZJ(Para(id, 1), id, 1).CreateTjZjTable();
+        Assert.Equal("5", ds.Tables["UserInfo"].Rows[0]["UserIsShow"].ToString());
+        DataTable pages = ds.Tables["FuJiaBiao"];
+        Assert.Equal(2, pages.Rows.Count);
+        foreach (DataRow r in pages.Rows)
+        {
+            Assert.Equal("窦性心律", r["ItemCol1"]);
+            var jpeg = (byte[])r["Picture1"];
+            Assert.Equal(new byte[] { 0xFF, 0xD8 }, new[] { jpeg[0], jpeg[1] });
+            using (var img = CommonAccess.imgConvert.ReturnGetImageByByte(jpeg)) Assert.Equal(800, img.Width);
+        }
     }
 }

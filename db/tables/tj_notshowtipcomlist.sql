@@ -1,0 +1,3 @@
+create table tj_notshowtipcomlist (
+  com_id number(10)
+);

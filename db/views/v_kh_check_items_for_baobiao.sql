@@ -1,0 +1,7 @@
+create or replace view v_kh_check_items_for_baobiao as
+select ci.check_item_id, ci.reg_id, ci.item_id, i.father ksnameid, ci.create_by create_by_id, ci.modify_by modify_by_id,
+       cw.real_name create_by, mw.real_name modify_by, ci.modify_time
+from tj_check_item ci
+join xm_item i on i.item_id = ci.item_id
+left join jb_worker_lst cw on cw.worker_id = ci.create_by
+left join jb_worker_lst mw on mw.worker_id = ci.modify_by;
