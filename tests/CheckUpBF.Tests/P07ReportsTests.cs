@@ -653,4 +653,25 @@ public class P07PersonalReportTests
             using (var img = CommonAccess.imgConvert.ReturnGetImageByByte(jpeg)) Assert.Equal(800, img.Width);
         }
     }
+
+    [Fact]
+    public void The_occupational_report_adds_the_hazard_findings_to_the_personal_data()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        q.execSql("insert into kh_client_zyb(id, regid, check_type, working_age) values (" + id + ", " + id + ", 2, 12)");
+        q.execSql("insert into tj_zyb_result(zyb_result_id, reg_id, check_date, creat_by, zyb_result_type, zyb_result_name) values (" + id + ", " + id + ", sysdate, " + id + ", 2, '噪声聋')");
+        q.execSql("insert into tj_zyb_zyjj_result(ztb_zyjj_result_id, reg_id, zyjj_name) values (" + id + ", " + id + ", '高血压')");
+        DataSet ds = new Tj_Report_TJ_ZJ_ZYB(Para(id, 1), id, 1).CreateTjZjTable();
+        DataRow user = ds.Tables["UserInfo"].Rows[0];
+        Assert.Equal("张三", user["UserName"]);
+        Assert.Equal("2", user["UserEvaluateType"]);
+        Assert.Equal("李医生", user["UserElseContact1"]);
+        Assert.Equal("噪声聋 ", user["Jiankangjianyi"]);
+        Assert.Equal("噪声聋 ", user["UserTJType"]);
+        Assert.Equal("高血压 ", user["Zhongjianjielun"]);
+        DataRow ks = ds.Tables["KsType"].Select("KsName = '内科'")[0];
+        Assert.Equal("150/95", ds.Tables["Item"].Select("KsTypeID = " + ks["KsTypeID"])[0]["ItemCol1"]);
+        Assert.Equal("【1】血压偏高:低盐饮食", ds.Tables["Item"].Select("KsTypeID = " + ds.Tables["KsType"].Select("KsClassName = '主检建议'")[0]["KsTypeID"])[0]["ItemCol1"]);
+    }
 }

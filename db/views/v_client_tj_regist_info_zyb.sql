@@ -1,0 +1,4 @@
+create or replace view v_client_tj_regist_info_zyb as
+select v.*, z.check_type, z.working_age
+from v_client_tj_regist_info_1 v
+join kh_client_zyb z on z.regid = v.reg_id;
