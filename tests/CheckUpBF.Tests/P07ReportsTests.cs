@@ -382,9 +382,7 @@ public class P07GroupReportTests
             q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id, time) values (" + r + ", " + r + ", 3, to_date('2026-03-0" + (i + 1) + "','yyyy-mm-dd'))");
             q.execSql("insert into zj_main_check(mc_id, reg_id) values (" + r + ", " + r + ")");
             q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, ill_id, diagnose_result) values (" + r + ", " + r + ", " + id + ", '血糖偏高')");
-            q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, diagnose_result, is_countercheck, countercheck_days) values (" + id + ", " + id + ", '高血压', 1, 30)");
-        q.execSql("insert into tj_ks_sumary_detail(ks_sumary_detail_id, ks_summary_id, sum_content, place) values (" + id + ", " + id + ", '血压高', 1)");
-        q.execSql("insert into zj_mc_detail(mc_detail_id, mc_id, check_result) values (" + r + ", " + r + ", '空腹血糖 7.2')");
+            q.execSql("insert into zj_mc_detail(mc_detail_id, mc_id, check_result) values (" + r + ", " + r + ", '空腹血糖 7.2')");
         }
         q.execSql("insert into kh_age_group_m(age_group_m_id, down, up) values (" + id + ", 0, " + (100 + id % 100000) + ")");
         illId = id;
@@ -554,12 +552,46 @@ public class P07TrendReportTests
     }
 }
 
+public class P07DetailGroupReportTests
+{
+    static NewDetailGroupReportBF Report(int batch, int ill)
+    {
+        var model = new DataTable(); model.Columns.Add("name"); model.Columns.Add("content");
+        model.Rows.Add("目录", "");
+        var e = new DataTable(); e.Columns.Add("a");
+        return new NewDetailGroupReportBF("", 0, batch.ToString(), 5, model, true, true, true, true, false, false, false, true, true, false,
+            false, "", e, e, e, e, e, e, false, 5, false, false, "", "", -1, -1, -1, -1, "", ill.ToString(), "", ill.ToString());
+    }
+
+    [Fact]
+    public void The_detailed_group_report_fills_attendance_combos_disease_rates_and_each_clients_findings()
+    {
+        var q = new QueryBF();
+        int ill, batch = P07GroupReportTests.Seed(q, out ill);
+        DataSet ds = Report(batch, ill).GetDataNewSet();
+        DataTable v = ds.Tables["values"];
+        Assert.Equal("2", v.Select("caption_name1 = '体检基本情况'")[0]["value1"]);
+        DataRow meal = v.Select("caption_name1 = '服务套餐内容'")[0];
+        Assert.Equal("化验室", meal["value1"]);
+        Assert.Equal("空腹血糖", meal["value2"]);
+        DataRow rate = v.Select("caption_name1 = '职工体检疾病比例表'")[0];
+        Assert.Equal("高血糖", rate["value3"]);
+        Assert.Equal("2", rate["value4"]);
+        Assert.Equal("100", rate["value9"]);
+        DataRow[] persons = v.Select("caption_name1 = '职工个人疾病汇总'", "value2");
+        Assert.Equal(new[] { "员工0", "员工1" }, new[] { persons[0]["value2"], persons[1]["value2"] });
+        Assert.StartsWith("1.[检查结果]空腹血糖 7.2", persons[1]["value6"].ToString());
+        Assert.Equal("团检单位", ds.Tables["jibingtongji"].Rows[0]["mc"]);
+        Assert.Equal("2", ds.Tables["jibingtongji"].Rows[0]["count"]);
+    }
+}
+
 public class P07PersonalReportTests
 {
     // A hospital, a client checked in one clinical department (内科, item 血压) with a main check.
     internal static int Seed(QueryBF q)
     {
-        int id = 300000 + new Random(Guid.NewGuid().GetHashCode()).Next(600000);
+        int id = 2000000 + new Random(Guid.NewGuid().GetHashCode()).Next(900000);
         q.execSql("insert into kh_hospital(hospital_id, hospital_name, tjphone, logo) values (" + id + ", '体检中心', '12345', 'LOGO')");
         q.execSql("insert into jb_worker_lst(worker_id, worker_name, real_name, depa_id) values (" + id + ", 'w" + id + "', '李医生', 6)");
         q.execSql("insert into tt_groups(group_id, group_name, father) values (" + id + ", '报告单位', 0)");

@@ -1,0 +1,3 @@
+create table tt_report_illid_temp (
+  illid number(10)
+);
