@@ -146,7 +146,8 @@ namespace Websharp.Data
 
         // Oracle binds ":name"; MySqlConnector reads "@name". The names "key", "show" and "describe", which
         // MariaDB reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
-        // is parted. An ideographic space (U+3000), which Oracle reads as a blank, becomes a plain one.
+        // is parted. An ideographic space and full-width parentheses (U+3000, U+FF08, U+FF09), which Oracle reads
+        // as their plain forms, become those.
         // Quoted text is left alone.
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
         {
@@ -180,7 +181,7 @@ namespace Websharp.Data
                     i = j - 1;
                     continue;
                 }
-                sb.Append(quote == '\0' && c == '\u3000' ? ' ' : c);
+                sb.Append(quote != '\0' ? c : c == '\u3000' ? ' ' : c == '\uFF08' ? '(' : c == '\uFF09' ? ')' : c);
             }
             return sb.ToString();
         }

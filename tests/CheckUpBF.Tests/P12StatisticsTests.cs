@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using CheckUpBF;
 using Xunit;
 
@@ -67,5 +68,20 @@ public class P12StatisticsTests
         Assert.Equal("科室", book.Worksheets["人数"].Cells[1, 1].Value2);
         Assert.Equal("12", book.Worksheets["人数"].Cells[2, 2].Value2);
         Assert.Equal("心电图", book.Worksheets["金额"].Cells[3, 1].Value2);
+    }
+
+    [Fact]
+    public void The_check_summary_table_gives_each_client_his_findings_advice_and_doctors()
+    {
+        var q = new QueryBF();
+        int id = P07PersonalReportTests.Seed(q);
+        q.execSql("update zj_main_check set chushen_by = " + id + " where reg_id = " + id);
+        DataTable t = new Illstat().MainResult2(false, "", "", "", " and reg_id = " + id);
+        DataRow row = Assert.Single(t.Rows.Cast<DataRow>());
+        Assert.Equal("体检中心", row["体检机构"]);
+        Assert.Equal("B" + id, row["体检号"]);
+        Assert.StartsWith("\r\n内科" + new string(' ', 16) + "血压偏高 ", row["综述"].ToString());
+        Assert.Equal("李医生", row["主检医生"]);
+        Assert.Equal("李医生", row["审核医生"]);
     }
 }
