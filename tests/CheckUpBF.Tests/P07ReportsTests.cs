@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using CheckUpBE;
 using CheckUpBF;
 using Xunit;
@@ -684,6 +685,9 @@ public class P07PersonalReportTests
             Assert.Equal(new byte[] { 0xFF, 0xD8 }, new[] { jpeg[0], jpeg[1] });
             using (var img = CommonAccess.imgConvert.ReturnGetImageByByte(jpeg)) Assert.Equal(800, img.Width);
         }
+
+        q.execSql("update tj_clientphoto set file_name = '/no/such/dir/x.pdf' where photo_id = " + id);
+        Assert.Equal(0, new Tj_Report_TJ_ZJ(Para(id, 1), id, 1).CreateTjZjTable().Tables["FuJiaBiao"].Rows.Count);
     }
 
     [Fact]
@@ -705,5 +709,42 @@ public class P07PersonalReportTests
         DataRow ks = ds.Tables["KsType"].Select("KsName = '内科'")[0];
         Assert.Equal("150/95", ds.Tables["Item"].Select("KsTypeID = " + ks["KsTypeID"])[0]["ItemCol1"]);
         Assert.Equal("【1】血压偏高:低盐饮食", ds.Tables["Item"].Select("KsTypeID = " + ds.Tables["KsType"].Select("KsClassName = '主检建议'")[0]["KsTypeID"])[0]["ItemCol1"]);
+    }
+
+    [Fact]
+    public void Last_visit_results_come_beside_this_visit_and_the_make_up_report_lists_only_make_up_items()
+    {
+        var q = new QueryBF();
+        int id = Seed(q), last = id + 5;
+        q.execSql("update tj_regist set check_times = 2 where reg_id = " + id);
+        q.execSql("insert into tj_regist(reg_id, cid, check_times) values (" + last + ", " + id + ", 1)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_rusult, is_checked) values (" + last + ", " + last + ", " + (id + 2) + ", '140/90', 1)");
+        DataSet ds = new Tj_Report_TJ_ZJ(Para(id, 1), id, 1, true, false).CreateTjZjTable();
+        Assert.Equal("1", ds.Tables["UserInfo"].Rows[0]["UserRemark"]);
+        Assert.Equal("140/90", ds.Tables["Item"].Select("ItemName = '血压'")[0]["ItemCol5"]);
+
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 3) + ", '心率', " + (id + 1) + ")");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + (id + 3) + ", " + id + ", " + (id + 3) + ")");
+        q.execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + (id + 3) + ", " + (id + 3) + ", 1)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked, is_aftercheck, create_by, modify_by) values (" + (id + 3) + ", " + id + ", " + (id + 3) + ", 1, 1, " + id + ", " + id + ")");
+        DataSet bj = new Tj_Report_TJ_ZJ(Para(id, 1), id, 1, false, false, true).CreateTjZjTable();
+        DataRow ks = Assert.Single(bj.Tables["KsType"].Rows.Cast<DataRow>());
+        Assert.Equal("内科", ks["KsName"]);
+        DataRow item = Assert.Single(bj.Tables["Item"].Rows.Cast<DataRow>());
+        Assert.Equal("心率", item["ItemName"]);
+        Assert.Equal("补检", item["ItemCol1"]);
+    }
+
+    [Fact]
+    public void A_picture_over_the_size_limit_is_halved_and_one_within_it_kept()
+    {
+        using (var bmp = new System.Drawing.Bitmap(400, 200))
+        {
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            byte[] kept = ImageHelper.GetByteWithAutoZip(bmp, dir, 1);
+            using (var img = CommonAccess.imgConvert.ReturnGetImageByByte(kept)) Assert.Equal(400, img.Width);
+            byte[] halved = ImageHelper.GetByteWithAutoZip(bmp, dir, 0);
+            using (var img = CommonAccess.imgConvert.ReturnGetImageByByte(halved)) Assert.Equal(new System.Drawing.Size(200, 100), img.Size);
+        }
     }
 }
