@@ -555,13 +555,13 @@ public class P07TrendReportTests
 
 public class P07DetailGroupReportTests
 {
-    static NewDetailGroupReportBF Report(int batch, int ill)
+    static NewDetailGroupReportBF Report(int batch, int ill, int ageDown = -1)
     {
         var model = new DataTable(); model.Columns.Add("name"); model.Columns.Add("content");
         model.Rows.Add("目录", "");
         var e = new DataTable(); e.Columns.Add("a");
         return new NewDetailGroupReportBF("", 0, batch.ToString(), 5, model, true, true, true, true, false, false, false, true, true, false,
-            false, "", e, e, e, e, e, e, false, 5, false, false, "", "", -1, -1, -1, -1, "", ill.ToString(), "", ill.ToString());
+            false, "", e, e, e, e, e, e, false, 5, false, false, "", "", -1, ageDown, -1, -1, "", ill.ToString(), "", ill.ToString());
     }
 
     [Fact]
@@ -584,6 +584,16 @@ public class P07DetailGroupReportTests
         Assert.StartsWith("1.[检查结果]空腹血糖 7.2", persons[1]["value6"].ToString());
         Assert.Equal("团检单位", ds.Tables["jibingtongji"].Rows[0]["mc"]);
         Assert.Equal("2", ds.Tables["jibingtongji"].Rows[0]["count"]);
+    }
+
+    [Fact]
+    public void An_age_limit_narrows_the_detailed_report_to_the_clients_of_that_age()
+    {
+        var q = new QueryBF();
+        int ill, batch = P07GroupReportTests.Seed(q, out ill);
+        DataTable v = Report(batch, ill, 45).GetDataNewSet().Tables["values"];
+        Assert.Equal("员工1", Assert.Single(v.Select("caption_name1 = '职工个人疾病汇总'"))["value2"]);
+        Assert.Equal("1", v.Select("caption_name1 = '职工体检疾病比例表'")[0]["value4"]);
     }
 }
 

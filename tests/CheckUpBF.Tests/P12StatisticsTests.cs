@@ -83,5 +83,6 @@ public class P12StatisticsTests
         Assert.StartsWith("\r\n内科" + new string(' ', 16) + "血压偏高 ", row["综述"].ToString());
         Assert.Equal("李医生", row["主检医生"]);
         Assert.Equal("李医生", row["审核医生"]);
+        Assert.Empty(new Illstat().MainResult2(false, "2000-01-01", "2000-01-02", "", " and reg_id = " + id).Rows);
     }
 }
