@@ -8,8 +8,8 @@ CREATE OR REPLACE PROCEDURE ins_fw_publicholidaypers(
   p_flag OUT VARCHAR2)
 AS
 BEGIN
-  INSERT INTO fw_publicholidaypers(auto_id, holiday_id, cid, group_id, tipbody, create_time)
-  VALUES (seq_fw_publicholidaypers.nextval, p_holiday_id, p_cid, p_group_id, p_tipbody, sysdate);
+  INSERT INTO fw_publicholidaypers(auto_id, holiday_id, cid, group_id, tipbody, is_dispose, create_time)
+  VALUES (seq_fw_publicholidaypers.nextval, p_holiday_id, p_cid, p_group_id, p_tipbody, 0, sysdate);
   p_flag := '0';
 END;
 $$

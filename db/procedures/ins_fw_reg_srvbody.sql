@@ -6,8 +6,8 @@ CREATE OR REPLACE PROCEDURE ins_fw_reg_srvbody(
   p_flag OUT VARCHAR2)
 AS
 BEGIN
-  INSERT INTO fw_reg_srvbody(reg_srvbody_id, reg_id, body_id)
-  VALUES (seq_fw_reg_srvbody.nextval, p_reg_id, p_body_id);
+  INSERT INTO fw_reg_srvbody(reg_srvbody_id, reg_id, body_id, is_finished)
+  VALUES (seq_fw_reg_srvbody.nextval, p_reg_id, p_body_id, 0);
   p_flag := '0';
 END;
 $$

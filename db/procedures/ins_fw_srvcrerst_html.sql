@@ -10,8 +10,8 @@ CREATE OR REPLACE PROCEDURE ins_fw_srvcrerst_html(
   p_flag OUT VARCHAR2)
 AS
 BEGIN
-  INSERT INTO fw_srvcrerst_html(crersthtml_id, creresttype_id, rstbody, barcode, cid, groupcode, empcode, create_time)
-  VALUES (seq_fw_srvcrerst_html.nextval, p_creresttype_id, p_rstbody, p_barcode, p_cid, p_groupcode, p_empcode, sysdate);
+  INSERT INTO fw_srvcrerst_html(crersthtml_id, creresttype_id, rstbody, barcode, cid, groupcode, empcode, create_time, printnums, isdel, isdispose)
+  VALUES (seq_fw_srvcrerst_html.nextval, p_creresttype_id, p_rstbody, p_barcode, p_cid, p_groupcode, p_empcode, sysdate, 0, 0, 0);
   p_flag := '0';
 END;
 $$

@@ -11,8 +11,8 @@ CREATE OR REPLACE PROCEDURE ins_fw_srvcrerst_html1(
   p_NewId OUT NUMBER)
 AS
 BEGIN
-  INSERT INTO fw_srvcrerst_html(crersthtml_id, creresttype_id, rstbody, barcode, cid, groupcode, empcode, create_time)
-  VALUES (seq_fw_srvcrerst_html.nextval, p_creresttype_id, p_rstbody, p_barcode, p_cid, p_groupcode, p_empcode, sysdate);
+  INSERT INTO fw_srvcrerst_html(crersthtml_id, creresttype_id, rstbody, barcode, cid, groupcode, empcode, create_time, printnums, isdel, isdispose)
+  VALUES (seq_fw_srvcrerst_html.nextval, p_creresttype_id, p_rstbody, p_barcode, p_cid, p_groupcode, p_empcode, sysdate, 0, 0, 0);
   p_NewId := seq_fw_srvcrerst_html.currval;
   p_flag := '0';
 END;

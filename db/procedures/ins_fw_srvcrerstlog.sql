@@ -10,8 +10,8 @@ CREATE OR REPLACE PROCEDURE ins_fw_srvcrerstlog(
   p_flag OUT VARCHAR2)
 AS
 BEGIN
-  INSERT INTO fw_srvcrerstlog(srvcrerstlog_id, rsttablename, rsttableid, isemployee, acscode, acsname, acsip)
-  VALUES (seq_fw_srvcrerstlog.nextval, p_rsttablename, p_rsttableid, p_isemployee, p_acscode, p_acsname, p_acsip);
+  INSERT INTO fw_srvcrerstlog(srvcrerstlog_id, rsttablename, rsttableid, isemployee, acscode, acsname, acsip, crersttime)
+  VALUES (seq_fw_srvcrerstlog.nextval, p_rsttablename, p_rsttableid, p_isemployee, p_acscode, p_acsname, p_acsip, sysdate);
   p_flag := '0';
 END;
 $$

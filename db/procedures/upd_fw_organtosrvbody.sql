@@ -9,7 +9,7 @@ CREATE OR REPLACE PROCEDURE upd_fw_organtosrvbody(
   p_flag OUT VARCHAR2)
 AS
 BEGIN
-  UPDATE fw_organtosrvbody SET body_id = p_body_id, isdefault = p_isdefault, isuse = p_isuse
+  UPDATE fw_organtosrvbody SET worker_id = p_worker_id, body_id = p_body_id, isdefault = p_isdefault, isuse = p_isuse
    WHERE organtosrvbody_id = p_organtosrvbody_id;
   IF SQL%ROWCOUNT = 0 THEN
     p_flag := 'E0002';

@@ -1,0 +1,1 @@
+create sequence seq_fw_serverbodys start with 1001;
