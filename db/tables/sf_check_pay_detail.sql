@@ -6,6 +6,7 @@ create table sf_check_pay_detail (
   pay_money number(12,2),
   card_code varchar2(50),
   memo varchar2(200),
+  doctor varchar2(50),
   create_by number(10),
   create_time date default sysdate
 );

@@ -146,7 +146,7 @@ namespace Websharp.Data
 
         // Oracle binds ":name"; MySqlConnector reads "@name". The names "key", "show" and "describe", which
         // MariaDB reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
-        // is parted. Quoted text is left alone.
+        // is parted. An ideographic space (U+3000), which Oracle takes as a blank, becomes one. Quoted text is left alone.
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
         {
             // Oracle's "delete t where ..." is MariaDB's "delete from t where ...", and "delete [from] t a where ..." is "delete a from t a where ...".
@@ -164,6 +164,11 @@ namespace Websharp.Data
                 else if (c == '\'' || c == '"')
                 {
                     quote = c;
+                }
+                else if (c == '\u3000')
+                {
+                    sb.Append(' ');
+                    continue;
                 }
                 else if (IsWordChar(c) && (i == 0 || !IsWordChar(sql[i - 1])))
                 {

@@ -305,6 +305,57 @@ public class P08FinanceStockTests
         Assert.Equal(5m, q.GetTable("select xhzl from g_wpxhqkb where g_wp_id = " + wpId).Rows[0][0]);
     }
 
+    [Fact]
+    public void A_days_expected_consumption_adds_up_the_checked_items()
+    {
+        string wpbh = NewGoods(), yc = NewGoods();
+        int rule = NewId(), item = NewId(), reg = NewId();
+        q.execSql("insert into wz_zdb(wz_zdb_id, wz_zdflb_id, name, bs) values (" + rule + ", 88, '每人耗量', 'shl')");
+        q.execSql("insert into xm_item(item_id, item_name) values (" + item + ", '" + Unique("血常规") + "')");
+        q.execSql("insert into g_xmdyhc(g_xmdyhc_id, xmbh, wpbh, sygzlx, syjl, ksl, ycwpbh, ycsyjl) values (" + rule + ", " + item + ", '" + wpbh + "', " + rule + ", 1, 0.5, '" + yc + "', 2)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked, is_giveup, check_result_flag_id, check_time) values "
+            + "(" + reg + ", " + reg + ", " + item + ", 1, 0, 2, '2012-04-25 09:00:00'), (" + (reg + 1) + ", " + (reg + 1) + ", " + item + ", 1, null, 1, '2012-04-25 10:00:00'), "
+            + "(" + (reg + 2) + ", " + (reg + 2) + ", " + item + ", 1, 1, 2, '2012-04-25 11:00:00'), (" + (reg + 3) + ", " + (reg + 3) + ", " + item + ", 1, 0, 2, '2012-04-26 09:00:00')");
+        int wpId = Convert.ToInt32(new G_wpBF().GetDateByWPBH(wpbh).Rows[0]["g_wp_id"]);
+        int ycId = Convert.ToInt32(new G_wpBF().GetDateByWPBH(yc).Rows[0]["g_wp_id"]);
+        DataTable sum = null, detail = null;
+        new G_wpxhqkmxbBF().GetWpxhDT(ref sum, ref detail);
+        Assert.Equal(3m, Convert.ToDecimal(sum.Select("wpid = " + wpId)[0]["sl"]));
+        Assert.Equal(2m, Convert.ToDecimal(sum.Select("wpid = " + ycId)[0]["sl"]));
+        Assert.Equal("每天每人检查异常项目消耗规则", detail.Select("wpid = " + ycId)[0]["xhgz"]);
+    }
+
+    [Fact]
+    public void Outside_checks_and_health_management_fees_are_counted()
+    {
+        int reg = NewReg(out int group, out int batch);
+        int com = NewId(), fee = NewId(), ks = NewId();
+        var day = new DateTime(2035, 1, 1).AddDays(new Random().Next(3000));
+        string d = "to_date('" + day.ToString("yyyy-MM-dd") + " 10:00:00', 'yyyy-mm-dd hh24:mi:ss')", s = day.ToString("yyyy-MM-dd");
+        q.execSql("insert into xm_item(item_id, item_name) values (" + ks + ", '放射科'), (" + (ks + 1) + ", '胸部CT')");
+        q.execSql("update xm_item set father = " + ks + " where item_id = " + (ks + 1));
+        q.execSql("insert into tc_com(com_id, com_name, com_type_id) values (" + com + ", '外送CT', 1), (" + fee + ", '健康管理', 141)");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + com + ", " + com + ", " + (ks + 1) + ")");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, meal_name, pay_price, is_checked, modify_time) values (" + com + ", " + reg + ", " + com + ", '入职套餐', 300, 1, " + d + "), (" + fee + ", " + reg + ", " + fee + ", '入职套餐', 80, 1, " + d + ")");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, place, is_pay) values (" + reg + ", " + reg + ", " + (ks + 1) + ", " + com + ", 1)");
+        q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id, time) values (" + reg + ", " + reg + ", 3, " + d + ")");
+        var bf = new PayQueryFor306BF();
+
+        DataRow w = bf.WaiJian(s, s, com.ToString()).Rows[0];
+        Assert.Equal("团体", w["客户类型"]);
+        Assert.StartsWith("总公司-分公司", w["单位名称"].ToString());
+        Assert.Equal("放射科", w["外检科别"]);
+        Assert.Equal("是", w["是否交款"]);
+        Assert.Equal(300m, w["项目收费金额"]);
+        string next = day.AddDays(1).ToString("yyyy-MM-dd");
+        Assert.Equal(0, bf.WaiJian(next, next, com.ToString()).Rows.Count);
+
+        DataRow h = bf.HealthManager(s, s).Rows[0];
+        Assert.Equal("张三", h["姓名"]);
+        Assert.Equal("入职套餐", h["所属套餐"]);
+        Assert.Equal("80", h["健康管理服务费"]);
+    }
+
     // A client registered in a batch of a group (a child of a parent group); returns reg_id.
     static int NewReg(out int group, out int batch)
     {
@@ -526,6 +577,60 @@ public class P08FinanceStockTests
         Assert.Single(bf.getGRPayDetailByGroupID(group).Rows);
         Assert.Equal(1, bf.UpdateSf_gr_Pay_Memo(batch));
         Assert.Equal("已结账", q.GetScalar("select memo from sf_gr_pay where gr_pay_id = " + pay));
+    }
+
+    [Fact]
+    public void Doctors_departments_and_items_workload_is_counted()
+    {
+        int reg = NewReg(out int group, out int batch);
+        int doc = NewId(), ks = NewId(), com = NewId();
+        var day = new DateTime(2035, 1, 1).AddDays(new Random().Next(3000));
+        string d = "to_date('" + day.ToString("yyyy-MM-dd") + " 10:00:00', 'yyyy-mm-dd hh24:mi:ss')";
+        string range = " and modify_time >= to_date('" + day.ToString("yyyy-MM-dd") + " 00:00:00','yyyy-mm-dd hh24:mi:ss') and modify_time <= to_date('" + day.ToString("yyyy-MM-dd") + " 23:59:59','yyyy-mm-dd hh24:mi:ss')";
+        q.execSql("insert into jb_worker_lst(worker_id, worker_name, real_name) values (" + doc + ", 'doc" + doc + "', '李医生')");
+        q.execSql("insert into xm_item(item_id, item_name) values (" + ks + ", '内科'), (" + (ks + 1) + ", '血压'), (" + (ks + 2) + ", '心率')");
+        q.execSql("update xm_item set father = " + ks + " where item_id in (" + (ks + 1) + ", " + (ks + 2) + ")");
+        q.execSql("insert into tc_com(com_id, com_name, pay_price) values (" + com + ", '内科检查', 20)");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, pay_price, is_checked) values (" + com + ", " + reg + ", " + com + ", 18, 1)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, place, is_checked, check_rusult, modify_by, modify_time) values (" + reg + ", " + reg + ", " + (ks + 1) + ", " + com + ", 1, '120/80', " + doc + ", " + d + "), ("
+            + (reg + 1) + ", " + reg + ", " + (ks + 2) + ", " + com + ", 1, '72', " + doc + ", " + d + ")");
+        q.execSql("insert into zj_main_check(mc_id, reg_id, create_by, modify_time) values (" + reg + ", " + reg + ", " + doc + ", " + d + ")");
+        var bf = new GroupPayQueryBF();
+
+        DataRow r = bf.QueryDoctor(doc.ToString(), range).Rows[0];
+        Assert.Equal("内科", r["体检科室"]);
+        Assert.Equal("1", r["检查人次"]);
+        Assert.Equal("1", bf.QueryDoctor2(doc.ToString(), range).Rows[0]["检查人次"]);
+        DataRow k = bf.QueryKs(ks.ToString(), range).Rows[0];
+        Assert.Equal("内科检查", k["体检收费项目"]);
+        Assert.Equal("20", k["收费价格*人数"]);
+        Assert.Equal("20", bf.QueryCom(com.ToString(), range).Rows[0]["合计"]);
+        DataTable detail = null;
+        Assert.Equal("李医生", bf.QueryDoctorDetailZJ(doc.ToString(), range, ref detail).Rows[0]["医生姓名"]);
+        Assert.StartsWith("总公司-分公司", detail.Rows[0]["group_name"].ToString());
+        Assert.Equal(18m, bf.getBatchCom(batch).Rows[0]["组合价格"]);
+    }
+
+    [Fact]
+    public void Registrations_payments_are_listed_with_their_pay_modes()
+    {
+        int reg = NewReg(out int group, out int batch);
+        int cash = NewPayMode("现金"), card = NewPayMode("银行卡");
+        q.execSql("insert into sf_check_pay(check_pay_id, reg_id, pay_type_id, should_pay, has_pay) values (" + reg + ", " + reg + ", 1, 300, 300)");
+        q.execSql("insert into sf_check_pay_detail(check_pay_detail_id, check_pay_id, pay_mode_id, pay_money, card_code, doctor) values (" + reg + ", " + reg + ", " + cash + ", 100, 'P1', '王医生'), ("
+            + (reg + 1) + ", " + reg + ", " + card + ", 200, 'P2', '王医生')");
+        var bf = new GroupPayQueryBF();
+        DataTable t = bf.getAllAccountPay(" and 登记id = " + reg);
+        Assert.Equal("团体", t.Rows[0]["类型"]);
+        Assert.Equal("总公司", t.Rows[0]["总团体"]);
+        var modes = new System.Collections.ArrayList();
+        DataRow row = bf.getAllAccountZFFS(t, ref modes).Rows[0];
+        Assert.Equal(2, modes.Count);
+        Assert.Equal("王医生", row["开单医生"]);
+        Assert.Equal("P1|P2", row["票据号"]);
+        Assert.Equal("200.00", row[modes[1].ToString()]);
+        Assert.Equal(2, bf.getAllAccountPayDetail(reg).Rows.Count);
+        Assert.Equal(2, bf.getZFFSByCheckPayId(reg).Rows.Count);
     }
 
     // A batch charged 1000 (800 paid) with 100 refunded, whose one member is not checked yet.

@@ -229,4 +229,22 @@ public class P09ServicesTests
         Assert.Equal(1, replies.Rows.Count);
         Assert.Equal("不吸烟", replies.Rows[0]["cus_answ_body"]);
     }
+    [Fact]
+    public void Clients_are_found_by_the_abnormities_of_their_check_ups()
+    {
+        int yc = NewId(), ks = NewId(), item = NewId(), c1 = NewId(), c2 = NewId(), c3 = NewId();
+        string name = Unique("脂肪肝");
+        var q = new QueryBF();
+        q.execSql("insert into report_m_abnormitys(report_m_abnormitys_id, abnormitys_name) values (" + yc + ", '" + name + "')");
+        q.execSql("insert into report_m_abnormitys_detail(m_abnormitys_detail_id, abnormitys_detail_ksname_id, report_m_abnormitys_id) values (" + yc + ", " + ks + ", " + yc + ")");
+        q.execSql("insert into report_m_abnormitys_coms(m_abnormitys_coms_id, report_m_abnormitys_id, com_id) values (" + yc + ", " + yc + ", " + item + ")");
+        foreach (int c in new[] { c1, c2, c3 }) q.execSql("insert into tj_regist(reg_id, cid) values (" + c + ", " + c + ")");
+        q.execSql("insert into tj_ks_summary(ks_summary_id, item_id, reg_id) values (" + c1 + ", " + ks + ", " + c1 + ")");
+        q.execSql("insert into tj_ks_sumary_detail(ks_sumary_detail_id, ks_summary_id, sum_content, is_abnormity) values (" + c1 + ", " + c1 + ", '轻度" + name + "', 1)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked, check_result_flag_id) values (" + c2 + ", " + c2 + ", " + item + ", 1, 2), (" + c3 + ", " + c3 + ", " + item + ", 1, 1)");
+        DataTable t = new FuWuBF(1).GetRenQuByYiChangID(yc.ToString());
+        Assert.Equal(2, t.Rows.Count);
+        Assert.Equal(name, t.Select("cid = " + c1)[0]["ycName"]);
+        Assert.Single(t.Select("cid = " + c2));
+    }
 }
