@@ -568,9 +568,9 @@ public class P08FinanceStockTests
         Assert.Equal(0, payId);
 
         int pay = q.GetInt("select gr_pay_id from sf_gr_pay where gr_batch_id = " + batch);
-        q.execSql("insert into sf_gr_pay_detail(gr_pay_detail_id, gr_pay_id, pay_mode_id, pay_money, create_by) values (" + pay + ", " + pay + ", 1, 1000, 1)");
+        q.execSql("insert into sf_gr_pay_detail(gr_pay_detail_id, gr_pay_id, pay_mode_id, pay_money, create_by) values (" + reg + ", " + pay + ", 1, 1000, 1)");
         var bf = new AccountBF();
-        Assert.Equal(1, bf.UpdateGRZFFS(NewPayMode("支票"), pay, "K9", "开票"));
+        Assert.Equal(1, bf.UpdateGRZFFS(NewPayMode("支票"), reg, "K9", "开票"));
         DataRow d = bf.getGRPayDetailByGrPayID(pay).Rows[0];
         Assert.Equal("K9", d["卡票据号"]);
         Assert.Equal("第一批", d["批次号"]);
@@ -631,6 +631,57 @@ public class P08FinanceStockTests
         Assert.Equal("200.00", row[modes[1].ToString()]);
         Assert.Equal(2, bf.getAllAccountPayDetail(reg).Rows.Count);
         Assert.Equal(2, bf.getZFFSByCheckPayId(reg).Rows.Count);
+    }
+
+    [Fact]
+    public void Receivables_are_paid_through_the_clients_and_groups_accounts()
+    {
+        var bf = new AccountBF();
+        int reg = NewReg(out int group, out int batch);
+        int cash = NewPayMode("现金");
+        string err = "";
+        new Sf_accountBF().Insert(new Sf_accountBE { Account_code = "C" + reg, Account_type_id = 1, Create_by = 1, Use_state_id = 1, Money = 0m }, ref err, 1);
+        int account = q.GetInt("select account_id from sf_account where account_code = 'C" + reg + "'");
+        q.execSql("insert into sf_check_pay(check_pay_id, reg_id, pay_type_id, should_pay, create_by) values (" + reg + ", " + reg + ", 1, 300, 1)");
+        Assert.Equal("sf_gr_pay", bf.GetPayKindAll().Select("pay_kind_id = 2")[0]["table_name"]);
+        Assert.Equal("C" + reg, bf.GetAccountCodeByBarcode("B" + reg));
+
+        DataRow due = bf.GetNoReceiveByAccountCode("C" + reg).Rows[0];
+        Assert.Equal(300m, due["receivable"]);
+        Assert.True(bf.InsertAccountMoneyDetail(account, 1, 1, 1, 100m, "首付", 1, reg, 2, reg, cash, "P1", ref err));
+        Assert.Equal(200m, bf.GetNoReceiveByAccountCode("C" + reg).Rows[0]["receivable"]);
+        Assert.True(bf.InsertAccountMoneyDetail(account, 1, 1, 1, 200m, "", 1, reg, 1, reg, cash, "P2", ref err, "王医生"));
+        Assert.Equal(0, bf.GetNoReceiveByAccountCode("C" + reg).Rows.Count);
+        Assert.Single(bf.GetIsReceiveByAccountCode("C" + reg).Rows);
+        DataTable paid = bf.GetAccountCheckShouldPayBySQL(" and reg_id = " + reg);
+        Assert.Equal(2, paid.Rows.Count);
+        Assert.Equal("缴完", paid.Rows[0]["是否支付完毕"]);
+        Assert.Single(paid.Select("开单医生 = '王医生' and 卡票据号 = 'P2'"));
+        Assert.False(bf.InsertAccountMoneyDetail(account, 1, 1, 1, 1m, "", 1, -reg, 1, -reg, cash, "", ref err));
+        Assert.Equal("记录不存在", err);
+
+        q.execSql("update tj_regist set check_state_id = 3 where reg_id = " + reg);
+        q.execSql("insert into sf_gr_pay(gr_pay_id, gr_batch_id, pay_type_id, should_pay, create_by) values (" + reg + ", " + batch + ", 1, 1000, 1)");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, meal_name) values (" + reg + ", " + reg + ", 1, '入职套餐')");
+        Assert.Equal(1000m, bf.GetNoReceiveByGroupKhBarcode("B" + reg).Rows[0]["receivable"]);
+        Assert.True(bf.InsertAccountMoneyDetail(0, 2, 1, 1, 400m, "", 1, reg, 2, reg, cash, "G1", ref err, "", reg, 1));
+        DataRow g = bf.GetSFForJF(" and gr_pay_id = " + reg).Rows[0];
+        Assert.Equal(400m, g["实收价"]);
+        Assert.Equal("入职套餐", g["套餐名称"]);
+        Assert.Equal("张三:B" + reg, bf.GetSFPersonNameForJF(reg));
+        Assert.Equal("未缴完", bf.GetAccountGroupShouldPayBySQL(" and gr_pay_id = " + reg).Rows[0]["是否支付完毕"]);
+    }
+
+    [Fact]
+    public void A_registration_moves_to_another_groups_batch()
+    {
+        int reg = NewReg(out int group, out int batch);
+        int other = NewReg(out int group2, out int batch2);
+        var bf = new AccountBF();
+        Assert.Equal("", bf.updateGroupAndBatchByRegId(reg, group2, "", batch2, "第一批", "", 1, "调团体"));
+        Assert.Equal(batch2, q.GetInt("select gr_batch_id from tt_gr_batchl_reg where reg_id = " + reg));
+        Assert.Equal(group2, q.GetInt("select group_id from kh_client_info where cid = " + reg));
+        Assert.Equal("E0002", bf.updateGroupAndBatchByRegId(reg, group, "", batch2, "", "", 1, ""));
     }
 
     // A batch charged 1000 (800 paid) with 100 refunded, whose one member is not checked yet.
