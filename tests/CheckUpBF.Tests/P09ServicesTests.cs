@@ -247,4 +247,101 @@ public class P09ServicesTests
         Assert.Equal(name, t.Select("cid = " + c1)[0]["ycName"]);
         Assert.Single(t.Select("cid = " + c2));
     }
+    [Fact]
+    public void Lung_cancer_risk_rises_with_smoking_and_family_history()
+    {
+        Func<bool, FiAiZheng> calc = risky =>
+        {
+            var f = new FiAiZheng();
+            f.Result_Sex = "男"; f.Result_Age = 55; f.Result_ShenGao = 1.70m; f.Result_TiZhong = 65m;
+            f.Result_XiYan = risky ? "30" : "0"; f.Result_XinXianShuCai_10 = "35"; f.Result_ChuFangYouYan_10 = "无烟"; f.Result_SuanWeiShiPin = "经常";
+            f.Result_JingShenYaYi = risky ? "有" : "无"; f.Result_TiYuDuanLian = "经常";
+            f.Result_HuXiXiTongJiWangShi_MXZQGY = risky ? "有" : "无"; f.Result_HuXiXiTongJiWangShi_MXZSXFQZ = "无"; f.Result_HuXiXiTongJiWangShi_FJH = "无";
+            f.Result_HuXiXiTongJiWangShi_FY = "无"; f.Result_HuXiXiTongJiWangShi_XC = "无";
+            f.Result_ZhongLiuJiaZuShi = risky ? "有" : "无"; f.Result_RenQunFaBingLv = 0.001m; f.Result_FaBingWeiXianNianShu = 10;
+            f.CalcuResult();
+            return f;
+        };
+        FiAiZheng low = calc(false), high = calc(true);
+        Assert.True(high.A_FaBingWeiXian > low.A_FaBingWeiXian);
+        Assert.True(high.A_Z_GeRenWeiXianXiShu > 1m);
+    }
+
+    [Fact]
+    public void Hypertension_risk_rises_with_weight_salt_and_blood_values()
+    {
+        Func<bool, GaoXueYaBing> calc = risky =>
+        {
+            var g = new GaoXueYaBing();
+            g.Result_Sex = "男"; g.Result_Age = 50; g.Result_ShenGao = 1.70m; g.Result_TiZhong = risky ? 90m : 62m; g.Result_YaoWei1 = risky ? 100m : 75m;
+            g.Result_GXYJiaZuShi = risky ? "父母或兄弟姐妹1人有" : "无高血压家族史"; g.Result_TZZS_YaoWei = risky ? "全身性伴向心性肥胖" : "正常人群";
+            g.Result_YinJiu = risky ? "45" : "0"; g.Result_TiLiHuoDong = risky ? "静坐生活方式" : "充足"; g.Result_NaYan = risky ? "10" : "5";
+            g.Result_XueTang = risky ? "8.0" : "5.0"; g.Result_ZongDanGuChun = risky ? "6.0" : "4.5"; g.Result_GanYouSanZhi = risky ? "2.0" : "1.2";
+            g.Result_RenQunFaBingLv = 0.05m; g.Result_FaBingWeiXianNianShu = 10;
+            g.CalcuResult();
+            return g;
+        };
+        GaoXueYaBing low = calc(false), high = calc(true);
+        Assert.True(high.A_FaBingWeiXian > low.A_FaBingWeiXian);
+        Assert.True(high.A_Z_GeRenWeiXianXiShu > 1m);
+    }
+
+    [Fact]
+    public void Breast_cancer_risk_rises_with_benign_disease_and_family_history()
+    {
+        Func<bool, RuXianAiZheng> calc = risky =>
+        {
+            var r = new RuXianAiZheng();
+            r.Result_Sex = "女"; r.Result_Age = 45; r.Result_ShenGao = 1.60m; r.Result_TiZhong = 55m;
+            r.Result_LiangXingRuXianJiBing = risky ? "有" : "无"; r.Result_JingShenYaYi = risky ? "有" : "无"; r.Result_ShiFouBuRu = "是";
+            r.Result_ZhongLiuJiaZuShi = risky ? "有肿瘤家族史" : "无肿瘤家族史"; r.Result_YueJingZhouQi = "月经周期规律";
+            r.Result_ChuChaoAge = "14"; r.Result_ChanCi = "1"; r.Result_ChuChanAge = "27"; r.Result_ChuHunAge = "25";
+            r.Result_RenQunFaBingLv = 0.001m; r.Result_FaBingWeiXianNianShu = 10;
+            r.CalcuResult();
+            return r;
+        };
+        RuXianAiZheng low = calc(false), high = calc(true);
+        Assert.True(high.A_FaBingWeiXian > low.A_FaBingWeiXian);
+        Assert.True(high.A_Z_GeRenWeiXianXiShu > 1m);
+    }
+
+    [Fact]
+    public void Ischaemic_heart_risk_rises_above_the_same_sex_and_best_groups()
+    {
+        var q = new QueXueXingXinXueGuanBing { Sex = "男", Age = 55, Sbp = 165m, TC = 6.5m, XiYan = "是", TangNiaoBing = "是" };
+        q.Bmi = q.GetBMI(90m, 1.70m);
+        q.SetSameSexWeiXianXing();
+        decimal people = q.GetPeopleWeiXianXing();
+        Assert.True(q.Zfs >= 10);
+        Assert.True(people > q.GetSameSexWeiXianXing());
+        Assert.True(q.GetSameSexWeiXianXing() > q.GetGoodWeiXianXing());
+    }
+    [Fact]
+    public void Check_results_are_graded_into_a_metabolic_syndrome()
+    {
+        var c = new FactorGrouping.CheckResult();
+        Assert.Equal("Ⅰ级高血压水平", c.GetXueYa(150m, 95m));
+        Assert.Equal("肥胖", c.GetBMIGroup(90m, 1.70m, 18.5m, 24m, 28m));
+        c.HasTangNiaoBing("是");
+        Assert.True(c.isDXZHZ());
+        var one = new FactorGrouping.CheckResult();
+        Assert.Equal("理想血压水平", one.GetXueYa(110m, 70m));
+        one.HasTangNiaoBing("是");
+        Assert.False(one.isDXZHZ());
+        Assert.True(one.isDXZHZ_Gwrq(40));
+        Assert.False(one.isDXZHZ_Dwrq());
+    }
+
+    [Fact]
+    public void A_lifeways_energy_need_and_diet_are_grouped()
+    {
+        var l = new FactorGrouping.Lifeway();
+        decimal bee = l.GetBEE("男", 70m, 175m, 40m);
+        Assert.Equal(1634.3505m, bee);
+        Assert.Equal("高能量组", l.GetNengLiang(bee, l.GetXiShu("正常", "脑力劳动")));
+        Assert.Equal("合适", l.GetShuCaiShuiGuo(800m));
+        Assert.Equal("不合理", l.GetYinShiZhiShu());
+        Assert.Equal("未测", l.GetNengLiang(bee, l.GetXiShu("正常", "无")));
+        Assert.Equal("未测", l.GetYinShiZhiShu());
+    }
 }
