@@ -591,6 +591,7 @@ public class P08FinanceStockTests
         q.execSql("insert into xm_item(item_id, item_name) values (" + ks + ", '内科'), (" + (ks + 1) + ", '血压'), (" + (ks + 2) + ", '心率')");
         q.execSql("update xm_item set father = " + ks + " where item_id in (" + (ks + 1) + ", " + (ks + 2) + ")");
         q.execSql("insert into tc_com(com_id, com_name, pay_price) values (" + com + ", '内科检查', 20)");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + com + ", " + com + ", " + (ks + 1) + ")");
         q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, pay_price, is_checked) values (" + com + ", " + reg + ", " + com + ", 18, 1)");
         q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, place, is_checked, check_rusult, modify_by, modify_time) values (" + reg + ", " + reg + ", " + (ks + 1) + ", " + com + ", 1, '120/80', " + doc + ", " + d + "), ("
             + (reg + 1) + ", " + reg + ", " + (ks + 2) + ", " + com + ", 1, '72', " + doc + ", " + d + ")");
@@ -609,6 +610,9 @@ public class P08FinanceStockTests
         Assert.Equal("李医生", bf.QueryDoctorDetailZJ(doc.ToString(), range, ref detail).Rows[0]["医生姓名"]);
         Assert.StartsWith("总公司-分公司", detail.Rows[0]["group_name"].ToString());
         Assert.Equal(18m, bf.getBatchCom(batch).Rows[0]["组合价格"]);
+        DataRow paid = bf.GetPayPriceByKsByModifyBy(reg.ToString(), ks, doc, 1).Rows[0];
+        Assert.Equal("内科", paid["ksname"]);
+        Assert.Equal(18m, paid["pay_price"]);
     }
 
     [Fact]
@@ -717,6 +721,8 @@ public class P08FinanceStockTests
         Assert.Equal("150", b["未检应退金额"]);
         Assert.Equal(0, bf.QueryBatch(new System.Collections.Generic.List<int> { group + 1 }, "", "YW99").Rows.Count);
         Assert.Equal(2, bf.QueryGrPayDetail(batch).Rows.Count);
+        q.execSql("insert into sf_pay_type(pay_type_id, pay_type_name) select 2, '退费' from dual where not exists (select 1 from sf_pay_type where pay_type_id = 2)");
+        Assert.Equal(-100m, Convert.ToDecimal(bf.QueryBatchByZFFS(new System.Collections.Generic.List<int> { group }, "").Select("缴费类型 = '退费'")[0]["金额"]));
         Assert.Equal("张三", bf.GetWeiJianInfoByGrBatchID(batch).Rows[0]["姓名"]);
         Assert.Equal(150d, bf.getBatchYingTuiMoney(batch));
     }
