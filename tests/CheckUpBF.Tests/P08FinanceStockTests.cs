@@ -471,6 +471,18 @@ public class P08FinanceStockTests
         Assert.Equal("", bf.isHasSmallPlaceNotHand(reg, secondId));
         Assert.True(types.IsTypeUsed(firstId));
 
+        int ks = NewId();
+        q.execSql("insert into xm_item(item_id, item_name) values (" + ks + ", '内科'), (" + (ks + 1) + ", '血压')");
+        q.execSql("update xm_item set father = " + ks + ", window_type_id = 1 where item_id = " + (ks + 1));
+        q.execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + ks + ", " + ks + ", 1)");
+        q.execSql("insert into tc_com(com_id, com_name) values (" + ks + ", '内科检查')");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + ks + ", " + ks + ", " + (ks + 1) + ")");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id) values (" + ks + ", " + reg + ", " + ks + ")");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, place) values (" + ks + ", " + reg + ", " + (ks + 1) + ", " + ks + ")");
+        DataRow open = bf.query(" and reg_id = " + reg, true).Rows[0];
+        Assert.Equal("内科:未检", open["未检或未检完科室"]);
+        Assert.Equal("内科:未检:血压", open["未检项目"]);
+        Assert.Equal("内科", bf.queryTwoState(" and reg_id = " + reg, true).Rows[0]["未检或未检完科室"]);
         DataRow h = bf.query(" and reg_id = " + reg, false).Rows[0];
         Assert.Equal("系统管理员", h["交接人实名"]);
         Assert.Equal("无", h["放射片"]);
