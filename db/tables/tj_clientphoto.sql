@@ -14,5 +14,7 @@ create table tj_clientphoto (
   ftppassword varchar2(50),
   imagesavetype varchar2(20),
   imagetype varchar2(20),
-  photo blob
+  typenumber number(10),
+  photo blob,
+  place number(10)
 );
