@@ -1,4 +1,4 @@
--- Adds a row to fw_creresult4000.
+-- Adds a result to fw_creresult4000, not yet disposed (isdispose 0).
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_fw_creresult4000(
   p_CreRestType_Id IN NUMBER,
@@ -10,8 +10,8 @@ CREATE OR REPLACE PROCEDURE ins_fw_creresult4000(
   p_flag OUT VARCHAR2)
 AS
 BEGIN
-  INSERT INTO fw_creresult4000(srvcrerest4000_id, creresttype_id, resultbody, barcode, cid, groupcode, empcode, create_time)
-  VALUES (seq_fw_creresult4000.nextval, p_CreRestType_Id, p_resultbody, p_barcode, p_cid, p_groupcode, p_empcode, sysdate);
+  INSERT INTO fw_creresult4000(srvcrerest4000_id, creresttype_id, resultbody, barcode, cid, groupcode, empcode, create_time, isdispose)
+  VALUES (seq_fw_creresult4000.nextval, p_CreRestType_Id, p_resultbody, p_barcode, p_cid, p_groupcode, p_empcode, sysdate, 0);
   p_flag := '0';
 END;
 $$

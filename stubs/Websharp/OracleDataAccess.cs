@@ -152,7 +152,7 @@ namespace Websharp.Data
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
         {
             // Oracle's "delete t where ..." is MariaDB's "delete from t where ...", and "delete [from] t a where ..." is "delete a from t a where ...".
-            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete)\s+(?!from\b)", "$1 from ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete)\s+(?!\s|from\b)", "$1 from ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete)\s+from\s+(\w+)\s+(?!where\b)(\w+)\s+where\b", "$1 $3 from $2 $3 where", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             var sb = new StringBuilder(sql.Length);
             char quote = '\0';

@@ -229,4 +229,497 @@ public class P09ServicesTests
         Assert.Equal(1, replies.Rows.Count);
         Assert.Equal("不吸烟", replies.Rows[0]["cus_answ_body"]);
     }
+
+    // Health-service dictionaries and rules (A)
+    static QueryBF Q = new QueryBF();
+    static int Id(DataTable t, string filter, string col) { return Convert.ToInt32(t.Select(filter)[0][col]); }
+    static W_activity_pointer_lstBE Activity(string subject) { return new W_activity_pointer_lstBE { Subject = subject, Description = "复查提醒", Scheduled_start = DateTime.Now, Scheduled_end = DateTime.Now.AddDays(1), Priority_code = 1 }; }
+    static DataRow Queued(string subject, string table)
+    {
+        return Q.GetTable("select a.activity_type_code, i.queue_id, i.object_type_code, d.* from w_activity_pointer_lst a join " + table + " d on d.activity_id = a.activity_id join w_queue_item_lst i on i.object_id = a.activity_id where a.subject = '" + subject + "'").Rows[0];
+    }
+
+    [Fact]
+    public void A_letter_is_queued_to_its_address()
+    {
+        string err = "", subject = Unique("信件");
+        new Fw_LeterBF().InsertLetter(100000, Activity(subject), new W_letter_lstBE { Address = "北京市海淀区1号", Category = "复查" }, 1, ref err);
+        Assert.Equal("", err);
+        DataRow r = Queued(subject, "w_letter_lst");
+        Assert.Equal("北京市海淀区1号", r["address"]);
+        Assert.Equal(4, Convert.ToInt32(r["object_type_code"]));
+    }
+
+    [Fact]
+    public void A_fax_is_queued_with_its_number_and_cover_page()
+    {
+        string err = "", subject = Unique("传真");
+        new Fw_FaxBF().InsertFax(100000, Activity(subject), new W_fax_lstBE { Fax_number = "010-88886666", Cover_page_name = "体检报告" }, 1, ref err);
+        Assert.Equal("", err);
+        DataRow r = Queued(subject, "w_fax_lst");
+        Assert.Equal("010-88886666", r["fax_number"]);
+        Assert.Equal("体检报告", r["cover_page_name"]);
+        Assert.Equal(5, Convert.ToInt32(r["activity_type_code"]));
+    }
+
+    [Fact]
+    public void A_phone_call_is_queued_to_its_number()
+    {
+        string err = "", subject = Unique("电话");
+        new Fw_Phone_CallBF().InsertPhoneCall(100000, Activity(subject), new W_phone_call_lstBE { Phone_number = "010-66668888" }, 1, ref err);
+        Assert.Equal("", err);
+        DataRow r = Queued(subject, "w_phone_call_lst");
+        Assert.Equal("010-66668888", r["phone_number"]);
+        Assert.Equal(3, Convert.ToInt32(r["object_type_code"]));
+    }
+
+    [Fact]
+    public void A_short_message_is_queued_to_its_mobile()
+    {
+        string err = "", subject = Unique("短信");
+        new Fw_Short_MessageBF().InsertShortMessage(100000, Activity(subject), new W_short_message_lstBE { Phone_number = "13900002222" }, 1, ref err);
+        Assert.Equal("", err);
+        DataRow r = Queued(subject, "w_short_message_lst");
+        Assert.Equal("13900002222", r["phone_number"]);
+        Assert.Equal("100000", r["queue_id"].ToString());
+    }
+
+    [Fact]
+    public void A_batch_s_service_bodies_are_kept_and_finished()
+    {
+        int batch = NewId(), body = Body(Unique("团检回访"));
+        var bf = new Fw_batch_srvbodyBF();
+        string err = "";
+        Assert.False(bf.IsExistBatch(batch));
+        bf.Insert(new Fw_batch_srvbodyBE { Gr_batch_id = batch, Body_id = body }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.True(bf.IsExistBatch(batch));
+        DataRow r = bf.GetDateByBatchID(batch).Rows[0];
+        int id = Convert.ToInt32(r["batch_srvbody_id"]);
+        Assert.Equal(body, Convert.ToInt32(r["body_id"]));
+        Assert.True(bf.UpdateFinish(batch, body));
+        Assert.Equal(1, Convert.ToInt32(bf.GetDateByID(id).Rows[0]["is_finished"]));
+        bf.UpDate(new Fw_batch_srvbodyBE { Batch_srvbody_id = id, Gr_batch_id = batch, Body_id = body, Is_finished = 1, Finish_time = new DateTime(2027, 1, 2) }, ref err, 1);
+        Assert.Equal(new DateTime(2027, 1, 2), bf.GetDateByBody_Id(body).Rows[0]["finish_time"]);
+        bf.Delete(new Fw_batch_srvbodyBE { Batch_srvbody_id = id }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.False(bf.IsExistBatch(batch));
+    }
+
+    [Fact]
+    public void A_body_creation_rule_is_added_changed_and_removed()
+    {
+        var bf = new Fw_bodycreateruleBF();
+        string err = "", name = Unique("年龄规则");
+        var b = new Fw_bodycreateruleBE { Tnameorvname = "kh_client", Rulename = name, Rulecode = "AGE", Condfieldname = "age", Condtion = ">", Condresult = "60", Rstfieldname = "cid", Ismodifydel = 1, Isuse = 1 };
+        bf.Insert(b, ref err, 1);
+        Assert.Equal("", err);
+        b.Srvboy_crerule_id = Id(bf.GetAll(), "rulename = '" + name + "'", "srvboy_crerule_id");
+        b.Condresult = "65"; b.Place = 3;
+        bf.UpDate(b, ref err, 1);
+        DataRow r = bf.GetDateByID(b.Srvboy_crerule_id).Rows[0];
+        Assert.Equal("65", r["condresult"]);
+        Assert.Equal(3, Convert.ToInt32(r["place"]));
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, bf.GetDateByID(b.Srvboy_crerule_id).Rows.Count);
+    }
+
+    static int ResultType(string name)
+    {
+        string err = "";
+        var bf = new Fw_crersttypeBF();
+        bf.Insert(new Fw_crersttypeBE { Creresttype_name = name, Typetoviewname = "fw_creresult500", Condfidcid = "cid" }, ref err, 1);
+        Assert.Equal("", err);
+        return Id(bf.GetAll(), "creresttype_name = '" + name + "'", "creresttype_id");
+    }
+
+    [Fact]
+    public void A_service_body_is_linked_to_its_result_types()
+    {
+        string name = Unique("血压结果"), err = "";
+        int body = Body(Unique("高血压随访")), type = ResultType(name);
+        var bf = new Fw_bodytocrersttypeBF();
+        var b = new Fw_bodytocrersttypeBE { Body_id = body, Creresttype_id = type, Isdefault = 0, Isuse = 1 };
+        bf.Insert(b, ref err, 1);
+        Assert.Equal("", err);
+        DataRow r = bf.GetDateByCreRestType_Id(type).Rows[0];
+        Assert.Equal(name, r["creresttype_name"]);
+        b.Bodytocrersttype_id = Convert.ToInt32(r["bodytocrersttype_id"]);
+        b.Isdefault = 1; b.Place = 2;
+        bf.UpDate(b, ref err, 1);
+        Assert.Equal(1, Convert.ToInt32(bf.GetDateByID(b.Bodytocrersttype_id).Rows[0]["isdefault"]));
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, bf.GetDateByCreRestType_Id(type).Rows.Count);
+    }
+
+    [Fact]
+    public void A_result_type_gives_its_bodies_and_its_undisposed_results()
+    {
+        string name = Unique("体检结果"), err = "", cid = Unique("C");
+        int body = Body(Unique("结果推送")), type = ResultType(name);
+        new Fw_bodytocrersttypeBF().Insert(new Fw_bodytocrersttypeBE { Body_id = body, Creresttype_id = type, Isuse = 1 }, ref err, 1);
+        var bf = new Fw_crersttypeBF();
+        Assert.Equal(name, bf.GetDateByBody_Id(body).Rows[0]["creresttype_name"]);
+        FW_SrvResultFatherBF.GetInstance(1).Insert(new FW_SrvResultFatherBE { Creresttype_id = type, Resultbody = "血压偏高", Cid = cid }, ref err, 1);
+        Assert.Equal("", err);
+        DataTable open = bf.RetureServerTable("fw_creresult500", type);
+        Assert.Equal(1, open.Rows.Count);
+        Assert.Single(bf.RetureServerTableCID("fw_creresult500", type, cid).Rows);
+        Assert.True(bf.UpdateISDISPOSE("fw_creresult500", "srvcrerest500_id", Convert.ToInt32(open.Rows[0]["srvcrerest500_id"])));
+        Assert.Equal(0, bf.RetureServerTable("fw_creresult500", type).Rows.Count);
+        bf.UpDate(new Fw_crersttypeBE { Creresttype_id = type, Creresttype_name = name, Autodelrcdnums = 50 }, ref err, 1);
+        Assert.Equal(50, Convert.ToInt32(bf.GetDateByID(type).Rows[0]["autodelrcdnums"]));
+        bf.Delete(new Fw_crersttypeBE { Creresttype_id = type }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, bf.GetDateByID(type).Rows.Count);
+    }
+
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(3)]
+    public void A_service_result_is_kept_in_the_table_of_its_size(int kind)
+    {
+        string size = kind == 1 ? "500" : kind == 2 ? "2000" : "4000", code = Unique("B"), err = "";
+        Func<int, DataTable> byId = kind == 1 ? new Fw_creresult500BF().GetDateByID : kind == 2 ? (Func<int, DataTable>)new Fw_creresult2000BF().GetDateByID : new Fw_creresult4000BF().GetDateByID;
+        FW_SrvResultFatherBF bf = FW_SrvResultFatherBF.GetInstance(kind);
+        var b = new FW_SrvResultFatherBE { Creresttype_id = 1, Resultbody = "结论" + size, Barcode = code, Cid = "1" };
+        bf.Insert(b, ref err, 1);
+        Assert.Equal("", err);
+        b.Srvcrerest_id = Convert.ToInt32(Q.GetScalar("select srvcrerest" + size + "_id from fw_creresult" + size + " where barcode = '" + code + "'"));
+        DataRow r = byId(b.Srvcrerest_id).Rows[0];
+        Assert.Equal("结论" + size, r["resultbody"]);
+        Assert.Equal(0, Convert.ToInt32(r["isdispose"]));
+        b.Printnums = 2; b.Isdispose = 1;
+        bf.UpDate(b, ref err, 1);
+        Assert.Equal(2, Convert.ToInt32(byId(b.Srvcrerest_id).Rows[0]["printnums"]));
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, byId(b.Srvcrerest_id).Rows.Count);
+    }
+
+    [Fact]
+    public void A_service_body_is_linked_to_its_creation_styles()
+    {
+        int style = NewId(), body = Body(Unique("短信关怀"));
+        string err = "", name = Unique("按体检");
+        Q.execSql("insert into fw_srvercreate(sercreate_id, sercreate_name, isuse) values (" + style + ", '" + name + "', 1)");
+        var bf = new Fw_bodytostyleBF();
+        var b = new Fw_bodytostyleBE { Sercreate_id = style, Body_id = body, Isdefault = 0 };
+        bf.Insert(b, ref err, 1);
+        Assert.Equal("", err);
+        DataRow r = bf.GetDateBySerCreate_Id(style).Rows[0];
+        Assert.Equal(name, r["sercreate_name"]);
+        b.Bodytostyle_id = Convert.ToInt32(r["bodytostyle_id"]);
+        b.Isdefault = 1;
+        bf.UpDate(b, ref err, 1);
+        Assert.Equal(1, Convert.ToInt32(bf.GetDateByID(b.Bodytostyle_id).Rows[0]["isdefault"]));
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        bf.Insert(b, ref err, 1);
+        Assert.True(bf.DeleteBySql(body));
+        Assert.Equal(0, bf.GetDateByBody_Id(body).Rows.Count);
+    }
+
+    [Fact]
+    public void A_service_body_is_linked_to_time_rules_of_a_time_type()
+    {
+        int type = NewId(), rule = NewId(), body = Body(Unique("定时随访"));
+        string err = "", name = Unique("每月");
+        Q.execSql("insert into fw_timetype(timetype_id, timetype_name) values (" + type + ", '发送时间')");
+        Q.execSql("insert into fw_timerule_name(timerule_name_id, timetype_id, timerule_name) values (" + rule + ", " + type + ", '" + name + "')");
+        var bf = new Fw_bodytotimeruleBF();
+        var b = new Fw_bodytotimeruleBE { Timerule_name_id = rule, Body_id = body };
+        bf.Insert(b, ref err, 1);
+        Assert.Equal("", err);
+        DataRow r = bf.GetDateByBody_IdAndType_Id(body, type).Rows[0];
+        Assert.Equal(name, r["timerule_name"]);
+        b.Srvcretotimerule_id = Convert.ToInt32(r["srvcretotimerule_id"]);
+        Assert.Equal("发送时间", bf.GetAll().Select("srvcretotimerule_id = " + b.Srvcretotimerule_id)[0]["timetype_name"]);
+        b.Timerule_name_id = NewId();
+        bf.UpDate(b, ref err, 1);
+        Assert.Equal(0, bf.GetDateBytimeRule_Name_Id(rule).Rows.Count);
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, bf.GetDateByID(b.Srvcretotimerule_id).Rows.Count);
+    }
+
+    [Fact]
+    public void A_client_class_gets_an_expert_level()
+    {
+        int cls = NewId();
+        string err = "";
+        var bf = new Fw_clienttoexpertlevelBF();
+        var b = new Fw_clienttoexpertlevelBE { Client_class_id = cls, Exlevl_id = 1 };
+        bf.Insert(b, ref err, 1);
+        Assert.Equal("", err);
+        b.Compare_id = Id(bf.GetAll(), "client_class_id = " + cls, "compare_id");
+        b.Exlevl_id = 2;
+        bf.UpDate(b, ref err, 1);
+        Assert.Equal(2, Convert.ToInt32(bf.GetDateByID(b.Compare_id).Rows[0]["exlevl_id"]));
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void A_service_body_s_conditions_are_kept_and_removed_by_kind()
+    {
+        int body = NewId(), status = NewId();
+        string err = "";
+        var bf = new Fw_condtionsetBF();
+        bf.Insert(new Fw_condtionsetBE { Body_id = body, Condtion_id = 2, Standby_id = status, Memo = "健康状况" }, ref err, 1);
+        bf.Insert(new Fw_condtionsetBE { Body_id = body, Condtion_id = 1, Standby_id = 5, Memo = "节假日" }, ref err, 1);
+        Assert.Equal("", err);
+        DataTable t = bf.GetDateByBodyId(body);
+        Assert.Equal(2, t.Rows.Count);
+        Assert.Equal("健康状况", t.Rows[0]["memo"]);
+        Assert.Equal(status, Convert.ToInt32(bf.GetJKZKID(body).Rows[0]["standby_id"]));
+        var b = new Fw_condtionsetBE { Auto_id = Convert.ToInt32(t.Rows[0]["auto_id"]), Body_id = body, Condtion_id = 2, Standby_id = status, Memo = "慢病" };
+        bf.UpDate(b, ref err, 1);
+        Assert.Equal("慢病", bf.GetDateByID(b.Auto_id).Rows[0]["memo"]);
+        bf.Delete_Holiday(body, 1);
+        Assert.Equal(1, bf.GetDateByBodyId(body).Rows.Count);
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        bf.Insert(b, ref err, 1);
+        bf.Delete_Condtion(body);
+        Assert.Equal(0, bf.GetDateByBodyId(body).Rows.Count);
+    }
+
+    [Fact]
+    public void A_custom_illness_is_linked_to_result_pages()
+    {
+        int ill = NewId(), page = NewId();
+        string err = "";
+        var bf = new Fw_cusillstohtmlBF();
+        var b = new Fw_cusillstohtmlBE { Autoid = ill, Crersthtml_id = page };
+        bf.Insert(b, ref err, 1);
+        Assert.Equal("", err);
+        b.Compare_id = Convert.ToInt32(bf.GetDateByIllsId(ill).Rows[0]["compare_id"]);
+        b.Crersthtml_id = page + 1;
+        bf.UpDate(b, ref err, 1);
+        Assert.Equal(page + 1, Convert.ToInt32(bf.GetDateByID(b.Compare_id).Rows[0]["crersthtml_id"]));
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        bf.Insert(b, ref err, 1);
+        bf.DeleteComPareReCordByCusIll_Id(ill);
+        Assert.Equal(0, bf.GetDateByIllsId(ill).Rows.Count);
+    }
+
+    [Fact]
+    public void A_custom_illness_is_linked_to_illnesses()
+    {
+        int ill = NewId();
+        string err = "";
+        var bf = new Fw_cusilltoillsBF();
+        bf.Insert(new Fw_cusilltoillsBE { Autoid = ill, Ill_id = 11 }, ref err, 1);
+        bf.Insert(new Fw_cusilltoillsBE { Autoid = ill, Ill_id = 12 }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(2, bf.GetDateByCusIllID(ill).Rows.Count);
+        var b = new Fw_cusilltoillsBE { Dyid = Id(bf.GetAll(), "autoid = " + ill + " and ill_id = 12", "dyid"), Autoid = ill, Ill_id = 13 };
+        bf.UpDate(b, ref err, 1);
+        Assert.Equal(13, Convert.ToInt32(bf.GetDateByID(b.Dyid).Rows[0]["ill_id"]));
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(11, Convert.ToInt32(bf.GetDateByCusIllID(ill).Rows[0]["ill_id"]));
+    }
+
+    [Fact]
+    public void A_custom_illness_is_linked_to_products()
+    {
+        int ill = NewId(), product = NewId();
+        string err = "";
+        var bf = new Fw_cusilltoproductsBF();
+        var b = new Fw_cusilltoproductsBE { Autoid = ill, Product_id = product };
+        bf.Insert(b, ref err, 1);
+        Assert.Equal("", err);
+        b.Compore_id = Id(bf.GetAll(), "autoid = " + ill, "compore_id");
+        b.Product_id = product + 1;
+        bf.UpDate(b, ref err, 1);
+        Assert.Equal(product + 1, Convert.ToInt32(bf.GetDateByID(b.Compore_id).Rows[0]["product_id"]));
+        bf.DeleteByCusIllProdutsId(ill, product + 1);
+        Assert.Equal(0, bf.GetDateByID(b.Compore_id).Rows.Count);
+        bf.Insert(b, ref err, 1);
+        b.Compore_id = Id(bf.GetAll(), "autoid = " + ill, "compore_id");
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, bf.GetAll().Select("autoid = " + ill).Length);
+    }
+
+    [Fact]
+    public void A_custom_illness_offers_the_products_not_yet_chosen()
+    {
+        int type = NewId(), p1 = NewId(), p2 = NewId();
+        string err = "", name = Unique("脂肪肝");
+        Q.execSql("insert into webhealth_dbm.product_type(type_id, type_name) values (" + type + ", '膳食')");
+        Q.execSql("insert into webhealth_dbm.product(product_id, product_name, type_id) values (" + p1 + ", '低脂餐', " + type + ")");
+        Q.execSql("insert into webhealth_dbm.product(product_id, product_name, type_id) values (" + p2 + ", '运动课', " + type + ")");
+        var bf = new Fw_customillsforieBF();
+        var b = new Fw_customillsforieBE { Customillname = name, Customillms = "肝功能异常", Createstarttime = "2027-01-01", Createendtime = "2027-12-31" };
+        bf.Insert(b, ref err, 1);
+        Assert.Equal("", err);
+        b.Autoid = Id(bf.GetAll(), "customillname = '" + name + "'", "autoid");
+        b.Createendtime = "2027-06-30";
+        bf.UpDate(b, ref err, 1);
+        Assert.Equal("2027-06-30", bf.GetDateByID(b.Autoid).Rows[0]["createendtime"]);
+        new Fw_cusilltoproductsBF().Insert(new Fw_cusilltoproductsBE { Autoid = b.Autoid, Product_id = p1 }, ref err, 1);
+        Assert.Equal("低脂餐", bf.GetSelectedProducts(b.Autoid).Rows[0]["product_name"]);
+        DataRow[] rest = bf.GetNoSelectedProducts(b.Autoid).Select("type_id = " + type);
+        Assert.Single(rest);
+        Assert.Equal("运动课", rest[0]["product_name"]);
+        Assert.Equal("膳食", rest[0]["type_name"]);
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, bf.GetDateByID(b.Autoid).Rows.Count);
+    }
+
+    [Fact]
+    public void A_client_s_service_bodies_are_kept_and_finished()
+    {
+        int cid = NewId(), body = Body(Unique("个人随访"));
+        string err = "", name = Unique("客户");
+        Q.execSql("insert into kh_client(cid, name) values (" + cid + ", '" + name + "')");
+        var bf = new Fw_custosrvbodyBF();
+        var b = new Fw_custosrvbodyBE { Cid = cid, Body_id = body, Isdefault = 1, Isuse = 0 };
+        bf.Insert(b, ref err, 1);
+        Assert.Equal("", err);
+        DataRow r = bf.GetDateByCid(cid).Rows[0];
+        Assert.Equal(name, r["name"]);
+        b.Custosrvbody_id = Convert.ToInt32(r["custosrvbody_id"]);
+        Assert.True(bf.UpdateFinish(cid, body));
+        Assert.Equal(1, Convert.ToInt32(bf.GetDateByID(b.Custosrvbody_id).Rows[0]["isuse"]));
+        b.Isdefault = 0;
+        bf.UpDate(b, ref err, 1);
+        Assert.Equal(0, Convert.ToInt32(bf.GetDateByBody_Id(body).Rows[0]["isdefault"]));
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        bf.Insert(b, ref err, 1);
+        Assert.True(bf.DeleteBySerBody_Id(body));
+        Assert.Equal(0, bf.GetDateByCid(cid).Rows.Count);
+    }
+
+    [Fact]
+    public void An_expert_level_is_renamed_and_removed_and_a_missing_one_is_reported()
+    {
+        int id = NewId();
+        string err = "";
+        Q.execSql("insert into fw_expertlevel(exlevl_id, exlevl_name) values (" + id + ", '主任医师')");
+        var bf = new Fw_expertlevelBF();
+        bf.UpDate(new Fw_expertlevelBE { Exlevl_id = id, Exlevl_name = "副主任医师" }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal("副主任医师", bf.GetDateByID(id).Rows[0]["exlevl_name"]);
+        bf.Delete(new Fw_expertlevelBE { Exlevl_id = id }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, bf.GetAll().Select("exlevl_id = " + id).Length);
+        bf.UpDate(new Fw_expertlevelBE { Exlevl_id = id, Exlevl_name = "x" }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void A_client_class_is_linked_to_service_bodies()
+    {
+        int cls = NewId(), body = Body(Unique("VIP回访"));
+        string err = "", name = Unique("VIP");
+        Q.execSql("insert into ka_client_class(client_class_id, class_name) values (" + cls + ", '" + name + "')");
+        var bf = new Fw_gradetoserverBF();
+        var b = new Fw_gradetoserverBE { Client_class_id = cls, Body_id = body, Isuse = 1, Isdefault = 0 };
+        bf.Insert(b, ref err, 1);
+        Assert.Equal("", err);
+        DataRow r = bf.GetDataByClentClass_Id(cls).Rows[0];
+        Assert.Equal(name, r["class_name"]);
+        b.Gradesvr_id = Convert.ToInt32(r["gradesvr_id"]);
+        b.Isdefault = 1;
+        bf.UpDate(b, ref err, 1);
+        Assert.Equal(1, Convert.ToInt32(bf.GetDateByID(b.Gradesvr_id).Rows[0]["isdefault"]));
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, bf.GetDataByClentClass_Id(cls).Rows.Count);
+    }
+
+    [Fact]
+    public void A_group_type_is_listed_only_while_shown_and_in_use()
+    {
+        var bf = new Fw_grouptypeBF();
+        string err = "", name = Unique("企业");
+        var b = new Fw_grouptypeBE { Grouptype_name = name, Isshow = 1, Isdel = 0, Use_flag = 1, Create_by_id = 1 };
+        bf.Insert(b, ref err, 1);
+        Assert.Equal("", err);
+        b.Grouptype_id = Id(bf.GetAll(), "grouptype_name = '" + name + "'", "grouptype_id");
+        b.Place = 4; b.Modify_by_id = 2;
+        bf.UpDate(b, ref err, 1);
+        Assert.Equal(4, Convert.ToInt32(bf.GetDateByID(b.Grouptype_id).Rows[0]["place"]));
+        b.Isshow = 0;
+        bf.UpDate(b, ref err, 1);
+        Assert.Equal(0, bf.GetDateByID(b.Grouptype_id).Rows.Count);
+        Assert.Empty(bf.GetAll().Select("grouptype_name = '" + name + "'"));
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal("0", Q.GetScalar("select count(*) from fw_grouptype where grouptype_id = " + b.Grouptype_id));
+    }
+
+    [Fact]
+    public void A_group_is_linked_to_service_bodies()
+    {
+        int grp = NewId(), body = Body(Unique("团体回访"));
+        string err = "", name = Unique("单位");
+        Q.execSql("insert into tt_groups(group_id, group_name) values (" + grp + ", '" + name + "')");
+        var bf = new Fw_grptosrvbodyBF();
+        var b = new Fw_grptosrvbodyBE { Group_id = grp, Body_id = body, Isdefault = 0, Isuse = 1 };
+        bf.Insert(b, ref err, 1);
+        Assert.Equal("", err);
+        DataRow r = bf.GetDateByGroup_Id(grp).Rows[0];
+        Assert.Equal(name, r["group_name"]);
+        b.Grpsrvbody_id = Convert.ToInt32(r["grpsrvbody_id"]);
+        b.Isuse = 0;
+        bf.UpDate(b, ref err, 1);
+        Assert.Equal(0, Convert.ToInt32(bf.GetDateByID(b.Grpsrvbody_id).Rows[0]["isuse"]));
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        bf.Insert(b, ref err, 1);
+        Assert.True(bf.DeleteBySerBody_Id(body));
+        Assert.Equal(0, bf.GetDateByBody_Id(body).Rows.Count);
+    }
+
+    [Fact]
+    public void A_group_type_is_linked_to_person_creation_rules()
+    {
+        int type = NewId(), rule = NewId();
+        string err = "", name = Unique("在职员工");
+        Q.execSql("insert into fw_grouptype(grouptype_id, grouptype_name, isshow, use_flag) values (" + type + ", '机关', 1, 1)");
+        Q.execSql("insert into fw_perscreaterule(percrerule_id, rulename) values (" + rule + ", '" + name + "')");
+        var bf = new Fw_grptyp_percrerulBF();
+        var b = new Fw_grptyp_percrerulBE { Percrerule_id = rule, Grouptype_id = type };
+        bf.Insert(b, ref err, 1);
+        Assert.Equal("", err);
+        DataRow r = bf.GetDataByGroupTypeId(type).Rows[0];
+        Assert.Equal(name, r["rulename"]);
+        Assert.Equal("机关", r["grouptype_name"]);
+        b.Gtype_pcrule_id = Convert.ToInt32(r["gtype_pcrule_id"]);
+        b.Percrerule_id = NewId();
+        bf.UpDate(b, ref err, 1);
+        Assert.Equal(b.Percrerule_id, Convert.ToInt32(bf.GetDateByID(b.Gtype_pcrule_id).Rows[0]["percrerule_id"]));
+        bf.Delete(b, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, bf.GetDataByGroupTypeId(type).Rows.Count);
+    }
+
+    [Fact]
+    public void Health_service_items_are_kept_under_their_parent()
+    {
+        var bf = new Fw_healthserveritemBF();
+        string err = "", parent = Unique("健康管理"), child = Unique("营养指导");
+        bf.Insert(new Fw_healthserveritemBE { Item_name = parent, Father = 0 }, ref err, 1);
+        int pid = Id(bf.GetAll(), "item_name = '" + parent + "'", "item_id");
+        bf.Insert(new Fw_healthserveritemBE { Item_name = child, Father = pid }, ref err, 1);
+        Assert.Equal("", err);
+        int cid = Id(bf.GetAll(), "father = " + pid, "item_id");
+        Assert.Equal(child, bf.GetDateByID(cid).Rows[0]["item_name"]);
+        bf.Delete(new Fw_healthserveritemBE { Item_id = cid }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(0, bf.GetDateByID(cid).Rows.Count);
+    }
 }
