@@ -1,9 +1,10 @@
 namespace CheckUpBE
 {
     /// <summary>
-    /// 体检web接口：一份图片数据（调用方未用到其成员）
+    /// 体检web接口：一份图片数据
     /// </summary>
     public class FileServiceBE
     {
+        public byte[] FileBytes { get; set; }
     }
 }
