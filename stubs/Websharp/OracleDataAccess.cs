@@ -146,13 +146,15 @@ namespace Websharp.Data
 
         // Oracle binds ":name" (or ": name"); MySqlConnector reads "@name". The names "key", "show" and "describe", which
         // MariaDB reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
-        // is parted. Quoted text is left alone.
+        // is parted. An ideographic space and full-width parentheses (U+3000, U+FF08, U+FF09), which Oracle reads
+        // as their plain forms, become those.
+        // Quoted text is left alone.
         private static readonly System.Collections.Generic.HashSet<string> Reserved = new System.Collections.Generic.HashSet<string>(System.StringComparer.OrdinalIgnoreCase) { "key", "show", "describe" };
 
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
         {
             // Oracle's "delete t where ..." is MariaDB's "delete from t where ...", and "delete [from] t a where ..." is "delete a from t a where ...".
-            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete)\s+(?!from\b)", "$1 from ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete)\s+(?!\s|from\b)", "$1 from ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete)\s+from\s+(\w+)\s+(?!where\b)(\w+)\s+where\b", "$1 $3 from $2 $3 where", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             var sb = new StringBuilder(sql.Length);
             char quote = '\0';
@@ -183,7 +185,7 @@ namespace Websharp.Data
                     i = j - 1;
                     continue;
                 }
-                sb.Append(c);
+                sb.Append(quote != '\0' ? c : c == '\u3000' ? ' ' : c == '\uFF08' ? '(' : c == '\uFF09' ? ')' : c);
             }
             return sb.ToString();
         }
