@@ -565,11 +565,11 @@ public class P04RegistrationTests
         int lab = NewId(), labKs = NewId(), labItem = NewId(), clin = NewId(), ks = NewId(), item = NewId(), done = NewId(), com = NewId();
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + lab + ", '实验室', null)");
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + labKs + ", '生化室', " + lab + ")");
-        q.execSql("insert into xm_item(item_id, item_name, father) values (" + labItem + ", '血糖', " + labKs + ")");
+        q.execSql("insert into xm_item(item_id, item_name, father, window_type_id) values (" + labItem + ", '血糖', " + labKs + ", 1)");
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + clin + ", '临床', null)");
-        q.execSql("insert into xm_item(item_id, item_name, father, window_type_id) values (" + ks + ", '内科', " + clin + ", 1)");
-        q.execSql("insert into xm_item(item_id, item_name, father) values (" + item + ", '血压', " + ks + ")");
-        q.execSql("insert into xm_item(item_id, item_name, father) values (" + done + ", '心率', " + ks + ")");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + ks + ", '内科', " + clin + ")");
+        q.execSql("insert into xm_item(item_id, item_name, father, window_type_id) values (" + item + ", '血压', " + ks + ", 1)");
+        q.execSql("insert into xm_item(item_id, item_name, father, window_type_id) values (" + done + ", '心率', " + ks + ", 1)");
         foreach (int i in new[] { ks, labKs, item, done, labItem })
             q.execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + i + ", " + i + ", 1)");
         q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, place, is_checked) values (" + item + ", " + regId + ", " + item + ", " + com + ", 0)");
