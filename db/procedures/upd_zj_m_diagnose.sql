@@ -17,7 +17,7 @@ CREATE OR REPLACE PROCEDURE upd_zj_m_diagnose(
   p_flag OUT VARCHAR2)
 AS
 BEGIN
-  UPDATE zj_m_diagnose SET modify_by = p_modify_by, use_state_id = p_use_state_id, diagnose_result = p_diagnose_result, memo = p_memo, place = p_place, "key" = p_key, is_show = p_is_show, is_defalt_show = p_is_defalt_show, direction_medicine = p_direction_medicine, is_countercheck = p_is_countercheck, countercheck_days = p_countercheck_days, countercheck_content = p_countercheck_content, modify_time = sysdate
+  UPDATE zj_m_diagnose SET modify_by = p_modify_by, use_state_id = p_use_state_id, diagnose_result = p_diagnose_result, pym = f_pym(p_diagnose_result), memo = p_memo, place = p_place, "key" = p_key, is_show = p_is_show, is_defalt_show = p_is_defalt_show, direction_medicine = p_direction_medicine, is_countercheck = p_is_countercheck, countercheck_days = p_countercheck_days, countercheck_content = p_countercheck_content, modify_time = sysdate
    WHERE m_diagnose_id = p_m_diagnose_id;
   IF SQL%ROWCOUNT = 0 THEN
     p_flag := 'E0002';
