@@ -146,7 +146,7 @@ namespace Websharp.Data
 
         // Oracle binds ":name"; MySqlConnector reads "@name". The names "key", "show" and "describe", which
         // MariaDB reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
-        // is parted. Quoted text is left alone.
+        // is parted. An ideographic space (U+3000) between words goes as a space. Quoted text is left alone.
         private static readonly System.Collections.Generic.HashSet<string> Reserved = new System.Collections.Generic.HashSet<string>(System.StringComparer.OrdinalIgnoreCase) { "key", "show", "describe" };
 
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
@@ -180,6 +180,10 @@ namespace Websharp.Data
                     sb.Append(word);
                     i = j - 1;
                     continue;
+                }
+                else if (c == '\u3000')
+                {
+                    c = ' ';
                 }
                 sb.Append(c);
             }

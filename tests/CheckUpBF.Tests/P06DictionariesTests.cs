@@ -476,4 +476,78 @@ public class P06DictionariesTests
         Assert.Empty(lines.GetSumDetailList(main.ToString()).Rows);
         Assert.False(mains.IsExitsDate(new DateTime(year, 1, 15), new DateTime(year, 1, 20)));
     }
+    [Fact]
+    public void A_service_finds_its_crowd_by_abnormity_illness_and_risk_factor()
+    {
+        int cid = NewId(), old = cid + 1, last = cid + 2, ks = DeptWithCombo(Unique("内科"), Unique("血压")), item = ks + 1;
+        int ycItem = NewId(), ycKs = ycItem + 1, ill = NewId(), body = NewId();
+        string name = Unique("血压高");
+        Q.execSql("insert into kh_client(cid, name) values (" + cid + ", '钱')");
+        Q.execSql("insert into tj_regist(reg_id, cid, barcode) values (" + old + ", " + cid + ", 'O" + old + "')");
+        Q.execSql("insert into tj_regist(reg_id, cid, barcode) values (" + last + ", " + cid + ", 'L" + last + "')");
+        Q.execSql("insert into report_m_abnormitys(report_m_abnormitys_id, abnormitys_name) values (" + ycItem + ", '" + name + "')");
+        Q.execSql("insert into report_m_abnormitys(report_m_abnormitys_id, abnormitys_name) values (" + ycKs + ", '心律不齐')");
+        Q.execSql("insert into report_m_abnormitys_coms(m_abnormitys_coms_id, report_m_abnormitys_id, com_id) values (" + ycItem + ", " + ycItem + ", " + item + ")");
+        Q.execSql("insert into report_m_abnormitys_detail(m_abnormitys_detail_id, report_m_abnormitys_id, abnormitys_detail_ksname_id) values (" + ycKs + ", " + ycKs + ", " + ks + ")");
+        foreach (int reg in new[] { old, last })
+            Q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_result_flag_id) values (" + reg + ", " + reg + ", " + item + ", 3)");
+        Q.execSql("insert into tj_ks_summary(ks_summary_id, reg_id, item_id) values (" + last + ", " + last + ", " + ks + ")");
+        Q.execSql("insert into tj_ks_sumary_detail(ks_sumary_detail_id, ks_summary_id, sum_content, is_abnormity) values (" + last + ", " + last + ", '窦性心律不齐', 2)");
+        var bf = new FWZhongHeBF();
+        string ids = ycItem + "," + ycKs;
+        DataRow crowd = bf.GetRenQuByYiChangID2(ids).Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["cid"]) == cid);
+        Assert.Equal("L" + last, crowd["barcode"]);
+        Assert.Equal(new[] { name, "心律不齐" }.OrderBy(x => x), crowd["ycName"].ToString().Split(',').OrderBy(x => x));
+        Assert.Equal(crowd["ycName"].ToString().Length, bf.GetRenQuByYiChangID(ids).Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["cid"]) == cid)["ycName"].ToString().Length);
+
+        Q.execSql("insert into report_m_iils(report_m_iils_id, ills_name) values (" + ill + ", '" + name + "病')");
+        Q.execSql("insert into zj_main_check(mc_id, reg_id) values (" + last + ", " + last + ")");
+        Q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, ill_id) values (" + last + ", " + last + ", " + ill + ")");
+        DataRow sick = bf.GetRenQuByIllID2(ill.ToString()).Rows.Cast<DataRow>().Single();
+        Assert.Equal("L" + last, sick["barcode"]);
+        Assert.Equal(name + "病", sick["illName"]);
+        Q.execSql("insert into fw_serbodypersettoills(auto_id, srvbodypers_id, ill_id) values (" + body + ", " + body + ", " + ill + ")");
+        Assert.Single(bf.GetSelectedIlls(body).Rows);
+        Assert.Empty(bf.GetNoSelectedIlls(body).Select("ill_id = " + ill));
+
+        int factor = NewId();
+        Q.execSql("insert into jk_eval_interfix_factor(interfix_factor_id, interfix_factor_name, interfix_factor_type) values (" + factor + ", '吸烟', '危险因素')");
+        Q.execSql("insert into jk_customers(cus_id, cus_code) values (" + factor + ", 'C" + factor + "')");
+        Q.execSql("insert into jk_cus_register(register, cus_id, register_code) values (" + factor + ", " + factor + ", 'R1')");
+        Q.execSql("insert into jk_per_ill_eval(eval_ill_id, register) values (" + factor + ", " + factor + ")");
+        Q.execSql("insert into jk_ill_interfix_factor(ill_factor_id, interfix_factor_id) values (" + factor + ", " + factor + ")");
+        Q.execSql("insert into jk_pill_eval_inter_fac_cir(eval_ill_id, ill_factor_id, factor_evaluate, use_flag) values (" + factor + ", " + factor + ", '重度', 1)");
+        Assert.Single(bf.GetWXYSDataTable().Select("interfix_factor_id = " + factor));
+        Assert.Empty(bf.GetSHFSDataTable().Select("interfix_factor_id = " + factor));
+        Q.execSql("insert into fw_serbodypersettoills(auto_id, srvbodypers_id, ill_id) values (" + factor + ", " + body + ", " + factor + ")");
+        Assert.Single(bf.GetSelectedWXYS(body).Rows);
+        Assert.Equal("吸烟：重度;", bf.GetPopleSErrFactor(factor.ToString()).Rows.Cast<DataRow>().Single()["errfactorResults"]);
+    }
+
+    [Fact]
+    public void Groups_chosen_for_a_service_bring_their_parents()
+    {
+        int top = NewId(), child = top + 1, body = NewId();
+        Q.execSql("insert into tt_groups(group_id, group_name, father) values (" + top + ", '" + Unique("集团") + "', null)");
+        Q.execSql("insert into tt_groups(group_id, group_name, father) values (" + child + ", '" + Unique("分公司") + "', " + top + ")");
+        Q.execSql("insert into fw_condtionset(auto_id, body_id, condtion_id, standby_id) values (" + body + ", " + body + ", 100, " + child + ")");
+        var bf = new FWZhongHeBF();
+        Assert.Equal(child + "," + top, bf.GetNodeAndParent(child));
+        Assert.Equal(new[] { top, child }, bf.GetGroupSelectedAll(body).Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["group_id"])).OrderBy(x => x));
+        Assert.Equal(2, bf.GetGroupSelected(child).Rows.Count);
+        Assert.Empty(bf.GetGroupNoSelected().Select("group_id = " + child));
+        Assert.Single(bf.GetGroupSelfAndNotInCondtion(body).Select("group_id = " + child));
+        Assert.Single(bf.GetAllGroupByAccount().Select("group_id = " + child));
+        bf.DeleteFatherByJKJZ(child);
+        Assert.Empty(bf.GetGroupJKJZList(body).Rows);
+
+        Q.execSql("insert into fw_serbodypersset(srvbodypers_id, srvbodypers_name, father) values (" + top + ", '随访', 0)");
+        Q.execSql("insert into fw_serbodypersset(srvbodypers_id, srvbodypers_name, father) values (" + child + ", '电话随访', " + top + ")");
+        Assert.Equal(top.ToString(), bf.GetTopNodeId(child.ToString()));
+
+        Q.execSql("insert into fw_serverbodys(body_id, body_name) values (" + body + ", '高血压管理')");
+        Q.execSql("insert into fw_timerule_name(timerule_name_id, timetype_id, timerule_name) values (" + body + ", 22, '每月')");
+        Q.execSql("insert into fw_bodytotimerule(srvcretotimerule_id, body_id, timerule_name_id) values (" + body + ", " + body + ", " + body + ")");
+        Assert.Equal("每月", bf.GetDataByServer_Id(body).Rows.Cast<DataRow>().Single()["timerule_name"]);
+    }
 }
