@@ -236,6 +236,36 @@ public class P06DictionariesTests
     }
 
     [Fact]
+    public void A_check_up_questionnaire_brings_its_descriptions_into_the_main_check()
+    {
+        int reg = NewId();
+        string barcode = "T" + reg;
+        Q.execSql("insert into tj_regist(reg_id, cid, barcode) values (" + reg + ", " + reg + ", '" + barcode + "')");
+        Q.execSql("insert into wz_hy_reg(wz_hy_reg_id, wz_hyb_id, barcode, jglx) values (" + reg + ", " + reg + ", '" + barcode + "', 72)");
+        Q.execSql("insert into xm_item(item_id, item_name) values (" + NewId() + ", '一般检查')");
+        var told = new DataTable();
+        foreach (string c in "ZTLXMC,NR,lrr,LRRZH,LRRLX".Split(',')) told.Columns.Add(c);
+        told.Rows.Add("既往史", "高血压五年", "", "", "");
+        var bf = new Wz_result_itemBF();
+        bf.Inster(reg, 72, "李医生", "ly", 1, Answers(), told, barcode);
+
+        Assert.Equal(3, bf.GetItemResultByRegID(reg).Rows.Count);
+        // The description is kept by the questionnaire and once more, under worker 6, by the main check's finding.
+        Assert.Equal(new[] { "李医生", "问卷录入" }, new Wz_result_bewriteBF().GetDateByReg_ID(reg).Rows.Cast<DataRow>().Select(r => r["lrr"].ToString()).OrderBy(x => x));
+        Assert.Equal(new[] { "283:既往史", "283:高血压五年", "286:150" }, Q.GetTable("select yclx || ':' || ycnr from wz_result_yc where wz_hy_reg_id = " + reg + " order by yclx, ycnr").Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+        DataRow finding = Q.GetTable("select item_name, check_result, advice from v_zj_main_admin_detail where reg_id = " + reg).Rows.Cast<DataRow>().Single();
+        Assert.Equal("既往史", finding["check_result"]);
+        Assert.Equal("高血压五年", finding["advice"]);
+
+        told.Rows[0]["NR"] = "高血压六年";
+        bf.Update(reg, "王医生", "wy", 1, Answers(), told);
+        Assert.Equal(3, bf.GetItemResultByRegID(reg).Rows.Count);
+        Assert.Equal("高血压六年", new Wz_result_bewriteBF().GetDateByReg_ID(reg).Rows.Cast<DataRow>().Single()["nr"]);
+        Assert.Equal(2, Q.GetInt("select count(*) from wz_result_yc where wz_hy_reg_id = " + reg));
+        Assert.Empty(Q.GetTable("select mc_detail_id from v_zj_main_admin_detail where reg_id = " + reg).Rows);
+    }
+
+    [Fact]
     public void A_members_abnormal_results_are_kept_and_found_by_topic()
     {
         int member = NewId();
