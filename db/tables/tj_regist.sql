@@ -43,5 +43,6 @@ create table tj_regist (
   create_time date default sysdate,
   modify_by number(10),
   modify_time date,
-  report_collection_method number(10)
+  report_collection_method number(10),
+  price_type varchar2(50)
 );

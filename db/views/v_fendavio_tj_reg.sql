@@ -1,5 +1,5 @@
 create or replace view v_fendavio_tj_reg as
-select r.reg_id, r.cid, r.barcode, r.meal_name, r.clerk_name, r.create_time, r.modify_time, r.check_times, r.discount, r.print_times, r.reg_age,
+select r.reg_id, r.cid, r.barcode, r.check_state_id, r.trade_type_id, r.guide_b_state_id, r.clerk_code, r.meal_name, r.clerk_name, r.create_time, r.modify_time, r.check_times, r.discount, r.print_times, r.reg_age,
        r.place, r.memo, r.card_code, st.check_state_name, ps.print_state_name, gb.guide_back_state_name, au.auditing_state_name, tt.trade_type_name,
        cw.real_name create_by_name, mw.real_name modify_by_name
 from tj_regist r
