@@ -2961,7 +2961,7 @@ and (item_type_id=1 or(item_type_id=2 and is_pay=1))";
 
         public DataTable GetTodayPJFWSH(int group_id)
         {
-            string strSql = sqlBase4 + "  and group_id=" + group_id + " and to_char(sysdate,'yyyy-mm-dd')>=to_char(state_time,'yyyy-mm-dd') and  to_char(sysdate,'yyyy-mm-dd')<= to_char(end_time,'yyyy-mm-dd') order by v_fendavio_client_reg_qiantai_yl.state_time desc";
+            string strSql = sqlBase4 + "  and group_id=" + group_id + " and to_char(sysdate,'yyyy-mm-dd')>=to_char(state_time,'yyyy-mm-dd') and  to_char(sysdate,'yyyy-mm-dd')<= to_char(end_time,'yyyy-mm-dd') order by V_FENDAVIO_REG_QIANTAI_SHQT_YL.state_time desc";
             return query.GetTable(strSql);
         }
 

@@ -1,6 +1,5 @@
 create or replace view v_fendavio_client_yl as
-select c.*, k.place, k.modify_by, k.create_by, u.client_use_state_name, g.group_name
+select c.*, k.place, k.modify_by, k.create_by, u.client_use_state_name
 from v_fendavio_client c
 join kh_client k on k.cid = c.cid
-left join kh_client_use_state u on u.client_use_state_id = c.client_use_state_id
-left join tt_groups g on g.group_id = c.group_id;
+left join kh_client_use_state u on u.client_use_state_id = c.client_use_state_id;

@@ -96,6 +96,39 @@ public class P04ReadsTests
     }
 
     [Fact]
+    public void A_client_is_found_with_its_group_and_in_the_member_card_list()
+    {
+        var bf = new QianTaiBF();
+        int groupId = NewId();
+        Exec("insert into tt_groups(group_id, group_name, father) values (" + groupId + ", '团" + groupId + "', 0)");
+        int cid = NewClient("卡" + groupId);
+        Exec("update kh_client set pym = 'PY" + groupId + "' where cid = " + cid);
+        Exec("update kh_client_info set group_id = " + groupId + " where cid = " + cid);
+        string card = "K" + NewId();
+        NewReg(cid, 23, ", card_code", ", '" + card + "'");
+        Assert.Equal("团" + groupId, bf.GetGroupByCid(cid).Rows[0]["group_name"]);
+        Assert.Equal("团" + groupId, bf.GetClentByPym("PY" + groupId).Rows[0]["团体"]);
+        DataRow m = bf.GetRegInfoBycloNameQTSH_YL("name", "卡" + groupId, 0, 4, 2, false).Rows[0];
+        Assert.Equal(card, m["会员卡号"]);
+        Assert.Equal(cid, Convert.ToInt32(m["客户ID"]));
+    }
+
+    [Fact]
+    public void A_groups_registrations_arranged_for_today_are_listed()
+    {
+        int groupId = NewId(), arrangeId = NewId();
+        Exec("insert into tt_groups(group_id, group_name, father) values (" + groupId + ", '团" + groupId + "', 0)");
+        Exec("insert into tj_arrange(arrange_id, state_time, end_time) values (" + arrangeId + ", trunc(sysdate), trunc(sysdate) + interval 1 day)");
+        int cid = NewClient("卫二");
+        Exec("update kh_client_info set group_id = " + groupId + " where cid = " + cid);
+        int regId = NewReg(cid, 23, ", arrange_id", ", " + arrangeId);
+        NewReg(cid, 23);
+        DataTable t = new QianTaiBF().GetTodayPJFWSH(groupId);
+        Assert.Single(t.Rows);
+        Assert.Equal("B" + regId, t.Rows[0]["预约单号"]);
+    }
+
+    [Fact]
     public void A_clients_bookings_registrations_and_visits_are_listed()
     {
         var bf = new QianTaiBF();
@@ -204,6 +237,23 @@ public class P04ReadsTests
         Assert.Single(pici.Rows);
         Assert.Equal(second, Convert.ToInt32(pici.Rows[0]["Reg_Id"]));
         Assert.Equal(2, bf.GetMulitCheckList(" and cid = " + cid).Rows.Count);
+    }
+
+    [Fact]
+    public void Registrations_reaching_a_state_in_a_date_range_are_listed_with_their_group()
+    {
+        int groupId = NewId();
+        Exec("insert into tt_groups(group_id, group_name, father) values (" + groupId + ", '团" + groupId + "', 0)");
+        int cid = NewClient("褚一");
+        Exec("update kh_client_info set group_id = " + groupId + " where cid = " + cid);
+        int regId = NewReg(cid, 23);
+        int state = NewId();
+        Exec("insert into tj_reg_time(reg_time_id, reg_id, create_by, check_state_id, time) values (" + NewId() + ", " + regId + ", 1, " + state + ", to_date('2026-04-02 10:00', 'yyyy-mm-dd hh24:mi'))");
+        var bf = new Tj_Query_QT();
+        DataRow r = bf.GetTJInfoByCheckState(state, "2026-04-01", "2026-04-02").Rows[0];
+        Assert.Equal("团" + groupId, r["团体名称"]);
+        Assert.Equal("系统管理员", r["操作人员"]);
+        Assert.Empty(bf.GetTJInfoByCheckState(state, "2026-04-03", "2026-04-04").Rows);
     }
 
     [Fact]
