@@ -41,5 +41,8 @@ create table tj_regist (
   create_by number(10),
   create_time date default sysdate,
   modify_by number(10),
-  modify_time date
+  modify_time date,
+  doctor_name varchar2(50),
+  doctor_phone varchar2(50),
+  baoxiao_type varchar2(50)
 );

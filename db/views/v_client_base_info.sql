@@ -1,5 +1,5 @@
 create or replace view v_client_base_info as
-select c.cid, c.ccode, c.name, c.pym, c.birthday, c.sex_id, timestampdiff(YEAR, c.birthday, sysdate) age, c.mobile_code,
+select c.cid, c.ccode, c.name, c.pym, c.birthday, c.sex_id, timestampdiff(YEAR, c.birthday, sysdate) age, c.mobile_code, c.outpatientno,
        s.sex_name, us.client_use_state_name, mt.marriage_type_name, ct.country_type_name, nt.nation_type_name,
        i.address, i.identity_card, i.passport, i.group_id, cc.class_name, g.group_name
 from kh_client c

@@ -173,4 +173,112 @@ public class P10OccupationalTests
         Assert.False(bf.Exist(reg));
         q.execSql("delete from printrelation where id in (" + rel + ", " + (rel + 1) + ")");
     }
+    static readonly QueryBF q = new QueryBF();
+
+    // Rows the database functions find by name (a department type, a combo type, the blood-draw combo): added once, their id read back.
+    static int Named(string table, string idCol, string nameCol, string name)
+    {
+        q.execSql("insert into " + table + "(" + idCol + ", " + nameCol + ") select " + NewId() + ", '" + name + "' from dual where not exists (select 1 from " + table + " where " + nameCol + " = '" + name + "')");
+        return q.GetInt("select min(" + idCol + ") from " + table + " where " + nameCol + " = '" + name + "'");
+    }
+
+    // A client of a group, registered and booked, with one clinical combo (内科检查: 心率 shown) and one
+    // combo of a department the guide sheet does not show (外科检查); the combos come from the caller.
+    static int GuideSheetClient(int reg, params string[] combos)
+    {
+        int clinic = Named("xm_item", "item_id", "item_name", "临床");
+        Named("xm_item", "item_id", "item_name", "物理");
+        Named("xm_item", "item_id", "item_name", "实验室");
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + reg + ", '化工厂')");
+        q.execSql("insert into kh_client(cid, ccode, name, sex_id) values (" + reg + ", 'C" + reg + "', '张三', 1)");
+        q.execSql("insert into kh_client_info(cid, group_id) values (" + reg + ", " + reg + ")");
+        q.execSql("insert into kh_client_contact(client_contact_id, cid, contact_type_id, content) values (" + reg + ", " + reg + ", 1, '13900000001')");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode, reg_age, meal_name, arrange_start_time) values (" + reg + ", " + reg + ", 'B" + reg + "', 40, '入职套餐', to_date('2026-12-20', 'yyyy-mm-dd'))");
+        q.execSql("insert into xm_item(item_id, item_name, father, position) values (" + reg + ", '内科', " + clinic + ", '二楼')");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (reg + 1) + ", '心率', " + reg + ")");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (reg + 2) + ", '外科', " + clinic + ")");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (reg + 3) + ", '皮肤', " + (reg + 2) + ")");
+        q.execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + reg + ", " + reg + ", 5)");
+        q.execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + (reg + 1) + ", " + (reg + 1) + ", 6)");
+        q.execSql("insert into tc_com(com_id, com_name, is_before_eat) values (" + reg + ", '内科检查', 0)");
+        q.execSql("insert into tc_com(com_id, com_name) values (" + (reg + 1) + ", '外科检查')");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + reg + ", " + reg + ", " + (reg + 1) + ")");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + (reg + 1) + ", " + (reg + 1) + ", " + (reg + 3) + ")");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + reg + ", " + reg + ", " + reg + ", 2)");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + (reg + 1) + ", " + reg + ", " + (reg + 1) + ", 0)");
+        // Each further combo: "com_id:is_checked".
+        for (int i = 0; i < combos.Length; i++)
+        {
+            string[] c = combos[i].Split(':');
+            q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + (reg + 2 + i) + ", " + reg + ", " + c[0] + ", " + c[1] + ")");
+        }
+        return reg;
+    }
+
+    static DataTable Para(int reg)
+    {
+        var p = new DataTable();
+        p.Columns.Add("cid"); p.Columns.Add("regid"); p.Columns.Add("workName");
+        p.Rows.Add(reg, reg, "操作员甲");
+        return p;
+    }
+
+    [Fact]
+    public void Guide_sheet_gives_the_client_and_the_shown_combos_with_the_blood_tests_on_one_line()
+    {
+        int bloodType = Named("tc_com_type", "com_type_id", "com_type_name", "抽血项目");
+        int draw = Named("tc_com", "com_id", "com_name", "抽血");
+        int reg = NewId();
+        q.execSql("insert into tc_com(com_id, com_name, com_type_id) values (" + (reg + 2) + ", '血常规', " + bloodType + ")");
+        GuideSheetClient(reg, (reg + 2) + ":0", draw + ":1");
+
+        DataSet sheet = new Tj_Zyd_InfoBF(Para(reg), 1).CreateZYDDataTable();
+        Assert.Equal("体检中心", sheet.Tables["Hospital"].Rows[0]["HospitalName"]);
+        DataRow user = sheet.Tables["UserInfo"].Rows[0];
+        Assert.Equal("张三", user["UserName"]);
+        Assert.Equal("化工厂", user["UserSSGroupName"]);
+        Assert.Equal("13900000001", user["UserMovePhone1"]);
+        Assert.Equal("2026-12-20", user["UserTJDateExtension"]);
+        Assert.Equal("入职套餐", user["UserTCType"]);
+        Assert.Equal("操作员甲", user["Userinfo8"]);
+
+        DataTable combos = sheet.Tables["Combination"];
+        Assert.Equal(2, combos.Rows.Count);
+        DataRow nk = combos.Rows[0];
+        Assert.Equal("内科检查", nk["CombinationName"]);
+        Assert.Equal("检中", nk["CombinationJerqueCue"]);
+        Assert.Equal("二楼", nk["CombinationSSFacultyPlace"]);
+        Assert.Equal("(心率、)", nk["CombinationBHItem"]);
+        Assert.Equal("临床检查", nk["CombinationTypeName3"]);
+        Assert.Equal("餐后项目", nk["CombinationTypeName1"]);
+        DataRow blood = combos.Rows[1];
+        Assert.Equal("抽血项目( 血常规  )", blood["CombinationName"]);
+        Assert.Equal("已检", blood["CombinationJerqueCue"]);
+        Assert.Equal("采血处", blood["CombinationSSFacultyPlace"]);
+    }
+
+    [Fact]
+    public void Occupational_guide_sheet_gives_the_check_kind_and_gathers_the_merged_combos_with_their_state()
+    {
+        int merged = Named("tc_com_type", "com_type_id", "com_type_name", "合并显示");
+        int reg = NewId();
+        q.execSql("insert into tc_com(com_id, com_name, com_type_id, place) values (" + (reg + 2) + ", '肺功能', " + merged + ", 1)");
+        q.execSql("insert into tc_com(com_id, com_name, com_type_id, place) values (" + (reg + 3) + ", '纯音测听', " + merged + ", 2)");
+        GuideSheetClient(reg, (reg + 2) + ":1", (reg + 3) + ":0");
+        q.execSql("insert into kh_client_zyb(id, regid, check_type, working_age) values (" + reg + ", " + reg + ", 2, 5)");
+
+        DataSet sheet = new Tj_Zyd_Info_ZYBBF(Para(reg), 1).CreateZYDDataTable();
+        DataRow user = sheet.Tables["UserInfo"].Rows[0];
+        Assert.Equal("40", user["UserAge"]);
+        Assert.Equal("在岗期间", user["UserEvaluateType"]);
+        Assert.Equal("5", user["UserPrecontractDate"]);
+
+        DataTable combos = sheet.Tables["Combination"];
+        Assert.Equal(2, combos.Rows.Count);
+        Assert.Equal("检中", combos.Rows[0]["CombinationJerqueCue"]);
+        Assert.Equal("(心率、)", combos.Rows[0]["CombinationBHItem"]);
+        Assert.Equal("合并显示( 肺功能 纯音测听  )", combos.Rows[1]["CombinationName"]);
+        Assert.Equal("检中", combos.Rows[1]["CombinationJerqueCue"]);
+        Assert.Equal(reg.ToString(), combos.Rows[1]["CombinationID"]);
+    }
 }
