@@ -7,7 +7,7 @@ using System.Security.Cryptography;
 using Microsoft.Office.Interop;
 using Common;
 using System.Data;
-using Excel = Microsoft.Office.Interop.Excel;
+using CommonAccess;
 using System.Windows.Forms;
 namespace CheckUpBF
 {

@@ -73,5 +73,14 @@ namespace CommonAccess
             }
             return string.Join(") or " + column + " in (", parts);
         }
+
+        /// <summary>
+        /// 追加一行带时间的日志到程序目录下的文件
+        /// </summary>
+        public static void SaveLog(string message, string fileName)
+        {
+            string path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fileName);
+            System.IO.File.AppendAllText(path, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + message + Environment.NewLine);
+        }
     }
 }

@@ -36,10 +36,11 @@ namespace Excel
     {
         private readonly ISheet sheet;
         internal AppCells(ISheet sheet) { this.sheet = sheet; }
-        public object this[int row, int column]
+        // Row and column as numbers or as text holding a number, as Excel takes them.
+        public object this[object row, object column]
         {
-            get { return new Range(sheet, row, column, 1, 1); }
-            set { new Range(sheet, row, column, 1, 1).Value2 = value; }
+            get { return new Range(sheet, System.Convert.ToInt32(row), System.Convert.ToInt32(column), 1, 1); }
+            set { new Range(sheet, System.Convert.ToInt32(row), System.Convert.ToInt32(column), 1, 1).Value2 = value; }
         }
     }
 
@@ -53,6 +54,14 @@ namespace Excel
             var book = new XSSFWorkbook();
             for (int i = 1; i <= app.SheetsInNewWorkbook; i++) book.CreateSheet("Sheet" + i);
             return new Workbook(book, null, app);
+        }
+
+        // The interop form with all of Excel's optional arguments; the file is opened as above.
+        public Workbook Open(string fileName, object updateLinks, object readOnly, object format, object password,
+            object writeResPassword, object ignoreReadOnlyRecommended, object origin, object delimiter, object editable,
+            object notify, object converter, object addToMru, object local, object corruptLoad)
+        {
+            return Open(fileName);
         }
 
         public Workbook Open(string fileName)
