@@ -281,4 +281,45 @@ public class P10OccupationalTests
         Assert.Equal("检中", combos.Rows[1]["CombinationJerqueCue"]);
         Assert.Equal(reg.ToString(), combos.Rows[1]["CombinationID"]);
     }
+    [Fact]
+    public void Guide_sheet_in_English_lists_English_item_names_and_keeps_a_private_blood_test_on_its_own_line()
+    {
+        int bloodType = Named("tc_com_type", "com_type_id", "com_type_name", "抽血项目");
+        int reg = NewId();
+        q.execSql("insert into tc_com(com_id, com_name, com_type_id, is_private, is_before_eat, pro_name) values (" + (reg + 2) + ", '血常规', " + bloodType + ", 1, 1, 'CBC')");
+        GuideSheetClient(reg, (reg + 2) + ":3");
+        q.execSql("update xm_item set pro_name = 'Heart rate' where item_id = " + (reg + 1));
+
+        DataSet sheet = new Tj_Zyd_InfoBF(Para(reg), 1, true).CreateZYDDataTable();
+        Assert.Equal("EN", sheet.Tables["Hospital"].Rows[0]["CNOREN"]);
+        DataTable combos = sheet.Tables["Combination"];
+        Assert.Equal(2, combos.Rows.Count);
+        Assert.Equal("(Heart rate、)", combos.Rows[0]["CombinationBHItem"]);
+        DataRow blood = combos.Rows[1];
+        Assert.Equal("private", blood["CombinationTypeName1"]);
+        Assert.Equal(1, blood["Order1"]);
+        Assert.Equal("放弃", blood["CombinationJerqueCue"]);
+        Assert.Equal("CBC", blood["CombinationNameEN"]);
+    }
+
+    [Fact]
+    public void Labels_give_the_booked_time_span_and_health_certificates_their_dates_and_code()
+    {
+        int reg = NewId();
+        GuideSheetClient(reg);
+        q.execSql("update tj_regist set arrange_start_time = to_date('2026-12-20 08:00', 'yyyy-mm-dd hh24:mi'), arrange_end_time = to_date('2026-12-20 09:30', 'yyyy-mm-dd hh24:mi') where reg_id = " + reg);
+        DataRow label = new Tj_Zyd_InfoBF(Para(reg), 1).CreateBQDataTable().Tables["UserInfo"].Rows[0];
+        Assert.Equal("2026-12-20 08:00:00-09:30:00", label["UserTJDateExtension"]);
+        Assert.Equal("B" + reg, label["UserBarCode"]);
+
+        var certs = new DataTable();
+        foreach (string c in new[] { "regid", "jkz_code", "jkz_pxrq", "jkz_fzrq", "jkz_sxrq" }) certs.Columns.Add(c);
+        certs.Rows.Add(reg, "JKZ" + reg, "2026-12-01", "2026-12-15", "2027-12-14");
+        DataRow cert = new Tj_Zyd_InfoBF().CreateJKZDataTable(certs).Tables["UserInfo"].Rows[0];
+        Assert.Equal("张三", cert["UserName"]);
+        Assert.Equal("JKZ" + reg, cert["UserAssociatorID"]);
+        Assert.Equal("2026-12-15", cert["UserPrecontractDate"]);
+        Assert.Equal("2027-12-14", cert["UserEnregisterDate"]);
+        Assert.Equal("2026-12-20", cert["UserTJDateExtension"]);
+    }
 }
