@@ -115,4 +115,77 @@ public class P12StatisticsTests
         Assert.Equal(1.0, cell(62, 7));   // blood lipids checked; none abnormal among the women
         Assert.Equal(0.0, cell(62, 16));
     }
+    // A group's batch with two examinees today, both main-checked: a woman of 30 (reg id) and a man of 50 (id + 1).
+    static int CheckedBatch(QueryBF q, int id)
+    {
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + id + ", '机械厂')");
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + id + ", " + id + ")");
+        foreach (var r in new[] { new[] { id, 2, 30 }, new[] { id + 1, 1, 50 } })
+        {
+            q.execSql("insert into kh_client(cid, ccode, name, sex_id, birthday) values (" + r[0] + ", 'C" + r[0] + "', '客户" + r[1] + "', " + r[1] + ", add_months(sysdate, -12 * " + r[2] + " - 1))");
+            q.execSql("insert into tj_regist(reg_id, cid, barcode, reg_age, check_state_id) values (" + r[0] + ", " + r[0] + ", 'B" + r[0] + "', " + r[2] + ", 48)");
+            q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + r[0] + ")");
+            q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id) values (" + r[0] + ", " + r[0] + ", 47)");
+            q.execSql("insert into zj_main_check(mc_id, reg_id) values (" + r[0] + ", " + r[0] + ")");
+        }
+        return id;
+    }
+
+    static string Today { get { return DateTime.Today.ToString("yyyy-MM-dd"); } }
+
+    [Fact]
+    public void Illness_ranking_rates_an_illness_by_the_examinees_of_the_range_and_lists_its_patients()
+    {
+        var q = new QueryBF();
+        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        q.execSql("insert into report_m_iils(report_m_iils_id, ills_name, ills_type_id, sicken_rate) values (" + id + ", '高血压', 0, 12)");
+        q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, ill_id, diagnose_result) values (" + id + ", " + id + ", " + id + ", '血压偏高')");
+
+        var bf = new NewIllPaiMin();
+        DataRow ill = bf.GetAllIll(Today, Today, 0, id, 0, 0, 0).Select("ill_id = " + id)[0];
+        Assert.Equal(1, Convert.ToInt32(ill["患病人数"]));
+        Assert.Equal("2", ill["参检数"]);
+        Assert.Equal(0.5m, ill["患病率"]);
+        Assert.Equal("12.00", ill["同类人群"]);
+        DataTable patients = bf.illPersonList(Today, Today, 0, id, id, 0, 0, 0);
+        Assert.Equal("客户2", patients.Rows[0]["姓名"]);
+        Assert.Equal("血压偏高", patients.Rows[0]["体检结果"]);
+    }
+
+    [Fact]
+    public void Abnormity_ranking_rates_a_departments_abnormity_and_lists_the_results_of_who_has_it()
+    {
+        var q = new QueryBF();
+        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        q.execSql("insert into xm_item(item_id, item_name) values (" + id + ", '超声科')");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '肝脏', " + id + ")");
+        q.execSql("insert into report_m_abnormitys(report_m_abnormitys_id, abnormitys_name) values (" + id + ", '脂肪肝')");
+        q.execSql("insert into report_m_abnormitys_detail(m_abnormitys_detail_id, abnormitys_detail_ksname_id, report_m_abnormitys_id) values (" + id + ", " + id + ", " + id + ")");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_result_flag_id, check_rusult) values (" + id + ", " + id + ", " + (id + 1) + ", 2, '脂肪肝')");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_result_flag_id, check_rusult) values (" + (id + 1) + ", " + (id + 1) + ", " + (id + 1) + ", 1, '未见异常')");
+
+        var bf = new NewYiChangPaiPing();
+        DataRow yc = bf.GetAllYiChang(Today, Today, 0, id, 0, 0, 0).Select("yc_id = " + id)[0];
+        Assert.Equal(1, Convert.ToInt32(yc["异常人数"]));
+        Assert.Equal("2", yc["参检数"]);
+        Assert.Equal(0.5m, yc["患病率"]);
+        DataTable people = bf.GetYcPersonList(Today, Today, 0, id, id, 1, 0, 0, 0);
+        Assert.Equal("B" + id, people.Rows[0]["体检号"]);
+        Assert.Equal("(1)肝脏:脂肪肝\n", people.Rows[0]["体检结果"]);
+    }
+
+    [Fact]
+    public void Examinee_query_lists_a_batchs_examinees_of_the_days_by_state()
+    {
+        var q = new QueryBF();
+        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        q.execSql("update tj_regist set check_state_id = 3 where reg_id = " + (id + 1));
+        var bf = new NewStatBF();
+        DataTable all = bf.Query(Today, Today, 0, id, "", "", false);
+        Assert.Equal(2, all.Rows.Count);
+        Assert.Equal("机械厂", all.Select("reg_id = " + id)[0]["团体名称"]);
+        Assert.Equal(30, Convert.ToInt32(all.Select("reg_id = " + id)[0]["年龄"]));
+        DataRow checking = bf.Query(Today, Today, 0, id, "", "检中", false).Rows[0];
+        Assert.Equal("C" + (id + 1), checking["档案号"]);
+    }
 }

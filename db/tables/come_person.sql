@@ -1,0 +1,3 @@
+create table come_person (
+  reg_id number(10)
+);
