@@ -188,4 +188,35 @@ public class P12StatisticsTests
         DataRow checking = bf.Query(Today, Today, 0, id, "", "检中", false).Rows[0];
         Assert.Equal("C" + (id + 1), checking["档案号"]);
     }
+    [Fact]
+    public void Business_volume_sums_a_groups_checked_examinees_with_added_and_dropped_combos_and_lists_walk_ins()
+    {
+        var q = new QueryBF();
+        int id = 400000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000);
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + id + ", '纺织厂')");
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + id + ", " + id + ")");
+        // Two checked and one not yet in the group's batch; a walk-in (id + 3).
+        foreach (var r in new[] { new[] { id, 4, 300 }, new[] { id + 1, 48, 500 }, new[] { id + 2, 23, 700 }, new[] { id + 3, 4, 200 } })
+        {
+            q.execSql("insert into kh_client(cid, name) values (" + r[0] + ", '客户" + r[0] + "')");
+            q.execSql("insert into tj_regist(reg_id, cid, check_state_id, book_meal_price) values (" + r[0] + ", " + r[0] + ", " + r[1] + ", " + r[2] + ")");
+            if (r[0] != id + 3) q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + r[0] + ")");
+        }
+        q.execSql("insert into sf_check_pay(check_pay_id, reg_id, pay_type_id, should_pay) values (" + id + ", " + id + ", 3, 50)");
+        q.execSql("insert into sf_check_pay(check_pay_id, reg_id, pay_type_id, should_pay) values (" + (id + 1) + ", " + id + ", 4, 20)");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, pay_price, memo) values (" + id + ", " + (id + 3) + ", 1, 30, '+')");
+        q.execSql("insert into sf_check_pay(check_pay_id, reg_id, pay_type_id, should_pay) values (" + (id + 2) + ", " + (id + 3) + ", 4, -10)");
+
+        DataTable volume = new TjYwlBF().GetTJYWLDatatable(" and reg_id between " + id + " and " + (id + 3));
+        DataRow g = volume.Select("group_id = '" + id + "'")[0];
+        Assert.Equal("纺织厂", g["单位名称"]);
+        Assert.Equal("2", g["人数"]);
+        Assert.Equal(800m, Convert.ToDecimal(g["总额"]));
+        Assert.Equal(400m, Convert.ToDecimal(g["体检单价"]));
+        Assert.Equal(830m, g["加减项后总额"]);
+        DataRow walkIn = volume.Select("单位名称 = '客户" + (id + 3) + "'")[0];
+        Assert.Equal(30m, Convert.ToDecimal(walkIn["加项"]));
+        Assert.Equal(10m, Convert.ToDecimal(walkIn["减项"]));
+        Assert.Equal(220m, walkIn["加减项后总额"]);
+    }
 }

@@ -1,0 +1,3 @@
+create table jl_regids (
+  reg_id number(10)
+);
