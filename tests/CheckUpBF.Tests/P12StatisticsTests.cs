@@ -219,4 +219,24 @@ public class P12StatisticsTests
         Assert.Equal(10m, Convert.ToDecimal(walkIn["减项"]));
         Assert.Equal(220m, walkIn["加减项后总额"]);
     }
+    [Fact]
+    public void Dashboard_counts_todays_registrations_by_stage()
+    {
+        var q = new QueryBF();
+        var bf = new MainDashBoardBF();
+        Func<int[]> counts = () => new[] { bf.GetCheckBeforeNumber(Today), bf.GetCheckingNumber(Today), bf.GetCheckedNumber(Today),
+            bf.GetGuidelist2(Today), bf.GetmainCheckedNum(Today), bf.GetreportPrintNum(Today) };
+        int[] before = counts();
+        int id = 300000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000);
+        // Booked, in the check-up (guide sheet out), done (guide sheet back) with its main check and printed report.
+        q.execSql("insert into tj_regist(reg_id, check_state_id) values (" + id + ", 23)");
+        q.execSql("insert into tj_regist(reg_id, check_state_id, guide_b_state_id) values (" + (id + 1) + ", 3, 1)");
+        q.execSql("insert into tj_check_in(tj_check_in_id, reg_id, check_in_date) values (" + (id + 1) + ", " + (id + 1) + ", sysdate)");
+        q.execSql("insert into tj_regist(reg_id, check_state_id, guide_b_state_id) values (" + (id + 2) + ", 48, 2)");
+        q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id) values (" + (id + 2) + ", " + (id + 2) + ", 21)");
+        q.execSql("insert into zj_main_check(mc_id, reg_id, main_check_state_id) values (" + (id + 2) + ", " + (id + 2) + ", 2)");
+        q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id) values (" + (id + 3) + ", " + (id + 2) + ", 55)");
+        int[] after = counts();
+        for (int i = 0; i < after.Length; i++) Assert.Equal(before[i] + 1, after[i]);
+    }
 }
