@@ -44,5 +44,7 @@ create table tj_regist (
   modify_time date,
   doctor_name varchar2(50),
   doctor_phone varchar2(50),
-  baoxiao_type varchar2(50)
+  baoxiao_type varchar2(50),
+  reg_source number(10),
+  interfacs_no varchar2(50)
 );

@@ -239,4 +239,71 @@ public class P12StatisticsTests
         int[] after = counts();
         for (int i = 0; i < after.Length; i++) Assert.Equal(before[i] + 1, after[i]);
     }
+    [Fact]
+    public void Dashboard_lists_todays_examinees_departments_work_and_group_income_and_keeps_a_workers_settings()
+    {
+        var q = new QueryBF();
+        var bf = new MainDashBoardBF();
+        int id = 200000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000);
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + id + ", '化肥厂')");
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + id + ", " + id + ")");
+        q.execSql("insert into kh_client(cid, name) values (" + id + ", '赵六')");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode, check_state_id, book_discont_price) values (" + id + ", " + id + ", 'B" + id + "', 3, 260)");
+        q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + id + ")");
+        q.execSql("insert into tj_check_in(tj_check_in_id, reg_id, check_in_date) values (" + id + ", " + id + ", sysdate)");
+        q.execSql("insert into sf_check_pay(check_pay_id, reg_id, modify_time) values (" + id + ", " + id + ", sysdate)");
+        q.execSql("insert into xm_item(item_id, item_name) values (" + id + ", '眼科')");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '视力', " + id + ")");
+        q.execSql("insert into tc_com(com_id, com_name) values (" + id + ", '眼科检查')");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + id + ", " + id + ", " + (id + 1) + ")");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, pay_price, is_checked, modify_time) values (" + id + ", " + id + ", " + id + ", 40, 1, sysdate)");
+        q.execSql("insert into tj_ks_summary(ks_summary_id, item_id, reg_id, modify_time) values (" + id + ", " + id + ", " + id + ", sysdate)");
+
+        Assert.Single(bf.GetTodayCheckInfo_Checking(Today).Select("预约单号 = 'B" + id + "' and 签到状态 = '已签到'"));
+        Assert.Empty(bf.GetTodayCheckInfo_Checked(Today).Select("预约单号 = 'B" + id + "'"));
+        DataRow work = bf.GetWorkData_Today(Today).Select("ksnameid = " + id)[0];
+        Assert.Equal(1, Convert.ToInt32(work["personCount"]));
+        Assert.Equal(40m, Convert.ToDecimal(work["money"]));
+        Assert.Equal(1, Convert.ToInt32(bf.GetKsListAndWorkNum(Today, id.ToString()).Rows[0]["personCount"]));
+        DataRow income = bf.GetGroupBoard(Today, Today, id.ToString()).Rows[0];
+        Assert.Equal("化肥厂", income["团体名称"]);
+        Assert.Equal(260m, Convert.ToDecimal(income["金额"]));
+        Assert.Equal("团检", bf.GetMoney_Data(Today, Today).Select("登记ID = " + id)[0]["类型"]);
+
+        string err = "";
+        bf.Insert_WorkStation(ref err, id, "1,3");
+        bf.Insert_WorkStation(ref err, id, "2");
+        Assert.Equal("", err);
+        Assert.Equal("2", bf.GetWorkStaion_SetList(id));
+    }
+    [Fact]
+    public void Fee_statistics_split_the_checked_combos_income_by_kind_and_by_sent_out_or_in_house()
+    {
+        var q = new QueryBF();
+        int id = 100000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000);
+        // The kinds the statistics name by id: laboratory (department type 11401) and radiology (department 11242).
+        q.execSql("insert into xm_item(item_id, item_name) select 11401, '检验' from dual where not exists (select 1 from xm_item where item_id = 11401)");
+        q.execSql("insert into xm_item(item_id, item_name) select 11242, '放射科' from dual where not exists (select 1 from xm_item where item_id = 11242)");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + id + ", '生化室', 11401)");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '血糖', " + id + ")");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 2) + ", '胸片', 11242)");
+        q.execSql("insert into tc_com(com_id, com_name, pay_price) values (" + id + ", '血糖检测', 80)");
+        q.execSql("insert into tc_com(com_id, com_name, pay_price) values (" + (id + 1) + ", '胸部正位片', 120)");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + id + ", " + id + ", " + (id + 1) + ")");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + (id + 1) + ", " + (id + 1) + ", " + (id + 2) + ")");
+        // The blood test goes out (bar-code group type 22).
+        q.execSql("insert into cx_bar_group(bar_gr_id, bar_gr_type_id, bar_gr_name) values (" + id + ", 22, '外送')");
+        q.execSql("insert into cx_bar_gr_com(bar_gr_com_id, bar_gr_id, com_id) values (" + id + ", " + id + ", " + id + ")");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id) values (" + id + ", " + id + ", " + (id + 1) + ")");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id) values (" + (id + 1) + ", " + id + ", " + (id + 2) + ")");
+
+        DataTable fees = new TjYwlBF().GetTJFLDatatable(" and a.reg_id = " + id);
+        DataRow lab = fees.Select("type_id = '1'")[0], xray = fees.Select("type_id = '2'")[0];
+        Assert.Equal("检验收入", lab["项目名称"]);
+        Assert.Equal(80m, Convert.ToDecimal(lab["金额"]));
+        Assert.Equal(80m, Convert.ToDecimal(lab["外送"]));
+        Assert.Equal(0m, Convert.ToDecimal(lab["自检"]));
+        Assert.Equal(120m, Convert.ToDecimal(xray["自检"]));
+        Assert.Equal(0m, Convert.ToDecimal(fees.Select("type_id = '4'")[0]["金额"]));
+    }
 }
