@@ -450,8 +450,8 @@ namespace CheckUpBF
                     
                         string ageSql = "and (reg_age <= " + up + " and reg_age>= " + down + ")";
                         string s = checkedNumSql + ageSql;
-                        row[j * 2 + 3] = query.GetInt(s + "and sex_name = '女'");
-                        row[j * 2 + 3 + 1] = query.GetInt(s + "and sex_name = '男'");
+                        row[femaleString] = query.GetInt(s + "and sex_name = '女'");
+                        row[maleString] = query.GetInt(s + "and sex_name = '男'");
                     
                 }
 

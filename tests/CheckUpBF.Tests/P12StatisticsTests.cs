@@ -118,6 +118,8 @@ public class P12StatisticsTests
     // A group's batch with two examinees today, both main-checked: a woman of 30 (reg id) and a man of 50 (id + 1).
     static int CheckedBatch(QueryBF q, int id)
     {
+        q.execSql("insert into jb_sex_lst(sex_id, sex_name) select 1, '男' from dual where not exists (select 1 from jb_sex_lst where sex_id = 1)");
+        q.execSql("insert into jb_sex_lst(sex_id, sex_name) select 2, '女' from dual where not exists (select 1 from jb_sex_lst where sex_id = 2)");
         q.execSql("insert into tt_groups(group_id, group_name) values (" + id + ", '机械厂')");
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + id + ", " + id + ")");
         foreach (var r in new[] { new[] { id, 2, 30 }, new[] { id + 1, 1, 50 } })
@@ -305,5 +307,35 @@ public class P12StatisticsTests
         Assert.Equal(0m, Convert.ToDecimal(lab["自检"]));
         Assert.Equal(120m, Convert.ToDecimal(xray["自检"]));
         Assert.Equal(0m, Convert.ToDecimal(fees.Select("type_id = '4'")[0]["金额"]));
+    }
+    [Fact]
+    public void Group_summary_gives_a_batchs_payments_less_refunds_its_contact_and_counts_and_health_state_by_age_band()
+    {
+        var q = new QueryBF();
+        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        q.execSql("insert into sf_gr_pay(gr_pay_id, gr_batch_id, pay_type_id, should_pay, has_pay) values (" + id + ", " + id + ", 1, 1000, 600)");
+        q.execSql("insert into sf_gr_pay(gr_pay_id, gr_batch_id, pay_type_id, should_pay, has_pay) values (" + (id + 1) + ", " + id + ", 2, 100, 100)");
+        q.execSql("insert into tt_gr_manager(gr_manager_id, group_id, cid) values (" + id + ", " + id + ", " + id + ")");
+        q.execSql("insert into tt_gr_contact(gr_contact_id, group_id, contact_type_id, content) values (" + id + ", " + id + ", 2, '0571-88880000')");
+        var bf = new NewStatBF();
+        DataRow batch = bf.GroupQuery(Today, Today, 0, id).Rows[0];
+        Assert.Equal("机械厂", batch["团体名称"]);
+        Assert.Equal("900", batch["应收金额"]);
+        Assert.Equal("500", batch["实收金额"]);
+        Assert.Equal("客户2", batch["联系人"]);
+        Assert.Equal("0571-88880000", batch["联系方式"]);
+        Assert.Equal("2", batch["主检完人次"]);
+
+        q.execSql("insert into report_m_iils_detial(report_m_iils_detial_id, detial_name, report_m_iils_id) values (" + id + ", '血糖偏高', " + id + ")");
+        q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, diagnose_result) values (" + id + ", " + (id + 1) + ", '血糖偏高')");
+        var ills = new DataTable();
+        ills.Columns.Add("id"); ills.Columns.Add("name"); ills.Columns.Add("rate");
+        ills.Rows.Add(id, "糖尿病", "8");
+        DataRow health = bf.GetNewHealthState(Today, Today, 0, id, ills).Rows[0];
+        Assert.Equal("2", health["参检数"]);
+        Assert.Equal("1", health["检出数"]);
+        Assert.Equal("1", health["男50至59"]);
+        Assert.Equal("0", health["女30至39"]);
+        Assert.Equal("8", health["同类人群"]);
     }
 }
