@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using CheckUpBF;
 using Xunit;
 
@@ -256,9 +257,10 @@ public class P12StatisticsTests
         q.execSql("insert into sf_check_pay(check_pay_id, reg_id, modify_time) values (" + id + ", " + id + ", sysdate)");
         q.execSql("insert into xm_item(item_id, item_name) values (" + id + ", '眼科')");
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '视力', " + id + ")");
-        q.execSql("insert into tc_com(com_id, com_name) values (" + id + ", '眼科检查')");
+        q.execSql("insert into tc_com(com_id, com_name, pay_price) values (" + id + ", '眼科检查', 40)");
         q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + id + ", " + id + ", " + (id + 1) + ")");
         q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, pay_price, is_checked, modify_time) values (" + id + ", " + id + ", " + id + ", 40, 1, sysdate)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, place, is_checked, modify_time) values (" + id + ", " + id + ", " + (id + 1) + ", " + id + ", 1, sysdate)");
         q.execSql("insert into tj_ks_summary(ks_summary_id, item_id, reg_id, modify_time) values (" + id + ", " + id + ", " + id + ", sysdate)");
 
         Assert.Single(bf.GetTodayCheckInfo_Checking(Today).Select("预约单号 = 'B" + id + "' and 签到状态 = '已签到'"));
@@ -337,5 +339,21 @@ public class P12StatisticsTests
         Assert.Equal("1", health["男50至59"]);
         Assert.Equal("0", health["女30至39"]);
         Assert.Equal("8", health["同类人群"]);
+    }
+
+    [Fact]
+    public void The_check_summary_table_gives_each_client_his_findings_advice_and_doctors()
+    {
+        var q = new QueryBF();
+        int id = P07PersonalReportTests.Seed(q);
+        q.execSql("update zj_main_check set chushen_by = " + id + " where reg_id = " + id);
+        DataTable t = new Illstat().MainResult2(false, "", "", "", " and reg_id = " + id);
+        DataRow row = Assert.Single(t.Rows.Cast<DataRow>());
+        Assert.Equal("体检中心", row["体检机构"]);
+        Assert.Equal("B" + id, row["体检号"]);
+        Assert.StartsWith("\r\n内科" + new string(' ', 16) + "血压偏高 ", row["综述"].ToString());
+        Assert.Equal("李医生", row["主检医生"]);
+        Assert.Equal("李医生", row["审核医生"]);
+        Assert.Empty(new Illstat().MainResult2(false, "2000-01-01", "2000-01-02", "", " and reg_id = " + id).Rows);
     }
 }
