@@ -258,9 +258,10 @@ public class P10OccupationalTests
     }
 
     [Fact]
-    public void Occupational_guide_sheet_gives_the_check_kind_and_gathers_the_merged_combos_with_their_state()
+    public void Occupational_guide_sheet_gives_the_check_kind_and_working_years_and_gathers_the_merged_combos_with_their_state()
     {
         int merged = Named("tc_com_type", "com_type_id", "com_type_name", "合并显示");
+        Named("tc_com_type", "com_type_id", "com_type_name", "抽血项目");
         int reg = NewId();
         q.execSql("insert into tc_com(com_id, com_name, com_type_id, place) values (" + (reg + 2) + ", '肺功能', " + merged + ", 1)");
         q.execSql("insert into tc_com(com_id, com_name, com_type_id, place) values (" + (reg + 3) + ", '纯音测听', " + merged + ", 2)");
@@ -270,7 +271,7 @@ public class P10OccupationalTests
         DataSet sheet = new Tj_Zyd_Info_ZYBBF(Para(reg), 1).CreateZYDDataTable();
         DataRow user = sheet.Tables["UserInfo"].Rows[0];
         Assert.Equal("40", user["UserAge"]);
-        Assert.Equal("在岗期间", user["UserEvaluateType"]);
+        Assert.Equal("2", user["UserEvaluateType"]);
         Assert.Equal("5", user["UserPrecontractDate"]);
 
         DataTable combos = sheet.Tables["Combination"];
