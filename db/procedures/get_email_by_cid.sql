@@ -1,11 +1,12 @@
--- A client's e-mail address (contact type 3); null when there is none.
+-- A client's e-mail address: its contact of the type named '邮箱'.
 DELIMITER $$
 CREATE OR REPLACE FUNCTION get_email_by_cid(p_cid NUMBER) RETURN VARCHAR2
 AS
-  v VARCHAR2(4000);
+  r VARCHAR2(4000);
 BEGIN
-  SELECT min(content) INTO v FROM kh_client_contact WHERE cid = p_cid AND contact_type_id = 3;
-  RETURN v;
+  SELECT max(c.content) INTO r FROM kh_client_contact c JOIN tt_contact_type t ON t.contact_type_id = c.contact_type_id
+   WHERE c.cid = p_cid AND t.contact_type_name = '邮箱';
+  RETURN r;
 END;
 $$
 DELIMITER ;

@@ -47,5 +47,6 @@ create table tj_regist (
   doctor_phone varchar2(50),
   baoxiao_type varchar2(50),
   reg_source number(10),
-  interfacs_no varchar2(50)
+  interfacs_no varchar2(50),
+  report_collection_method number(10)
 );

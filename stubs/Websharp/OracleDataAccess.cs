@@ -144,7 +144,7 @@ namespace Websharp.Data
             }
         }
 
-        // Oracle binds ":name"; MySqlConnector reads "@name". The names "key", "show" and "describe", which
+        // Oracle binds ":name" (or ": name"); MySqlConnector reads "@name". The names "key", "show" and "describe", which
         // MariaDB reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
         // is parted. An ideographic space and full-width parentheses (U+3000, U+FF08, U+FF09), which Oracle reads
         // as their plain forms, become those.
@@ -154,7 +154,7 @@ namespace Websharp.Data
         private static string ToMariaDb(string sql, QueryParameterCollection parms)
         {
             // Oracle's "delete t where ..." is MariaDB's "delete from t where ...", and "delete [from] t a where ..." is "delete a from t a where ...".
-            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete)\s+(?!from\b)", "$1 from ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete)\s+(?!\s|from\b)", "$1 from ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete)\s+from\s+(\w+)\s+(?!where\b)(\w+)\s+where\b", "$1 $3 from $2 $3 where", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             var sb = new StringBuilder(sql.Length);
             char quote = '\0';
@@ -176,9 +176,11 @@ namespace Websharp.Data
                     string word = sql.Substring(i, j - i);
                     var glued = System.Text.RegularExpressions.Regex.Match(word, @"^([0-9]+)([A-Za-z]{2,}\w*)$");
                     if (glued.Success) word = glued.Groups[1].Value + " " + glued.Groups[2].Value;
-                    bool bind = i > 0 && sql[i - 1] == ':' && parms != null && parms[word] != null;
+                    int colon = i - 1;
+                    while (colon >= 0 && sql[colon] == ' ') colon--;
+                    bool bind = colon >= 0 && sql[colon] == ':' && parms != null && parms[word] != null;
                     if (!bind && Reserved.Contains(word)) word = "\"" + word.ToLowerInvariant() + "\"";
-                    if (bind) sb[sb.Length - 1] = '@';
+                    if (bind) { sb.Length -= i - 1 - colon; sb[sb.Length - 1] = '@'; }
                     sb.Append(word);
                     i = j - 1;
                     continue;

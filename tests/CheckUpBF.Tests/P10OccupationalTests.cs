@@ -295,8 +295,8 @@ public class P10OccupationalTests
         Assert.Equal("EN", sheet.Tables["Hospital"].Rows[0]["CNOREN"]);
         DataTable combos = sheet.Tables["Combination"];
         Assert.Equal(2, combos.Rows.Count);
-        Assert.Equal("(Heart rate、)", combos.Rows[0]["CombinationBHItem"]);
-        DataRow blood = combos.Rows[1];
+        Assert.Equal("(Heart rate、)", combos.Select("CombinationName = '内科检查'")[0]["CombinationBHItem"]);
+        DataRow blood = combos.Select("CombinationName = '血常规'")[0];
         Assert.Equal("private", blood["CombinationTypeName1"]);
         Assert.Equal(1, blood["Order1"]);
         Assert.Equal("放弃", blood["CombinationJerqueCue"]);
