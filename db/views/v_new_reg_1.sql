@@ -1,0 +1,2 @@
+create or replace view v_new_reg_1 as
+select * from v_new_reg_base;
