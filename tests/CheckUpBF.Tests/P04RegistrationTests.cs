@@ -139,7 +139,8 @@ public class P04RegistrationTests
         DataTable items = Items(regId);
         Assert.Equal(2, items.Rows.Count);
         Assert.Equal(90m, items.Select("com_id = " + c1)[0]["pay_price"]);
-        Assert.Equal(0m, new Tj_registBF().GetDateByID(regId).Rows[0]["check_state_id"]);
+        Assert.Equal(22m, new Tj_registBF().GetDateByID(regId).Rows[0]["check_state_id"]);
+        Assert.Equal("预约", new QianTaiBF().GetTodayBook().Select("预约单号 = '" + barcode + "'")[0]["记录类型"]);
 
         new Booking_addandremoveitemBF().Insert(true, "肝功", "尿常规", barcode, "admin", "1", 120, 110, 1, regId, 1, c3.ToString(), 1, c2.ToString(), 1, "入职", ref err, 1);
         Assert.Equal("", err);
@@ -152,7 +153,8 @@ public class P04RegistrationTests
         new Ins_tj_regist_bookinghasmealBF().Insert("入职", "1", "血常规,尿常规", "admin", barcode, 120, 110, 1, regId, 1, "K9", 1, 110, ref err, 1);
         Assert.Equal("", err);
         DataRow reg = new Tj_registBF().GetDateByID(regId).Rows[0];
-        Assert.Equal(1m, reg["check_state_id"]);
+        Assert.Equal(23m, reg["check_state_id"]);
+        Assert.Single(new QianTaiBF().GetTodayReg().Select("预约单号 = '" + barcode + "'"));
         Assert.Equal("K9", reg["card_code"]);
     }
 
@@ -344,6 +346,7 @@ public class P04RegistrationTests
         DataRow row = fc.GetDateByRegid(regId).Rows[0];
         Assert.Equal("B超", row["wjks"]);
         Assert.Equal(barcode, fc.GetAll().Select("reg_id = " + regId)[0]["barcode"]);
+        Assert.Equal("陈三", fc.GetConfirmedDataTable(" and t.reg_id = " + regId).Rows[0]["name"]);
         fc.CancelConfirm(Convert.ToInt32(row["tj_finish_confirm_id"]));
         Assert.Empty(fc.GetDateByRegid(regId).Rows);
         Assert.Throws<Exception>(() => fc.Confirm(new Tj_finish_confirmBE { Reg_id = -1 }));
@@ -481,5 +484,366 @@ public class P04RegistrationTests
 
         bf.UpdateRegMemoByRegID(regId, " 回执 ");
         Assert.Equal("回执", bf.GetTj_BarcodeByReg_id(regId).Rows[0]["memo"]);
+    }
+
+    [Fact]
+    public void Origin_record_type_print_state_and_guide_back_state_lists_are_maintained()
+    {
+        string err = "";
+        var ob = new Tj_originBF();
+        var o = new Tj_originBE { Origin_name = Unique("电话"), Use_state_id = 1, Create_by = 1, Can_del = 1, Key = "DH" };
+        ob.Insert(o, ref err, 1);
+        o.Origin_id = Convert.ToInt32(ob.GetAll().Select("origin_name = '" + o.Origin_name + "'")[0]["origin_id"]);
+        o.Memo = "来电"; o.Modify_by = 1;
+        ob.UpDate(o, ref err, 1);
+        Assert.True(ob.UpDatePlace(o.Origin_id, 4, 1));
+        DataRow row = ob.GetDateByID(o.Origin_id).Rows[0];
+        Assert.Equal(new[] { "来电", "4", "在用" }, new[] { row["memo"].ToString(), row["place"].ToString(), row["use_state_name"].ToString() });
+        ob.Insert(o, ref err, 1);
+        Assert.Equal("名称已存在", err);
+        err = "";
+        ob.Delete(o, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Empty(ob.GetDateByID(o.Origin_id).Rows);
+
+        var rb = new Tj_record_typeBF();
+        var r = new Tj_record_typeBE { Record_type_name = Unique("普通"), Use_state_id = 1, Create_by = 1, Can_del = 0 };
+        rb.Insert(r, ref err, 1);
+        r.Record_type_id = Convert.ToInt32(rb.GetAll().Select("record_type_name = '" + r.Record_type_name + "'")[0]["record_type_id"]);
+        r.Record_type_name += "档"; r.Modify_by = 1;
+        rb.UpDate(r, ref err, 1);
+        Assert.Equal(r.Record_type_name, rb.GetDateByID(r.Record_type_id).Rows[0]["record_type_name"]);
+        rb.Delete(r, ref err, 1);
+        Assert.Equal("该记录不允许删除", err);
+
+        err = "";
+        var pb = new Tj_print_stateBF();
+        var ps = new Tj_print_stateBE { Print_state_name = Unique("已打印"), Use_state_id = 1, Create_by = 1 };
+        pb.Insert(ps, ref err, 1);
+        ps.Print_state_id = Convert.ToInt32(pb.GetAll().Select("print_state_name = '" + ps.Print_state_name + "'")[0]["print_state_id"]);
+        ps.Memo = "报告"; ps.Modify_by = 1;
+        pb.UpDate(ps, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal("报告", pb.GetDateByID(ps.Print_state_id).Rows[0]["memo"]);
+
+        var gb = new Tj_guide_b_stateBF();
+        var g = new Tj_guide_b_stateBE { Guide_back_state_name = Unique("已回收"), Use_state_id = 1, Create_by = 1 };
+        gb.Insert(g, ref err, 1);
+        g.Guide_back_state_id = Convert.ToInt32(gb.GetAll().Select("guide_back_state_name = '" + g.Guide_back_state_name + "'")[0]["guide_back_state_id"]);
+        Assert.True(gb.UpDatePlace(g.Guide_back_state_id, 2, 1));
+        Assert.False(gb.UpDatePlace(-1, 2, 1));
+        gb.Delete(g, ref err, 1);
+        Assert.Equal("", err);
+        gb.Delete(g, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void The_meal_at_the_check_up_is_recorded()
+    {
+        string barcode = Unique("M");
+        int regId = Register(NewClient("朱九"), barcode);
+        var bf = new Tj_Dining();
+        Assert.False(bf.isDining(57, barcode));
+        Assert.Equal("", bf.UpDateYongCanState(barcode, 1));
+        Assert.True(bf.isDining(57, barcode));
+        DataRow row = bf.GetTJInfoByCheckState(57, regId).Rows[0];
+        Assert.Equal(new[] { "用餐", "系统管理员", "朱九" }, new[] { row["CHECK_STATE_NAME"].ToString(), row["REAL_NAME"].ToString(), row["NAME"].ToString() });
+        string d = DateTime.Now.ToString("yyyy-MM-dd");
+        Assert.Single(bf.GetTJInfoByCheckState(57, barcode, d + " 00:00:00", d + " 23:59:59").Rows);
+        Assert.Empty(bf.GetTJInfoByCheckState(57, barcode, "2000-01-01 00:00:00", "2000-01-02 00:00:00").Rows);
+        Assert.Equal(1, new QueryBF().GetInt("select is_dining from tj_regist where reg_id = " + regId));
+        Assert.Equal("E0002", bf.UpDateYongCanState(Unique("none"), 1));
+    }
+
+    [Fact]
+    public void The_guide_sheet_is_taken_back_and_its_unchecked_items_given_up()
+    {
+        var q = new QueryBF();
+        string barcode = Unique("H");
+        int regId = Register(NewClient("秦十"), barcode);
+        int lab = NewId(), labKs = NewId(), labItem = NewId(), clin = NewId(), ks = NewId(), item = NewId(), done = NewId(), com = NewId();
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + lab + ", '实验室', null)");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + labKs + ", '生化室', " + lab + ")");
+        q.execSql("insert into xm_item(item_id, item_name, father, window_type_id) values (" + labItem + ", '血糖', " + labKs + ", 1)");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + clin + ", '临床', null)");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + ks + ", '内科', " + clin + ")");
+        q.execSql("insert into xm_item(item_id, item_name, father, window_type_id) values (" + item + ", '血压', " + ks + ", 1)");
+        q.execSql("insert into xm_item(item_id, item_name, father, window_type_id) values (" + done + ", '心率', " + ks + ", 1)");
+        foreach (int i in new[] { ks, labKs, item, done, labItem })
+            q.execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + i + ", " + i + ", 1)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, place, is_checked) values (" + item + ", " + regId + ", " + item + ", " + com + ", 0)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, place, is_checked, check_rusult) values (" + done + ", " + regId + ", " + done + ", " + com + ", 1, '72')");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, place, is_checked) values (" + labItem + ", " + regId + ", " + labItem + ", " + com + ", 0)");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + com + ", " + regId + ", " + com + ", 1)");
+
+        var bf = new GuideBackBF();
+        DataTable notChecked = bf.GetNotCheckItemByBarCode(barcode);
+        Assert.Single(notChecked.Rows);
+        Assert.Equal("血压", notChecked.Rows[0]["项目名称"]);
+        Assert.True(bf.GiveUp(barcode, true, true));
+        DataTable items = q.GetTable("select item_id, check_rusult, is_giveup from tj_check_item where reg_id = " + regId + " order by check_item_id");
+        Assert.Equal("自动放弃", items.Select("item_id = " + item)[0]["check_rusult"]);
+        Assert.Equal(0m, items.Select("item_id = " + labItem)[0]["is_giveup"]);
+        Assert.Equal("72", items.Select("item_id = " + done)[0]["check_rusult"]);
+
+        Assert.True(bf.Back(barcode, 1, 2));
+        Assert.True(bf.isBacked(barcode));
+        Assert.Equal(1, q.GetInt("select count(*) from wx_synchronous_data where data_type_id = '101' and data_primary_key = '" + regId + "'"));
+        Assert.True(bf.CancelBack(barcode, 1));
+        Assert.False(bf.isBacked2(regId));
+        Assert.Equal(0, q.GetInt("select count(*) from tj_check_item where is_giveup = 1 and reg_id = " + regId));
+        Assert.Equal("部分录入", q.GetTable("select is_checked_china from v_tj_person_meal where person_meal_id = " + com).Rows[0][0]);
+        Assert.False(bf.GiveUp_CheckState(regId));
+        q.execSql("update tj_person_meal set is_checked = 0 where person_meal_id = " + com);
+        Assert.True(bf.GiveUp_CheckState(regId));
+        Assert.Equal("弃检", q.GetTable("select is_checked_china from v_tj_person_meal where person_meal_id = " + com).Rows[0][0]);
+
+        Assert.True(bf.BlankOut(barcode, 1));
+        Assert.True(bf.isBlankOuted(barcode));
+        Assert.True(bf.CancelBlankOut(barcode, 1));
+        Assert.True(bf.Check_guide_b_state(barcode, 2));
+        Assert.False(bf.Back(Unique("none"), 1, 2));
+    }
+
+    [Fact]
+    public void The_front_desk_finds_registrations_by_state_and_cancels_a_sign_in()
+    {
+        string barcode = Unique("J");
+        int regId = Register(NewClient("尤一"), barcode);
+        var qt = new Tj_Query_QT();
+        string d = qt.GetCurrentDate();
+        Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), d);
+        DataRow row = qt.GetAllRegStateByTime(1, d, d).Select("预约单号 = '" + barcode + "'")[0];
+        Assert.Equal(new[] { "尤一", "admin" }, new[] { row["姓名"].ToString(), row["操作员"].ToString() });
+        Assert.Empty(qt.GetAllRegStateByTime(1, "2000-01-01", "2000-01-01").Rows);
+        Assert.Single(qt.GetCheckListByDate(d, d).Select("预约单号 = '" + barcode + "'"));
+        string err = "";
+        int cls = NewId();
+        new QueryBF().execSql("insert into ka_client_class(client_class_id, class_name) values (" + cls + ", '金卡')");
+        Assert.Equal("金卡", qt.GetAllClientClass().Select("client_class_id = " + cls)[0]["class_name"]);
+        new QueryBF().execSql("insert into tt_groups(group_id, group_name) values (" + NewId() + ", '个人')");
+        Assert.Equal("个人", qt.GetTT_GR_GeRenName());
+
+        int arrangeId = 0;
+        DateTime day = new DateTime(2040, 1, 1).AddDays(Rnd.Next(3000));
+        new Tj_arrangeBF().Insert(new Tj_arrangeBE { Use_state_id = 1, Create_by = 1, State_time = day.AddHours(8), End_time = day.AddHours(10) }, ref err, 1, ref arrangeId);
+        new Tj_arrangeBF().UpDateTjRegistByTjArrange(regId, arrangeId, 1, ref err);
+        string a = day.ToString("yyyy-MM-dd");
+        Assert.Equal("尤一", qt.GetAllRegArrangeByTime(a, a).Select("体检号 = '" + barcode + "'")[0]["姓名"]);
+        Assert.Empty(qt.GetAllRegArrangeByTime(day.AddDays(1).ToString("yyyy-MM-dd"), day.AddDays(1).ToString("yyyy-MM-dd")).Select("体检号 = '" + barcode + "'"));
+        int item = NewId();
+        new QueryBF().execSql("insert into xm_item(item_id, item_name) values (" + item + ", '身高')");
+        new QueryBF().execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + item + ", " + item + ", 5)");
+        Assert.True(qt.isShowItemNoteMeaning(item, 5));
+        Assert.False(qt.isShowItemNoteMeaning(item, 1));
+        Assert.True(qt.Is_RegistByBarcodeAndStateID(barcode, 1));
+        Assert.False(qt.Is_RegistByRegIDAndStateID(regId, 3));
+
+        Assert.True(qt.isPayAll(regId));
+        new QueryBF().execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_pay) values (" + NewId() + ", " + regId + ", 1, 0)");
+        Assert.False(qt.isPayAll(regId));
+
+        new Tj_check_inBF().Insert(new Tj_check_inBE { Reg_id = regId, Barcode = barcode, Check_in_date = DateTime.Now, Create_by = 1 }, ref err, 1);
+        new QueryBF().execSql("update tj_regist set auditing_state_id = 2 where reg_id = " + regId);
+        Assert.Equal("取消成功", qt.CancelSign(barcode, 1));
+        Assert.Equal(1, new QueryBF().GetInt("select auditing_state_id from tj_regist where reg_id = " + regId));
+        Assert.Equal("此预约单号已经取消过签到，无需再次取消！", qt.CancelSign(barcode, 1));
+        Assert.Throws<MyException>(() => qt.GetItemIDByItemName(Unique("无此科")));
+    }
+
+    [Fact]
+    public void The_next_confirmed_registration_is_held_for_one_summary_at_a_time()
+    {
+        string[] b = { Unique("Z"), Unique("Z"), Unique("Z"), Unique("Z") };
+        int[] reg = new int[4];
+        var fc = new Tj_finish_confirmBF();
+        for (int i = 0; i < 4; i++)
+        {
+            reg[i] = Register(NewClient("许" + i), b[i]);
+            if (i < 3) fc.Confirm(new Tj_finish_confirmBE { Reg_id = reg[i], Create_by = 1 });
+        }
+        string where = " and r.barcode in ('" + string.Join("','", b) + "')";
+        Assert.Equal(b[0], fc.GetCanMainCheckBracode(where, 2, 1));
+        Assert.Equal(b[1], fc.GetCanMainCheckBracode(where, 2, 2));
+        Assert.Equal(b[0], fc.GetCanMainCheckBracode(where, 2, 1));
+        Assert.False(fc.Reg_idIsInMAIN_CHECK_CACHE(reg[0]));
+        Assert.Equal(b[2], fc.GetCanMainCheckBracode(where, 1, 9));
+        Assert.True(fc.Reg_idIsInMAIN_CHECK_CACHE(reg[2]));
+        Assert.Equal("", fc.GetCanMainCheckBracode(where, 2, 3));
+        new QueryBF().execSql("insert into zj_main_check(mc_id, reg_id) values (" + NewId() + ", " + reg[0] + ")");
+        Assert.Equal("", fc.GetCanMainCheckBracode(where, 2, 1));
+    }
+
+    [Fact]
+    public void A_recheck_is_marked_as_told_to_the_client()
+    {
+        int id = NewId();
+        new QueryBF().execSql("insert into zj_mc_diagnose(main_check_diagnose_id, diagnose_result, is_countercheck, countercheck_days) values (" + id + ", '血脂偏高', 1, 30)");
+        var bf = new ReCheckBF();
+        Assert.False(bf.Change_IsFromValue(id, 1));
+        Assert.True(bf.Change_IsFromValue(id, 1, 5));
+        Assert.True(bf.Change_IsFromValue(id, 1));
+        Assert.Equal(5, new QueryBF().GetInt("select modify_by from zj_mc_diagnose where main_check_diagnose_id = " + id));
+        Assert.False(bf.Change_IsFromValue(-1, 1, 5));
+        Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), bf.GetSysDate());
+    }
+
+    [Fact]
+    public void The_front_desk_finds_and_changes_a_client_and_lists_todays_registrations()
+    {
+        var bf = new QianTaiBF();
+        string code = Unique("L"), err = "", idc = Unique("3302");
+        var k = new Kh_clientBE { Name = Unique("杨"), Birthday = new DateTime(1980, 1, 2), Sex_id = 1, Client_use_state_id = 1, Create_by = 1 };
+        int cid = bf.OpenAcount(k, new Kh_client_infoBE { Identity_card = idc, Address = "宁波" }, ref code, ref err, 1, "13900000000");
+        Assert.Equal(code, bf.GetClentByName(k.Name).Rows[0]["客户编号"]);
+        Assert.Equal(k.Name, bf.GetClentByIdentityCard(idc).Rows[0]["客户姓名"]);
+
+        k.Cid = cid; k.Name += "改"; k.Birthday = new DateTime(1981, 3, 4); k.Modify_by = 1;
+        bf.UpDate(k, new Kh_client_infoBE { Identity_card = idc, Address = "温州" }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow row = bf.GetClentByCid2(cid).Rows[0];
+        Assert.Equal(new object[] { k.Name, k.Birthday, "温州" }, new[] { row["客户姓名"], row["出生日期"], row["地址"] });
+        bf.UpDate190925(k, new Kh_client_infoBE { Identity_card = idc, Address = "温州", Passport = "G99" }, ref err, 1);
+        Assert.Equal("G99", bf.GetClentByCid(cid).Rows[0]["passport"]);
+        bf.UpDate(new Kh_clientBE { Cid = -1, Name = "无" }, new Kh_client_infoBE(), ref err, 1);
+        Assert.Equal("记录不存在", err);
+
+        Assert.Equal("", bf.InsertOrUpdateMobile(cid, "13700000000", 1));
+        Assert.Equal("13700000000", bf.GetMobileByCId(cid));
+        Assert.Equal("E0002", bf.InsertOrUpdateMobile(-1, "1", 1));
+        Assert.True(bf.IsExitsSameNameAndMobile(k.Name, "13700000000"));
+        Assert.False(bf.IsExitsSameNameAndMobile(cid, k.Name, "13700000000"));
+
+        string barcode = Unique("L");
+        int regId = 0; double discount = 0;
+        new Tj_registBF().Insert(new Tj_registBE { Cid = cid, Barcode = barcode, Check_state_id = 23, Trade_type_id = 1, Create_by = 1, Card_code = "" }, ref regId, ref discount, ref err, 1);
+        DataRow today = bf.GetTodayReg().Select("预约单号 = '" + barcode + "'")[0];
+        Assert.Equal(new[] { "登记", k.Name, "13700000000", "系统管理员" }, new[] { today["记录类型"].ToString(), today["姓名"].ToString(), today["手机"].ToString(), today["登记人"].ToString() });
+        Assert.Equal(barcode, bf.GetClentByBarCode(barcode).Rows[0]["预约编号"]);
+        Assert.Equal("13700000000", bf.GetTodayReg_WorkStation(" and cid = " + cid).Rows[0]["手机"]);
+        Assert.Equal("温州", bf.GetClentByCid(cid).Rows[0]["address"]);
+        Assert.Equal(barcode, bf.GetClentByBarCode(barcode, 0).Rows[0]["预约单号"]);
+        string tel = Unique("0574");
+        new QueryBF().execSql("insert into kh_client_contact(client_contact_id, contact_type_id, cid, content) values (" + NewId() + ", 1, " + cid + ", '" + tel + "')");
+        Assert.Equal(k.Name, bf.GetClentByMobil(tel).Rows[0]["客户姓名"]);
+        Assert.Equal(tel, bf.GetClentByTel(tel.Substring(2)).Rows[0]["电话号码"]);
+        Assert.Equal(new[] { barcode, "系统管理员" }, new[] { bf.GetRegByCid(cid).Rows[0]["barcode"].ToString(), bf.GetRegByCid(cid).Rows[0]["create_by_name"].ToString() });
+
+        Assert.Equal("", bf.updateRegAge(regId, 45, 44, 1));
+        Assert.Equal(45, new QueryBF().GetInt("select reg_age from tj_regist where reg_id = " + regId));
+        Assert.Equal(1, new QueryBF().GetInt("select count(*) from jb_log where content_before_operate like '%登记号:" + regId + " 人员的年龄，由44修改为45'"));
+    }
+
+    [Fact]
+    public void Items_may_not_be_changed_once_the_sheet_is_back_confirmed_booked_or_paid_off()
+    {
+        var bf = new QianTaiBF();
+        string barcode = Unique("E");
+        int regId = Register(NewClient("何二"), barcode);
+        Assert.Equal("", bf.IsAddandRemoveItem(barcode, "登记", "未回收"));
+        Assert.Equal("指引单已回收,不能执行加减项操作！", bf.IsAddandRemoveItem(barcode, "登记", "已回收"));
+        Assert.Equal("预约的记录不能执行加减项目操作！", bf.IsAddandRemoveItem(barcode, "预约", ""));
+        new QueryBF().execSql("update tj_regist_state set is_checkout = 1 where reg_id = " + regId);
+        Assert.Equal("此体检号所在的团体已经结账，不能执行加减项操作，请确定！", bf.IsAddandRemoveItem(barcode, "登记", ""));
+        new Tj_finish_confirmBF().Confirm(new Tj_finish_confirmBE { Reg_id = regId, Create_by = 1 });
+        Assert.Equal("体检号已经体检确认,不能再加减项，请取消确认后再操作！", bf.IsAddandRemoveItem(barcode, "登记", ""));
+    }
+
+    [Fact]
+    public void Blood_is_drawn_for_a_registrations_tubes_and_received_by_the_laboratory()
+    {
+        var q = new QueryBF();
+        string barcode = Unique("X"), err = "";
+        int regId = Register(NewClient("施三"), barcode);
+        int com = NewCom("血常规", 20), item = NewId(), tube = NewId(), type = NewId(), pee = NewId(), gr = NewId(), rbg = NewId();
+        q.execSql("insert into xm_item(item_id, item_name, item_kind_id) values (" + item + ", '白细胞', 4)");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + item + ", " + com + ", " + item + ")");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id) values (" + com + ", " + regId + ", " + com + ")");
+        q.execSql("insert into cx_tube_clour_type(tube_clour_type_id, tube_clour_type_name) values (" + tube + ", '紫色')");
+        q.execSql("insert into cx_bar_gr_type(bar_gr_type_id, bar_gr_type_name) values (" + type + ", '血液')");
+        q.execSql("insert into cx_bar_gr_type(bar_gr_type_id, bar_gr_type_name) values (" + pee + ", '尿液')");
+        q.execSql("insert into cx_bar_group(bar_gr_id, bar_gr_name, tube_clour_type_id, bar_gr_type_id, place) values (" + gr + ", '血常规管', " + tube + ", " + type + ", 1)");
+        q.execSql("insert into cx_bar_gr_com(bar_gr_com_id, bar_gr_id, com_id) values (" + gr + ", " + gr + ", " + com + ")");
+        q.execSql("insert into cx_reg_bar_group(reg_bar_gr_id, reg_id, bar_gr_id) values (" + rbg + ", " + regId + ", " + gr + ")");
+
+        var bf = new Tj_CxBF();
+        DataRow row = bf.GetCxRegBarGroupByBarcode(barcode, "").Rows[0];
+        Assert.Equal(new[] { "血常规管", "紫色", "血常规", rbg.ToString() }, new[] { row["BAR_GR_NAME"].ToString(), row["TUBE_CLOUR_TYPE_NAME"].ToString(), row["COM_NAMES"].ToString(), row["REG_BAR_GR_ID"].ToString() });
+        Assert.False(bf.IsHaveBloodRecord(barcode, ""));
+        string d = DateTime.Now.ToString("yyyy-MM-dd");
+        Assert.Equal("血常规", bf.GetCxqkByDate(d, d).Select("预约编号 = '" + barcode + "'")[0]["条码内容"]);
+        bf.Insert(new Cx_blood_recordBE { Reg_bar_gr_id = rbg, Use_state_id = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.True(bf.IsHaveBloodRecord(barcode, ""));
+        Assert.True(bf.isBloodRecordByBarcode(regId));
+        int recId = Convert.ToInt32(bf.GetCxRecordAll(" and barcode = '" + barcode + "'").Rows[0]["BLOOD_REC_ID"]);
+        bf.Insert(new Cx_blood_recordBE { Reg_bar_gr_id = rbg }, ref err, 1);
+        Assert.Equal("名称已存在", err);
+
+        Assert.Equal("", bf.UpDateChouxue(barcode, 1, 1));
+        Assert.Equal(1, q.GetInt("select is_blood from tj_regist where reg_id = " + regId));
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, item_type_id, is_checked) values (" + item + ", " + regId + ", " + item + ", 1, 0)");
+        DataRow wait = new QianTaiBF().GetNotCheckItemByRegID(" and reg_id = " + regId).Rows[0];
+        Assert.Equal(new[] { "白细胞", "未检" }, new[] { wait["项目名称"].ToString(), wait["是否检验"].ToString() });
+        Assert.NotEqual(DBNull.Value, wait["抽血时间"]);
+        Assert.Equal("E0002", bf.UpDateChouxue(Unique("none"), 1, 1));
+        err = "";
+        bf.InsertCXToRegTime(barcode, ref err, 1);
+        bf.InsertNiaoBianToRegTime(barcode, pee, ref err, 1);
+        Assert.Equal("", err);
+        Assert.Equal(new[] { 1, 1 }, new[] { q.GetInt("select count(*) from tj_reg_time where check_state_id = 60 and reg_id = " + regId), q.GetInt("select count(*) from tj_reg_time where check_state_id = 58 and reg_id = " + regId) });
+
+        string batch = Unique("批");
+        var lis = new Cx_lis_blood_recordBE { Lisbarcode = rbg.ToString(), Barcode = barcode, Name = "检验科", Batch = batch, Content = "血常规" };
+        bf.Insert_Cx_lis_blood_record(lis, ref err);
+        Assert.Equal("", err);
+        Assert.True(bf.IsExtisBatchToday(batch));
+        bf.Insert_Cx_lis_blood_record(lis, ref err);
+        Assert.Equal("已经接收过此标本信息！", err);
+        err = "";
+        byte[] sign = { 0x89, 0x50, 0x4E, 0x47 };
+        int signId = bf.Insert_SignRecord(sign, sign, 1, "签收", ref err);
+        lis.Lisbarcode += "S";
+        bf.Insert_Cx_lis_blood_record_Sign(lis, signId, ref err);
+        Assert.Equal("", err);
+        Assert.Equal(sign, (byte[])bf.GetSignById(signId).Rows[0]["sign2"]);
+        Assert.Equal(signId.ToString(), bf.GetCxLISRecordAll(" and lisbarcode = '" + lis.Lisbarcode + "'").Rows[0]["SIGN_ID"].ToString());
+
+        err = "";
+        bf.Delete(new Cx_blood_recordBE { Blood_rec_id = recId }, ref err, 1);
+        Assert.False(bf.IsHaveBloodRecord(barcode, ""));
+        bf.Delete(new Cx_blood_recordBE { Blood_rec_id = recId }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void The_auditing_states_are_changed_but_keep_their_names()
+    {
+        var bf = new Tj_auditing_stateBF();
+        string err = "";
+        Assert.Equal("未审核", bf.GetDateByID(1).Rows[0]["auditing_state_name"]);
+        bf.UpDate(new Tj_auditing_stateBE { Auditing_state_id = 2, Modify_by = 1, Use_state_id = 1, Memo = "已签到", Place = 2, Is_show = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        DataRow row = bf.GetAll().Select("auditing_state_id = 2")[0];
+        Assert.Equal(new[] { "审核", "已签到", "系统管理员" }, new[] { row["auditing_state_name"].ToString(), row["memo"].ToString(), row["modify_by_name"].ToString() });
+        Assert.True(bf.UpDatePlace(2, 2, 1));
+        bf.UpDate(new Tj_auditing_stateBE { Auditing_state_id = -1 }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void Checked_up_clients_without_a_main_check_are_listed_until_exported()
+    {
+        var bf = new QianTaiBF();
+        string barcode = Unique("O"), err = "";
+        string otherCode = Unique("O");
+        int regId = Register(NewClient("吕四"), barcode), other = Register(NewClient("吕五"), otherCode);
+        new Tj_reg_timeBF().Insert(new Tj_reg_timeBE { Reg_id = regId, Create_by = 1, Check_state_id = 3 }, ref err, 1);
+        Assert.Equal("吕四", bf.Get_NotCheckedMainList().Select("barcode = '" + barcode + "'")[0]["name"]);
+        Assert.Empty(bf.Get_NotCheckedMainList().Select("barcode = '" + otherCode + "'"));
+        Assert.Equal("", bf.InsertToNotMainCheckExport(regId + "セ" + other + "セ", 1, "提取标志", 2));
+        Assert.Empty(bf.Get_NotCheckedMainList().Select("barcode = '" + barcode + "'"));
+        Assert.Equal(2, new QueryBF().GetInt("select count(*) from zj_notmaincheckedexport where reg_id in (" + regId + ", " + other + ")"));
     }
 }
