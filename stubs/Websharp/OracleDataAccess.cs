@@ -146,8 +146,8 @@ namespace Websharp.Data
 
         // Oracle binds ":name"; MySqlConnector reads "@name". The names "key", "show" and "describe", which
         // MariaDB reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
-        // is parted. An ideographic space and full-width parentheses (U+3000, U+FF08, U+FF09), which Oracle reads
-        // as their plain forms, become those.
+        // is parted. An ideographic space, full-width parentheses and a full-width comma (U+3000, U+FF08, U+FF09,
+        // U+FF0C), which Oracle reads as their plain forms, become those.
         // Quoted text is left alone.
         private static readonly System.Collections.Generic.HashSet<string> Reserved = new System.Collections.Generic.HashSet<string>(System.StringComparer.OrdinalIgnoreCase) { "key", "show", "describe" };
 
@@ -183,7 +183,7 @@ namespace Websharp.Data
                     i = j - 1;
                     continue;
                 }
-                sb.Append(quote != '\0' ? c : c == '\u3000' ? ' ' : c == '\uFF08' ? '(' : c == '\uFF09' ? ')' : c);
+                sb.Append(quote != '\0' ? c : c == '\u3000' ? ' ' : c == '\uFF08' ? '(' : c == '\uFF09' ? ')' : c == '\uFF0C' ? ',' : c);
             }
             return sb.ToString();
         }

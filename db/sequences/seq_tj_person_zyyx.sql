@@ -1,0 +1,1 @@
+create sequence seq_tj_person_zyyx start with 1000;
