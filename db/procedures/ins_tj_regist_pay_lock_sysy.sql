@@ -1,6 +1,7 @@
 -- The personal registration of ins_tj_regist_pay_lock_zyl where p_com_price_string (same places as
 -- p_com_id_string) gives a combo's price in place of its list price, the paid price being that times its
--- discount. p_work_type_id, p_doctor_name, p_doctor_phone and p_baoxiao_type have no column in tj_regist.
+-- discount, and the registration keeps the ordering doctor and the reimbursement type. p_work_type_id has no
+-- column in tj_regist.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_tj_regist_pay_lock_sysy(
   p_cid IN NUMBER,
@@ -39,6 +40,7 @@ BEGIN
     p_com_id_string, p_com_dis_string, p_count, p_meal_name, p_should_pay, p_BOOK_MEAL_PRICE, p_BOOK_DISCONT_PRICE, p_BOOK_MEAL_DISCOUNT,
     p_clerk_code, p_clerk_name, p_m_price, p_meal_id, p_sel_pay_type, p_flag, p_new_reg_id, p_new_barcode);
   IF p_flag = '0' THEN
+    UPDATE tj_regist SET doctor_name = p_doctor_name, doctor_phone = p_doctor_phone, baoxiao_type = p_baoxiao_type WHERE reg_id = p_new_reg_id;
     FOR i IN 1 .. nvl(p_count, 0) LOOP
       v_price := nullif(trim(f_list_item(p_com_price_string, i)), '');
       IF v_price IS NOT NULL THEN

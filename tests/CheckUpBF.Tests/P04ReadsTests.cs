@@ -378,7 +378,7 @@ public class P04ReadsTests
 
     static Tj_registBE Bean(int cid, string barcode)
     {
-        return new Tj_registBE { Cid = cid, Barcode = barcode, Check_state_id = 23, Trade_type_id = 1, Create_by = 1, Memo = "个人", Card_code = "", Discount = 0.8m };
+        return new Tj_registBE { Cid = cid, Barcode = barcode, Check_state_id = 23, Trade_type_id = 1, Create_by = 1, Memo = "个人", Card_code = "", Discount = 0.8m, Doctor_Name = "刘医生" };
     }
 
     [Fact]
@@ -413,6 +413,7 @@ public class P04ReadsTests
         DataRow r2 = new QueryBF().GetTable("select price, pay_price from tj_person_meal where reg_id = " + reg2).Rows[0];
         Assert.Equal(60m, r2["price"]);
         Assert.Equal(30m, r2["pay_price"]);
+        Assert.Equal("刘医生", new QueryBF().GetScalar("select doctor_name from tj_regist where reg_id = " + reg2));
         Assert.Throws<Exception>(() => bf.PersonReg2("甲", "管理员", "1", "", Bean(cid, "S" + regId), ref err, 1, a.ToString(), 1, "套B", 30, "", "", 0, 0, 1, 9, 0, 1, ref bc2));
 
         err = "";
