@@ -1,5 +1,5 @@
 -- The occupational check-up's personal registration: that of ins_tj_regist_pay_lock_zyl with no package id.
--- p_jclb (check category) and p_jhgl (hazard) have no column in tj_regist.
+-- p_jclb (check category) and p_jhgl (years exposed to the hazard) go to the registration's occupational record.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_tj_regist_zhiye(
   p_cid IN NUMBER,
@@ -30,6 +30,9 @@ BEGIN
   ins_tj_regist_pay_lock_zyl(p_cid, p_barcode, p_check_state_id, p_trade_type_id, p_create_by, p_memo, p_card_code, p_discount,
     p_com_id_string, p_com_dis_string, p_count, p_meal_name, p_should_pay, p_BOOK_MEAL_PRICE, p_BOOK_DISCONT_PRICE, p_BOOK_MEAL_DISCOUNT,
     p_clerk_code, p_clerk_name, NULL, NULL, NULL, p_flag, p_new_reg_id, v_barcode);
+  IF p_flag = '0' THEN
+    INSERT INTO kh_client_zyb (id, regid, check_type, harmfulyears) VALUES (seq_kh_client_zyb.nextval, p_new_reg_id, p_jclb, p_jhgl);
+  END IF;
 END;
 $$
 DELIMITER ;

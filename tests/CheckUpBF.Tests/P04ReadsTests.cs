@@ -421,6 +421,7 @@ public class P04ReadsTests
         Assert.True(reg3 > 0);
         Assert.Equal("Z" + regId, new QueryBF().GetScalar("select barcode from tj_regist where reg_id = " + reg3));
         Assert.Equal(1, new QueryBF().GetInt("select count(*) from tj_person_meal where reg_id = " + reg3));
+        Assert.Equal(3, new QueryBF().GetInt("select harmfulyears from kh_client_zyb where check_type = 2 and regid = " + reg3));
     }
 
     [Fact]
