@@ -712,8 +712,8 @@ namespace CheckUpBF
                     //补充检出参数，疾病检出数所属年龄段
                     string tmpSplit = " and (reg_age <= " + tmpUp + " and reg_age>= " + tmpDown + ")";
                     string checkCase = tmpSqlString + tmpSplit;
-                    dr[j * 2 + 3] = query.GetInt(checkCase + " and sex_name = '女'",para);
-                    dr[j * 2 + 3 + 1] = query.GetInt(checkCase + " and sex_name = '男'",para);
+                    dr[tmpStrWom] = query.GetInt(checkCase + " and sex_name = '女'",para);
+                    dr[tmpStrMan] = query.GetInt(checkCase + " and sex_name = '男'",para);
 
                 }
                 dr["人员名单"] = checkCaseMd;
@@ -833,8 +833,8 @@ namespace CheckUpBF
                     //补充检出参数，疾病检出数所属年龄段
                     string tmpSplit = " and (reg_age <= " + tmpUp + " and reg_age>= " + tmpDown + ")";
                     string checkCase = checkSql + tmpSplit;
-                    dr[j * 2 + 2] = query.GetInt(checkCase + "and sex_name = '女'", para);
-                    dr[j * 2 + 2 + 1] = query.GetInt(checkCase + "and sex_name = '男'", para);
+                    dr[tmpStrWom] = query.GetInt(checkCase + "and sex_name = '女'", para);
+                    dr[tmpStrMan] = query.GetInt(checkCase + "and sex_name = '男'", para);
 
                 }
                 dr["人员名单"] = checkCaseMd;

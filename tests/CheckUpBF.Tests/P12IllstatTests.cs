@@ -1,0 +1,134 @@
+using System;
+using System.Data;
+using System.Linq;
+using CheckUpBF;
+using Xunit;
+
+public class P12IllstatTests
+{
+    // A group with one batch; two women of 35 registered in it, the first checked (department 内科 item 血压 = 150/95,
+    // main check finding 高血压 under 内科), the second cancelled (guide sheet state 3).
+    static int Seed(QueryBF q)
+    {
+        int id = 3000000 + new Random(Guid.NewGuid().GetHashCode()).Next(900000) * 2;
+        q.execSql("insert into jb_sex_lst(sex_id, sex, sex_name) select 2, 'F', '女' from dual where not exists (select 1 from jb_sex_lst where sex_id = 2)");
+        q.execSql("insert into tt_groups(group_id, group_name, father) values (" + id + ", '统计单位', 0)");
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + id + ", " + id + ", '1')");
+        q.execSql("insert into xm_item(item_id, item_name, father, place) values (" + id + ", '内科', 0, 1)");
+        q.execSql("insert into xm_item(item_id, item_name, father, place) values (" + (id + 1) + ", '血压', " + id + ", 1)");
+        for (int r = id; r <= id + 1; r++)
+        {
+            q.execSql("insert into kh_client(cid, ccode, name, sex_id) values (" + r + ", 'C" + r + "', '赵" + (r - id) + "', 2)");
+            q.execSql("insert into kh_client_info(cid, group_id, identity_card) values (" + r + ", " + id + ", 'ID" + r + "')");
+            q.execSql("insert into tj_regist(reg_id, cid, barcode, reg_age, check_state_id, guide_b_state_id, check_times) values ("
+                + r + ", " + r + ", 'B" + r + "', 35, " + (r == id ? 3 : 23) + ", " + (r == id ? 1 : 3) + ", 1)");
+            q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + r + ")");
+        }
+        q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id, time) values (" + id + ", " + id + ", 3, sysdate)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_rusult, is_checked) values (" + id + ", " + id + ", " + (id + 1) + ", '150/95', 1)");
+        q.execSql("insert into zj_main_check(mc_id, reg_id, mc_date) values (" + id + ", " + id + ", sysdate)");
+        q.execSql("insert into zj_mc_detail(mc_detail_id, mc_id, ksnameid, check_result) values (" + id + ", " + id + ", " + id + ", '高血压')");
+        q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, diagnose_result) values (" + id + ", " + id + ", '原发性高血压')");
+        return id;
+    }
+
+    [Fact]
+    public void Health_state_counts_each_department_illness_by_sex_and_age_band_in_the_groups()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        var bf = new Illstat();
+        DataTable ills = bf.GetAllKsAndIll();
+        DataRow ill = Assert.Single(ills.Select("ksnameid = " + id));
+        Assert.Equal("内科", ill["ksName"]);
+        Assert.Equal("高血压", ill["ill"]);
+        Assert.Contains(bf.GetAllIllKs().Rows.Cast<DataRow>(), r => r["ksname"].ToString() == "内科" && Convert.ToInt32(r["ksnameid"]) == id);
+
+        var one = ills.Clone();
+        one.ImportRow(ill);
+        string time = "";
+        DataTable t = bf.GetHealthState("", "", id.ToString(), one, "like", ref time);
+        Assert.Equal("1", t.Rows[0]["检出数"]);
+        Assert.Equal("1", t.Rows[0]["女30至39"]);
+        Assert.Equal("0", t.Rows[0]["男30至39"]);
+        Assert.Contains("赵0", t.Rows[0]["人员名单"].ToString());
+        Assert.Equal("实际得病人数：1", t.Rows[1]["科室名称"]);
+
+        var diag = new DataTable();
+        diag.Columns.Add("疾病名称");
+        diag.Rows.Add("高血压");
+        DataTable t2 = bf.GetHealthState2("", "", id.ToString(), diag, "like");
+        Assert.Equal("1", t2.Rows[0]["检出数"]);
+        Assert.Equal("1", t2.Rows[0]["女30至39"]);
+        Assert.Contains("赵0", t2.Rows[0]["人员名单"].ToString());
+    }
+
+    [Fact]
+    public void Horizontal_report_sets_each_client_items_and_findings_side_by_side()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        var bf = new Illstat();
+        string item = (id + 1).ToString();
+
+        DataTable one = bf.GetHengCheckItemByRegId(id);
+        Assert.Equal(new object[] { "内科", "血压", "150/95" }, one.Rows.Cast<DataRow>().Select(r => r[item]).ToArray());
+        Assert.Equal("B" + id, one.Rows[2]["barcode"]);
+
+        DataTable items = bf.GetHengCheckItemGroup(id, "", "", false);
+        DataRow checkedRow = Assert.Single(items.Select("barcode = 'B" + id + "'"));
+        Assert.Equal("150/95", checkedRow[item]);
+        Assert.Equal("ID" + id, checkedRow["identity_card"]);
+        Assert.Equal("", items.Select("barcode = 'B" + (id + 1) + "'")[0][item].ToString());
+
+        DataTable findings = bf.GetHengMcResultGroup(id, "", "", false);
+        Assert.Equal("内科", findings.Rows[0][id.ToString()]);
+        Assert.Contains("高血压", findings.Select("barcode = 'B" + id + "'")[0][id.ToString()].ToString());
+    }
+
+    [Fact]
+    public void Client_item_history_gives_each_checked_visit_a_column_of_results()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        DataTable t = new Illstat().getCheckItemByCid(id);
+        DataRow row = Assert.Single(t.Rows.Cast<DataRow>());
+        Assert.Equal("内科", row["科室名称"]);
+        Assert.Equal("血压", row["项目名称"]);
+        Assert.Equal(4, t.Columns.Count);
+        Assert.EndsWith("第1次体检", t.Columns[3].ColumnName);
+        Assert.Equal("150/95", row[3]);
+    }
+
+    [Fact]
+    public void Check_state_by_batch_counts_due_cancelled_unchecked_and_in_progress()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        q.execSql("insert into tj_regist(reg_id, cid, check_state_id, guide_b_state_id) values (" + (id + 2) + ", " + id + ", 23, 1)");
+        q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + (id + 2) + ")");
+        DataRow row = Assert.Single(new Illstat().GetCheckStateJiLin(id.ToString(), "").Rows.Cast<DataRow>());
+        Assert.Equal("统计单位", row["团体名称"]);
+        Assert.Equal("3", row["应检人次"]);
+        Assert.Equal("1", row["注销人次"]);
+        Assert.Equal("1", row["未检人次"]);
+        Assert.Equal("1", row["已检人次"]);
+        Assert.Equal("1", row["检中人次"]);
+        Assert.Equal("0", row["检完人次"]);
+    }
+
+    [Fact]
+    public void Merging_clients_moves_the_registrations_to_the_main_client_and_refuses_an_unknown_one()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        var bf = new Illstat();
+        bf.HeBingCid(id, (id + 1).ToString());
+        Assert.Equal(2, q.GetInt("select count(*) from tj_regist where cid = " + id));
+        Assert.Equal(0, q.GetInt("select count(*) from tj_regist where cid = " + (id + 1)));
+
+        var e = Assert.Throws<MyException>(() => bf.HeBingCid(-id, id.ToString()));
+        Assert.Equal("合并失败", e.s);
+        Assert.Equal(2, q.GetInt("select count(*) from tj_regist where cid = " + id));
+    }
+}
