@@ -43,5 +43,10 @@ create table tj_regist (
   create_time date default sysdate,
   modify_by number(10),
   modify_time date,
+  doctor_name varchar2(50),
+  doctor_phone varchar2(50),
+  baoxiao_type varchar2(50),
+  reg_source number(10),
+  interfacs_no varchar2(50),
   report_collection_method number(10)
 );

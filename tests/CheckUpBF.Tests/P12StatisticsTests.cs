@@ -69,6 +69,277 @@ public class P12StatisticsTests
         Assert.Equal("12", book.Worksheets["人数"].Cells[2, 2].Value2);
         Assert.Equal("心电图", book.Worksheets["金额"].Cells[3, 1].Value2);
     }
+    [Fact]
+    public void Positive_statistics_export_counts_women_by_age_band_into_the_template_rows()
+    {
+        var q = new QueryBF();
+        int id = 600000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000);
+        int young = id, mid = id + 1, man = id + 2, ill = id;
+        foreach (var r in new[] { new[] { young, 25, 2 }, new[] { mid, 45, 2 }, new[] { man, 45, 1 } })
+        {
+            q.execSql("insert into kh_client(cid, name, sex_id) values (" + r[0] + ", '客户', " + r[2] + ")");
+            q.execSql("insert into tj_regist(reg_id, cid, reg_age) values (" + r[0] + ", " + r[0] + ", " + r[1] + ")");
+            q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id) values (" + r[0] + ", " + r[0] + ", " + id + ")");
+        }
+        // The template's rows: a combo's row, an item's row and, for one result, its row among the standards.
+        q.execSql("insert into xts_rowindex_comids(sex_id, comids, rowindex) values (2, '" + id + "', 5)");
+        q.execSql("insert into xts_itemid_rowindex(sex_id, item_id, rowindex, result_state) values (2, 15621, 20, '偏高')");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_result_flag_id, result_state) values (" + young + ", " + young + ", 15621, 2, '偏高')");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_result_flag_id) values (" + mid + ", " + mid + ", 15616, 1)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_result_flag_id) values (" + man + ", " + man + ", 15616, 2)");
+        q.execSql("insert into report_m_iils(report_m_iils_id, ills_name, row_index_woman) values (" + ill + ", '脂肪肝', 30)");
+        q.execSql("insert into zj_main_check(mc_id, reg_id) values (" + mid + ", " + mid + ")");
+        q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, ill_id) values (" + mid + ", " + mid + ", " + ill + ")");
+
+        // The women's template beside the program; the copy is named with the short date, here yyyy-MM-dd.
+        string template = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "健康体检阳性统计表(女).xls");
+        var app = new Excel.Application();
+        app.Workbooks.Add().SaveAs(template);
+        var culture = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.GetCultureInfo("zh-CN").Clone();
+        culture.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
+        var before = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "p12-" + id);
+        System.IO.Directory.CreateDirectory(dir);
+        try { new DorleRioExcel().outPut2(2, dir, " and reg_id between " + young + " and " + man); }
+        finally { System.Threading.Thread.CurrentThread.CurrentCulture = before; }
+
+        var sheet = app.Workbooks.Open(System.IO.Path.Combine(dir, "健康体检阳性统计表(女)_" + DateTime.Now.ToString("yyyy-MM-dd") + ".xls")).Worksheets[1];
+        Func<int, int, object> cell = (row, col) => sheet.Cells[row, col].Value2;
+        Assert.Equal(1.0, cell(5, 5));    // the combo: one woman of 18-29, one of 40-49, the man not counted
+        Assert.Equal(1.0, cell(5, 7));
+        Assert.Equal(0.0, cell(5, 6));
+        Assert.Equal(1.0, cell(11, 5));   // all women checked
+        Assert.Equal(1.0, cell(20, 5));   // the item, and its result among the standards
+        Assert.Equal(1.0, cell(20, 14));
+        Assert.Equal(1.0, cell(30, 16));  // the illness, 40-49
+        Assert.Equal(1.0, cell(62, 7));   // blood lipids checked; none abnormal among the women
+        Assert.Equal(0.0, cell(62, 16));
+    }
+    // A group's batch with two examinees today, both main-checked: a woman of 30 (reg id) and a man of 50 (id + 1).
+    static int CheckedBatch(QueryBF q, int id)
+    {
+        q.execSql("insert into jb_sex_lst(sex_id, sex_name) select 1, '男' from dual where not exists (select 1 from jb_sex_lst where sex_id = 1)");
+        q.execSql("insert into jb_sex_lst(sex_id, sex_name) select 2, '女' from dual where not exists (select 1 from jb_sex_lst where sex_id = 2)");
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + id + ", '机械厂')");
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + id + ", " + id + ")");
+        foreach (var r in new[] { new[] { id, 2, 30 }, new[] { id + 1, 1, 50 } })
+        {
+            q.execSql("insert into kh_client(cid, ccode, name, sex_id, birthday) values (" + r[0] + ", 'C" + r[0] + "', '客户" + r[1] + "', " + r[1] + ", add_months(sysdate, -12 * " + r[2] + " - 1))");
+            q.execSql("insert into tj_regist(reg_id, cid, barcode, reg_age, check_state_id) values (" + r[0] + ", " + r[0] + ", 'B" + r[0] + "', " + r[2] + ", 48)");
+            q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + r[0] + ")");
+            q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id) values (" + r[0] + ", " + r[0] + ", 47)");
+            q.execSql("insert into zj_main_check(mc_id, reg_id) values (" + r[0] + ", " + r[0] + ")");
+        }
+        return id;
+    }
+
+    static string Today { get { return DateTime.Today.ToString("yyyy-MM-dd"); } }
+
+    [Fact]
+    public void Illness_ranking_rates_an_illness_by_the_examinees_of_the_range_and_lists_its_patients()
+    {
+        var q = new QueryBF();
+        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        q.execSql("insert into report_m_iils(report_m_iils_id, ills_name, ills_type_id, sicken_rate) values (" + id + ", '高血压', 0, 12)");
+        q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, ill_id, diagnose_result) values (" + id + ", " + id + ", " + id + ", '血压偏高')");
+
+        var bf = new NewIllPaiMin();
+        DataRow ill = bf.GetAllIll(Today, Today, 0, id, 0, 0, 0).Select("ill_id = " + id)[0];
+        Assert.Equal(1, Convert.ToInt32(ill["患病人数"]));
+        Assert.Equal("2", ill["参检数"]);
+        Assert.Equal(0.5m, ill["患病率"]);
+        Assert.Equal("12.00", ill["同类人群"]);
+        DataTable patients = bf.illPersonList(Today, Today, 0, id, id, 0, 0, 0);
+        Assert.Equal("客户2", patients.Rows[0]["姓名"]);
+        Assert.Equal("血压偏高", patients.Rows[0]["体检结果"]);
+    }
+
+    [Fact]
+    public void Abnormity_ranking_rates_a_departments_abnormity_and_lists_the_results_of_who_has_it()
+    {
+        var q = new QueryBF();
+        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        q.execSql("insert into xm_item(item_id, item_name) values (" + id + ", '超声科')");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '肝脏', " + id + ")");
+        q.execSql("insert into report_m_abnormitys(report_m_abnormitys_id, abnormitys_name) values (" + id + ", '脂肪肝')");
+        q.execSql("insert into report_m_abnormitys_detail(m_abnormitys_detail_id, abnormitys_detail_ksname_id, report_m_abnormitys_id) values (" + id + ", " + id + ", " + id + ")");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_result_flag_id, check_rusult) values (" + id + ", " + id + ", " + (id + 1) + ", 2, '脂肪肝')");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_result_flag_id, check_rusult) values (" + (id + 1) + ", " + (id + 1) + ", " + (id + 1) + ", 1, '未见异常')");
+
+        var bf = new NewYiChangPaiPing();
+        DataRow yc = bf.GetAllYiChang(Today, Today, 0, id, 0, 0, 0).Select("yc_id = " + id)[0];
+        Assert.Equal(1, Convert.ToInt32(yc["异常人数"]));
+        Assert.Equal("2", yc["参检数"]);
+        Assert.Equal(0.5m, yc["患病率"]);
+        DataTable people = bf.GetYcPersonList(Today, Today, 0, id, id, 1, 0, 0, 0);
+        Assert.Equal("B" + id, people.Rows[0]["体检号"]);
+        Assert.Equal("(1)肝脏:脂肪肝\n", people.Rows[0]["体检结果"]);
+    }
+
+    [Fact]
+    public void Examinee_query_lists_a_batchs_examinees_of_the_days_by_state()
+    {
+        var q = new QueryBF();
+        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        q.execSql("update tj_regist set check_state_id = 3 where reg_id = " + (id + 1));
+        var bf = new NewStatBF();
+        DataTable all = bf.Query(Today, Today, 0, id, "", "", false);
+        Assert.Equal(2, all.Rows.Count);
+        Assert.Equal("机械厂", all.Select("reg_id = " + id)[0]["团体名称"]);
+        Assert.Equal(30, Convert.ToInt32(all.Select("reg_id = " + id)[0]["年龄"]));
+        DataRow checking = bf.Query(Today, Today, 0, id, "", "检中", false).Rows[0];
+        Assert.Equal("C" + (id + 1), checking["档案号"]);
+    }
+    [Fact]
+    public void Business_volume_sums_a_groups_checked_examinees_with_added_and_dropped_combos_and_lists_walk_ins()
+    {
+        var q = new QueryBF();
+        int id = 400000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000);
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + id + ", '纺织厂')");
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + id + ", " + id + ")");
+        // Two checked and one not yet in the group's batch; a walk-in (id + 3).
+        foreach (var r in new[] { new[] { id, 4, 300 }, new[] { id + 1, 48, 500 }, new[] { id + 2, 23, 700 }, new[] { id + 3, 4, 200 } })
+        {
+            q.execSql("insert into kh_client(cid, name) values (" + r[0] + ", '客户" + r[0] + "')");
+            q.execSql("insert into tj_regist(reg_id, cid, check_state_id, book_meal_price) values (" + r[0] + ", " + r[0] + ", " + r[1] + ", " + r[2] + ")");
+            if (r[0] != id + 3) q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + r[0] + ")");
+        }
+        q.execSql("insert into sf_check_pay(check_pay_id, reg_id, pay_type_id, should_pay) values (" + id + ", " + id + ", 3, 50)");
+        q.execSql("insert into sf_check_pay(check_pay_id, reg_id, pay_type_id, should_pay) values (" + (id + 1) + ", " + id + ", 4, 20)");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, pay_price, memo) values (" + id + ", " + (id + 3) + ", 1, 30, '+')");
+        q.execSql("insert into sf_check_pay(check_pay_id, reg_id, pay_type_id, should_pay) values (" + (id + 2) + ", " + (id + 3) + ", 4, -10)");
+
+        DataTable volume = new TjYwlBF().GetTJYWLDatatable(" and reg_id between " + id + " and " + (id + 3));
+        DataRow g = volume.Select("group_id = '" + id + "'")[0];
+        Assert.Equal("纺织厂", g["单位名称"]);
+        Assert.Equal("2", g["人数"]);
+        Assert.Equal(800m, Convert.ToDecimal(g["总额"]));
+        Assert.Equal(400m, Convert.ToDecimal(g["体检单价"]));
+        Assert.Equal(830m, g["加减项后总额"]);
+        DataRow walkIn = volume.Select("单位名称 = '客户" + (id + 3) + "'")[0];
+        Assert.Equal(30m, Convert.ToDecimal(walkIn["加项"]));
+        Assert.Equal(10m, Convert.ToDecimal(walkIn["减项"]));
+        Assert.Equal(220m, walkIn["加减项后总额"]);
+    }
+    [Fact]
+    public void Dashboard_counts_todays_registrations_by_stage()
+    {
+        var q = new QueryBF();
+        var bf = new MainDashBoardBF();
+        Func<int[]> counts = () => new[] { bf.GetCheckBeforeNumber(Today), bf.GetCheckingNumber(Today), bf.GetCheckedNumber(Today),
+            bf.GetGuidelist2(Today), bf.GetmainCheckedNum(Today), bf.GetreportPrintNum(Today) };
+        int[] before = counts();
+        int id = 300000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000);
+        // Booked, in the check-up (guide sheet out), done (guide sheet back) with its main check and printed report.
+        q.execSql("insert into tj_regist(reg_id, check_state_id) values (" + id + ", 23)");
+        q.execSql("insert into tj_regist(reg_id, check_state_id, guide_b_state_id) values (" + (id + 1) + ", 3, 1)");
+        q.execSql("insert into tj_check_in(tj_check_in_id, reg_id, check_in_date) values (" + (id + 1) + ", " + (id + 1) + ", sysdate)");
+        q.execSql("insert into tj_regist(reg_id, check_state_id, guide_b_state_id) values (" + (id + 2) + ", 48, 2)");
+        q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id) values (" + (id + 2) + ", " + (id + 2) + ", 21)");
+        q.execSql("insert into zj_main_check(mc_id, reg_id, main_check_state_id) values (" + (id + 2) + ", " + (id + 2) + ", 2)");
+        q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id) values (" + (id + 3) + ", " + (id + 2) + ", 55)");
+        int[] after = counts();
+        for (int i = 0; i < after.Length; i++) Assert.Equal(before[i] + 1, after[i]);
+    }
+    [Fact]
+    public void Dashboard_lists_todays_examinees_departments_work_and_group_income_and_keeps_a_workers_settings()
+    {
+        var q = new QueryBF();
+        var bf = new MainDashBoardBF();
+        int id = 200000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000);
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + id + ", '化肥厂')");
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + id + ", " + id + ")");
+        q.execSql("insert into kh_client(cid, name) values (" + id + ", '赵六')");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode, check_state_id, book_discont_price) values (" + id + ", " + id + ", 'B" + id + "', 3, 260)");
+        q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + id + ")");
+        q.execSql("insert into tj_check_in(tj_check_in_id, reg_id, check_in_date) values (" + id + ", " + id + ", sysdate)");
+        q.execSql("insert into sf_check_pay(check_pay_id, reg_id, modify_time) values (" + id + ", " + id + ", sysdate)");
+        q.execSql("insert into xm_item(item_id, item_name) values (" + id + ", '眼科')");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '视力', " + id + ")");
+        q.execSql("insert into tc_com(com_id, com_name, pay_price) values (" + id + ", '眼科检查', 40)");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + id + ", " + id + ", " + (id + 1) + ")");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, pay_price, is_checked, modify_time) values (" + id + ", " + id + ", " + id + ", 40, 1, sysdate)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, place, is_checked, modify_time) values (" + id + ", " + id + ", " + (id + 1) + ", " + id + ", 1, sysdate)");
+        q.execSql("insert into tj_ks_summary(ks_summary_id, item_id, reg_id, modify_time) values (" + id + ", " + id + ", " + id + ", sysdate)");
+
+        Assert.Single(bf.GetTodayCheckInfo_Checking(Today).Select("预约单号 = 'B" + id + "' and 签到状态 = '已签到'"));
+        Assert.Empty(bf.GetTodayCheckInfo_Checked(Today).Select("预约单号 = 'B" + id + "'"));
+        DataRow work = bf.GetWorkData_Today(Today).Select("ksnameid = " + id)[0];
+        Assert.Equal(1, Convert.ToInt32(work["personCount"]));
+        Assert.Equal(40m, Convert.ToDecimal(work["money"]));
+        Assert.Equal(1, Convert.ToInt32(bf.GetKsListAndWorkNum(Today, id.ToString()).Rows[0]["personCount"]));
+        DataRow income = bf.GetGroupBoard(Today, Today, id.ToString()).Rows[0];
+        Assert.Equal("化肥厂", income["团体名称"]);
+        Assert.Equal(260m, Convert.ToDecimal(income["金额"]));
+        Assert.Equal("团检", bf.GetMoney_Data(Today, Today).Select("登记ID = " + id)[0]["类型"]);
+
+        string err = "";
+        bf.Insert_WorkStation(ref err, id, "1,3");
+        bf.Insert_WorkStation(ref err, id, "2");
+        Assert.Equal("", err);
+        Assert.Equal("2", bf.GetWorkStaion_SetList(id));
+    }
+    [Fact]
+    public void Fee_statistics_split_the_checked_combos_income_by_kind_and_by_sent_out_or_in_house()
+    {
+        var q = new QueryBF();
+        int id = 100000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000);
+        // The kinds the statistics name by id: laboratory (department type 11401) and radiology (department 11242).
+        q.execSql("insert into xm_item(item_id, item_name) select 11401, '检验' from dual where not exists (select 1 from xm_item where item_id = 11401)");
+        q.execSql("insert into xm_item(item_id, item_name) select 11242, '放射科' from dual where not exists (select 1 from xm_item where item_id = 11242)");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + id + ", '生化室', 11401)");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '血糖', " + id + ")");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 2) + ", '胸片', 11242)");
+        q.execSql("insert into tc_com(com_id, com_name, pay_price) values (" + id + ", '血糖检测', 80)");
+        q.execSql("insert into tc_com(com_id, com_name, pay_price) values (" + (id + 1) + ", '胸部正位片', 120)");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + id + ", " + id + ", " + (id + 1) + ")");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + (id + 1) + ", " + (id + 1) + ", " + (id + 2) + ")");
+        // The blood test goes out (bar-code group type 22).
+        q.execSql("insert into cx_bar_group(bar_gr_id, bar_gr_type_id, bar_gr_name) values (" + id + ", 22, '外送')");
+        q.execSql("insert into cx_bar_gr_com(bar_gr_com_id, bar_gr_id, com_id) values (" + id + ", " + id + ", " + id + ")");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id) values (" + id + ", " + id + ", " + (id + 1) + ")");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id) values (" + (id + 1) + ", " + id + ", " + (id + 2) + ")");
+
+        DataTable fees = new TjYwlBF().GetTJFLDatatable(" and a.reg_id = " + id);
+        DataRow lab = fees.Select("type_id = '1'")[0], xray = fees.Select("type_id = '2'")[0];
+        Assert.Equal("检验收入", lab["项目名称"]);
+        Assert.Equal(80m, Convert.ToDecimal(lab["金额"]));
+        Assert.Equal(80m, Convert.ToDecimal(lab["外送"]));
+        Assert.Equal(0m, Convert.ToDecimal(lab["自检"]));
+        Assert.Equal(120m, Convert.ToDecimal(xray["自检"]));
+        Assert.Equal(0m, Convert.ToDecimal(fees.Select("type_id = '4'")[0]["金额"]));
+    }
+    [Fact]
+    public void Group_summary_gives_a_batchs_payments_less_refunds_its_contact_and_counts_and_health_state_by_age_band()
+    {
+        var q = new QueryBF();
+        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        q.execSql("insert into sf_gr_pay(gr_pay_id, gr_batch_id, pay_type_id, should_pay, has_pay) values (" + id + ", " + id + ", 1, 1000, 600)");
+        q.execSql("insert into sf_gr_pay(gr_pay_id, gr_batch_id, pay_type_id, should_pay, has_pay) values (" + (id + 1) + ", " + id + ", 2, 100, 100)");
+        q.execSql("insert into tt_gr_manager(gr_manager_id, group_id, cid) values (" + id + ", " + id + ", " + id + ")");
+        q.execSql("insert into tt_gr_contact(gr_contact_id, group_id, contact_type_id, content) values (" + id + ", " + id + ", 2, '0571-88880000')");
+        var bf = new NewStatBF();
+        DataRow batch = bf.GroupQuery(Today, Today, 0, id).Rows[0];
+        Assert.Equal("机械厂", batch["团体名称"]);
+        Assert.Equal("900", batch["应收金额"]);
+        Assert.Equal("500", batch["实收金额"]);
+        Assert.Equal("客户2", batch["联系人"]);
+        Assert.Equal("0571-88880000", batch["联系方式"]);
+        Assert.Equal("2", batch["主检完人次"]);
+
+        q.execSql("insert into report_m_iils_detial(report_m_iils_detial_id, detial_name, report_m_iils_id) values (" + id + ", '血糖偏高', " + id + ")");
+        q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, diagnose_result) values (" + id + ", " + (id + 1) + ", '血糖偏高')");
+        var ills = new DataTable();
+        ills.Columns.Add("id"); ills.Columns.Add("name"); ills.Columns.Add("rate");
+        ills.Rows.Add(id, "糖尿病", "8");
+        DataRow health = bf.GetNewHealthState(Today, Today, 0, id, ills).Rows[0];
+        Assert.Equal("2", health["参检数"]);
+        Assert.Equal("1", health["检出数"]);
+        Assert.Equal("1", health["男50至59"]);
+        Assert.Equal("0", health["女30至39"]);
+        Assert.Equal("8", health["同类人群"]);
+    }
 
     [Fact]
     public void The_check_summary_table_gives_each_client_his_findings_advice_and_doctors()
