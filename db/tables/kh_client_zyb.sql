@@ -1,6 +1,7 @@
 create table kh_client_zyb (
   id number(10) primary key,
   regid number(10),
+  workercode varchar2(50),
   check_type number(10),
   working_age number(10),
   workyears number(10),

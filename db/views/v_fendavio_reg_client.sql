@@ -1,5 +1,5 @@
 create or replace view v_fendavio_reg_client as
-select r.reg_id, r.cid, c.name, c.sex_id, c.client_class_id, r.reg_age, r.check_state_id, r.check_times,
+select r.reg_id, r.cid, c.name, c.sex_id, c.client_class_id, r.reg_age, r.check_state_id,
        case when r.check_state_id in (3, 4, 48, 49, 56) then 1 else 0 end reg_is_checked,
        (select min(t.time) from tj_reg_time t where t.reg_id = r.reg_id and t.check_state_id = 3) reg_check_time,
        r.create_time reg_date, b.group_id,

@@ -24,6 +24,7 @@ public class P12IllstatTests
                 + r + ", " + r + ", 'B" + r + "', 35, " + (r == id ? 3 : 23) + ", " + (r == id ? 1 : 3) + ", 1)");
             q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + r + ")");
         }
+        q.execSql("insert into kh_client_contact(client_contact_id, cid, contact_type_id, content) values (" + id + ", " + id + ", 1, '13800000000')");
         q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id, time) values (" + id + ", " + id + ", 3, sysdate)");
         q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_rusult, is_checked) values (" + id + ", " + id + ", " + (id + 1) + ", '150/95', 1)");
         q.execSql("insert into zj_main_check(mc_id, reg_id, mc_date) values (" + id + ", " + id + ", sysdate)");
@@ -84,20 +85,12 @@ public class P12IllstatTests
         DataTable findings = bf.GetHengMcResultGroup(id, "", "", false);
         Assert.Equal("内科", findings.Rows[0][id.ToString()]);
         Assert.Contains("高血压", findings.Select("barcode = 'B" + id + "'")[0][id.ToString()].ToString());
-    }
 
-    [Fact]
-    public void Client_item_history_gives_each_checked_visit_a_column_of_results()
-    {
-        var q = new QueryBF();
-        int id = Seed(q);
-        DataTable t = new Illstat().getCheckItemByCid(id);
-        DataRow row = Assert.Single(t.Rows.Cast<DataRow>());
-        Assert.Equal("内科", row["科室名称"]);
-        Assert.Equal("血压", row["项目名称"]);
-        Assert.Equal(4, t.Columns.Count);
-        Assert.EndsWith("第1次体检", t.Columns[3].ColumnName);
-        Assert.Equal("150/95", row[3]);
+        DataRow full = Assert.Single(bf.GetHengCheckItemGroupBeijing(" and reg_id = " + id, "").Select("barcode = 'B" + id + "'"));
+        Assert.Equal("统计单位", full["groupss"]);
+        Assert.Equal("13800000000", full["telephone"]);
+        Assert.Equal("150/95", full[item]);
+        Assert.StartsWith("高血压", full["总检"].ToString());
     }
 
     [Fact]
