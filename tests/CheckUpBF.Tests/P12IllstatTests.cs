@@ -10,7 +10,7 @@ public class P12IllstatTests
     // main check finding 高血压 under 内科), the second cancelled (guide sheet state 3).
     static int Seed(QueryBF q)
     {
-        int id = 3000000 + new Random(Guid.NewGuid().GetHashCode()).Next(900000) * 2;
+        int id = 6000000 + new Random(Guid.NewGuid().GetHashCode()).Next(450000) * 2;
         q.execSql("insert into jb_sex_lst(sex_id, sex, sex_name) select 2, 'F', '女' from dual where not exists (select 1 from jb_sex_lst where sex_id = 2)");
         q.execSql("insert into tt_groups(group_id, group_name, father) values (" + id + ", '统计单位', 0)");
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + id + ", " + id + ", '1')");
