@@ -48,5 +48,6 @@ create table tj_regist (
   baoxiao_type varchar2(50),
   reg_source number(10),
   interfacs_no varchar2(50),
-  report_collection_method number(10)
+  report_collection_method number(10),
+  price_type varchar2(50)
 );
