@@ -1,5 +1,5 @@
 create or replace view v_new_reg_base as
-select rc.*, r.meal_name, cs.check_state_name, r.check_times,
+select rc.*, r.meal_name, cs.check_state_name,
        ps.print_state_name, au.auditing_state_name, br.gr_batch_id,
        (select min(c.content) from kh_client_contact c where c.cid = rc.cid and c.contact_type_id = 1) telephone,
        (select max(m.mc_date) from zj_main_check m where m.reg_id = rc.reg_id) mc_date

@@ -91,6 +91,12 @@ public class P12IllstatTests
         Assert.Equal("13800000000", full["telephone"]);
         Assert.Equal("150/95", full[item]);
         Assert.StartsWith("高血压", full["总检"].ToString());
+
+        DataTable history = bf.getCheckItemByCid(id);
+        DataRow bp = Assert.Single(history.Rows.Cast<DataRow>());
+        Assert.Equal("血压", bp["项目名称"]);
+        Assert.EndsWith("第1次体检", history.Columns[3].ColumnName);
+        Assert.Equal("150/95", bp[3]);
     }
 
     [Fact]
