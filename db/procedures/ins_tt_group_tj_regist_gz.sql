@@ -1,5 +1,4 @@
--- Registers a client into a group batch with the combos of p_com_id_string (ids joined by ","), and gives back
--- the new registration id and barcode; E0002 when the batch is missing, E0001 when the client is in it already.
+-- The group registration of ins_tt_Group_tj_regist_200609, with no registration-in-group id.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_tt_Group_tj_regist_gz(
   p_gr_batch_id IN NUMBER,
@@ -30,41 +29,11 @@ CREATE OR REPLACE PROCEDURE ins_tt_Group_tj_regist_gz(
   p_sel_pay_type IN NUMBER,
   p_com_price_string IN VARCHAR2)
 AS
-  n NUMBER(10);
-  v_com VARCHAR2(50);
-  i NUMBER(10) := 1;
 BEGIN
-  p_new_reg_id := 0;
-  p_new_barcode := '';
-  SELECT count(*) INTO n FROM tt_gr_batch WHERE gr_batch_id = p_gr_batch_id;
-  IF n = 0 THEN
-    p_flag := 'E0002';
-    RETURN;
-  END IF;
-  SELECT count(*) INTO n FROM tt_gr_batchl_reg x JOIN tj_regist r ON r.reg_id = x.reg_id WHERE x.gr_batch_id = p_gr_batch_id AND r.cid = p_cid;
-  IF n > 0 THEN
-    p_flag := 'E0001';
-    RETURN;
-  END IF;
-  p_new_reg_id := seq_tj_regist.nextval;
-  INSERT INTO tj_regist(reg_id, cid, barcode, trade_type_id, create_by, memo, card_code, discount, meal_name, should_pay, clerk_code, clerk_name,
-         book_meal_price, book_discont_price, book_meal_discount, reg_age, place, create_time)
-  VALUES (p_new_reg_id, p_cid, nvl(nullif(p_barcode, ''), '' || p_new_reg_id), p_trade_type_id, p_create_by, p_memo, p_card_code, p_discount,
-         p_meal_name, p_should_pay, p_clerk_code, p_clerk_name, p_BOOK_MEAL_PRICE, p_BOOK_DISCONT_PRICE, p_BOOK_MEAL_DISCOUNT,
-         (SELECT max(timestampdiff(YEAR, birthday, sysdate)) FROM kh_client WHERE cid = p_cid), p_new_reg_id, sysdate);
-  SELECT barcode INTO p_new_barcode FROM tj_regist WHERE reg_id = p_new_reg_id;
-  INSERT INTO tt_gr_batchl_reg(gr_batch_id, reg_id, modify_by) VALUES (p_gr_batch_id, p_new_reg_id, p_create_by);
-  LOOP
-    v_com := f_list_item(p_com_id_string, i);
-    EXIT WHEN v_com IS NULL;
-    IF nullif(trim(v_com), '') IS NOT NULL THEN
-      INSERT INTO tj_person_meal(person_meal_id, reg_id, com_id, meal_id, meal_name, price, com_discount, pay_price, create_by, create_time)
-      SELECT seq_tj_person_meal.nextval, p_new_reg_id, c.com_id, p_meal_id, p_meal_name, nvl(to_number(nullif(f_list_item(p_com_price_string, i), '')), c.com_price), nvl(to_number(nullif(f_list_item(p_com_discountstr, i), '')), p_discount), nvl(to_number(nullif(f_list_item(p_com_price_string, i), '')), c.com_price) * nvl(to_number(nullif(f_list_item(p_com_discountstr, i), '')), p_discount), p_create_by, sysdate
-        FROM tc_com c WHERE c.com_id = to_number(trim(v_com));
-    END IF;
-    i := i + 1;
-  END LOOP;
-  p_flag := '0';
+  ins_tt_Group_tj_regist_200609(p_gr_batch_id, p_cid, p_barcode, p_trade_type_id, p_work_type_id, p_create_by, p_memo, p_card_code, p_discount,
+    p_com_id_string, p_com_discountstr, p_count, p_meal_name, p_should_pay, p_clerk_code, p_clerk_name, p_BOOK_MEAL_PRICE,
+    p_BOOK_DISCONT_PRICE, p_BOOK_MEAL_DISCOUNT, p_flag, p_new_reg_id, p_new_barcode, p_SF_GR_PAYID, p_m_price, p_meal_id,
+    p_sel_pay_type, p_com_price_string, NULL);
 END;
 $$
 DELIMITER ;
