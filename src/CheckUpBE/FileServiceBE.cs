@@ -5,6 +5,9 @@ namespace CheckUpBE
     /// </summary>
     public class FileServiceBE
     {
+        public string FileGuid { get; set; }
         public byte[] FileBytes { get; set; }
+        /// <summary>图片所属的体检号</summary>
+        public int fid { get; set; }
     }
 }

@@ -1,9 +1,16 @@
+using System;
+
 namespace CheckUpBE
 {
     /// <summary>
-    /// 体检web接口：一条体检或复查记录（调用方未用到其成员）
+    /// 体检web接口：客户的一条体检、复查或影像记录
     /// </summary>
     public class GetMainCheckHistoryReturn
     {
+        public int fid { get; set; }
+        public DateTime check_date { get; set; }
+        public string main_check_result { get; set; }
+        /// <summary>影像记录的图片</summary>
+        public string FileGuid { get; set; }
     }
 }

@@ -1,9 +1,11 @@
 namespace CheckUpBE
 {
     /// <summary>
-    /// 体检web接口：一个科室的工作量（调用方未用到其成员）
+    /// 体检web接口：一个总检医生的工作量
     /// </summary>
     public class WorkNumBE
     {
+        public string check_doctor { get; set; }
+        public int work_num { get; set; }
     }
 }

@@ -701,6 +701,27 @@ public class P07PersonalReportTests
     }
 
     [Fact]
+    public void Report_pictures_come_from_the_photo_web_api_and_from_a_plain_address()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        string api = System.Configuration.ConfigurationManager.AppSettings["CheckMainWebApi"], guid = Guid.NewGuid().ToString("N");
+        byte[] jpeg;
+        using (var bmp = new System.Drawing.Bitmap(40, 30)) jpeg = ImageHelper.GetByteFromImage(bmp);
+        string photo = "insert into tj_clientphoto(photo_id, reg_id, create_by, modify_by, createtime, memo, pacs_hit, typenumber, file_name, ftpuserid, ftppassword, imagesavetype, imagetype) values (";
+        q.execSql(photo + id + ", " + id + ", " + id + ", " + id + ", sysdate, 'H2:DR:胸片', 'H2', 1, '" + api + "@" + guid + "', 'tj', 'pw', '3', '1')");
+        q.execSql(photo + (id + 1) + ", " + id + ", " + id + ", " + id + ", sysdate, 'H2:DR:胸片', 'H2', 1, 'http://" + api + "/photo/" + guid + ".jpg', '', '', '5', '1')");
+        using (new WebApi.CheckMainApiServer(api, "tj", "pw"))
+        {
+            Assert.True(ImageHelper.SavePhotoByApi(new FileServiceBE { FileGuid = guid, FileBytes = jpeg }, api, "tj", "pw").IsSucess);
+            DataTable pictures = new Tj_Report_TJ_ZJ(Para(id, 1), id, 1).CreateTjZjTable().Tables["FuJiaBiao"];
+            Assert.Equal(2, pictures.Rows.Count);
+            Assert.Equal(jpeg, pictures.Rows[0]["Picture1"]);
+            using (var img = CommonAccess.imgConvert.ReturnGetImageByByte((byte[])pictures.Rows[1]["Picture1"])) Assert.Equal(40, img.Width);
+        }
+    }
+
+    [Fact]
     public void The_occupational_report_adds_the_hazard_findings_to_the_personal_data()
     {
         var q = new QueryBF();

@@ -143,6 +143,57 @@ public class P11InterfacesTests
         Assert.Empty(bf.GetWorkNum(new Query_Workload_BE(), nobody, "u", "p"));
     }
 
+    [Fact]
+    public void Main_checks_saved_to_the_web_api_are_read_by_state_and_fid_changed_and_counted()
+    {
+        string api = ConfigurationManager.AppSettings["CheckMainWebApi"];
+        var bf = new WebBF();
+        int fid = NewId();
+        using (new WebApi.CheckMainApiServer(api, "tj", "pw"))
+        {
+            Assert.Equal("true", bf.SetWeb_MainChecData(new Check_Main_SaveBE { fid = fid, customer_fid = 1, check_state = 1, check_doctor = "王医生", main_check_result = "血压偏高" }, api, "tj", "pw").result);
+            bf.SetWeb_MainChecData(new Check_Main_SaveBE { fid = fid + 1, customer_fid = 2, check_state = 1, check_doctor = "王医生" }, api, "tj", "pw");
+            Assert.Equal("血压偏高", bf.GetWorkInfoByFid(new Check_Main_SaveBE { fid = fid }, api, "tj", "pw").data.list.Single().main_check_result);
+            Assert.Equal("true", bf.ChangeCheckMainState(new Check_Main_SaveBE { fid = fid, check_state = 2 }, api, "tj", "pw").result);
+            Assert.Equal(fid, bf.GetWeb_CheckDate(new Chcek_Out_CheckDateBE { check_state = 2 }, api, "tj", "pw").data.list.Single().fid);
+            WorkNumBE work = bf.GetWorkNum(new Query_Workload_BE { begin_date = DateTime.Today, end_date = DateTime.Today.AddDays(1) }, api, "tj", "pw").Single();
+            Assert.Equal(new object[] { "王医生", 2 }, new object[] { work.check_doctor, work.work_num });
+            Assert.Empty(bf.GetWorkNum(new Query_Workload_BE { begin_date = DateTime.Today.AddDays(-7), end_date = DateTime.Today }, api, "tj", "pw"));
+
+            OperationResult none = bf.ChangeCheckMainState(new Check_Main_SaveBE { fid = fid + 2, check_state = 2 }, api, "tj", "pw");
+            Assert.Equal(new[] { "false", "无此体检" }, new[] { none.result, none.retDesc });
+            Assert.Equal("false", bf.GetWorkInfoByFid(new Check_Main_SaveBE { fid = fid + 2 }, api, "tj", "pw").operationResult.result);
+            Assert.Contains("401", bf.GetWeb_CheckDate(new Chcek_Out_CheckDateBE { check_state = 2 }, api, "tj", "other").operationResult.retDesc);
+        }
+    }
+
+    [Fact]
+    public void A_customers_other_checks_rechecks_and_pictures_are_read_from_the_web_api()
+    {
+        string api = ConfigurationManager.AppSettings["CheckMainWebApi"], guid = Guid.NewGuid().ToString("N");
+        var bf = new WebBF();
+        int fid = NewId();
+        byte[] png = System.IO.File.ReadAllBytes(Picture(true));
+        using (new WebApi.CheckMainApiServer(api, "tj", "pw"))
+        {
+            bf.SetWeb_MainChecData(new Check_Main_SaveBE { fid = fid, customer_fid = 9, main_check_result = "脂肪肝" }, api, "tj", "pw");
+            bf.SetWeb_MainChecData(new Check_Main_SaveBE { fid = fid + 1, customer_fid = 9, main_check_result = "复查肝功", is_recheck = true }, api, "tj", "pw");
+            bf.SetWeb_MainChecData(new Check_Main_SaveBE { fid = fid + 2, customer_fid = 9 }, api, "tj", "pw");
+            bf.SetWeb_MainChecData(new Check_Main_SaveBE { fid = fid + 3, customer_fid = 8, is_recheck = true }, api, "tj", "pw");
+            Assert.True(ImageHelper.SavePhotoByApi(new FileServiceBE { FileGuid = guid, FileBytes = png, fid = fid }, api, "tj", "pw").IsSucess);
+
+            Assert.Equal(new[] { fid, fid + 1 }, bf.GetMainCheckHistory(fid + 2, 9, api, "tj", "pw").data.list.Select(h => h.fid).OrderBy(f => f));
+            Assert.Equal("复查肝功", bf.GetCheckHistory(fid + 2, 9, api, "tj", "pw").data.list.Single().main_check_result);
+            GetMainCheckHistoryReturn image = bf.GetCheckPhysicalImagesHistory(fid + 2, 9, api, "tj", "pw").data.list.Single();
+            Assert.Equal(new object[] { fid, guid }, new object[] { image.fid, image.FileGuid });
+            Assert.Equal(png, bf.GetWeb_PhotoData(new FileServiceReturnBE { FileGuid = guid }, api, "tj", "pw").data.list.Single().FileBytes);
+            Assert.Equal(png, ImageHelper.GetPhotoApi(guid, api, "tj", "pw").fileServiceBE.FileBytes);
+            Assert.Equal("无此图片", ImageHelper.GetPhotoApi("none", api, "tj", "pw").opt_resultP.RetMessage);
+            Assert.Equal("缺少图片", ImageHelper.SavePhotoByApi(new FileServiceBE { FileGuid = guid }, api, "tj", "pw").RetMessage);
+            Assert.Equal("-200", ImageHelper.SavePhotoByApi(new FileServiceBE { FileGuid = guid, FileBytes = png }, api, "tj", "other").RetCode);
+        }
+    }
+
     // A registration with four items of one department, their LIS codes and a lab barcode (= reg_bar_gr_id),
     // and the LIS results for that barcode: above and within a range, a text result that is not and one that
     // is among the item's normal results, and a code the system lacks.
