@@ -8,11 +8,11 @@ namespace CheckUpBF
     public class CommonBF
     {
         /// <summary>
-        /// 客户在医院系统里的单据。这里没有接入医院系统，客户在其中没有单据，给回空的单据号。
+        /// 客户（按身份证号）在医院系统里最近一次登记的单据号，没有时为空。
         /// </summary>
         public STHisBE_outPut GetCidHisOrderInfo(STHisBE_Input input)
         {
-            return new STHisBE_outPut { HisOrderCode = "" };
+            return new STHisBE_outPut { HisOrderCode = CheckUpInterFace.HisCheckUpInterFace.OrderCodeOf(input.Identity_card) };
         }
     }
 }

@@ -8,11 +8,12 @@ namespace CheckUpInterFace
     public class InterFaceConfig
     {
         /// <summary>
-        /// 接口类型对应的实现。这里没有接入任何医院系统，所有类型都给出不送出任何数据的实现。
+        /// 接口类型对应的实现：未设接口类型时不送出任何数据，设了时送往医院系统。
         /// </summary>
         public ICheckUp CheckUpConfig(string interfaceType)
         {
-            return new NoCheckUpInterFace();
+            if (string.IsNullOrEmpty(interfaceType)) return new NoCheckUpInterFace();
+            return new HisCheckUpInterFace();
         }
     }
 

@@ -467,4 +467,19 @@ public class P03ClientsGroupsTests
         Assert.Single(new Tt_groupsQueryBF().GetTT_Group_Batch_RegInClient(group, n + 1).Rows);
         Assert.False(bf.Update_tt_groupBatch_byregid(Convert.ToInt32(reg), group, 9, 1));
     }
+
+    [Fact]
+    public void A_group_registration_is_told_to_the_hospital_system()
+    {
+        P11InterfacesTests.WithHis(() =>
+        {
+            string err = "", ccode, barcode = "";
+            int cid = NewClient("吴十", out ccode), n = 60000 + new Random().Next(20000);
+            q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + n + ", " + n + ", '1')");
+            new QianTaiBF().OutPutToHospital(new Kh_clientBE { Name = "吴十" }, new Kh_client_infoBE(), ccode, ref err, 1, "", cid);
+            string reg = new Ins_tt_group_tj_registBF().InsertClient_discount_pay(0, "", "", "", "操作员", 0m, 0m, 1m, n, cid, "", 1, 1, "", "", 1m, "", 0, "", 0m,
+                "", "", ref err, 1, 0, 0m, 0, 0, ref barcode, 0);
+            Assert.Equal(cid, CheckUpInterFace.HisCheckUpInterFace.Order(Convert.ToInt32(reg)).Cid);
+        });
+    }
 }

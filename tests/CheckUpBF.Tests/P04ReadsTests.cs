@@ -3,6 +3,8 @@ using System.Data;
 using System.Linq;
 using CheckUpBE;
 using CheckUpBF;
+using CheckUpBE.GL;
+using CheckUpInterFace;
 using Xunit;
 
 public class P04ReadsTests
@@ -422,6 +424,37 @@ public class P04ReadsTests
         Assert.Equal("Z" + regId, new QueryBF().GetScalar("select barcode from tj_regist where reg_id = " + reg3));
         Assert.Equal(1, new QueryBF().GetInt("select count(*) from tj_person_meal where reg_id = " + reg3));
         Assert.Equal(3, new QueryBF().GetInt("select harmfulyears from kh_client_zyb where check_type = 2 and regid = " + reg3));
+    }
+
+    [Fact]
+    public void A_registered_client_gets_an_order_code_in_the_hospital_system()
+    {
+        P11InterfacesTests.WithHis(() =>
+        {
+            var desk = new QianTaiBF();
+            int a = NewCom("甲", 100, NewComType()), cid = NewClient("韩八"), other = NewClient("韩七"), worker = NewId();
+            string card = "ID" + cid, err = "", barcode = "";
+            Exec("insert into jb_worker_lst(worker_id, worker_name, use_key) values (" + worker + ", 'his" + worker + "', 'K" + worker + "')");
+            desk.OutPutToHospital(new Kh_clientBE { Name = "韩八" }, new Kh_client_infoBE { Identity_card = card }, "C" + cid, ref err, 1, "13700000000", cid);
+            Assert.Equal("", err);
+            Assert.Equal(new[] { "C" + cid, "13700000000" }, new[] { HisCheckUpInterFace.Client(cid).Ccode, HisCheckUpInterFace.Client(cid).Mobile });
+
+            Tj_registBE bean = Bean(cid, "");
+            bean.Create_by = worker;
+            int regId = new RegBF().PersonReg2("甲", "管理员", "1", "100", bean, ref err, 1, a.ToString(), 1, "套A", 100, "", "", 0, 0, 1, 9, 0, 1, ref barcode);
+            HisCheckUpInterFace.HisOrder order = HisCheckUpInterFace.Order(regId);
+            Assert.Equal(new object[] { cid, "K" + worker }, new object[] { order.Cid, order.Worker });
+            Assert.Equal(order.OrderCode, new CommonBF().GetCidHisOrderInfo(new STHisBE_Input { Identity_card = card }).HisOrderCode);
+            desk.his_deleteChange(new STHisBE_Input { HisOrderCode = "OLD", Name = "韩八", Identity_card = card }, 1, "modifyClient");
+            Assert.Equal(1, new QueryBF().GetInt("select count(*) from jb_log where content_before_operate like 'ID修改[''OLD''-->''" + order.OrderCode + "''] 人员姓名:[韩八] 身份证号:[" + card + "]%'"));
+
+            Exec("update kh_client set name = '韩九' where cid = " + cid);
+            Assert.Equal("", desk.UpDateToHospital(cid, ref err) + err);
+            Assert.Equal("韩九", HisCheckUpInterFace.Client(cid).Name);
+            desk.UpDateToHospital(other, ref err);
+            Assert.Equal("医院系统中没有该客户：" + other, err);
+            Assert.Equal("医院系统中没有该客户：" + other, Assert.Throws<Exception>(() => new RegBF().PersonReg2("甲", "管理员", "1", "100", Bean(other, ""), ref err, 1, a.ToString(), 1, "套A", 100, "", "", 0, 0, 1, 9, 0, 1, ref barcode)).Message);
+        });
     }
 
     [Fact]

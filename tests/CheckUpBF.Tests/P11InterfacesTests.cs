@@ -5,6 +5,7 @@ using System.Drawing;
 using CheckUpBE;
 using CheckUpBF;
 using CheckUpBF.Face;
+using CheckUpInterFace;
 using Xunit;
 
 public class P11InterfacesTests
@@ -67,6 +68,30 @@ public class P11InterfacesTests
         var bf = new Hospital_InterfaceBF();
         Assert.True(bf.CheckInToHospitaInterface(reg));
         Assert.True(bf.DelComToHospitaInterface(reg, "7,"));
+        Assert.Null(HisCheckUpInterFace.Order(reg));
+
+        WithHis(() =>
+        {
+            ICheckUp his = new InterFaceConfig().CheckUpConfig("HIS");
+            his.Kh_client = new Kh_clientBE { Cid = reg, Name = "郑一" };
+            his.OutputPersonBaseInfo2();
+            his.SendClinetManager(reg.ToString(), reg.ToString());
+            var sending = new Hospital_InterfaceBF();
+            Assert.True(sending.CheckInToHospitaInterface(reg));
+            Assert.True(sending.DelComToHospitaInterface(reg, "7,"));
+            Assert.Equal(new[] { "3" }, HisCheckUpInterFace.Order(reg).Combos);
+            Assert.Equal(new[] { "7" }, HisCheckUpInterFace.Order(reg).Removed);
+            Assert.Equal("医院系统中没有该登记：" + (reg + 1), Assert.Throws<Exception>(() => sending.CheckInToHospitaInterface(reg + 1)).Message);
+        });
+    }
+
+    // Runs with the hospital system as the check-up interface (system parameter interface_kh_tj_info), then sets none again.
+    internal static void WithHis(Action run)
+    {
+        var q = new QueryBF();
+        q.execSql("update jb_sys_para_lst set para_values = 'HIS' where para_code = 'interface_kh_tj_info'");
+        try { run(); }
+        finally { q.execSql("update jb_sys_para_lst set para_values = '' where para_code = 'interface_kh_tj_info'"); }
     }
 
     static string Picture(bool across)
