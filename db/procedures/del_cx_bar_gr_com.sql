@@ -13,6 +13,10 @@ BEGIN
     RETURN;
   END IF;
   DELETE FROM cx_bar_gr_com WHERE bar_gr_id = p_bar_gr_id AND com_id = p_com_id;
+  IF SQL%ROWCOUNT = 0 THEN
+    p_flag := 'E0002';
+    RETURN;
+  END IF;
   p_flag := '0';
 END;
 $$

@@ -1,4 +1,4 @@
--- Adds a row to zj_main_check.
+-- Adds the imported main check of a registration; E0601 when the registration already has one.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE imp_ins_zj_main_check(
   p_reg_id IN NUMBER,
@@ -10,7 +10,13 @@ CREATE OR REPLACE PROCEDURE imp_ins_zj_main_check(
   p_mc_id OUT NUMBER,
   p_mc_time IN DATE)
 AS
+  n NUMBER(10);
 BEGIN
+  SELECT count(*) INTO n FROM zj_main_check WHERE reg_id = p_reg_id;
+  IF n > 0 THEN
+    p_flag := 'E0601';
+    RETURN;
+  END IF;
   INSERT INTO zj_main_check(mc_id, reg_id, create_by, main_check_state_id, memo, chushen_by, mc_time, mc_date, create_time)
   VALUES (seq_zj_main_check.nextval, p_reg_id, p_create_by, p_main_check_state_id, p_memo, p_Chushen_By, p_mc_time, nvl(p_mc_time, sysdate), sysdate);
   p_mc_id := seq_zj_main_check.currval;

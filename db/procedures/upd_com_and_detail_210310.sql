@@ -55,13 +55,13 @@ BEGIN
          is_defalt_show = p_is_defalt_show,
          is_before_eat = p_is_before_eat,
          pro_name = p_pro_name,
-         pym = nvl(p_pym,
-         applysex = f_pym(p_com_name)),
-         m_price = p_applysex,
-         is_web = p_m_price,
-         com_code = p_is_web,
-         is_private = p_com_code,
-         is_barcodeprint = p_is_private,
+         pym = nvl(p_pym, f_pym(p_com_name)),
+         applysex = p_applysex,
+         m_price = p_m_price,
+         is_web = p_is_web,
+         com_code = p_com_code,
+         is_private = p_is_private,
+         is_barcodeprint = p_is_barcodeprint,
          place = p_place, modify_by = p_modify_by, modify_time = sysdate
    WHERE com_id = p_com_id;
   IF SQL%ROWCOUNT = 0 THEN

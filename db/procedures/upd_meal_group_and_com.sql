@@ -49,9 +49,9 @@ BEGIN
          usedate_end = p_usedate_end,
          m_price = p_m_price,
          is_web = p_is_web,
-         pym = nvl(p_pym,
-         group_id = f_pym(p_meal_name)),
-         gr_batch_id = p_group_id,
+         pym = nvl(p_pym, f_pym(p_meal_name)),
+         group_id = p_group_id,
+         gr_batch_id = p_gr_batch_id,
          place = p_place, modify_by = p_modify_by, modify_time = sysdate
    WHERE meal_id = p_meal_id;
   IF SQL%ROWCOUNT = 0 THEN

@@ -175,6 +175,8 @@ public class P02ItemsPackagesTests
         DataRow link = new Xm_wk_summary_reslutBF().GetDateByKsSummaryID(wkSum).Rows[0];
         Assert.Equal("甲状腺囊肿", link["describe"]);
         Assert.Equal("", err);
+        new Xm_wk_summary_reslutBF().Delete(-wkSum, 1, ref err);
+        Assert.Equal("记录不存在", err);
     }
 
     static int Com(string name, string code, params int[] items)
@@ -197,9 +199,12 @@ public class P02ItemsPackagesTests
         var be = new Tc_comBE { Com_id = com2, Com_name = Unique("血脂四项"), Com_Code = code, Use_state_id = 1, Modify_by = 1 };
         meal.UpDateComAndDetail(be, ref err, 1, a + "," + b, 2);
         Assert.Equal("组合编码不能重复，请确认!", err);
-        err = ""; be.Com_Code = null;
+        err = ""; be.Com_Code = Unique("D"); be.Applysex = 2; be.m_price = 33m; be.is_web = 1; be.Is_Private = 1; be.Is_BarCodePrint = 1;
         meal.UpDateComAndDetail(be, ref err, 1, a + "," + b, 2);
         Assert.Equal(2, meal.GetItemByComID(com2).Rows.Count);
+        DataRow c = Q.GetTable("select pym, applysex, m_price, is_web, com_code, is_private, is_barcodeprint from tc_com where com_id = " + com2).Rows[0];
+        Assert.Equal(new object[] { 2m, 33m, 1m, be.Com_Code, 1m, 1m }, c.ItemArray.Skip(1).ToArray());
+        Assert.StartsWith("XZSX", c["pym"].ToString());
 
         var m = new Tc_mealBE { Meal_name = Unique("入职套餐"), Meal_Code = Unique("M"), Meal_type_id = 1, Use_state_id = 1, Create_by = 1, Price = 76m, S_price = 70m, Discount = 1m };
         meal.InsertMealAndMealCom(m, ref err, 1, com + "," + com2, 2, "30,34", "40,40", "", "0.75,0.85", 1m);
@@ -212,9 +217,14 @@ public class P02ItemsPackagesTests
         Assert.Equal("", meal.CopyMeal(m.Meal_id, 1));
         Assert.Equal(2, meal.GetComByMealID(Convert.ToInt32(meal.GetMealViewAll().Select("meal_name = '" + m.Meal_name + "_复制'")[0]["meal_id"])).Rows.Count);
 
-        m.Modify_by = 1;
+        m.Modify_by = 1; m.IS_RECOMMEND = 1; m.Age_Start = 18; m.Age_End = 60;
         meal.UpDateMealAndMealCom(m, ref err, 1, com2.ToString(), 1);
         Assert.Single(meal.GetComByMealID(m.Meal_id).Rows.Cast<DataRow>());
+        string cols = "select is_recommend, meal_code, age_start, age_end, trade_type_id, free_quota, booking_date from tc_meal where meal_id = " + m.Meal_id;
+        Assert.Equal(new object[] { 1m, m.Meal_Code, 18m, 60m }, Q.GetTable(cols).Rows[0].ItemArray.Take(4).ToArray());
+        m.TRADE_TYPE_ID = 3; m.Free_Quota = 100m; m.booking_date = "2025-03-04";
+        meal.UpDateMealAndMealCom(m, ref err, 1, com2.ToString(), 1, "", "", "", "", 1m);
+        Assert.Equal(new object[] { 1m, m.Meal_Code, 18m, 60m, 3m, 100m, "2025-03-04" }, Q.GetTable(cols).Rows[0].ItemArray);
         meal.DeleteMealAndMealCom(m, ref err, 1);
         Assert.Equal(0, meal.GetMealViewAllByID(m.Meal_id).Rows.Count);
         meal.DeleteComAndDetail(new Tc_comBE { Com_id = com }, ref err, 1);
@@ -269,6 +279,10 @@ public class P02ItemsPackagesTests
         blood.InsOrUpdBarGroupCom(new Cx_bar_gr_comBE { Bar_gr_id = g.Bar_gr_id, Use_state_id = 1 }, ref err, 1, c2.ToString(), 1);
         new Cx_bar_gr_comBF().insOrDelCom(g.Bar_gr_id, c2, "-", 1, ref err);
         Assert.Equal(0, blood.GetComByBarGroupID(g.Bar_gr_id).Rows.Count);
+        Assert.Equal("", err);
+        new Cx_bar_gr_comBF().insOrDelCom(g.Bar_gr_id, c2, "-", 1, ref err);
+        Assert.Equal("记录不存在", err);
+        err = "";
 
         var show = new Cx_bar_gr_show_itemBE { Bar_gr_show_item_name = Unique("姓名"), Use_state_id = 1, Create_by = 1 };
         new Cx_bar_gr_show_itemBF().Insert(show, ref err, 1);
@@ -428,6 +442,8 @@ public class P02ItemsPackagesTests
         Assert.Equal(meal.Meal_name, m["meal_name"]);
         meal.Meal_id = Convert.ToInt32(m["meal_id"]);
         Assert.Equal(45m, new Tc_meal_comBF().GetMealAndComInfo(meal.Meal_id).Rows[0]["meal_payprice"]);
+        new MealBF().UpDateMealGroupAndMealCom(meal, ref err, 1, com.ToString(), 1, group, 7);
+        Assert.Equal(7m, new MealBF().GetMealDTByGroupBatchId(group, 7).Rows.Cast<DataRow>().Single()["gr_batch_id"]);
         new MealBF().UpdateMealToGroup(meal.Meal_id);
         Assert.Equal(0, new MealBF().GetMealDTByGroupId(group).Rows.Count);
 

@@ -444,6 +444,9 @@ public class P06DictionariesTests
         Assert.Equal("", err);
         DataRow line = lines.GetAll().Select("ks_summary_id = " + sid).Single();
         Assert.Equal("心率偏快", line["sum_content"]);
+        lines.Insert(new Tj_ks_sumary_detailBE { Ks_summary_id = -sid, Sum_content = "无小结", Create_by = 1 }, ref err, 1);
+        Assert.Equal("记录不存在", err);
+        err = "";
         var bean = new Tj_ks_sumary_detailBE { Ks_sumary_detail_id = Convert.ToInt32(line["ks_sumary_detail_id"]), Ks_summary_id = sid, Sum_content = "心率正常", Is_abnormity = 1, Modify_by = 1, Use_state_id = 1 };
         lines.UpDate(bean, ref err, 1);
         Assert.Equal("心率正常", lines.GetDateByID(bean.Ks_sumary_detail_id).Rows[0]["sum_content"]);
@@ -470,6 +473,11 @@ public class P06DictionariesTests
         DataRow main = Q.GetTable("select reg_id, create_by, chushen_by, main_check_state_id, mc_time from zj_main_check where mc_id = " + mc).Rows[0];
         Assert.Equal(2m, main["create_by"]);
         Assert.Equal(when, main["mc_time"]);
+        string again = "";
+        bf.Ins_zj_main_check(1, ref again, reg, 1, "再导入", ref err, 1, when, 2);
+        Assert.Equal("该登记已有总检记录", err);
+        Assert.Equal(1, Q.GetInt("select count(*) from zj_main_check where reg_id = " + reg));
+        err = "";
 
         bf.Ins_zj_mc_detail("一般检查", Convert.ToInt32(mc), 1, ks, " 血压偏高 ", " 低盐饮食 ", "导入", ks, ref err, 1, when, 2);
         Assert.Equal("", err);
