@@ -453,9 +453,10 @@ public class P03ClientsGroupsTests
         var bf = new Ins_tt_group_tj_registBF();
         string coms = n + "," + (n + 1) + ",";
         string reg = bf.InsertClient_discount_pay(0, "肝功能,胸片", "0.5,1,", "", "操作员", 180m, 140m, 1m, n, cid, "", 1, 1, "", "", 1m, coms, 2, "入职套餐", 140m,
-            "", "", ref err, 1, 0, 180m, 0, 0, ref barcode, 0);
+            "YW9", "业务丙", ref err, 1, 0, 180m, 0, 0, ref barcode, 0);
         Assert.Equal("", err);
         Assert.Equal(reg, barcode);
+        Assert.Equal(new object[] { "YW9", "业务丙" }, q.GetTable("select clerk_code, clerk_name from tj_reg_clerk where reg_id = " + reg).Rows.Cast<DataRow>().Single().ItemArray);
         DataTable meal = q.GetTable("select com_id, pay_price from tj_person_meal where reg_id = " + reg + " order by com_id");
         Assert.Equal(new[] { 40m, 100m }, meal.Rows.Cast<DataRow>().Select(r => (decimal)r["pay_price"]).ToArray());
         Assert.Equal(ccode, new Tt_groupsQueryBF().GetTT_Group_Batch_RegInClient(group, n).Rows[0]["ccode"]);

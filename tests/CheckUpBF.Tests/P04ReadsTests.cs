@@ -398,7 +398,13 @@ public class P04ReadsTests
         Assert.Equal(9, Convert.ToInt32(items.Rows[0]["meal_id"]));
         Assert.Equal(50m, items.Rows[0]["pay_price"]);
         Assert.Equal(80m, items.Rows[1]["pay_price"]);
-        Assert.Equal("业务二", new QueryBF().GetScalar("select clerk_name from tj_regist where reg_id = " + regId));
+        string clerk = "select clerk_code, clerk_name, create_by, modify_by from tj_reg_clerk where reg_id = ";
+        Assert.Equal(new object[] { "Y2", "业务二", 1m, 1m }, new QueryBF().GetTable(clerk + regId).Rows.Cast<DataRow>().Single().ItemArray);
+        Assert.True(bf.UpdateYwyAfterReg("Y3", "业务三", regId, 2));
+        Assert.Equal(new object[] { "Y3", "业务三", 1m, 1m }, new QueryBF().GetTable(clerk + regId).Rows.Cast<DataRow>().Single().ItemArray);
+        int unassigned = NewId();
+        Assert.True(bf.UpdateYwyAfterReg("Y4", "业务四", unassigned, 2));
+        Assert.Equal(new object[] { "Y4", "业务四", 2m, 2m }, new QueryBF().GetTable(clerk + unassigned).Rows.Cast<DataRow>().Single().ItemArray);
 
         err = "";
         Assert.Equal(0, bf.PersonReg("甲", "管理员", "1", Bean(cid, barcode), ref err, 1, a.ToString(), 1, "套A", 100, "", "", 0, 0, 1, 9, 0, 1, ref barcode));
