@@ -1,4 +1,4 @@
--- Adds an item to check for a registration; E0002 when the registration is missing.
+-- Adds an item to check for a registration, in place the registration's combo that holds it; E0002 when the registration is missing.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_tj_check_item(
   p_reg_id IN NUMBER,
@@ -24,8 +24,9 @@ BEGIN
     p_flag := 'E0002';
     RETURN;
   END IF;
-  INSERT INTO tj_check_item(check_item_id, reg_id, item_type_id, origin_id, item_id, create_by, check_result_flag_id, check_rusult, result_state, is_checked, check_time, up, down, memo, is_giveup, create_time)
-  VALUES (seq_tj_check_item.nextval, p_reg_id, p_item_type_id, p_origin_id, p_item_id, p_create_by, p_check_result_flag_id, p_check_rusult, p_result_state, p_is_checked, p_check_time, p_up, p_down, p_memo, p_is_giveup, sysdate);
+  INSERT INTO tj_check_item(check_item_id, reg_id, item_type_id, origin_id, item_id, create_by, check_result_flag_id, check_rusult, result_state, is_checked, check_time, up, down, memo, is_giveup, create_time, place)
+  VALUES (seq_tj_check_item.nextval, p_reg_id, p_item_type_id, p_origin_id, p_item_id, p_create_by, p_check_result_flag_id, p_check_rusult, p_result_state, p_is_checked, p_check_time, p_up, p_down, p_memo, p_is_giveup, sysdate,
+          (SELECT min(pm.com_id) FROM tj_person_meal pm JOIN tc_com_detail d ON d.com_id = pm.com_id WHERE pm.reg_id = p_reg_id AND d.item_id = p_item_id));
   p_flag := '0';
 END;
 $$

@@ -53,6 +53,7 @@ BEGIN
       INSERT INTO tj_person_meal(person_meal_id, reg_id, com_id, meal_id, meal_name, price, com_discount, pay_price, create_by, create_time)
       SELECT seq_tj_person_meal.nextval, p_new_reg_id, c.com_id, NULL, p_meal_name, c.com_price, nvl(to_number(nullif(f_list_item(p_com_discountstr, i), '')), p_discount), c.com_price * nvl(to_number(nullif(f_list_item(p_com_discountstr, i), '')), p_discount), p_create_by, sysdate
         FROM tc_com c WHERE c.com_id = to_number(trim(v_com));
+      tj_check_item_add(p_new_reg_id, to_number(trim(v_com)), p_create_by);
     END IF;
     i := i + 1;
   END LOOP;

@@ -1,6 +1,6 @@
 -- Adds the first p_num combos of the comma-separated p_comstr to a registration's items, each with
 -- the discount at the same place of p_disstr (1 when none) and the paid price at the same place of
--- p_paystr (price x discount when none). A combo already on the registration is left as it is.
+-- p_paystr (price x discount when none), and its items to the check items. A combo already on the registration is left as it is.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE tj_person_meal_add(
   p_reg_id IN NUMBER,
@@ -27,6 +27,7 @@ BEGIN
       v_pay := nvl(nullif(trim(substring_index(substring_index(p_paystr, ',', i), ',', -1)), ''), nvl(v_price, 0) * v_dis);
       INSERT INTO tj_person_meal(person_meal_id, reg_id, com_id, meal_id, price, com_discount, pay_price, memo, create_by, create_time, modify_time)
       VALUES (seq_tj_person_meal.nextval, p_reg_id, v_com, p_meal_id, v_price, v_dis, v_pay, p_memo, p_create_by, sysdate, sysdate);
+      tj_check_item_add(p_reg_id, v_com, p_create_by);
     END IF;
   END LOOP;
 END;

@@ -1,4 +1,4 @@
--- Takes the first p_num combos of the comma-separated p_comstr off a registration's items;
+-- Takes the first p_num combos of the comma-separated p_comstr off a registration's items, with their items not yet checked;
 -- p_removed gives how many were on it.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE tj_person_meal_remove(
@@ -14,6 +14,7 @@ BEGIN
     v_com := trim(substring_index(substring_index(p_comstr, ',', i), ',', -1));
     DELETE FROM tj_person_meal WHERE reg_id = p_reg_id AND com_id = v_com;
     p_removed := p_removed + SQL%ROWCOUNT;
+    DELETE FROM tj_check_item WHERE reg_id = p_reg_id AND place = v_com AND nvl(is_checked, 0) = 0;
   END LOOP;
 END;
 $$

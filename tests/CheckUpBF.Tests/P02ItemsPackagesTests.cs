@@ -356,17 +356,16 @@ public class P02ItemsPackagesTests
     [Fact]
     public void Check_items_of_a_registration_are_changed_and_its_state_follows()
     {
-        int reg = NewId(), item = Item(Unique("视力"), 0);
+        int reg = NewId(), item = Item(Unique("视力"), 0), com = Com(Unique("眼科"), null, item);
         Q.execSql("insert into tj_regist(reg_id, check_state_id) values (" + reg + ", 1)");
-        Q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + reg + ", " + reg + ", 77, 0)");
+        Q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + reg + ", " + reg + ", " + com + ", 0)");
         var bf = new Tj_check_itemBF();
         string err = "";
         bf.Insert(new Tj_check_itemBE { Reg_id = reg, Item_id = item, Check_rusult = "5.0", Is_checked = 0, Create_by = 1 }, ref err, 1);
         int id = Q.GetInt("select check_item_id from tj_check_item where reg_id = " + reg);
         bf.UpDate(new Tj_check_itemBE { Check_item_id = id, Reg_id = reg, Item_id = item, Check_rusult = "4.8", Errresult = "", Is_checked = 1, Modify_by = 1, ImportantTipValue = "低" }, ref err, 1);
         Assert.Equal("4.8", bf.GetDateByID(id).Rows[0]["check_rusult"]);
-        Q.execSql("update tj_check_item set place = 77 where check_item_id = " + id);
-        bf.Upd_Tj_Pesion_meal_state(reg, 77);
+        bf.Upd_Tj_Pesion_meal_state(reg, com);
         Assert.Equal(1, Q.GetInt("select is_checked from tj_person_meal where reg_id = " + reg));
         bf.Dpd_tj_regist_check_state(5, reg, ref err, 1);
         Assert.Equal(5, Q.GetInt("select check_state_id from tj_regist where reg_id = " + reg));

@@ -449,6 +449,7 @@ public class P03ClientsGroupsTests
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + (n + 1) + ", " + group + ", '2')");
         q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + n + ", '肝功能', 80, 80)");
         q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + (n + 1) + ", '胸片', 100, 100)");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + n + ", " + n + ", " + n + ")");
 
         var bf = new Ins_tt_group_tj_registBF();
         string coms = n + "," + (n + 1) + ",";
@@ -459,6 +460,7 @@ public class P03ClientsGroupsTests
         Assert.Equal(new object[] { "YW9", "业务丙" }, q.GetTable("select clerk_code, clerk_name from tj_reg_clerk where reg_id = " + reg).Rows.Cast<DataRow>().Single().ItemArray);
         DataTable meal = q.GetTable("select com_id, pay_price from tj_person_meal where reg_id = " + reg + " order by com_id");
         Assert.Equal(new[] { 40m, 100m }, meal.Rows.Cast<DataRow>().Select(r => (decimal)r["pay_price"]).ToArray());
+        Assert.Equal(n, q.GetInt("select place from tj_check_item where reg_id = " + reg + " and item_id = " + n));
         Assert.Equal(ccode, new Tt_groupsQueryBF().GetTT_Group_Batch_RegInClient(group, n).Rows[0]["ccode"]);
         Assert.Equal(1, q.GetInt("select count(*) from jb_log where content_before_operate like '团体登记，体检号：" + "%入职套餐' and worker_id = 1"));
 

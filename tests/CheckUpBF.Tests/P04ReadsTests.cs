@@ -388,7 +388,8 @@ public class P04ReadsTests
         int type = NewComType();
         int a = NewCom("甲", 100, type), b = NewCom("乙", 50, type);
         string coms = a + "," + b;
-        int cid = NewClient("蒋六");
+        int cid = NewClient("蒋六"), item = NewId();
+        Exec("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + item + ", " + a + ", " + item + ")");
         string err = "", barcode = "";
         int regId = bf.PersonReg("甲,乙", "管理员", "0.8,1", Bean(cid, ""), ref err, 1, coms, 2, "套A", 130, "Y2", "业务二", 150, 130, 0.8m, 9, 0, 1, ref barcode);
         Assert.True(regId > 0);
@@ -398,6 +399,11 @@ public class P04ReadsTests
         Assert.Equal(9, Convert.ToInt32(items.Rows[0]["meal_id"]));
         Assert.Equal(50m, items.Rows[0]["pay_price"]);
         Assert.Equal(80m, items.Rows[1]["pay_price"]);
+        var check = new Tj_check_itemBF();
+        int checkItem = Convert.ToInt32(new QueryBF().GetScalar("select check_item_id from tj_check_item where reg_id = " + regId + " and item_id = " + item + " and place = " + a));
+        check.UpDate(new Tj_check_itemBE { Check_item_id = checkItem, Reg_id = regId, Item_id = item, Check_rusult = "正常", Errresult = "", Is_checked = 1, Modify_by = 1 }, ref err, 1);
+        check.Upd_Tj_Pesion_meal_state(regId, a);
+        Assert.Equal("1", new QueryBF().GetScalar("select is_checked from tj_person_meal where reg_id = " + regId + " and com_id = " + a));
         string clerk = "select clerk_code, clerk_name, create_by, modify_by from tj_reg_clerk where reg_id = ";
         Assert.Equal(new object[] { "Y2", "业务二", 1m, 1m }, new QueryBF().GetTable(clerk + regId).Rows.Cast<DataRow>().Single().ItemArray);
         Assert.True(bf.UpdateYwyAfterReg("Y3", "业务三", regId, 2));

@@ -184,10 +184,12 @@ public class P04RegistrationTests
         int c1 = NewCom("心电图", 30), c2 = NewCom("B超", 80);
         string barcode = Unique("R");
         int regId = Register(NewClient("周八"), barcode);
-        string err = "";
+        string err = "", onC2 = "select count(*) from tj_check_item where reg_id = " + regId + " and place = " + c2;
+        new QueryBF().execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + c2 + ", " + c2 + ", " + c2 + ")");
         new AddandremoveitemBF().Insert("", "心电图,B超", barcode, "admin", "1,0.5", 0, 0, 1, 0, regId, 1, 70, 0, c1 + "," + c2, 2, "", 0, "", 1, ref err, 1, 1);
         Assert.Equal("", err);
         Assert.Equal(40m, Items(regId).Select("com_id = " + c2)[0]["pay_price"]);
+        Assert.Equal(1, new QueryBF().GetInt(onC2));
         Assert.Equal(70m, new QueryBF().GetTable("select should_pay from tj_regist where reg_id = " + regId).Rows[0][0]);
 
         int dept = NewId(), item = NewId();
@@ -199,6 +201,7 @@ public class P04RegistrationTests
         new TuifeiremoveitemBF().Insert(0, regId, 1, c2.ToString(), 1, 0, 0, 1, 40, ref err, 1);
         Assert.Equal("", err);
         Assert.Single(Items(regId).Rows);
+        Assert.Equal(0, new QueryBF().GetInt(onC2));
         Assert.Equal(30m, new QueryBF().GetTable("select should_pay from tj_regist where reg_id = " + regId).Rows[0][0]);
         new TuifeiremoveitemBF().Insert(0, regId, 1, c2.ToString(), 1, 0, 0, 1, 40, ref err, 1);
         Assert.Equal("记录不存在", err);
