@@ -25,9 +25,10 @@ namespace CheckUpBF
 
             FtpWebRequest request;
             //创建ftp站点的Url
-            string ftpServerIP = "192.168.1.31";
-            string ftpUserID = "ftpuser";
-            string ftpPassword = "<FTP_PASSWORD>";
+            xmlBF xmlbf = new xmlBF();
+            string ftpServerIP = xmlbf.GetNodeValue("Config/ftp/ftpServerIP");
+            string ftpUserID = xmlbf.GetNodeValue("Config/ftp/ftpUserID");
+            string ftpPassword = xmlbf.GetNodeValue("Config/ftp/ftpPassword");
             string strFtpPath = "/编码.jpg";
             // The path already begins with "/", so the URI ends up with a double slash.
             Uri u = new Uri("ftp://" + ftpServerIP + "/" + strFtpPath);

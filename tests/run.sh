@@ -3,6 +3,7 @@
 cd "$(dirname "$0")/.." || exit 1
 export MONO_IOMAP=all
 bash db/server.sh && bash db/load.sh || exit 1
+mkdir -p /tmp/checkup-ftp; (: </dev/tcp/127.0.0.1/18021) 2>/dev/null || /usr/sbin/vsftpd tests/vsftpd.conf || exit 1
 dotnet build CheckUp.sln -nologo -v q 2>&1 | grep -E " error |rror\(s\)" ; [ "${PIPESTATUS[0]}" = 0 ] || exit 1
 db=${CHECKUP_DB:-checkup}
 sed -i "s/Database=[A-Za-z0-9_]*/Database=$db/" tests/CheckUpBF.Tests/bin/Debug/net48/CheckUpBF.Tests.dll.config

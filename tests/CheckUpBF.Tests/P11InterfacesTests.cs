@@ -69,7 +69,7 @@ public class P11InterfacesTests
         Assert.True(bf.DelComToHospitaInterface(reg, "7,"));
     }
 
-    static string Picture(bool across)
+    internal static string Picture(bool across)
     {
         string path = System.IO.Path.GetTempFileName() + ".png";
         using (var b = new Bitmap(64, 64))
@@ -102,6 +102,42 @@ public class P11InterfacesTests
         }
         using (new WebApi.FaceServer(url, "tj", "changed"))
             Assert.Equal("连接人脸数据失败！", Assert.Throws<Exception>(() => FaceBF.SaveCheckInFace(down, "11010519491231002X")).Message);
+    }
+
+    // Copies a file the build put in the tests' folder beside the host program (here the test runner).
+    internal static void BesideProgram(string name)
+    {
+        System.IO.File.Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, name), true);
+    }
+
+    // Puts a file on the tests' FTP server (tests/vsftpd.conf, serving the folder FtpRoot) at path.
+    internal static void OnFtp(string path, byte[] content)
+    {
+        string file = System.IO.Path.Combine(ConfigurationManager.AppSettings["FtpRoot"], path);
+        System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+        System.IO.File.WriteAllBytes(file, content);
+    }
+
+    [Fact]
+    public void Ftp_downloads_bring_the_files_the_server_holds()
+    {
+        BesideProgram("WindowConfig.xml");
+        byte[] photo = System.IO.File.ReadAllBytes(Picture(true));
+        string dir = "p" + NewId(), server = new xmlBF().GetNodeValue("Config/ftp/ftpServerIP");
+        // Download fetches /编码.jpg from the server, user and password of WindowConfig.xml's Config/ftp.
+        OnFtp("编码.jpg", photo);
+        var got = new System.IO.MemoryStream();
+        using (var s = new FtpBF().Download()) s.CopyTo(got);
+        Assert.Equal(photo, got.ToArray());
+        OnFtp(dir + "/相片.png", photo);
+        Assert.Equal(photo, new FtpBF().getPhoto(dir + "/相片.png", "anonymous", "checkup"));
+
+        var ftp = new CommonAccess.FluentFtpHelper(server + "/" + dir, "", "anonymous", "checkup");
+        Assert.Equal("", ftp.Connection());
+        string local = System.IO.Path.Combine(System.IO.Path.GetTempPath(), dir);
+        Assert.Equal("", ftp.DownloadFile(local, "", "相片.png"));
+        Assert.Equal(photo, System.IO.File.ReadAllBytes(System.IO.Path.Combine(local, "相片.png")));
+        Assert.StartsWith("ftp连接失败", new CommonAccess.FluentFtpHelper(server, "", "anonymous", "wrong").Connection());
     }
 
     [Fact]
