@@ -31,13 +31,13 @@ namespace CheckUpBF
 
             // Working folder under the application directory for JPEGs rendered from PDF pages. It
             // is created on demand so the converter always has a target.
-            string newFilePath = string.Format("{0}\\{1}\\", Application.StartupPath, "pdfTOimg");
+            string newFilePath = string.Format("{0}/{1}/", Application.StartupPath, "pdfTOimg");
             if (!Directory.Exists(newFilePath))
             {
                 Directory.CreateDirectory(newFilePath);
             }
             // Local landing folder for files pulled from FTP before they are decoded.
-            string ftpFile = string.Format("{0}\\{1}\\", Application.StartupPath, "ftpFile");
+            string ftpFile = string.Format("{0}/{1}/", Application.StartupPath, "ftpFile");
             if (!Directory.Exists(ftpFile))
             {
                 Directory.CreateDirectory(ftpFile);
@@ -157,10 +157,9 @@ namespace CheckUpBF
                                     // The page range 1 to 1 means only the first page of the PDF
                                     // is rendered by this method.
                                     PdfConvertImg.ConvertPDF2Image(filePath, newFilePath, newGuidFileName, 1, 1, System.Drawing.Imaging.ImageFormat.Jpeg, PdfConvertImg.Definition.FOUR);
-                                    // newFilePath already ends in a backslash, so this path
-                                    // carries a doubled separator, which Windows path handling
-                                    // accepts.
-                                    filePath = string.Format("{0}\\{1}.jpg", newFilePath, newGuidFileName);
+                                    // newFilePath already ends in a "/", so this path carries a
+                                    // doubled separator, which path handling accepts.
+                                    filePath = string.Format("{0}/{1}.jpg", newFilePath, newGuidFileName);
                                 }
                                 System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
                                 if (imgPhotoQuery != null)
@@ -245,19 +244,19 @@ namespace CheckUpBF
                             // The PDF is downloaded under its remote name. The same name arriving
                             // twice overwrites the earlier local copy.
                             ftphelper.Download(ftpFile, strFileName);
-                            ftpFileName = string.Format("{0}\\{1}", ftpFile, strFileName);
+                            ftpFileName = string.Format("{0}/{1}", ftpFile, strFileName);
                             // Every ".pdf" in the name is removed (case-sensitive) to build the
                             // JPEG name. For example "x.pdf" is rendered to "x.jpg" in the PDF
                             // folder.
                             strFileName = strFileName.Replace(".pdf", "");
                             PdfConvertImg.ConvertPDF2Image(ftpFileName, newFilePath, strFileName, 1, 1, System.Drawing.Imaging.ImageFormat.Jpeg, PdfConvertImg.Definition.FOUR);
 
-                            filePath = string.Format("{0}\\{1}.jpg", newFilePath, strFileName); ;
+                            filePath = string.Format("{0}/{1}.jpg", newFilePath, strFileName); ;
                         }
                         else
                         {
                             ftphelper.Download(ftpFile, strFileName);
-                            filePath = string.Format("{0}\\{1}", ftpFile, strFileName); ;
+                            filePath = string.Format("{0}/{1}", ftpFile, strFileName); ;
 
                         }
                         System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
@@ -289,12 +288,12 @@ namespace CheckUpBF
         public static byte[] GetImageByType(string reayType, string filePath, string fileType, string strUserName, string strUserPwd, byte[] downByte, ref string strResult)
         {
 
-            string newFilePath = string.Format("{0}\\{1}\\", Application.StartupPath, "pdfTOimg");
+            string newFilePath = string.Format("{0}/{1}/", Application.StartupPath, "pdfTOimg");
             if (!Directory.Exists(newFilePath))
             {
                 Directory.CreateDirectory(newFilePath);
             }
-            string ftpFile = string.Format("{0}\\{1}\\", Application.StartupPath, "ftpFile");
+            string ftpFile = string.Format("{0}/{1}/", Application.StartupPath, "ftpFile");
             if (!Directory.Exists(ftpFile))
             {
                 Directory.CreateDirectory(ftpFile);
@@ -394,7 +393,7 @@ namespace CheckUpBF
                                     Guid newGuid = Guid.NewGuid();
                                     string newGuidFileName = newGuid.ToString().Trim();
                                     PdfConvertImg.ConvertPDF2Image(filePath, newFilePath, newGuidFileName, 1, 1, System.Drawing.Imaging.ImageFormat.Jpeg, PdfConvertImg.Definition.FOUR);
-                                    filePath = string.Format("{0}\\{1}.jpg", newFilePath, newGuidFileName);
+                                    filePath = string.Format("{0}/{1}.jpg", newFilePath, newGuidFileName);
                                 }
                                 resultByte = imgConvert.ReturnByteByImage(filePath);
                             }
@@ -472,18 +471,18 @@ namespace CheckUpBF
                             // failed download surfaces as the file-not-found exception from the
                             // conversion or FromFile below.
                             ftphelper.DownloadFile(ftpFile, string.Empty, strFileName);
-                            ftpFileName = string.Format("{0}\\{1}", ftpFile, strFileName);
+                            ftpFileName = string.Format("{0}/{1}", ftpFile, strFileName);
                             strFileName = strFileName.Replace(".pdf", "");
                             // This path renders the first page at the EIGHT definition, where the
                             // share path uses FOUR.
                             PdfConvertImg.ConvertPDF2Image(ftpFileName, newFilePath, strFileName, 1, 1, System.Drawing.Imaging.ImageFormat.Jpeg, PdfConvertImg.Definition.EIGHT);
 
-                            filePath = string.Format("{0}\\{1}.jpg", newFilePath, strFileName); ;
+                            filePath = string.Format("{0}/{1}.jpg", newFilePath, strFileName); ;
                         }
                         else
                         {
                             ftphelper.DownloadFile(ftpFile, string.Empty, strFileName);
-                            filePath = string.Format("{0}\\{1}", ftpFile, strFileName); ;
+                            filePath = string.Format("{0}/{1}", ftpFile, strFileName); ;
 
                         }
                         System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
@@ -567,12 +566,12 @@ namespace CheckUpBF
         public static List<byte[]> GetImageByTypeMulit_old(string reayType, string filePath, string fileType, string strUserName, string strUserPwd, byte[] downByte, ref string strResult)
         {
             List<byte[]> resultByteList = new List<byte[]>();
-            string newFilePath = string.Format("{0}\\{1}\\", Application.StartupPath, "pdfTOimg");
+            string newFilePath = string.Format("{0}/{1}/", Application.StartupPath, "pdfTOimg");
             if (!Directory.Exists(newFilePath))
             {
                 Directory.CreateDirectory(newFilePath);
             }
-            string ftpFile = string.Format("{0}\\{1}\\", Application.StartupPath, "ftpFile");
+            string ftpFile = string.Format("{0}/{1}/", Application.StartupPath, "ftpFile");
             if (!Directory.Exists(ftpFile))
             {
                 Directory.CreateDirectory(ftpFile);
@@ -754,7 +753,7 @@ namespace CheckUpBF
                                 return resultByteList;
                             }
 
-                            ftpFileName = string.Format("{0}\\{1}", ftpFile, strFileName);
+                            ftpFileName = string.Format("{0}/{1}", ftpFile, strFileName);
                             strFileName = strFileName.Replace(".pdf", "");
                             // strResult is empty at this point, because the download succeeded.
                             // Any text the converter writes therefore means a conversion failure.
@@ -775,7 +774,7 @@ namespace CheckUpBF
                             {
                                 return resultByteList;
                             }
-                            filePath = string.Format("{0}\\{1}", ftpFile, strFileName); ;
+                            filePath = string.Format("{0}/{1}", ftpFile, strFileName); ;
                             System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
                             if (imgPhotoQuery != null)
                             {
@@ -899,26 +898,26 @@ namespace CheckUpBF
         public static List<byte[]> GetImageByTypeMulitWithHit(string strPacsHit,string reayType, string filePath, string fileType, string strUserName, string strUserPwd, byte[] downByte, ref string strResult)
         {
             List<byte[]> resultByteList = new List<byte[]>();
-            string newFilePath = string.Format("{0}\\{1}\\", Application.StartupPath, "pdfTOimg");
+            string newFilePath = string.Format("{0}/{1}/", Application.StartupPath, "pdfTOimg");
             if (!Directory.Exists(newFilePath))
             {
                 Directory.CreateDirectory(newFilePath);
             }
-            // newFilePath already ends in a backslash, so the result has a doubled separator, e.g.
-            // "...\pdfTOimg\\HIT\". Windows accepts this.
-            newFilePath = $"{newFilePath}\\{strPacsHit}\\";
+            // newFilePath already ends in a "/", so the result has a doubled separator, e.g.
+            // ".../pdfTOimg//HIT/", which path handling accepts.
+            newFilePath = $"{newFilePath}/{strPacsHit}/";
             if (!Directory.Exists(newFilePath))
             {
                 Directory.CreateDirectory(newFilePath);
             }
-            string ftpFile = string.Format("{0}\\{1}\\", Application.StartupPath, "ftpFile");
+            string ftpFile = string.Format("{0}/{1}/", Application.StartupPath, "ftpFile");
             if (!Directory.Exists(ftpFile))
             {
                 Directory.CreateDirectory(ftpFile);
             }
             // The FTP landing folder is scoped by strPacsHit in the same way. Two hits with
             // equally named remote files then do not overwrite each other.
-            ftpFile = $"{ftpFile}\\{strPacsHit}\\";
+            ftpFile = $"{ftpFile}/{strPacsHit}/";
             if (!Directory.Exists(ftpFile))
             {
                 Directory.CreateDirectory(ftpFile);
@@ -1089,7 +1088,7 @@ namespace CheckUpBF
                             // download result. A failed download shows up through the converter
                             // message or the FromFile exception.
                             ftphelper.DownloadFile(ftpFile, string.Empty, strFileName);
-                            ftpFileName = string.Format("{0}\\{1}", ftpFile, strFileName);
+                            ftpFileName = string.Format("{0}/{1}", ftpFile, strFileName);
                             strFileName = strFileName.Replace(".pdf", "");
                             resultByteList = PdfToImg.ConvertPDF2ImageMulit_Byte(ftpFileName, newFilePath, "jpg", ref strResult);
                             // strResult was emptied by the successful Connection call. Any text
@@ -1104,7 +1103,7 @@ namespace CheckUpBF
                         else
                         {
                             ftphelper.DownloadFile(ftpFile, string.Empty, strFileName);
-                            filePath = string.Format("{0}\\{1}", ftpFile, strFileName); ;
+                            filePath = string.Format("{0}/{1}", ftpFile, strFileName); ;
                             System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
                             if (imgPhotoQuery != null)
                             {
@@ -1219,12 +1218,12 @@ namespace CheckUpBF
         public static byte[] GetImageByType(string reayType, string filePath, string fileType, string strUserName, string strUserPwd, byte[] downByte, ref string strResult,string strPacsHit)
         {
 
-            string newFilePath = string.Format("{0}\\{1}\\", Application.StartupPath, "pdfTOimg");
+            string newFilePath = string.Format("{0}/{1}/", Application.StartupPath, "pdfTOimg");
             if (!Directory.Exists(newFilePath))
             {
                 Directory.CreateDirectory(newFilePath);
             }
-            string ftpFile = string.Format("{0}\\{1}\\", Application.StartupPath, "ftpFile");
+            string ftpFile = string.Format("{0}/{1}/", Application.StartupPath, "ftpFile");
             if (!Directory.Exists(ftpFile))
             {
                 Directory.CreateDirectory(ftpFile);
@@ -1322,11 +1321,11 @@ namespace CheckUpBF
                                     string newGuidFileName = newGuid.ToString().Trim();
                                     // The first page is rendered to the GUID-named JPEG.
                                     PdfConvertImg.ConvertPDF2Image(filePath, newFilePath, newGuidFileName, 1, 1, System.Drawing.Imaging.ImageFormat.Jpeg, PdfConvertImg.Definition.FOUR);
-                                    string jpgFile = string.Format("{0}\\{1}.jpg", newFilePath, newGuidFileName);
+                                    string jpgFile = string.Format("{0}/{1}.jpg", newFilePath, newGuidFileName);
                                     // This second conversion targets the same JPEG path as the
                                     // line above. Whatever it writes last is what is loaded next.
                                     PdfConvertImg.ConvertPDF2Image(filePath, jpgFile);
-                                    filePath = string.Format("{0}\\{1}.jpg", newFilePath, newGuidFileName); ;
+                                    filePath = string.Format("{0}/{1}.jpg", newFilePath, newGuidFileName); ;
                                 }
 
                                 resultByte = imgConvert.ReturnByteByImage(filePath);
@@ -1395,16 +1394,16 @@ namespace CheckUpBF
                         if (fileType.Contains("2"))
                         {
                             ftphelper.DownloadFile(ftpFile, string.Empty, strFileName);
-                            ftpFileName = string.Format("{0}\\{1}", ftpFile, strFileName);
+                            ftpFileName = string.Format("{0}/{1}", ftpFile, strFileName);
                             strFileName = strFileName.Replace(".pdf", "");
                             PdfConvertImg.ConvertPDF2Image(ftpFileName, newFilePath, strFileName, 1, 1, System.Drawing.Imaging.ImageFormat.Jpeg, PdfConvertImg.Definition.EIGHT);
 
-                            filePath = string.Format("{0}\\{1}.jpg", newFilePath, strFileName); ;
+                            filePath = string.Format("{0}/{1}.jpg", newFilePath, strFileName); ;
                         }
                         else
                         {
                             ftphelper.DownloadFile(ftpFile, string.Empty, strFileName);
-                            filePath = string.Format("{0}\\{1}", ftpFile, strFileName); ;
+                            filePath = string.Format("{0}/{1}", ftpFile, strFileName); ;
 
                         }
                         System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);

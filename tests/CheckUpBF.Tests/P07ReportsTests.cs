@@ -701,6 +701,55 @@ public class P07PersonalReportTests
     }
 
     [Fact]
+    public void Report_pictures_are_taken_from_ftp()
+    {
+        P11InterfacesTests.BesideProgram("WindowConfig.xml");
+        var q = new QueryBF();
+        int id = Seed(q);
+        string dir = "r" + id, server = new xmlBF().GetNodeValue("Config/ftp/ftpServerIP");
+        P11InterfacesTests.OnFtp(dir + "/ecg.pdf", System.IO.File.ReadAllBytes(TwoPagePdf()));
+        q.execSql("insert into tj_clientphoto(photo_id, reg_id, create_by, modify_by, createtime, memo, memo_sj, pacs_hit, typenumber, file_name, ftpuserid, ftppassword, imagesavetype, imagetype) values ("
+            + id + ", " + id + ", " + id + ", " + id + ", sysdate, 'H1:ECG:心电图', '窦性心律', 'H1', 1, '" + server + "/" + dir + "/ecg.pdf', 'anonymous', 'checkup', '2', '2')");
+        DataTable pages = new Tj_Report_TJ_ZJ(Para(id, 1), id, 1).CreateTjZjTable().Tables["FuJiaBiao"];
+        Assert.Equal(2, pages.Rows.Count);
+        using (var img = CommonAccess.imgConvert.ReturnGetImageByByte((byte[])pages.Rows[1]["Picture1"])) Assert.Equal(800, img.Width);
+
+        // The occupational report takes the record's file from the server of WindowConfig.xml (useftp 1).
+        byte[] photo = System.IO.File.ReadAllBytes(P11InterfacesTests.Picture(true));
+        P11InterfacesTests.OnFtp(dir + "/ecg.png", photo);
+        q.execSql("update tj_clientphoto set file_name = '" + dir + "/ecg.png' where photo_id = " + id);
+        DataTable zyb = new Tj_Report_TJ_ZJ_ZYB(Para(id, 1), id, 1).CreateTjZjTable().Tables["FuJiaBiao"];
+        Assert.Equal(photo, zyb.Select("Name = '检查图像'")[0]["Picture1"]);
+    }
+
+    [Fact]
+    public void Pictures_come_from_ftp_by_the_system_parameter_or_their_address_and_a_folder_pdf_gives_its_first_page()
+    {
+        P11InterfacesTests.BesideProgram("WindowConfig.xml");
+        byte[] photo = System.IO.File.ReadAllBytes(P11InterfacesTests.Picture(true));
+        string dir = Guid.NewGuid().ToString("N"), server = new xmlBF().GetNodeValue("Config/ftp/ftpServerIP"), err = "";
+        P11InterfacesTests.OnFtp(dir + "/a.png", photo);
+        var q = new QueryBF();
+        string source = q.GetScalar("select para_values from jb_sys_para_lst where para_code = '555'");
+        q.execSql("update jb_sys_para_lst set para_values = '2' where para_code = '555'");
+        try { Assert.Equal(photo, ImageHelper.GetImageByType("", dir + "/a.png", "1", "anonymous", "checkup", null, ref err)); }
+        finally { q.execSql("update jb_sys_para_lst set para_values = '" + source + "' where para_code = '555'"); }
+
+        // The record's own FTP address with its sign-in: the picture is fetched and given as JPEG.
+        byte[] jpeg = ImageHelper.GetImageByType("2", "ftp://anonymous:checkup@" + server + "/" + dir + "/a.png", "1", "", "", null, ref err);
+        Assert.Equal("", err);
+        using (var img = (System.Drawing.Bitmap)CommonAccess.imgConvert.ReturnGetImageByByte(jpeg))
+        {
+            Assert.Equal(64, img.Width);
+            Assert.True(img.GetPixel(60, 5).R > 200 && img.GetPixel(3, 5).R < 50);
+        }
+        // A PDF in a folder gives its first page.
+        byte[] page = ImageHelper.GetImageByType("1", TwoPagePdf(), "2", "u", "p", null, ref err);
+        Assert.Equal("", err);
+        using (var img = CommonAccess.imgConvert.ReturnGetImageByByte(page)) Assert.Equal(800, img.Width);
+    }
+
+    [Fact]
     public void The_occupational_report_adds_the_hazard_findings_to_the_personal_data()
     {
         var q = new QueryBF();
