@@ -91,10 +91,9 @@ public class P12StatisticsTests
         q.execSql("insert into zj_main_check(mc_id, reg_id) values (" + mid + ", " + mid + ")");
         q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, ill_id) values (" + mid + ", " + mid + ", " + ill + ")");
 
-        // The women's template beside the program; the copy is named with the short date, here yyyy-MM-dd.
-        string template = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "健康体检阳性统计表(女).xls");
+        // The women's workbook that the build ships, beside the program; the copy is named with the short date, here yyyy-MM-dd.
+        P11InterfacesTests.BesideProgram("健康体检阳性统计表(女).xls");
         var app = new Excel.Application();
-        app.Workbooks.Add().SaveAs(template);
         var culture = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.GetCultureInfo("zh-CN").Clone();
         culture.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
         var before = System.Threading.Thread.CurrentThread.CurrentCulture;
@@ -106,6 +105,8 @@ public class P12StatisticsTests
 
         var sheet = app.Workbooks.Open(System.IO.Path.Combine(dir, "健康体检阳性统计表(女)_" + DateTime.Now.ToString("yyyy-MM-dd") + ".xls")).Worksheets[1];
         Func<int, int, object> cell = (row, col) => sheet.Cells[row, col].Value2;
+        Assert.Equal("40-49", cell(3, 7));   // the workbook's age bands and rows stay around the counts
+        Assert.Equal("血脂", cell(62, 1));
         Assert.Equal(1.0, cell(5, 5));    // the combo: one woman of 18-29, one of 40-49, the man not counted
         Assert.Equal(1.0, cell(5, 7));
         Assert.Equal(0.0, cell(5, 6));
