@@ -2,6 +2,7 @@
 # Creates database checkup (or $CHECKUP_DB) anew and loads db/ in order: oracle.sql, sequences, tables, views, procedures, data;
 # lis/ holds the LIS database's objects in their own schema, created when missing.
 # webhealth/ likewise holds the web health site's product tables (schema webhealth_dbm).
+# dbo/ holds schema dbo's functions, handing on to this database's.
 cd "$(dirname "$0")" || exit 1
 M="mariadb -h127.0.0.1 -P3306 -uroot"
 DB=${CHECKUP_DB:-checkup}
@@ -19,7 +20,7 @@ while [ -n "$left" ]; do
   fi
   left=$failed
 done
-for f in procedures/*.sql data/*.sql lis/*.sql webhealth/*.sql; do
+for f in procedures/*.sql data/*.sql lis/*.sql webhealth/*.sql dbo/*.sql; do
   [ -f "$f" ] && { $M $DB < "$f" || { echo "load: $f failed" >&2; exit 1; }; }
 done
 exit 0

@@ -21,4 +21,20 @@ BEGIN
   RETURN cast(p_str AS DOUBLE);
 END;
 $$
+-- wm_concat(x): the group's non-null values joined with commas.
+CREATE OR REPLACE AGGREGATE FUNCTION wm_concat(p_value VARCHAR2) RETURN VARCHAR2
+AS
+  r VARCHAR2(4000);
+BEGIN
+  LOOP
+    FETCH GROUP NEXT ROW;
+    IF p_value IS NOT NULL THEN
+      r := CASE WHEN r IS NULL THEN p_value ELSE r || ',' || p_value END;
+    END IF;
+  END LOOP;
+EXCEPTION
+  WHEN NO_DATA_FOUND THEN
+    RETURN r;
+END;
+$$
 DELIMITER ;

@@ -22,7 +22,7 @@ BEGIN
     p_flag := 'E0001';
     RETURN;
   END IF;
-  SELECT count(*) + 1 INTO n FROM tj_check_in WHERE check_in_date >= trunc(nvl(p_check_in_date, sysdate)) AND check_in_date < trunc(nvl(p_check_in_date, sysdate)) + 1;
+  SELECT count(*) + 1 INTO n FROM tj_check_in WHERE check_in_date >= trunc(nvl(p_check_in_date, sysdate)) AND check_in_date < trunc(nvl(p_check_in_date, sysdate)) + interval 1 day;
   INSERT INTO tj_check_in(tj_check_in_id, reg_id, barcode, check_in_date, check_in_no, check_in_sn, check_card, create_by, modify_by, use_state_id)
   VALUES (seq_tj_check_in.nextval, p_reg_id, p_barcode, nvl(p_check_in_date, sysdate), to_char(nvl(p_check_in_date, sysdate), 'yyyymmdd') || lpad(n, 4, '0'), n,
           p_check_card, p_create_by, p_modify_by, p_use_state_id);

@@ -88,14 +88,15 @@ namespace Websharp.Data
             Open();
             try
             {
-                using (var cmd = new MySqlCommand(type == CommandType.Text ? ToMariaDb(sql, parms) : sql, conn))
+                using (var cmd = new MySqlCommand(type == CommandType.Text ? ToMariaDb(sql, parms, BareFunctions()) : sql, conn))
                 {
                     cmd.CommandType = type;
                     if (parms != null)
                     {
                         foreach (QueryParameter p in parms)
                         {
-                            var mp = new MySqlParameter { ParameterName = p.Name, Direction = p.Direction, Value = p.Value ?? System.DBNull.Value };
+                            // Oracle reads an empty string as null.
+                            var mp = new MySqlParameter { ParameterName = p.Name, Direction = p.Direction, Value = p.Value == null || "".Equals(p.Value) ? System.DBNull.Value : p.Value };
                             // An output comes back as the database sets it, whatever type the caller declared.
                             if (p.Direction == ParameterDirection.Input && p.DbType != DbType.Object) mp.DbType = p.DbType;
                             cmd.Parameters.Add(mp);
@@ -144,6 +145,22 @@ namespace Websharp.Data
             }
         }
 
+        // Oracle calls a stored function that takes no parameters without brackets; MariaDB needs "()".
+        // This database's such functions, read once per database.
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, System.Collections.Generic.HashSet<string>> Bare =
+            new System.Collections.Concurrent.ConcurrentDictionary<string, System.Collections.Generic.HashSet<string>>(System.StringComparer.OrdinalIgnoreCase);
+
+        private System.Collections.Generic.HashSet<string> BareFunctions()
+        {
+            return Bare.GetOrAdd(conn.Database, _ =>
+            {
+                var found = new System.Collections.Generic.HashSet<string>(System.StringComparer.OrdinalIgnoreCase);
+                using (var q = new MySqlCommand("select routine_name from information_schema.routines r where routine_schema = database() and routine_type = 'FUNCTION' and not exists (select 1 from information_schema.parameters p where p.specific_schema = r.routine_schema and p.specific_name = r.specific_name and p.ordinal_position > 0)", conn))
+                using (var r = q.ExecuteReader()) while (r.Read()) found.Add(r.GetString(0));
+                return found;
+            });
+        }
+
         // Oracle binds ":name" (or ": name"); MySqlConnector reads "@name". The names "key", "show" and "describe", which
         // MariaDB reserves, are quoted. A number run into a keyword ("5and", which MariaDB reads as one name)
         // is parted. An ideographic space, full-width parentheses and a full-width comma (U+3000, U+FF08, U+FF09,
@@ -151,8 +168,18 @@ namespace Websharp.Data
         // Quoted text is left alone.
         private static readonly System.Collections.Generic.HashSet<string> Reserved = new System.Collections.Generic.HashSet<string>(System.StringComparer.OrdinalIgnoreCase) { "key", "show", "describe" };
 
-        private static string ToMariaDb(string sql, QueryParameterCollection parms)
+        private static string ToMariaDb(string sql, QueryParameterCollection parms, System.Collections.Generic.HashSet<string> bare)
         {
+            var ic = System.Text.RegularExpressions.RegexOptions.IgnoreCase;
+            // Oracle's "listagg(x, sep) within group (order by ...)" is MariaDB's "group_concat(x order by ... separator sep)".
+            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"\blistagg\s*\(\s*([^(),]+?)\s*,\s*('[^']*')\s*\)\s*within\s+group\s*\(\s*(order\s+by\s+[^()]+?)\s*\)", "group_concat($1 $3 separator $2)", ic);
+            // Oracle adds a number of days to a date (sysdate, or a column named ..._time or ..._date): a number, a column or a bracketed query.
+            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"\b(sysdate|\w+_(?:time|date))\s*\+\s*(-?\w+|\([^()]*\))", "$1 + interval $2 day", ic);
+            // Oracle's tree walk "select cols from t [a] connect by prior p = c start with cond" (the two clauses either way round) is a recursive with.
+            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"\bstart\s+with\s+(.+?)\s+(connect\s+by\s+prior\s+[\w.]+\s*=\s*[\w.]+)", "$2 start with $1", ic);
+            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"\bselect\s+([^()]+?)\s+from\s+(\w+)(\s+\w+)?\s+connect\s+by\s+prior\s+(?:\w+\.)?(\w+)\s*=\s*(?:\w+\.)?(\w+)\s+start\s+with\s+([^()]+?)(?=\s*\)|\s+order\s+by\b|\s*$)",
+                m => string.Format("with recursive {1}_tree as (select * from {1}{2} where {5} union select c.* from {1} c join {1}_tree p on c.{4} = p.{3}) select {0} from {1}_tree {6}",
+                    m.Groups[1].Value, m.Groups[2].Value, m.Groups[3].Value, m.Groups[4].Value, m.Groups[5].Value, m.Groups[6].Value, m.Groups[3].Success ? m.Groups[3].Value.Trim() : m.Groups[2].Value), ic);
             // Oracle's "delete t where ..." is MariaDB's "delete from t where ...", and "delete [from] t a where ..." is "delete a from t a where ...".
             sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete)\s+(?!\s|from\b)", "$1 from ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete)\s+from\s+(\w+)\s+(?!where\b)(\w+)\s+where\b", "$1 $3 from $2 $3 where", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
@@ -180,6 +207,9 @@ namespace Websharp.Data
                     while (colon >= 0 && sql[colon] == ' ') colon--;
                     bool bind = colon >= 0 && sql[colon] == ':' && parms != null && parms[word] != null;
                     if (!bind && Reserved.Contains(word)) word = "\"" + word.ToLowerInvariant() + "\"";
+                    int next = j;
+                    while (next < sql.Length && sql[next] == ' ') next++;
+                    if (!bind && bare.Contains(word) && (next == sql.Length || sql[next] != '(') && (i == 0 || sql[i - 1] != '.')) word += "()";
                     if (bind) { sb.Length -= i - 1 - colon; sb[sb.Length - 1] = '@'; }
                     sb.Append(word);
                     i = j - 1;

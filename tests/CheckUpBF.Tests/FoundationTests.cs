@@ -139,6 +139,12 @@ public class FoundationTests
     }
 
     [Fact]
+    public void A_names_pinyin_initials_come_from_the_database()
+    {
+        Assert.Equal("ZS", new ChineseConvertToSpell().GetChineseSpell(" 张三 "));
+    }
+
+    [Fact]
     public void Error_codes_turn_into_messages_and_are_logged()
     {
         var q = new QueryBF();

@@ -460,6 +460,20 @@ public class P01SystemStaffTests
     }
 
     [Fact]
+    public void A_nucleic_acid_report_may_be_printed_once_its_combo_is_checked()
+    {
+        var q = new QueryBF();
+        int id = 3000000 + new Random().Next(900000);
+        q.execSql("insert into tc_com(com_id, com_name) values (" + id + ", '新冠核酸检测')");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + id + ", " + id + ", " + id + ", 0)");
+        var bf = new workStationBF();
+        Assert.Equal("核酸、抗体报告还没检查完毕，请稍后在试！", bf.GetXinGuanReport(id));
+        q.execSql("update tj_person_meal set is_checked = 1 where person_meal_id = " + id);
+        Assert.Equal("", bf.GetXinGuanReport(id));
+        Assert.Equal("此人没有可以打印的核酸、抗体报告", bf.GetXinGuanReport(id + 1));
+    }
+
+    [Fact]
     public void Workstation_settings_and_client_class_rights_are_kept_per_worker()
     {
         string err = "";

@@ -442,6 +442,18 @@ public class P02ItemsPackagesTests
     }
 
     [Fact]
+    public void The_empty_package_is_the_one_its_system_parameter_names()
+    {
+        int id = 1000000 + NewId();
+        Q.execSql("delete from jb_sys_para_lst where para_name = '空套餐'");
+        Assert.Equal("", new MealBF().GetSysEmptyMealName());
+        Q.execSql("insert into tc_meal(meal_id, meal_name) values (" + id + ", '空套餐 ')");
+        Q.execSql("insert into jb_sys_para_lst(para_id, para_name, para_code, para_values) values (" + id + ", '空套餐', 'EmptyMeal', '" + id + "')");
+        Assert.Equal(id, new MealBF().GetSysEmptyMealId());
+        Assert.Equal("空套餐", new MealBF().GetSysEmptyMealName());
+    }
+
+    [Fact]
     public void Item_body_parts_note_meanings_and_the_package_list_are_read()
     {
         int item = Item(Unique("乳腺"), 0);

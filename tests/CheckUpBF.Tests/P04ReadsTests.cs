@@ -296,6 +296,30 @@ public class P04ReadsTests
     }
 
     [Fact]
+    public void The_stations_and_items_a_checked_in_person_waits_for_are_listed_in_place_order()
+    {
+        var bf = new Tj_finish_confirmBF();
+        int regId = NewReg(NewClient("郑一"), 2), ks = NewId(), type = NewComType();
+        int[] com = { NewCom("B超", 80, type), NewCom("内科", 10, type) };
+        Exec("insert into xm_item(item_id, item_name, father, window_place, place) values (" + ks + ", '影像', 0, 1, 1), (" + (ks + 1) + ", '内科', 0, 2, 1), ("
+            + (ks + 2) + ", '双肾', " + ks + ", 0, 2), (" + (ks + 3) + ", '肝胆', " + ks + ", 0, 1), (" + (ks + 4) + ", '血压', " + (ks + 1) + ", 0, 1)");
+        for (int i = 0; i < 5; i++)
+            Exec("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + (ks + i) + ", " + (ks + i) + ", 1)");
+        for (int i = 2; i < 5; i++)
+        {
+            Exec("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + (ks + i) + ", " + com[i / 4] + ", " + (ks + i) + ")");
+            Exec("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked) values (" + (ks + i) + ", " + regId + ", " + (ks + i) + ", 0)");
+        }
+        AddItem(regId, com[0]);
+        AddItem(regId, com[1]);
+        DataRow w = bf.GetWjKsAndWjXm(regId).Rows[0];
+        Assert.Equal("肝胆;双肾,血压", w["djxm"]);
+        Assert.Equal("影像:未检,内科:未检", w["djks"]);
+        Exec("insert into tj_check_in(tj_check_in_id, reg_id, check_in_date) values (" + regId + ", " + regId + ", sysdate)");
+        Assert.Equal("肝胆;双肾,血压", bf.GetCheckFinishConfiromDataTable(" and t.reg_id = " + regId).Rows[0]["待检项目"]);
+    }
+
+    [Fact]
     public void A_clients_discount_comes_from_its_class()
     {
         var bf = new RegBF();

@@ -409,6 +409,36 @@ public class P04RegistrationTests
     }
 
     [Fact]
+    public void The_coming_weeks_arrangements_are_counted_day_by_day_from_the_database_date()
+    {
+        int regId = Register(NewClient("卫六"), Unique("D"));
+        DateTime day = DateTime.Today.AddDays(3);
+        int arrangeId = 0; string err = "";
+        new Tj_arrangeBF().Insert(new Tj_arrangeBE { Use_state_id = 1, Create_by = 1, State_time = day.AddHours(8), End_time = day.AddHours(9) }, ref err, 1, ref arrangeId);
+        new Tj_arrangeBF().UpDateTjRegistByTjArrange(regId, arrangeId, 1, ref err);
+        DataTable t = new Tj_regist_tj_arrangeBF().GetTjArrangeByArrange("一周内");
+        Assert.Equal(7, t.Rows.Count);
+        Assert.Equal(day.ToString("yyyy-MM-dd"), t.Rows[2]["TjArrangeDateTime"]);
+        Assert.NotEqual("0", t.Rows[2]["TjArrangeCountPerson"]);
+    }
+
+    [Fact]
+    public void Check_ins_of_one_day_get_short_numbers_in_turn()
+    {
+        DateTime day = new DateTime(2041, 1, 1).AddDays(Rnd.Next(3000)).AddHours(9);
+        var ci = new Tj_check_inBF();
+        string err = "";
+        var sn = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 3; i++)
+        {
+            string barcode = Unique("N");
+            ci.Insert(new Tj_check_inBE { Reg_id = Register(NewClient("序" + i), barcode), Barcode = barcode, Check_in_date = day.AddMinutes(i), Create_by = 1, Use_state_id = 1 }, ref err, 1);
+            sn.Add(ci.GetDateByCheckInNoByBarCode(barcode).Rows[0]["体检短号"].ToString());
+        }
+        Assert.Equal(new[] { "1", "2", "3" }, sn);
+    }
+
+    [Fact]
     public void An_imported_client_is_opened_with_a_given_or_generated_code()
     {
         var bf = new imp_QianTaiBF();
@@ -448,6 +478,8 @@ public class P04RegistrationTests
         err = "";
         Assert.True(bf.OpenAcount(k, new Kh_client_infoBE { Identity_card = Unique("1102") }, ref auto, ref err, 1, "", new CheckUpInterFace.NoCheckUpInterFace()) > 0);
         Assert.Equal("", err);
+        auto = "";
+        Assert.True(bf.OpenAcount(k, new Kh_client_infoBE { Identity_card = Unique("1103") }, ref auto, ref err, 1, "", new CheckUpInterFace.NoCheckUpInterFace()) > 0);
 
         int regId = Register(cid, Unique("F"));
         Assert.True(bf.SetRegCarcodeInfo(regId, "VIP8"));
@@ -687,6 +719,22 @@ public class P04RegistrationTests
         Assert.Equal(5, new QueryBF().GetInt("select modify_by from zj_mc_diagnose where main_check_diagnose_id = " + id));
         Assert.False(bf.Change_IsFromValue(-1, 1, 5));
         Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), bf.GetSysDate());
+    }
+
+    [Fact]
+    public void A_recheck_falls_due_its_days_after_the_diagnosis()
+    {
+        int cid = NewClient("复查"), id = NewId(), regId = Register(cid, Unique("R"));
+        var q = new QueryBF();
+        q.execSql("update kh_client set pym = 'FC" + id + "' where cid = " + cid);
+        q.execSql("insert into zj_main_check(mc_id, reg_id) values (" + id + ", " + regId + ")");
+        q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, diagnose_result, is_countercheck, countercheck_days, modify_time) values (" + id + ", " + id + ", '血脂偏高', 1, 30, to_date('2026-03-01', 'yyyy-mm-dd'))");
+        var bf = new ReCheckBF();
+        Assert.Equal("2026-03-31", bf.ReCheck(" and main_check_diagnose_id = " + id).Rows[0]["需要复查的日期"]);
+        Assert.Equal("2026-03-31", bf.ReCheckByPYM("fc" + id).Rows[0]["需要复查的日期"]);
+        q.execSql("delete from jb_sys_para_lst where para_code = '179'");
+        q.execSql("insert into jb_sys_para_lst(para_id, para_name, para_code, para_values) values (" + id + ", '自动复查天数', '179', '10')");
+        Assert.Equal(DateTime.Today.AddDays(10).ToString("yyyy-MM-dd"), bf.GetAutoEndDate());
     }
 
     [Fact]

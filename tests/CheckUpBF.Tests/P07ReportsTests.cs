@@ -479,12 +479,13 @@ public class P07ReportPrintQueryTests
 
 public class P07NewGroupReportTests
 {
-    static NewGroupReportBF Report(int batch, int ill)
+    // A report of the batch, or with a group of all its tree's registrations.
+    static NewGroupReportBF Report(int batch, int ill, int group = 0)
     {
         var model = new DataTable(); model.Columns.Add("name"); model.Columns.Add("content");
         model.Rows.Add("目录", "");
         var e = new DataTable(); e.Columns.Add("a");
-        return new NewGroupReportBF("", 0, batch.ToString(), 5, model, true, true, true, true, false, false, false, true, true, false,
+        return new NewGroupReportBF("", group, group == 0 ? batch.ToString() : "", 5, model, true, true, true, true, false, false, false, true, true, false,
             false, "", e, e, e, e, e, e, false, 5, false, false, "", "", -1, -1, -1, -1, "", ill.ToString(), "");
     }
 
@@ -511,6 +512,16 @@ public class P07NewGroupReportTests
         DataRow waiting = v.Select("CaptionName = '未检人员名单'")[0];
         Assert.Equal("员工1", waiting["Value3"]);
         Assert.Equal("已婚", waiting["Value6"]);
+    }
+
+    [Fact]
+    public void The_new_group_report_of_a_parent_group_takes_its_child_groups_registrations()
+    {
+        var q = new QueryBF();
+        int ill, batch = P07GroupReportTests.Seed(q, out ill);
+        q.execSql("insert into tt_groups(group_id, group_name, father) values (" + (batch + 5) + ", '总单位', 0)");
+        q.execSql("update tt_groups set father = " + (batch + 5) + " where group_id = " + batch);
+        Assert.Equal(3, Report(batch, ill, batch + 5).GetDataSet().Tables["Values"].Select("CaptionName = '所有登记人员名单'").Length);
     }
 
     [Fact]
@@ -555,12 +566,12 @@ public class P07TrendReportTests
 
 public class P07DetailGroupReportTests
 {
-    static NewDetailGroupReportBF Report(int batch, int ill, int ageDown = -1)
+    static NewDetailGroupReportBF Report(int batch, int ill, int ageDown = -1, int group = 0)
     {
         var model = new DataTable(); model.Columns.Add("name"); model.Columns.Add("content");
         model.Rows.Add("目录", "");
         var e = new DataTable(); e.Columns.Add("a");
-        return new NewDetailGroupReportBF("", 0, batch.ToString(), 5, model, true, true, true, true, false, false, false, true, true, false,
+        return new NewDetailGroupReportBF("", group, group == 0 ? batch.ToString() : "", 5, model, true, true, true, true, false, false, false, true, true, false,
             false, "", e, e, e, e, e, e, false, 5, false, false, "", "", -1, ageDown, -1, -1, "", ill.ToString(), "", ill.ToString());
     }
 
@@ -594,6 +605,17 @@ public class P07DetailGroupReportTests
         DataTable v = Report(batch, ill, 45).GetDataNewSet().Tables["values"];
         Assert.Equal("员工1", Assert.Single(v.Select("caption_name1 = '职工个人疾病汇总'"))["value2"]);
         Assert.Equal("1", v.Select("caption_name1 = '职工体检疾病比例表'")[0]["value4"]);
+    }
+
+    [Fact]
+    public void The_detailed_report_of_a_parent_group_takes_its_child_groups_clients()
+    {
+        var q = new QueryBF();
+        int ill, batch = P07GroupReportTests.Seed(q, out ill);
+        q.execSql("insert into tt_groups(group_id, group_name, father) values (" + (batch + 5) + ", '总单位', 0)");
+        q.execSql("update tt_groups set father = " + (batch + 5) + " where group_id = " + batch);
+        DataTable v = Report(batch, ill, -1, batch + 5).GetDataNewSet().Tables["values"];
+        Assert.Equal(2, v.Select("caption_name1 = '职工个人疾病汇总'").Length);
     }
 }
 

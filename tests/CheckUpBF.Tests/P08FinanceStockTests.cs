@@ -647,6 +647,10 @@ public class P08FinanceStockTests
         Assert.Equal("200.00", row[modes[1].ToString()]);
         Assert.Equal(2, bf.getAllAccountPayDetail(reg).Rows.Count);
         Assert.Equal(2, bf.getZFFSByCheckPayId(reg).Rows.Count);
+        DataTable web = bf.getAllAcountPay_lw(" and 登记id = " + reg);
+        Assert.Equal(new[] { "P1", "P2" }, web.Rows[0]["票据号"].ToString().Split('|').OrderBy(c => c));
+        modes.Clear();
+        Assert.Equal("200.00", bf.getAllAccountZFFS_LW(web, ref modes).Rows[0][modes[1].ToString()]);
     }
 
     [Fact]

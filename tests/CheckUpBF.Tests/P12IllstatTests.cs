@@ -100,6 +100,19 @@ public class P12IllstatTests
     }
 
     [Fact]
+    public void A_parent_groups_horizontal_reports_take_its_child_groups_and_a_group_lists_its_parents()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        q.execSql("insert into tt_groups(group_id, group_name, father) values (" + (id + 1) + ", '上级单位', 0)");
+        q.execSql("update tt_groups set father = " + (id + 1) + " where group_id = " + id);
+        var bf = new Illstat();
+        Assert.Equal("150/95", bf.GetHengCheckItemGroup(id + 1, "", "", true).Select("barcode = 'B" + id + "'")[0][(id + 1).ToString()]);
+        Assert.Contains("高血压", bf.GetHengMcResultGroup(id + 1, "", "", true).Select("barcode = 'B" + id + "'")[0][id.ToString()].ToString());
+        Assert.Equal(new object[] { "上级单位", "统计单位" }, bf.GetGroupNameListById(id).Rows.Cast<DataRow>().Select(r => r["group_name"]).ToArray());
+    }
+
+    [Fact]
     public void Check_state_by_batch_counts_due_cancelled_unchecked_and_in_progress()
     {
         var q = new QueryBF();
