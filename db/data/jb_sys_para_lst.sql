@@ -164,7 +164,7 @@ insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, pa
 insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (163, 1, '设置：【签到当日为未检中】激活。', '22000', 0, 163, '0', 1, '');
 insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (164, 1, '设置：【是否自动追加标本转抬】激活。', '22001', 0, 164, '0', 1, '');
 insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (165, 1, '是否启用体检预审限额方式（收费端，退卡处理，体检登记，以及银医小卡解禁）', '30000', 0, 165, '0', 1, '');
-insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (166, 2, '是否明码显示--客户名称', '50001', 0, 166, '', 1, '');
+insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (166, 2, '前台参数--每天可体检人数', '50001', 0, 166, '0', 1, '');
 insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (167, 2, '团体的每天可以预约人数', '50002', 0, 167, '', 1, '');
 insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (168, 2, '其他设置-- 设置个人预约的上限', '51001', 0, 168, '', 1, '');
 insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (169, 2, '人脸识别系统接口参数 人脸识别系统地址', '70001', 0, 169, '', 1, '');
@@ -182,3 +182,4 @@ insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, pa
 insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (181, 1, 'Get_ZhuJian_MulitItemJoin', 'MulitItemJoin', 0, 181, '0', 1, '');
 insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (182, 2, 'Get_Interface_Card_Info', 'interface_card_info', 0, 182, '', 1, '');
 insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (183, 2, 'Get_Interface_CheckUp_Info', 'interface_kh_tj_info', 0, 183, '', 1, '');
+insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (184, 2, '自动复查结束前的天数', '179', 0, 184, '0', 1, '');

@@ -17,6 +17,8 @@ create table tj_regist (
   memo varchar2(500),
   card_code varchar2(50),
   reg_group_code varchar2(50),
+  reg_group_name varchar2(200),
+  reg_group_batch number(10),
   meal_name varchar2(200),
   meal_type_id number(10),
   is_pay number(10) default 0,

@@ -1,5 +1,5 @@
 create or replace view v_sf_check_pay_com as
-select p.check_pay_id, p.pay_type_id, pt.pay_type_name, r.barcode, t.com_id, c.com_name, t.price com_price, t.pay_price, t.com_discount discount,
+select p.check_pay_id, p.reg_id, p.pay_type_id, pt.pay_type_name, r.barcode, t.com_id, c.com_name, t.price com_price, t.pay_price, t.com_discount discount,
        t.pay_price actual_price
 from sf_check_pay p
 join tj_regist r on r.reg_id = p.reg_id

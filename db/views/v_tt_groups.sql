@@ -1,6 +1,6 @@
 create or replace view v_tt_groups as
 with recursive chain(group_id, father, lst, depth) as (
-  select group_id, father, ',' || group_id || ',', 0 from tt_groups
+  select group_id, father, cast(',' || group_id || ',' as varchar(2000)), 0 from tt_groups
   union all
   select c.group_id, g.father, ',' || g.group_id || c.lst, c.depth + 1
   from chain c join tt_groups g on g.group_id = c.father and g.group_id <> c.group_id

@@ -453,10 +453,14 @@ public class P01SystemStaffTests
         Assert.Equal("登录", new Jb_log_typeBF().GetDateByID(11).Rows[0]["log_type_name"]);
         int qid = -new Random().Next(1, 1000000);
         string code = Unique("xg");
-        q.execSql("insert into q_page(id, code, name) values ('" + qid + "', '" + code.ToUpper() + "', '核酸问卷')");
-        q.execSql("insert into q_main(id, regid, pageid) values (" + qid + ", " + qid + ", " + qid + ")");
-        Assert.Equal(qid.ToString(), new workStationBF().GetQuestionByKey(code, qid).Rows[0]["pageId"].ToString());
+        string page = Unique("page-");
+        q.execSql("insert into q_page(id, code, name) values ('" + page + "', '" + code.ToUpper() + "', '核酸问卷')");
+        q.execSql("insert into q_main(id, regid, pageid) values (" + qid + ", " + qid + ", '" + page + "')");
+        Assert.Equal(page, new workStationBF().GetQuestionByKey(code, qid).Rows[0]["pageId"].ToString());
         Assert.Empty(new workStationBF().GetQuestionByKey(code, qid - 1).Rows);
+        string other = Unique("xg");
+        q.execSql("insert into q_page(id, code, name) values ('" + Unique("page-") + "', '" + other.ToUpper() + "', '流调问卷')");
+        Assert.Empty(new workStationBF().GetQuestionByKey(other, qid).Rows);
     }
 
     [Fact]
@@ -504,6 +508,13 @@ public class P01SystemStaffTests
         c.Mobile = "13900000000"; c.Pym = "WXM"; c.Modify_by_id = "1";
         bf.UpDate(c, ref err, 1);
         Assert.Equal("13900000000", bf.GetDateByID(c.Cus_id).Rows[0]["mobile"]);
+        q.execSql("insert into jk_register_type(eval_type_id, eval_type_name) values (" + -c.Cus_id + ", '高血压评估')");
+        q.execSql("insert into jk_cus_register(register, eval_type_id, cus_id) values (" + -c.Cus_id + ", " + -c.Cus_id + ", " + c.Cus_id + ")");
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + -c.Cus_id + ", '电力局')");
+        q.execSql("insert into kh_client(cid, ccode, name) values (" + -c.Cus_id + ", '" + c.Cus_code + "', '王小明')");
+        q.execSql("insert into kh_client_info(cid, group_id) values (" + -c.Cus_id + ", " + -c.Cus_id + ")");
+        DataRow found = bf.GetDateByStr(" and cus_id = " + c.Cus_id).Rows[0];
+        Assert.Equal(new object[] { "高血压评估", "电力局" }, new[] { found["eval_type_name"], found["group_name"] });
         Assert.Equal(0, bf.Insert(c, ref err, 1));
         Assert.Equal("名称已存在", err);
         err = "";

@@ -315,7 +315,10 @@ public class P03ClientsGroupsTests
         string err = "", ccode;
         var imp = new imp_tt_groupsBF();
         int top = imp.Insert(new Tt_groupsBE { Group_name = Unique("总公司"), Use_state_id = 1, Key = Unique("K") }, ref err, 1);
-        int sub = imp.Insert(new Tt_groupsBE { Group_name = "分公司", Father = top, Use_state_id = 1, Key = Unique("K") }, ref err, 1);
+        int mid = imp.Insert(new Tt_groupsBE { Group_name = "分公司", Father = top, Use_state_id = 1, Key = Unique("K") }, ref err, 1);
+        string team = Unique("车间");
+        int sub = imp.Insert(new Tt_groupsBE { Group_name = team, Father = mid, Use_state_id = 1, Key = Unique("K") }, ref err, 1);
+        Assert.Equal(3, imp.GetGroupByName(team).Select("group_id in (" + top + "," + mid + "," + sub + ")").Length);
         int cid = NewClient("赵六", out ccode);
         var query = new Tt_groupsQueryBF();
         Assert.Equal(1, query.GetTT_GR_Cilent_Max_PlaceByGroup_id(top));

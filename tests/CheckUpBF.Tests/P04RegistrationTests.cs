@@ -119,6 +119,7 @@ public class P04RegistrationTests
         t.Trade_type_id = Convert.ToInt32(tt.GetAll().Select("trade_type_name = '" + t.Trade_type_name + "'")[0]["trade_type_id"]);
         Assert.Equal("gr", tt.GetKeyById(t.Trade_type_id));
         int regId = Register(NewClient("王五"), Unique("T"));
+        Assert.Equal("jktj", tt.GetKeyByRegId(regId));
         new QueryBF().execSql("update tj_regist set trade_type_id = " + t.Trade_type_id + " where reg_id = " + regId);
         Assert.Equal("gr", tt.GetKeyByRegId(regId));
         tt.Delete(t, ref err, 1);
@@ -406,6 +407,9 @@ public class P04RegistrationTests
         string d = day.ToString("yyyy-MM-dd");
         Assert.Equal("1", bf.GetTjArrangeByDataTime(d + " 00:00:00", d + " 23:59:59").Rows[0]["TjArrangeCountPerson"]);
         Assert.Equal("0", bf.GetTjArrangeByDataTime(d + " 08:30:00", d + " 23:59:59").Rows[0]["TjArrangeCountPerson"]);
+        new Query_sys_para_lstBF().SET_QTCS_CheckNumber("20", 1);
+        DataRow day1 = bf.GetTjArrangeByDataTime(d + " 00:00:00", d + " 23:59:59").Rows[0];
+        Assert.Equal(new[] { "20", "19" }, new[] { day1["MaxTjPerson"].ToString(), day1["SparePerson"].ToString() });
     }
 
     [Fact]
@@ -676,10 +680,33 @@ public class P04RegistrationTests
     }
 
     [Fact]
+    public void A_checked_in_client_waits_for_the_finish_confirmation_until_confirmed()
+    {
+        var q = new QueryBF();
+        int regId = Register(NewClient("核实甲"), Unique("F"));
+        q.execSql("insert into tj_check_in(tj_check_in_id, reg_id, check_in_date) values (" + regId + ", " + regId + ", sysdate)");
+        // GetCheckFinishConfiromDataTable lists each waiting client's open departments with listagg (Oracle syntax): its view's row is read here.
+        Assert.Equal("核实甲", q.GetTable("select name, 待检科室 from v_tj_checkin_zj t where t.reg_id = " + regId).Rows[0]["name"]);
+        var fc = new Tj_finish_confirmBF();
+        fc.Confirm(new Tj_finish_confirmBE { Reg_id = regId, Create_by = 1 });
+        Assert.Empty(fc.GetCheckFinishConfiromDataTable(" and t.reg_id = " + regId).Rows);
+    }
+
+    [Fact]
+    public void A_registration_is_moved_to_another_group_and_batch()
+    {
+        int regId = Register(NewClient("迁移甲"), Unique("G"));
+        Assert.Equal("", new RegBF().UpdateRegGroupInfo(regId, 77, "新团体", 3));
+        DataRow r = new QueryBF().GetTable("select reg_group_code, reg_group_name, reg_group_batch from tj_regist where reg_id = " + regId).Rows[0];
+        Assert.Equal(new object[] { "77", "新团体", 3m }, r.ItemArray);
+    }
+
+    [Fact]
     public void A_recheck_is_marked_as_told_to_the_client()
     {
-        int id = NewId();
-        new QueryBF().execSql("insert into zj_mc_diagnose(main_check_diagnose_id, diagnose_result, is_countercheck, countercheck_days) values (" + id + ", '血脂偏高', 1, 30)");
+        int id = NewId(), regId = Register(NewClient("复查甲"), Unique("R"));
+        new QueryBF().execSql("insert into zj_main_check(mc_id, reg_id) values (" + id + ", " + regId + ")");
+        new QueryBF().execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, diagnose_result, is_countercheck, countercheck_days, create_by) values (" + id + ", " + id + ", '血脂偏高', 1, 30, 1)");
         var bf = new ReCheckBF();
         Assert.False(bf.Change_IsFromValue(id, 1));
         Assert.True(bf.Change_IsFromValue(id, 1, 5));
@@ -687,6 +714,10 @@ public class P04RegistrationTests
         Assert.Equal(5, new QueryBF().GetInt("select modify_by from zj_mc_diagnose where main_check_diagnose_id = " + id));
         Assert.False(bf.Change_IsFromValue(-1, 1, 5));
         Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), bf.GetSysDate());
+        // ReCheck's own select adds the days to the diagnosis time (Oracle date arithmetic): its view's rows are read here.
+        DataRow r = new QueryBF().GetTable("select name, sex_name, diagnose_result, worker_name, is_inform_name, countercheck_days from v_re_check where is_countercheck = 1 and main_check_diagnose_id = " + id).Rows[0];
+        Assert.Equal(new object[] { "复查甲", "男", "血脂偏高", "系统管理员", "已通知", 30m }, r.ItemArray);
+        Assert.Equal("0", new Query_sys_para_lstBF().GetString("179"));
     }
 
     [Fact]

@@ -74,7 +74,6 @@ public class P10OccupationalTests
         var q = new QueryBF();
         int reg = NewId(), group = NewId(), whysType = NewId(), whys = NewId();
         q.execSql("insert into kh_client(cid, ccode, name, sex_id) values (" + reg + ", 'C" + reg + "', '张三', 2)");
-        q.execSql("insert into jb_sex_lst(sex_id, sex, sex_name) select 2, 'F', '女' from dual where not exists (select 1 from jb_sex_lst where sex_id = 2)");
         q.execSql("insert into tj_regist(reg_id, cid, barcode) values (" + reg + ", " + reg + ", 'B" + reg + "')");
         q.execSql("insert into tt_groups(group_id, group_name) values (" + group + ", '化工厂')");
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + group + ", " + group + ")");

@@ -11,7 +11,6 @@ public class P12IllstatTests
     static int Seed(QueryBF q)
     {
         int id = 6000000 + new Random(Guid.NewGuid().GetHashCode()).Next(450000) * 2;
-        q.execSql("insert into jb_sex_lst(sex_id, sex, sex_name) select 2, 'F', '女' from dual where not exists (select 1 from jb_sex_lst where sex_id = 2)");
         q.execSql("insert into tt_groups(group_id, group_name, father) values (" + id + ", '统计单位', 0)");
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + id + ", " + id + ", '1')");
         q.execSql("insert into xm_item(item_id, item_name, father, place) values (" + id + ", '内科', 0, 1)");
@@ -62,6 +61,41 @@ public class P12IllstatTests
         Assert.Equal("1", t2.Rows[0]["检出数"]);
         Assert.Equal("1", t2.Rows[0]["女30至39"]);
         Assert.Contains("赵0", t2.Rows[0]["人员名单"].ToString());
+    }
+
+    [Fact]
+    public void Check_state_report_lists_each_client_with_group_contacts_and_check_progress()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        q.execSql("update tj_regist set arrange_start_time = sysdate, clerk_name = '孙业务' where reg_id = " + id);
+        var bf = new Illstat();
+        string day = DateTime.Today.ToString("yyyy-MM-dd"), one = " and V_FENDAVIO_REG_CLIENT_check_state.reg_id = " + id;
+        foreach (DataTable t in new[] { bf.GetCheckState(day, day, id.ToString(), one), bf.GetCheckStateArrange_time(day, day, id.ToString(), one),
+            bf.GetCheckStatePici("", "", "", one, id.ToString()) })
+        {
+            DataRow r = Assert.Single(t.Rows.Cast<DataRow>());
+            Assert.Equal(new object[] { "赵0", "女", "ID" + id, "13800000000", "未签到", "孙业务", "统计单位", "统计单位" },
+                new[] { r["姓名"], r["性别"], r["身份证号"], r["电话"], r["是否签到"], r["业务员"], r["单位名称"], r["子团体"] });
+            Assert.Equal(DateTime.Today, ((DateTime)r["体检时间"]).Date);
+        }
+        DataRow byGroup = Assert.Single(bf.GetCheckState("", "", id, " and reg_id = " + id).Rows.Cast<DataRow>());
+        Assert.Equal("B" + id, byGroup["体检号"]);
+        Assert.Contains("高血压", Assert.Single(bf.MainResult(false, day, day, id.ToString(), " and reg_id = " + id).Rows.Cast<DataRow>())["结论"].ToString());
+    }
+
+    [Fact]
+    public void Illness_person_list_names_the_clients_with_a_main_check_finding()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        q.execSql("update zj_mc_detail set advice = '低盐饮食' where mc_detail_id = " + id);
+        var bf = new Illstat();
+        foreach (DataTable t in new[] { bf.GetIllPersonName(" and check_result like '%高血压%' and a.reg_id = " + id), bf.GetIllPersonName_Pici(" and a.reg_id > 0", id.ToString()) })
+        {
+            DataRow r = Assert.Single(t.Rows.Cast<DataRow>());
+            Assert.Equal(new object[] { "赵0", "女", "13800000000", "高血压", "低盐饮食", "统计单位" }, new[] { r["姓名"], r["性别"], r["联系电话"], r["检查结果"], r["主检建议"], r["单位名称"] });
+        }
     }
 
     [Fact]

@@ -119,8 +119,6 @@ public class P12StatisticsTests
     // A group's batch with two examinees today, both main-checked: a woman of 30 (reg id) and a man of 50 (id + 1).
     static int CheckedBatch(QueryBF q, int id)
     {
-        q.execSql("insert into jb_sex_lst(sex_id, sex_name) select 1, '男' from dual where not exists (select 1 from jb_sex_lst where sex_id = 1)");
-        q.execSql("insert into jb_sex_lst(sex_id, sex_name) select 2, '女' from dual where not exists (select 1 from jb_sex_lst where sex_id = 2)");
         q.execSql("insert into tt_groups(group_id, group_name) values (" + id + ", '机械厂')");
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + id + ", " + id + ")");
         foreach (var r in new[] { new[] { id, 2, 30 }, new[] { id + 1, 1, 50 } })
@@ -223,6 +221,19 @@ public class P12StatisticsTests
         Assert.Equal(220m, walkIn["加减项后总额"]);
     }
     [Fact]
+    public void A_combo_is_a_personal_addition_when_a_personal_add_payment_of_the_registration_covers_it()
+    {
+        var q = new QueryBF();
+        int id = 8000000 + new Random(Guid.NewGuid().GetHashCode()).Next(900000);
+        q.execSql("insert into tj_regist(reg_id, cid) values (" + id + ", " + id + ")");
+        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, pay_price) values (" + id + ", " + id + ", " + id + ", 30)");
+        var bf = new TjYwlBF();
+        Assert.False(bf.isPersonAddCom(id, id));
+        q.execSql("insert into sf_check_pay(check_pay_id, reg_id, pay_type_id, should_pay) values (" + id + ", " + id + ", 3, 30)");
+        Assert.True(bf.isPersonAddCom(id, id));
+        Assert.False(bf.isPersonAddCom(id, id + 1));
+    }
+    [Fact]
     public void Dashboard_counts_todays_registrations_by_stage()
     {
         var q = new QueryBF();
@@ -273,6 +284,8 @@ public class P12StatisticsTests
         Assert.Equal("化肥厂", income["团体名称"]);
         Assert.Equal(260m, Convert.ToDecimal(income["金额"]));
         Assert.Equal("团检", bf.GetMoney_Data(Today, Today).Select("登记ID = " + id)[0]["类型"]);
+        DataRow group = Assert.Single(bf.GetGroupListByCondtion(" and t.group_id = " + id).Rows.Cast<DataRow>());
+        Assert.Equal("化肥厂 1 1", group["group_name"] + " " + group["allcount"] + " " + group["yescount"]);
 
         string err = "";
         bf.Insert_WorkStation(ref err, id, "1,3");
