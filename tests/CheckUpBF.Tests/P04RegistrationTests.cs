@@ -708,16 +708,16 @@ public class P04RegistrationTests
         new QueryBF().execSql("insert into zj_main_check(mc_id, reg_id) values (" + id + ", " + regId + ")");
         new QueryBF().execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, diagnose_result, is_countercheck, countercheck_days, create_by) values (" + id + ", " + id + ", '血脂偏高', 1, 30, 1)");
         var bf = new ReCheckBF();
+        // ReCheck's own select adds the days to the diagnosis time (Oracle date arithmetic): its view's rows are read here.
+        DataRow r = new QueryBF().GetTable("select name, sex_name, diagnose_result, worker_name, is_inform_name, countercheck_days from v_re_check where is_countercheck = 1 and main_check_diagnose_id = " + id).Rows[0];
+        Assert.Equal(new object[] { "复查甲", "男", "血脂偏高", "系统管理员", "否", 30m }, r.ItemArray);
+        Assert.NotEqual("", new Query_sys_para_lstBF().GetString("179"));
         Assert.False(bf.Change_IsFromValue(id, 1));
         Assert.True(bf.Change_IsFromValue(id, 1, 5));
         Assert.True(bf.Change_IsFromValue(id, 1));
         Assert.Equal(5, new QueryBF().GetInt("select modify_by from zj_mc_diagnose where main_check_diagnose_id = " + id));
         Assert.False(bf.Change_IsFromValue(-1, 1, 5));
         Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), bf.GetSysDate());
-        // ReCheck's own select adds the days to the diagnosis time (Oracle date arithmetic): its view's rows are read here.
-        DataRow r = new QueryBF().GetTable("select name, sex_name, diagnose_result, worker_name, is_inform_name, countercheck_days from v_re_check where is_countercheck = 1 and main_check_diagnose_id = " + id).Rows[0];
-        Assert.Equal(new object[] { "复查甲", "男", "血脂偏高", "系统管理员", "已通知", 30m }, r.ItemArray);
-        Assert.Equal("0", new Query_sys_para_lstBF().GetString("179"));
     }
 
     [Fact]

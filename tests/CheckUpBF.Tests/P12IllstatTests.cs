@@ -76,7 +76,7 @@ public class P12IllstatTests
         {
             DataRow r = Assert.Single(t.Rows.Cast<DataRow>());
             Assert.Equal(new object[] { "赵0", "女", "ID" + id, "13800000000", "未签到", "孙业务", "统计单位", "统计单位" },
-                new[] { r["姓名"], r["性别"], r["身份证号"], r["电话"], r["是否签到"], r["业务员"], r["单位名称"], r["子团体"] });
+                new[] { r["姓名"], r["性别"], r["身份证号"], r["手机"], r["是否签到"], r["业务员"], r["单位名称"], r["子团体"] });
             Assert.Equal(DateTime.Today, ((DateTime)r["体检时间"]).Date);
         }
         DataRow byGroup = Assert.Single(bf.GetCheckState("", "", id, " and reg_id = " + id).Rows.Cast<DataRow>());
