@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.OracleClient;
+using CheckUpInterFace;
 using CheckUpBE;
 using Websharp.Data;
 

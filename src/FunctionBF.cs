@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Websharp.Data;
 using CheckUpBE;
 using System.Data;
+using CommonHelper;
 
 namespace CheckUpBF
 {

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 
 using Websharp.Data;
+using CommonHelper;
 using CheckUpBE;
 
 namespace CheckUpBF

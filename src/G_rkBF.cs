@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using CheckUpBE;
+using CheckUpInterFace;
 
 namespace CheckUpBF
 {

@@ -5,6 +5,7 @@ using System.Globalization;
 using Common;
 using System.Data;
 using CheckUpBE;
+using PageEditor;
 namespace CheckUpBF
 {
     /// <summary>

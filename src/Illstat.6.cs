@@ -4,6 +4,7 @@ using System;
 using System.Data;
 using System.Linq;
 using Websharp.Data;
+using CheckUpInterFace;
 using CheckUpBE;
 using System.Data.OracleClient;
 using Common;

@@ -6,6 +6,7 @@ using Common;
 using CommonAccess;
 using System.Windows.Forms;
 
+using CommonHelper;
 using CheckUpBE;
 
 

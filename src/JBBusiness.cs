@@ -2,6 +2,7 @@ using System;
 using Websharp.Data;
 using CheckUpBE;
 using System.Data;
+using CommonHelper;
 
 namespace CheckUpBF
 {

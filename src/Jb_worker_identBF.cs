@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using CheckUpBE;
 using Common;
+using CommonHelper;
 using Websharp.Data;
 
 namespace CheckUpBF

@@ -3,6 +3,7 @@ using CheckUpBE;
 using Websharp.Data;
 using System.Data;
 using Common;
+using log4net;
 
 namespace CheckUpBF
 {

@@ -1,4 +1,5 @@
 using CheckUpBE;
+using CheckUpInterFace;
 using System.Data;
 using System.Linq;
 using Websharp.Data;

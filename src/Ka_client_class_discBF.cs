@@ -3,6 +3,7 @@ using System.Linq;
 using System.Data;
 using CheckUpBE;
 using Websharp.Data;
+using CommonHelper;
 
 namespace CheckUpBF
 {

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using CheckUpBE;
 using Websharp.Data;
+using log4net;
 
 namespace CheckUpBF
 {

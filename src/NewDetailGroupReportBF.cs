@@ -4,6 +4,7 @@ using System.Data;
 using Websharp.Data;
 using LogHelper;
 using Common;
+using CommonHelper;
 
 namespace CheckUpBF
 {

@@ -5,6 +5,7 @@ using System.Data;
 using Websharp.Data;
 using System.IO;
 using System.Windows.Forms;
+using CommonHelper;
 using CommonAccess;
 using LogHelper;
 namespace CheckUpBF

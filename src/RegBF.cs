@@ -8,6 +8,7 @@ using CheckUpBE;
 using CheckUpInterFace;
 using Common;
 using LogHelper;
+using CommonHelper;
 using Newtonsoft;
 using Newtonsoft.Json;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using CheckUpBE;
+using CheckUpInterFace;
 using Common;
 using System.Data;
 using CommonAccess;

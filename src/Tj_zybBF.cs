@@ -1,6 +1,7 @@
 using Websharp.Data;
 using System.Data;
 using CheckUpBE;
+using CheckUpInterFace;
 
 namespace CheckUpBF
 {

@@ -3,6 +3,7 @@ using System.Linq;
 using CheckUpBE;
 using Websharp.Data;
 using System.Data;
+using CheckUpInterFace;
 
 namespace CheckUpBF
 {

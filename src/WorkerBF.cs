@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.OracleClient;
 using Websharp.Data;
+using CheckUpInterFace;
 using CheckUpBE;
 namespace CheckUpBF
 {

@@ -6,6 +6,7 @@ using CheckUpBE;
 using Websharp.Data;
 using System.Data;
 using Common;
+using CheckUpInterFace;
 using CommonAccess;
 using Newtonsoft.Json.Linq;
 

@@ -5,6 +5,7 @@ using System.Data;
 using CheckUpBE;
 using CheckUpBF;
 
+using PageEditor;
 
 using System.Windows.Forms;
 
@@ -15,6 +16,7 @@ using System.Windows.Forms;
 
 using log4net.Config;
 using LogHelper;
+using CommonHelper;
 
 namespace CheckUpBF
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Websharp.Data;
+using CheckUpInterFace;
 using System.Data;
 namespace CheckUpBF
 {

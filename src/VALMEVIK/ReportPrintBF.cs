@@ -2,6 +2,7 @@ using System;
 using Websharp.Data;
 using System.Data;
 using CheckUpBE;
+using CommonHelper;
 
 namespace CheckUpBF.VALMEVIK
 {
