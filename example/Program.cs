@@ -8,6 +8,8 @@ class Program
 {
     static void Main()
     {
+        // The clients run under the Chinese culture; the jobs' date texts follow it.
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("zh-CN");
         var bf = new Tc_mealBF();
         string err = "";
         var meal = new Tc_mealBE { Meal_name = "入职体检" + DateTime.Now.Ticks % 100000, Meal_type_id = 1, Use_state_id = 1, Create_by = 1, Price = 260m, S_price = 260m, Discount = 1m, Memo = "example" };

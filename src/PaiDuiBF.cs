@@ -41,7 +41,7 @@ namespace CheckUpBF
         {
             // Queueing counts as enabled only when parameter 20003 is exactly "1"; any other text,
             // including "1 " or an empty result, disables it.
-            string sqlstr = query.GetScalar("select para_values from jb_sys_para_lst where para_code = '20003'");
+            string sqlstr = query.GetScalar("select para_values from jb_sys_para_lst where para_id = 20003");
             if (sqlstr=="1")
             {
                 return true; 

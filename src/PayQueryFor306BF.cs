@@ -98,11 +98,12 @@ namespace CheckUpBF
                 DataRow dr = dt.NewRow();
                 dr["收费日期"] = oriDateTime.ToShortDateString();
                 dr["无人带人数"] = wrclientnum;
-                dr["无人带收款金额"] = wrsum - wrrsum;
+                // The pay-type and refund-type sums are added here, not subtracted.
+                dr["无人带收款金额"] = wrsum + wrrsum;
                 dr["有人带人数"] = yrclientnum;
-                dr["有人带收款金额"] = yrsum - yrrsum;
+                dr["有人带收款金额"] = yrsum + yrrsum;
                 dr["合计人数"] = wrclientnum + yrclientnum;
-                dr["合计收款金额"] = (wrsum - wrrsum) + (yrsum - yrrsum);
+                dr["合计收款金额"] = (wrsum + wrrsum) + (yrsum + yrrsum);
                 dt.Rows.Add(dr);
 
             }
@@ -148,7 +149,7 @@ namespace CheckUpBF
                 int ttpcnum = query.GetInt(ttpcnumsql);
                 double skjftot = query.GetDouble2(grView + timeStr + jiaoFei);
                 double sktttot = query.GetDouble2(grView + timeStr + tuiFei);
-                double skjestot = skjftot - sktttot;
+                double skjestot = skjftot + sktttot;
                 double ttjftot = query.GetDouble2(ttView + timeStr + jiaoFei);
                 double ttttret = query.GetDouble2(ttView + timeStr + tuiFei);
                 // Group takings are payments minus refunds, while individual takings above add the

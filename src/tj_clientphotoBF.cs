@@ -27,7 +27,7 @@ namespace CheckUpBF
         /// 插入客户报告对象
         /// </summary>
         /// <param name="be">客户报告实体</param>
-        public void Ins_tj_clientphoto(Tj_clientphotoBE be)
+        private void Ins_tj_clientphoto(Tj_clientphotoBE be)
         {
             String p_flag = "0";
             QueryParameterCollection p = new QueryParameterCollection();

@@ -156,7 +156,7 @@ insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, pa
 insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (155, 2, '最大条码号', '10011', 0, 155, '', 1, '');
 insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (156, 1, '缴费窗口是否可写', '10013', 0, 156, '0', 1, '');
 insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (157, 1, '是否启用会员卡，启用后批量登记个人是按一个UI中选取的厚点卡显示 -回访时查询会员是 按一户的会员卡进行查询', '10014', 0, 157, '0', 1, '');
-insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (158, 1, '检查登记时是否启动排队机制', '20003', 0, 158, '0', 1, '');
+insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (20003, 1, '检查登记时是否启动排队机制', '20003', 0, 158, '0', 1, '');
 insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (159, 1, '是否接收：登记、划价、体检录入', '20004', 0, 159, '0', 1, '');
 insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (160, 1, '团体是否列出子团客户', '20005', 0, 160, '0', 1, '');
 insert into jb_sys_para_lst(para_id, parameter_type_id, para_name, para_code, parent_id, order_id, para_values, state, remark) values (161, 1, '设置是否听过 右击体检录入窗口 显示列表', '20006', 0, 161, '0', 1, '');

@@ -1,7 +1,8 @@
 -- Takes a payment of p_money on a receivable: the record table_Record_Id of the table its pay kind names
 -- (sf_check_pay: a registration's check payment, sf_gr_pay: a batch's group payment). Adds the payment detail
 -- (with the ordering doctor kdys) and raises what has been paid; the receivable is then paid in full (1) or in
--- part (2). E0002 when the pay kind or the record is missing.
+-- part (2). A registration's refund (pay types 2 and 4) is kept negative, a batch's positive. E0002 when the pay
+-- kind or the record is missing.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ADD_KH_Account_Money_Detail_1(
   p_account_id IN NUMBER,
@@ -20,6 +21,7 @@ CREATE OR REPLACE PROCEDURE ADD_KH_Account_Money_Detail_1(
   p_flag OUT VARCHAR2)
 AS
   v_table VARCHAR2(50);
+  v_money NUMBER;
 BEGIN
   SELECT max(table_name) INTO v_table FROM sf_pay_kind WHERE pay_kind_id = p_pay_kind_id;
   IF v_table = 'sf_gr_pay' THEN
@@ -32,14 +34,15 @@ BEGIN
     INSERT INTO sf_gr_pay_detail(gr_pay_detail_id, gr_pay_id, pay_mode_id, pay_money, pay_time, bill_code, memo, create_by)
     VALUES (seq_sf_gr_pay_detail.nextval, table_Record_Id, pay_Mode_ID, p_money, sysdate, card_Code, p_memo, p_create_by);
   ELSIF v_table = 'sf_check_pay' THEN
-    UPDATE sf_check_pay SET has_pay = nvl(has_pay, 0) + p_money, modify_by = p_create_by, modify_time = sysdate WHERE check_pay_id = table_Record_Id;
+    SELECT CASE WHEN max(pay_type_id) IN (2, 4) THEN -abs(p_money) ELSE p_money END INTO v_money FROM sf_check_pay WHERE check_pay_id = table_Record_Id;
+    UPDATE sf_check_pay SET has_pay = nvl(has_pay, 0) + v_money, modify_by = p_create_by, modify_time = sysdate WHERE check_pay_id = table_Record_Id;
     IF SQL%ROWCOUNT = 0 THEN
       p_flag := 'E0002';
       RETURN;
     END IF;
-    UPDATE sf_check_pay SET is_pay_all = CASE WHEN has_pay >= should_pay THEN 1 ELSE 2 END WHERE check_pay_id = table_Record_Id;
+    UPDATE sf_check_pay SET is_pay_all = CASE WHEN abs(has_pay) >= abs(should_pay) THEN 1 ELSE 2 END WHERE check_pay_id = table_Record_Id;
     INSERT INTO sf_check_pay_detail(check_pay_detail_id, check_pay_id, pay_mode_id, pay_kind_id, pay_money, card_code, memo, doctor, create_by, create_time)
-    VALUES (seq_sf_check_pay_detail.nextval, table_Record_Id, pay_Mode_ID, p_pay_kind_id, p_money, card_Code, p_memo, kdys, p_create_by, sysdate);
+    VALUES (seq_sf_check_pay_detail.nextval, table_Record_Id, pay_Mode_ID, p_pay_kind_id, v_money, card_Code, p_memo, kdys, p_create_by, sysdate);
   ELSE
     p_flag := 'E0002';
     RETURN;

@@ -288,12 +288,9 @@ public class P04RegistrationTests
         bf.Insert(new tj_dirbillphotoBE { Reg_Id = -1, BarCode = barcode, Photo = jpeg }, ref err, 1);
         Assert.Equal("记录不存在", err);
 
-        var cp = new tj_clientphotoBF();
-        cp.Ins_tj_clientphoto(new Tj_clientphotoBE { Reg_id = regId, Create_by = 1, Createtime = DateTime.Now, Pacs_hit = "CT01", File_name = "ct.jpg", Imagesavetype = "FTP" });
-        Assert.Equal(1, new QueryBF().GetInt("select count(*) from tj_clientphoto where reg_id = " + regId + " and pacs_hit = 'CT01'"));
-        cp.Del_tj_clientphoto(regId.ToString(), "CT01");
-        Assert.Equal(0, new QueryBF().GetInt("select count(*) from tj_clientphoto where reg_id = " + regId));
-        Assert.Throws<Exception>(() => cp.Ins_tj_clientphoto(new Tj_clientphotoBE { Reg_id = -1, Createtime = DateTime.Now }));
+        new QueryBF().execSql("insert into tj_clientphoto(photo_id, reg_id, pacs_hit, file_name) values (seq_tj_clientphoto.nextval, " + regId + ", 'CT01', 'ct.jpg'), (seq_tj_clientphoto.nextval, " + regId + ", 'US01', 'us.jpg')");
+        new tj_clientphotoBF().Del_tj_clientphoto(regId.ToString(), "CT01");
+        Assert.Equal("US01", new QueryBF().GetScalar("select pacs_hit from tj_clientphoto where reg_id = " + regId));
     }
 
     [Fact]

@@ -498,10 +498,11 @@ public class P05QueueWorkflowTests
     [Fact]
     public void Queueing_is_switched_by_its_system_parameter()
     {
+        // The setting is saved by its code and read by its id.
         var bf = new PaiDuiBF();
-        q.execSql("update jb_sys_para_lst set para_values = '1' where para_code = '20003'");
+        new Query_sys_para_lstBF().SET_PaiD_IsStartupPaiDui(true, 1);
         Assert.True(bf.usePaidui());
-        q.execSql("update jb_sys_para_lst set para_values = '0' where para_code = '20003'");
+        new Query_sys_para_lstBF().SET_PaiD_IsStartupPaiDui(false, 1);
         Assert.False(bf.usePaidui());
     }
 

@@ -749,21 +749,26 @@ public class P08FinanceStockTests
             var day = new DateTime(2035, 1, 1).AddDays(new Random().Next(3000));
             string d = "to_date('" + day.ToString("yyyy-MM-dd") + " 09:00:00', 'yyyy-mm-dd hh24:mi:ss')";
             int reg = ChargedBatch(out int group, out int batch, day);
-            q.execSql("insert into sf_check_pay(check_pay_id, reg_id, pay_type_id, should_pay) values (" + reg + ", " + reg + ", 1, 100), (" + (reg + 1) + ", " + reg + ", 2, 30)");
-            q.execSql("insert into sf_check_pay_detail(check_pay_detail_id, check_pay_id, pay_mode_id, pay_money, create_time) values (" + reg + ", " + reg + ", 1, 100, " + d + "), (" + (reg + 1) + ", " + (reg + 1) + ", 1, 30, " + d + ")");
+            // 300 paid and 100 refunded; the refund is kept negative.
+            q.execSql("insert into sf_check_pay(check_pay_id, reg_id, pay_type_id, should_pay) values (" + reg + ", " + reg + ", 1, 300), (" + (reg + 1) + ", " + reg + ", 2, 100)");
+            string err = "";
+            Assert.True(new AccountBF().InsertCheckPayDetail(1, 1, reg, "", 300m, "", 1, ref err));
+            Assert.True(new AccountBF().InsertCheckPayDetail(1, 1, reg + 1, "", 100m, "退费", 1, ref err));
+            Assert.Equal(-100m, new AccountBF().getSfCheckPayDetailByCheckPayID(reg + 1).Rows[0]["发生金额"]);
+            q.execSql("update sf_check_pay_detail set create_time = " + d + " where check_pay_id in (" + reg + ", " + (reg + 1) + ")");
             var bf = new PayQueryFor306BF();
             string s = day.ToString("yyyy-MM-dd");
 
             q.execSql("update tj_regist set clerk_code = 'YW01' where reg_id = " + reg);
             DataRow walkIn = bf.SkDay(s, s).Rows[0];
             Assert.Equal("1", walkIn["有人带人数"]);
-            Assert.Equal("70", walkIn["有人带收款金额"]);
-            Assert.Equal("70", walkIn["合计收款金额"]);
+            Assert.Equal("200", walkIn["有人带收款金额"]);
+            Assert.Equal("200", walkIn["合计收款金额"]);
             q.execSql("update tj_regist set clerk_code = null where reg_id = " + reg);
-            Assert.Equal("70", bf.SkDay(s, s).Rows[0]["无人带收款金额"]);
+            Assert.Equal("200", bf.SkDay(s, s).Rows[0]["无人带收款金额"]);
 
             DataRow all = bf.SkTt(s, s).Rows[0];
-            Assert.Equal("70", all["散客收款金额"]);
+            Assert.Equal("200", all["散客收款金额"]);
             Assert.Equal("700", all["团体收款金额"]);
             Assert.Equal("1", all["团体人数"]);
 
