@@ -45,7 +45,7 @@ namespace CheckUpBF
         //根据姓名获取-ID-10
         public Int32 GetIDByName(string name)
         {
-            string sql = "select  developer_id from jb_developer_lst where developer_name = :developer_name";
+            string sql = "select  developer_id from jb_developer_lst where developer_name =: developer_name";
             QueryParameterCollection objQueryPara = new QueryParameterCollection();
             objQueryPara.Add("developer_name", name, DbType.String);
             this.oda.Open();

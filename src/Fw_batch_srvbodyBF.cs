@@ -145,8 +145,9 @@ namespace CheckUpBF
         public DataTable GetDateByID(int reg_srvbody_id)
         {
 
-            // The id is an int, so concatenating it cannot inject text.
-            string sql = " select BATCH_SRVBODY_ID,GR_BATCH_ID,IS_FINISHED,FINISH_TIME,BODY_ID,BODY_NAME from Vfw_batch_srvbody where BATCH_SRVBODY_ID = " + reg_srvbody_id;
+            // The filter column is REG_SRVBODY_ID while the selected id column is
+            // BATCH_SRVBODY_ID; the id is an int, so concatenating it cannot inject text.
+            string sql = " select BATCH_SRVBODY_ID,GR_BATCH_ID,IS_FINISHED,FINISH_TIME,BODY_ID,BODY_NAME from Vfw_batch_srvbody where REG_SRVBODY_ID = " + reg_srvbody_id;
             DataSet ds = new DataSet();
 
             ds = oda.ExecuteDataset(CommandType.Text, sql);

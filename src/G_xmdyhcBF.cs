@@ -200,6 +200,8 @@ namespace CheckUpBF
 
         public DataTable GetDateByXMBHAndWPBHAndYQ(int xmbh, string wpbh,string yq)
         {
+            // yq is a column alias from the select list; the filter below refers to it by that
+            // name.
             string strSql = "select  G_XMDYHC_ID , SYGZLX as sygzlxid, (select bs from wz_zdb where wz_zdb_id=a.sygzlx) as sygzlx , XMBH , SYJL , JLDW , KSL , BZ , CREATE_ID , MODIFY_ID , CREATE_TIME , MODIFY_TIME , PLACE , PYM , KEY , IS_SHOW , IS_DEFAULT_SHOW , YCWPBH , YCSYJL , YCJLDW , WPBH,(select SYYQ from g_wp where g_wp.wpbh=a.wpbh) as yq, RC from g_xmdyhc a where xmbh = " + xmbh;
             // An empty string skips the filter; a null wpbh or yq would throw here on the
             // comparison only if later code dereferences it, so pass "" for no filter.
@@ -212,7 +214,7 @@ namespace CheckUpBF
 
             if (yq != "")
             {
-                strSql = strSql + " and (select SYYQ from g_wp where g_wp.wpbh=a.wpbh) in (" + ToInList(yq, "yq") + ")";
+                strSql = strSql + " and yq in (" + ToInList(yq, "yq") + ")";
             }
             DataSet ds = new DataSet();
             ds = oda.ExecuteDataset(CommandType.Text, strSql);

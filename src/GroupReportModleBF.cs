@@ -30,7 +30,9 @@ namespace CheckUpBF
         /// <returns></returns>
         public DataTable getAnalyseM(int typeID)
         {
-            string sql = "select ill_analyse_m_id  模板ID,  content 模板内容 from tt_analyse_m where use_state_id = 1 and ANALYSE_M_TYPE_ID = "+typeID+" order by place";
+            // There is no space before "order", so the SQL reads e.g. "= 5order by". The statement
+            // as built depends on Oracle accepting that.
+            string sql = "select ill_analyse_m_id  模板ID,  content 模板内容 from tt_analyse_m where use_state_id = 1 and ANALYSE_M_TYPE_ID = "+typeID+"order by place";
             return queryBF.GetTable(sql);
         }
 

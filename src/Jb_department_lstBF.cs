@@ -130,7 +130,7 @@ namespace CheckUpBF
         /// </summary>
         public DataTable GetAll()
         {
-            string sql = @"select  DEPA_ID , DEPA_NAME  , PARENT_ID , ORDER_ID , USE_FLAG ,pym,STATUS , LEVEL_NUM , NEED_SECONDS , FINISH_NUM , WAIT_NUM , MAX_PROC_NUM , MAX_WAIT_NUM , SIMULTANEITY_NUM,ITEMKS_ID,SEX_ID,decode(SEX_ID,null,'',13,'男',23,'女',123,'不明') as Sex_name,  IS_SPECIAL  from jb_department_lst " +
+            string sql = @"select  DEPA_ID , DEPA_NAME  , PARENT_ID , ORDER_ID , USE_FLAG ,pym,STATUS , LEVEL_NUM , NEED_SECONDS , FINISH_NUM , WAIT_NUM , MAX_PROC_NUM , MAX_WAIT_NUM , SIMULTANEITY_NUM,ITEMKS_ID,SEX_ID,decode(SEX_ID,null,'',13,'男'，23,'女',123,'不明') as Sex_name,  IS_SPECIAL  from jb_department_lst " +
                         " order by order_id ";
             QueryBF bf = new QueryBF();
             return bf.GetTable(sql);
@@ -157,7 +157,7 @@ namespace CheckUpBF
         /// </summary>
         public DataTable GetPaiDuiDeparMents()
         {
-            string sql = @"select  DEPA_ID , DEPA_NAME  , PARENT_ID , ORDER_ID , USE_FLAG ,pym,STATUS , LEVEL_NUM , NEED_SECONDS , FINISH_NUM , WAIT_NUM , MAX_PROC_NUM , MAX_WAIT_NUM , SIMULTANEITY_NUM, SEX_ID,decode(SEX_ID,null,'',13,'男',23,'女',123,'不明') as Sex_name,  IS_SPECIAL from jb_department_lst where STATUS=1 " +
+            string sql = @"select  DEPA_ID , DEPA_NAME  , PARENT_ID , ORDER_ID , USE_FLAG ,pym,STATUS , LEVEL_NUM , NEED_SECONDS , FINISH_NUM , WAIT_NUM , MAX_PROC_NUM , MAX_WAIT_NUM , SIMULTANEITY_NUM, SEX_ID,decode(SEX_ID,null,'',13,'男'，23,'女',123,'不明') as Sex_name,  IS_SPECIAL from jb_department_lst where STATUS=1 " +
                         " order by order_id ";
             QueryBF bf = new QueryBF();
             return bf.GetTable(sql);
@@ -165,7 +165,7 @@ namespace CheckUpBF
 
         public DataTable GetDateByID(int  depa_id)
         {
-            string sql = "select  DEPA_ID , DEPA_NAME , PARENT_ID , ORDER_ID , USE_FLAG , pym, STATUS , LEVEL_NUM , NEED_SECONDS , FINISH_NUM , WAIT_NUM , MAX_PROC_NUM , MAX_WAIT_NUM , SIMULTANEITY_NUM ,ITEMKS_ID,SEX_ID,decode(SEX_ID,null,'',13,'男',23,'女',123,'不明') as Sex_name,  IS_SPECIAL from jb_department_lst where DEPA_ID = " + depa_id;
+            string sql = "select  DEPA_ID , DEPA_NAME , PARENT_ID , ORDER_ID , USE_FLAG , pym, STATUS , LEVEL_NUM , NEED_SECONDS , FINISH_NUM , WAIT_NUM , MAX_PROC_NUM , MAX_WAIT_NUM , SIMULTANEITY_NUM ,ITEMKS_ID,SEX_ID,decode(SEX_ID,null,'',13,'男'，23,'女',123,'不明') as Sex_name,  IS_SPECIAL from jb_department_lst where DEPA_ID = " + depa_id;
             QueryBF bf = new QueryBF();
             return bf.GetTable(sql);
         }

@@ -537,7 +537,7 @@ namespace CheckUpBF
         public DataTable GetWorkData_Today(string realTimeDate)
         {
             DataSet ds = new DataSet();
-            string sql = @" select distinct ksnameid,ksname,sum(personCount) as personCount,sum(money) as money from(
+            string sql = @" select distinct ksnameid,ksname,sum（personCount） as personCount,sum(money) as money from(
   select ksnameid, com_id, ksname, com_name as 体检收费项目,com_pay_price 项目收费价格, count(distinct(reg_id)) as personCount,com_pay_price* count(distinct(reg_id)) as money  from v_fendavio_tj_check_items_ksgzl where 1 = 1
   and to_char(modify_time,'yyyy-MM-dd') = '" + SqlEscape(realTimeDate) + "' group by ksnameid,ksname,com_id,com_name,com_pay_price) group by ksnameid,ksname  order by personCount desc ";
 

@@ -94,7 +94,7 @@ namespace CheckUpBF
             {
                 GroupPayQueryBF groupboll = new GroupPayQueryBF();
                 string groupids=groupboll.getItSlefAndChilder(groupid);
-                whereStr=" and group_id in "+groupids+"";
+                whereStr="and group_id in "+groupids+"";
             }
             string sqlStr = "select distinct(ksnameid),ksname from v_zyl_user_check_com where 1=1 " + dateStr + isChecked + whereStr;
             DataTable table = query.GetTable(sqlStr);

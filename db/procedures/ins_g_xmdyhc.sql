@@ -1,4 +1,4 @@
--- Adds a row to g_xmdyhc.
+-- Adds a row to g_xmdyhc, with the instrument its consumable is used on (yq, g_wp.syyq).
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_g_xmdyhc(
   p_sygzlx IN NUMBER,
@@ -23,8 +23,9 @@ AS
   v_id NUMBER(10);
 BEGIN
   v_id := seq_g_xmdyhc.nextval;
-  INSERT INTO g_xmdyhc(g_xmdyhc_id, sygzlx, xmbh, syjl, jldw, ksl, bz, create_id, create_time, "key", is_show, is_default_show, ycwpbh, ycsyjl, ycjldw, wpbh, rc, place)
-  VALUES (v_id, p_sygzlx, p_xmbh, p_syjl, p_jldw, p_ksl, p_bz, p_create_id, p_create_time, p_key, p_is_show, p_is_default_show, p_ycwpbh, p_ycsyjl, p_ycjldw, p_wpbh, p_rc, v_id);
+  INSERT INTO g_xmdyhc(g_xmdyhc_id, sygzlx, xmbh, syjl, jldw, ksl, bz, create_id, create_time, "key", is_show, is_default_show, ycwpbh, ycsyjl, ycjldw, wpbh, rc, place, yq)
+  VALUES (v_id, p_sygzlx, p_xmbh, p_syjl, p_jldw, p_ksl, p_bz, p_create_id, p_create_time, p_key, p_is_show, p_is_default_show, p_ycwpbh, p_ycsyjl, p_ycjldw, p_wpbh, p_rc, v_id,
+          (SELECT max(syyq) FROM g_wp WHERE wpbh = p_wpbh));
   p_flag := '0';
 END;
 $$

@@ -1,4 +1,4 @@
--- Changes a row of g_xmdyhc, E0002 when the row is missing.
+-- Changes a row of g_xmdyhc (its instrument yq again from the consumable's g_wp.syyq), E0002 when the row is missing.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE upd_g_xmdyhc(
   p_g_xmdyhc_id IN NUMBER,
@@ -38,7 +38,8 @@ BEGIN
          ycsyjl = p_ycsyjl,
          ycjldw = p_ycjldw,
          wpbh = p_wpbh,
-         rc = p_rc
+         rc = p_rc,
+         yq = (SELECT max(syyq) FROM g_wp WHERE wpbh = p_wpbh)
    WHERE g_xmdyhc_id = p_g_xmdyhc_id;
   IF SQL%ROWCOUNT = 0 THEN
     p_flag := 'E0002';

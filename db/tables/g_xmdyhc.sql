@@ -25,5 +25,6 @@ create table g_xmdyhc (
   can_del number(10) default 1,
   is_defalt_show number(10) default 0,
   create_by number(10),
-  modify_by number(10)
+  modify_by number(10),
+  yq number(10)
 );

@@ -381,6 +381,7 @@ public class P02ItemsPackagesTests
         g.Insert(new G_xmdyhcBE { Xmbh = ks1, Wpbh = wp, Syjl = 1.5, Create_id = 1, Is_show = 1 }, ref err, 1);
         Assert.Equal("", err);
         Assert.Equal(1.5m, g.GetDataByXMBHAndWPBH(ks1, wp).Rows[0]["syjl"]);
+        Assert.Single(g.GetDateByXMBHAndWPBHAndYQ(ks1, "'" + wp + "'", "3").Rows);
         Assert.Equal("采血针", new G_XM_ItemBF().GetWpByXm(ks1).Rows[0]["wpmc1"]);
 
         Assert.Equal("", new Tc_com_outBF().ins_tc_com_out(ks1 + "," + ks2, 2, 1));

@@ -48,7 +48,7 @@ public class P08ReadsTests
         q.execSql("insert into g_wp(g_wp_id, wpbh, wpmc, jhj, chj, wpdw, wpxdw, dwsl, syyq, place) values (" + id + ", '" + wp + "', '采血管', 20, 30, " + (id + 2) + ", " + (id + 3) + ", 10, " + ins + ", 1), "
             + "(" + (id + 1) + ", '" + ksWp + "', '消毒液', 2, 3, " + (id + 2) + ", " + (id + 3) + ", 1, null, 2)");
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + id + ", '检验科', 0), (" + (id + 1) + ", '血常规', " + id + ")");
-        q.execSql("insert into g_xmdyhc(g_xmdyhc_id, xmbh, wpbh, sygzlx, syjl, ksl) values (" + id + ", " + (id + 1) + ", '" + wp + "', " + id + ", 2, 0)");
+        q.execSql("insert into g_xmdyhc(g_xmdyhc_id, xmbh, wpbh, sygzlx, syjl, ksl, yq) values (" + id + ", " + (id + 1) + ", '" + wp + "', " + id + ", 2, 0, " + ins + ")");
         q.execSql("insert into g_wpksgx(g_wpksgx_id, wpbh, ksbh, xhl, ts) values (" + id + ", '" + ksWp + "', " + id + ", 1, 4)");
         q.execSql("insert into tj_regist(reg_id, cid) values (" + id + ", " + id + "), (" + (id + 1) + ", " + (id + 1) + "), (" + (id + 2) + ", " + (id + 2) + ")");
         q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked, is_giveup, check_time) values "

@@ -413,7 +413,13 @@ public class P09ServicesTests
         int id = Convert.ToInt32(r["batch_srvbody_id"]);
         Assert.Equal(body, Convert.ToInt32(r["body_id"]));
         Assert.True(bf.UpdateFinish(batch, body));
-        Assert.Equal(1, Convert.ToInt32(bf.GetDateByID(id).Rows[0]["is_finished"]));
+        // Found by a member's record of the body.
+        int reg = NewId();
+        new QueryBF().execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + batch + ", " + reg + ")");
+        new Fw_reg_srvbodyBF().Insert(new Fw_reg_srvbodyBE { Reg_id = reg, Body_id = body }, ref err, 1);
+        DataRow byReg = bf.GetDateByID(Convert.ToInt32(new Fw_reg_srvbodyBF().GetDateByRegId(reg).Rows[0]["reg_srvbody_id"])).Rows[0];
+        Assert.Equal(id, Convert.ToInt32(byReg["batch_srvbody_id"]));
+        Assert.Equal(1, Convert.ToInt32(byReg["is_finished"]));
         bf.UpDate(new Fw_batch_srvbodyBE { Batch_srvbody_id = id, Gr_batch_id = batch, Body_id = body, Is_finished = 1, Finish_time = new DateTime(2027, 1, 2) }, ref err, 1);
         Assert.Equal(new DateTime(2027, 1, 2), bf.GetDateByBody_Id(body).Rows[0]["finish_time"]);
         bf.Delete(new Fw_batch_srvbodyBE { Batch_srvbody_id = id }, ref err, 1);
