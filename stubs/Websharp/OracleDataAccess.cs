@@ -95,6 +95,8 @@ namespace Websharp.Data
                     {
                         foreach (QueryParameter p in parms)
                         {
+                            // A name added twice goes in once: a procedure has one parameter of a name.
+                            if (cmd.Parameters.Contains(p.Name)) continue;
                             var mp = new MySqlParameter { ParameterName = p.Name, Direction = p.Direction, Value = p.Value ?? System.DBNull.Value };
                             // An output comes back as the database sets it, whatever type the caller declared.
                             if (p.Direction == ParameterDirection.Input && p.DbType != DbType.Object) mp.DbType = p.DbType;

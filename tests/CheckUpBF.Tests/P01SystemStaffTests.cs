@@ -364,10 +364,12 @@ public class P01SystemStaffTests
         Assert.NotEmpty(new Jb_error_logBF().GetAll().Select("worker_id = 1"));
 
         var dt = new JbErrorDetailTypeBF();
-        var d = new Jb_error_detail_typeBE { Error_detail_type_name = Unique("保存"), Pym = "BC", Place = 1 };
+        var d = new Jb_error_detail_typeBE { Error_detail_type_name = Unique("保存"), Pym = "BC", Place = 1, Father = 3 };
         Assert.True(dt.AddErrorDetailType(d, 1));
         d.Error_detail_type_id = Convert.ToInt32(new Jb_error_detail_typeBF().GetAll().Select("error_detail_type_name = '" + d.Error_detail_type_name + "'")[0]["error_detail_type_id"]);
+        d.Father = 4;
         Assert.True(dt.UpdErrorDetailType(d, 1));
+        Assert.Equal(4, Convert.ToInt32(new Jb_error_detail_typeBF().GetDateByID(d.Error_detail_type_id).Rows[0]["father"]));
         Assert.True(dt.UpdErrorDetailType(d.Error_detail_type_id));
         Assert.False(dt.UpdErrorDetailType(d.Error_detail_type_id));
         Assert.Equal("记录不存在", new Jb_error_lstBF().GetDateByID(2).Rows[0]["error_content"]);
