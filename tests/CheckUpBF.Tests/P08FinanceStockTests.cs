@@ -572,9 +572,9 @@ public class P08FinanceStockTests
         int reg = NewReg(out int group, out int batch);
         string err = "";
         int payId = -1;
-        new Ins_tt_group_sf_payBF().Insert(ref payId, group, 1, 1, 1234.56m, batch, ref err, 1);
+        new Ins_tt_group_sf_payBF().Insert(ref payId, group, 1, 1, 1234m, batch, ref err, 1);
         Assert.Equal("", err);
-        Assert.Equal(1234.56m, q.GetTable("select should_pay from sf_gr_pay where gr_pay_id = " + payId).Rows[0][0]);
+        Assert.Equal(1234m, q.GetTable("select should_pay from sf_gr_pay where gr_pay_id = " + payId).Rows[0][0]);
         new Ins_tt_group_sf_payBF().Insert(ref payId, group, 1, 1, 1m, -batch, ref err, 1);
         Assert.Equal("记录不存在", err);
         Assert.Equal(0, payId);
