@@ -449,15 +449,18 @@ public class P03ClientsGroupsTests
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + (n + 1) + ", " + group + ", '2')");
         q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + n + ", '肝功能', 80, 80)");
         q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + (n + 1) + ", '胸片', 100, 100)");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + n + ", " + n + ", " + n + ")");
 
         var bf = new Ins_tt_group_tj_registBF();
         string coms = n + "," + (n + 1) + ",";
         string reg = bf.InsertClient_discount_pay(0, "肝功能,胸片", "0.5,1,", "", "操作员", 180m, 140m, 1m, n, cid, "", 1, 1, "", "", 1m, coms, 2, "入职套餐", 140m,
-            "", "", ref err, 1, 0, 180m, 0, 0, ref barcode, 0);
+            "YW9", "业务丙", ref err, 1, 0, 180m, 0, 0, ref barcode, 0);
         Assert.Equal("", err);
         Assert.Equal(reg, barcode);
+        Assert.Equal(new object[] { "YW9", "业务丙" }, q.GetTable("select clerk_code, clerk_name from tj_reg_clerk where reg_id = " + reg).Rows.Cast<DataRow>().Single().ItemArray);
         DataTable meal = q.GetTable("select com_id, pay_price from tj_person_meal where reg_id = " + reg + " order by com_id");
         Assert.Equal(new[] { 40m, 100m }, meal.Rows.Cast<DataRow>().Select(r => (decimal)r["pay_price"]).ToArray());
+        Assert.Equal(n, q.GetInt("select place from tj_check_item where reg_id = " + reg + " and item_id = " + n));
         Assert.Equal(ccode, new Tt_groupsQueryBF().GetTT_Group_Batch_RegInClient(group, n).Rows[0]["ccode"]);
         Assert.Equal(1, q.GetInt("select count(*) from jb_log where content_before_operate like '团体登记，体检号：" + "%入职套餐' and worker_id = 1"));
 
@@ -466,5 +469,20 @@ public class P03ClientsGroupsTests
         Assert.True(bf.Update_tt_groupBatch_byregid(Convert.ToInt32(reg), group, 2, 1));
         Assert.Single(new Tt_groupsQueryBF().GetTT_Group_Batch_RegInClient(group, n + 1).Rows);
         Assert.False(bf.Update_tt_groupBatch_byregid(Convert.ToInt32(reg), group, 9, 1));
+    }
+
+    [Fact]
+    public void A_group_registration_is_told_to_the_hospital_system()
+    {
+        P11InterfacesTests.WithHis(() =>
+        {
+            string err = "", ccode, barcode = "";
+            int cid = NewClient("吴十", out ccode), n = 60000 + new Random().Next(20000);
+            q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + n + ", " + n + ", '1')");
+            new QianTaiBF().OutPutToHospital(new Kh_clientBE { Name = "吴十" }, new Kh_client_infoBE(), ccode, ref err, 1, "", cid);
+            string reg = new Ins_tt_group_tj_registBF().InsertClient_discount_pay(0, "", "", "", "操作员", 0m, 0m, 1m, n, cid, "", 1, 1, "", "", 1m, "", 0, "", 0m,
+                "", "", ref err, 1, 0, 0m, 0, 0, ref barcode, 0);
+            Assert.Equal(cid, CheckUpInterFace.HisCheckUpInterFace.Order(Convert.ToInt32(reg)).Cid);
+        });
     }
 }

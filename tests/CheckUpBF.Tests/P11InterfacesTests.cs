@@ -5,6 +5,7 @@ using System.Drawing;
 using CheckUpBE;
 using CheckUpBF;
 using CheckUpBF.Face;
+using CheckUpInterFace;
 using Xunit;
 
 public class P11InterfacesTests
@@ -67,9 +68,33 @@ public class P11InterfacesTests
         var bf = new Hospital_InterfaceBF();
         Assert.True(bf.CheckInToHospitaInterface(reg));
         Assert.True(bf.DelComToHospitaInterface(reg, "7,"));
+        Assert.Null(HisCheckUpInterFace.Order(reg));
+
+        WithHis(() =>
+        {
+            ICheckUp his = new InterFaceConfig().CheckUpConfig("HIS");
+            his.Kh_client = new Kh_clientBE { Cid = reg, Name = "郑一" };
+            his.OutputPersonBaseInfo2();
+            his.SendClinetManager(reg.ToString(), reg.ToString());
+            var sending = new Hospital_InterfaceBF();
+            Assert.True(sending.CheckInToHospitaInterface(reg));
+            Assert.True(sending.DelComToHospitaInterface(reg, "7,"));
+            Assert.Equal(new[] { "3" }, HisCheckUpInterFace.Order(reg).Combos);
+            Assert.Equal(new[] { "7" }, HisCheckUpInterFace.Order(reg).Removed);
+            Assert.Equal("医院系统中没有该登记：" + (reg + 1), Assert.Throws<Exception>(() => sending.CheckInToHospitaInterface(reg + 1)).Message);
+        });
     }
 
-    static string Picture(bool across)
+    // Runs with the hospital system as the check-up interface (system parameter interface_kh_tj_info), then sets none again.
+    internal static void WithHis(Action run)
+    {
+        var q = new QueryBF();
+        q.execSql("update jb_sys_para_lst set para_values = 'HIS' where para_code = 'interface_kh_tj_info'");
+        try { run(); }
+        finally { q.execSql("update jb_sys_para_lst set para_values = '' where para_code = 'interface_kh_tj_info'"); }
+    }
+
+    internal static string Picture(bool across)
     {
         string path = System.IO.Path.GetTempFileName() + ".png";
         using (var b = new Bitmap(64, 64))
@@ -102,6 +127,42 @@ public class P11InterfacesTests
         }
         using (new WebApi.FaceServer(url, "tj", "changed"))
             Assert.Equal("连接人脸数据失败！", Assert.Throws<Exception>(() => FaceBF.SaveCheckInFace(down, "11010519491231002X")).Message);
+    }
+
+    // Copies a file the build put in the tests' folder beside the host program (here the test runner).
+    internal static void BesideProgram(string name)
+    {
+        System.IO.File.Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, name), true);
+    }
+
+    // Puts a file on the tests' FTP server (tests/vsftpd.conf, serving the folder FtpRoot) at path.
+    internal static void OnFtp(string path, byte[] content)
+    {
+        string file = System.IO.Path.Combine(ConfigurationManager.AppSettings["FtpRoot"], path);
+        System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+        System.IO.File.WriteAllBytes(file, content);
+    }
+
+    [Fact]
+    public void Ftp_downloads_bring_the_files_the_server_holds()
+    {
+        BesideProgram("WindowConfig.xml");
+        byte[] photo = System.IO.File.ReadAllBytes(Picture(true));
+        string dir = "p" + NewId(), server = new xmlBF().GetNodeValue("Config/ftp/ftpServerIP");
+        // Download fetches /编码.jpg from the server, user and password of WindowConfig.xml's Config/ftp.
+        OnFtp("编码.jpg", photo);
+        var got = new System.IO.MemoryStream();
+        using (var s = new FtpBF().Download()) s.CopyTo(got);
+        Assert.Equal(photo, got.ToArray());
+        OnFtp(dir + "/相片.png", photo);
+        Assert.Equal(photo, new FtpBF().getPhoto(dir + "/相片.png", "anonymous", "checkup"));
+
+        var ftp = new CommonAccess.FluentFtpHelper(server + "/" + dir, "", "anonymous", "checkup");
+        Assert.Equal("", ftp.Connection());
+        string local = System.IO.Path.Combine(System.IO.Path.GetTempPath(), dir);
+        Assert.Equal("", ftp.DownloadFile(local, "", "相片.png"));
+        Assert.Equal(photo, System.IO.File.ReadAllBytes(System.IO.Path.Combine(local, "相片.png")));
+        Assert.StartsWith("ftp连接失败", new CommonAccess.FluentFtpHelper(server, "", "anonymous", "wrong").Connection());
     }
 
     [Fact]
@@ -141,6 +202,57 @@ public class P11InterfacesTests
         Assert.StartsWith("错误", got.operationResult.retDesc);
         Assert.Equal("false", bf.SetWeb_MainChecData(new Check_Main_SaveBE(), nobody, "u", "p").result);
         Assert.Empty(bf.GetWorkNum(new Query_Workload_BE(), nobody, "u", "p"));
+    }
+
+    [Fact]
+    public void Main_checks_saved_to_the_web_api_are_read_by_state_and_fid_changed_and_counted()
+    {
+        string api = ConfigurationManager.AppSettings["CheckMainWebApi"];
+        var bf = new WebBF();
+        int fid = NewId();
+        using (new WebApi.CheckMainApiServer(api, "tj", "pw"))
+        {
+            Assert.Equal("true", bf.SetWeb_MainChecData(new Check_Main_SaveBE { fid = fid, customer_fid = 1, check_state = 1, check_doctor = "王医生", main_check_result = "血压偏高" }, api, "tj", "pw").result);
+            bf.SetWeb_MainChecData(new Check_Main_SaveBE { fid = fid + 1, customer_fid = 2, check_state = 1, check_doctor = "王医生" }, api, "tj", "pw");
+            Assert.Equal("血压偏高", bf.GetWorkInfoByFid(new Check_Main_SaveBE { fid = fid }, api, "tj", "pw").data.list.Single().main_check_result);
+            Assert.Equal("true", bf.ChangeCheckMainState(new Check_Main_SaveBE { fid = fid, check_state = 2 }, api, "tj", "pw").result);
+            Assert.Equal(fid, bf.GetWeb_CheckDate(new Chcek_Out_CheckDateBE { check_state = 2 }, api, "tj", "pw").data.list.Single().fid);
+            WorkNumBE work = bf.GetWorkNum(new Query_Workload_BE { begin_date = DateTime.Today, end_date = DateTime.Today.AddDays(1) }, api, "tj", "pw").Single();
+            Assert.Equal(new object[] { "王医生", 2 }, new object[] { work.check_doctor, work.work_num });
+            Assert.Empty(bf.GetWorkNum(new Query_Workload_BE { begin_date = DateTime.Today.AddDays(-7), end_date = DateTime.Today }, api, "tj", "pw"));
+
+            OperationResult none = bf.ChangeCheckMainState(new Check_Main_SaveBE { fid = fid + 2, check_state = 2 }, api, "tj", "pw");
+            Assert.Equal(new[] { "false", "无此体检" }, new[] { none.result, none.retDesc });
+            Assert.Equal("false", bf.GetWorkInfoByFid(new Check_Main_SaveBE { fid = fid + 2 }, api, "tj", "pw").operationResult.result);
+            Assert.Contains("401", bf.GetWeb_CheckDate(new Chcek_Out_CheckDateBE { check_state = 2 }, api, "tj", "other").operationResult.retDesc);
+        }
+    }
+
+    [Fact]
+    public void A_customers_other_checks_rechecks_and_pictures_are_read_from_the_web_api()
+    {
+        string api = ConfigurationManager.AppSettings["CheckMainWebApi"], guid = Guid.NewGuid().ToString("N");
+        var bf = new WebBF();
+        int fid = NewId();
+        byte[] png = System.IO.File.ReadAllBytes(Picture(true));
+        using (new WebApi.CheckMainApiServer(api, "tj", "pw"))
+        {
+            bf.SetWeb_MainChecData(new Check_Main_SaveBE { fid = fid, customer_fid = 9, main_check_result = "脂肪肝" }, api, "tj", "pw");
+            bf.SetWeb_MainChecData(new Check_Main_SaveBE { fid = fid + 1, customer_fid = 9, main_check_result = "复查肝功", is_recheck = true }, api, "tj", "pw");
+            bf.SetWeb_MainChecData(new Check_Main_SaveBE { fid = fid + 2, customer_fid = 9 }, api, "tj", "pw");
+            bf.SetWeb_MainChecData(new Check_Main_SaveBE { fid = fid + 3, customer_fid = 8, is_recheck = true }, api, "tj", "pw");
+            Assert.True(ImageHelper.SavePhotoByApi(new FileServiceBE { FileGuid = guid, FileBytes = png, fid = fid }, api, "tj", "pw").IsSucess);
+
+            Assert.Equal(new[] { fid, fid + 1 }, bf.GetMainCheckHistory(fid + 2, 9, api, "tj", "pw").data.list.Select(h => h.fid).OrderBy(f => f));
+            Assert.Equal("复查肝功", bf.GetCheckHistory(fid + 2, 9, api, "tj", "pw").data.list.Single().main_check_result);
+            GetMainCheckHistoryReturn image = bf.GetCheckPhysicalImagesHistory(fid + 2, 9, api, "tj", "pw").data.list.Single();
+            Assert.Equal(new object[] { fid, guid }, new object[] { image.fid, image.FileGuid });
+            Assert.Equal(png, bf.GetWeb_PhotoData(new FileServiceReturnBE { FileGuid = guid }, api, "tj", "pw").data.list.Single().FileBytes);
+            Assert.Equal(png, ImageHelper.GetPhotoApi(guid, api, "tj", "pw").fileServiceBE.FileBytes);
+            Assert.Equal("无此图片", ImageHelper.GetPhotoApi("none", api, "tj", "pw").opt_resultP.RetMessage);
+            Assert.Equal("缺少图片", ImageHelper.SavePhotoByApi(new FileServiceBE { FileGuid = guid }, api, "tj", "pw").RetMessage);
+            Assert.Equal("-200", ImageHelper.SavePhotoByApi(new FileServiceBE { FileGuid = guid, FileBytes = png }, api, "tj", "other").RetCode);
+        }
     }
 
     // A registration with four items of one department, their LIS codes and a lab barcode (= reg_bar_gr_id),
