@@ -442,8 +442,10 @@ public class P02ItemsPackagesTests
         Assert.Equal(meal.Meal_name, m["meal_name"]);
         meal.Meal_id = Convert.ToInt32(m["meal_id"]);
         Assert.Equal(45m, new Tc_meal_comBF().GetMealAndComInfo(meal.Meal_id).Rows[0]["meal_payprice"]);
-        new MealBF().UpDateMealGroupAndMealCom(meal, ref err, 1, com.ToString(), 1, group, 7);
-        Assert.Equal(7m, new MealBF().GetMealDTByGroupBatchId(group, 7).Rows.Cast<DataRow>().Single()["gr_batch_id"]);
+        int batch = NewId();
+        Q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + batch + ", " + group + ", '第二批')");
+        new MealBF().UpDateMealGroupAndMealCom(meal, ref err, 1, com.ToString(), 1, group, batch);
+        Assert.Equal("第二批", new MealBF().GetMealDTByGroupBatchId(group, batch).Rows.Cast<DataRow>().Single()["grbatch"]);
         new MealBF().UpdateMealToGroup(meal.Meal_id);
         Assert.Equal(0, new MealBF().GetMealDTByGroupId(group).Rows.Count);
 
