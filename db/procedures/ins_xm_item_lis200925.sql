@@ -1,4 +1,4 @@
--- Adds a row to xm_item_lis.
+-- Adds a row to xm_item_lis; 40001 when the LIS code is taken.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_xm_item_lis200925(
   p_item_id IN NUMBER,
@@ -15,6 +15,11 @@ AS
   n NUMBER(10);
   v_id NUMBER(10);
 BEGIN
+  SELECT count(*) INTO n FROM xm_item_lis WHERE lis_id = p_lis_id;
+  IF n > 0 THEN
+    p_flag := '40001';
+    RETURN;
+  END IF;
   v_id := seq_xm_item_lis.nextval;
   INSERT INTO xm_item_lis(item_lis_id, item_id, create_by, use_state_id, lis_id, memo, is_show, can_del, interface_type, interface_code, place, create_time)
   VALUES (v_id, p_item_id, p_create_by, p_use_state_id, p_lis_id, p_memo, p_is_show, p_can_del, p_interface_type, p_interface_code, v_id, sysdate);

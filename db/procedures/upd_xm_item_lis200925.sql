@@ -1,4 +1,4 @@
--- Changes a row of xm_item_lis, E0002 when the row is missing.
+-- Changes a row of xm_item_lis; 40001 when another row has the LIS code, E0002 when the row is missing.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE upd_xm_item_lis200925(
   p_item_lis_id IN NUMBER,
@@ -14,7 +14,13 @@ CREATE OR REPLACE PROCEDURE upd_xm_item_lis200925(
   p_interface_code IN VARCHAR2,
   p_flag OUT VARCHAR2)
 AS
+  n NUMBER(10);
 BEGIN
+  SELECT count(*) INTO n FROM xm_item_lis WHERE lis_id = p_lis_id AND item_lis_id <> p_item_lis_id;
+  IF n > 0 THEN
+    p_flag := '40001';
+    RETURN;
+  END IF;
   UPDATE xm_item_lis SET item_id = p_item_id,
          modify_by = p_modify_by,
          use_state_id = p_use_state_id,
