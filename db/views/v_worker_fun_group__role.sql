@@ -1,7 +1,7 @@
 create or replace view v_worker_fun_group__role as
 select w.worker_id, fc.fun_ctrl_id, c.father, c.name_on_ctrl, c.ctrl_name, c.ctrl_mdl_id, q.use_state_id, c.memo, c.place, c.pym, c."key",
        q.is_show, q.is_defalt_show, w.worker_name, w.real_name, d.depa_name, w.use_flag, f.order_id, f.function_id, w.group_id,
-       g.group_name, r.role_id, r.role_name, f.function_name, f.frm_name, p.name_on_ctrl father_name
+       g.group_name, r.role_id, r.role_name, f.function_name, f.frm_name, p.ctrl_name father_name
 from jb_worker_lst w
 join jb_wk_group_role gr on gr.group_id = w.group_id
 join jb_wk_role_lst r on r.role_id = gr.role_id

@@ -196,8 +196,8 @@ public class P01SystemStaffTests
         int fid = Convert.ToInt32(fbf.GetAll().Select("function_name = '" + fname + "'")[0]["function_id"]);
         var ctrl = new Jb_ctrl_modelBF();
         string form = Unique("Frm"), button = Unique("btn");
-        ctrl.Insert(new Jb_ctrl_modelBE { Name_on_ctrl = form, Ctrl_name = "登记窗体", Father = 0 }, ref err, 1);
-        int formId = Convert.ToInt32(ctrl.GetAll().Select("name_on_ctrl = '" + form + "'")[0]["ctrl_mdl_id"]);
+        ctrl.Insert(new Jb_ctrl_modelBE { Name_on_ctrl = Unique("登记窗体"), Ctrl_name = form, Father = 0 }, ref err, 1);
+        int formId = Convert.ToInt32(ctrl.GetAll().Select("ctrl_name = '" + form + "'")[0]["ctrl_mdl_id"]);
         ctrl.Insert(new Jb_ctrl_modelBE { Name_on_ctrl = "保存", Ctrl_name = button, Father = formId }, ref err, 1);
         int btnId = Convert.ToInt32(ctrl.GetAll().Select("ctrl_name = '" + button + "'")[0]["ctrl_mdl_id"]);
         Assert.Equal("", err);
