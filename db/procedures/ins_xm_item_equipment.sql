@@ -1,4 +1,4 @@
--- Adds a row to xm_item_equipment; E0001 when the name is taken.
+-- Adds a row to xm_item_equipment; E0001 when the item has equipment of that name.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_xm_item_equipment(
   p_item_id IN NUMBER,
@@ -15,7 +15,7 @@ AS
   n NUMBER(10);
   v_id NUMBER(10);
 BEGIN
-  SELECT count(*) INTO n FROM xm_item_equipment WHERE e_name = p_e_name;
+  SELECT count(*) INTO n FROM xm_item_equipment WHERE item_id = p_item_id AND e_name = p_e_name;
   IF n > 0 THEN
     p_flag := 'E0001';
     RETURN;

@@ -1,4 +1,4 @@
--- Changes a row of xm_item_equipment; E0001 when the name is taken, E0002 when the row is missing.
+-- Changes a row of xm_item_equipment; E0001 when the item has equipment of that name, E0002 when the row is missing.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE upd_xm_item_equipment(
   p_item_equ_id IN NUMBER,
@@ -16,7 +16,7 @@ CREATE OR REPLACE PROCEDURE upd_xm_item_equipment(
 AS
   n NUMBER(10);
 BEGIN
-  SELECT count(*) INTO n FROM xm_item_equipment WHERE e_name = p_e_name AND item_equ_id <> p_item_equ_id;
+  SELECT count(*) INTO n FROM xm_item_equipment WHERE item_id = p_item_id AND e_name = p_e_name AND item_equ_id <> p_item_equ_id;
   IF n > 0 THEN
     p_flag := 'E0001';
     RETURN;

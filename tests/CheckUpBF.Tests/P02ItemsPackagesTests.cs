@@ -104,11 +104,14 @@ public class P02ItemsPackagesTests
         DataRow lis = ((DataTable)new Xm_item_lisBF().GetDateByItem_ID(item)).Rows[0];
         Assert.Equal("WBC", lis["interface_code"]);
         // A LIS code another item holds is refused, naming that item.
-        new Xm_item_lisBF().Insert(new Xm_item_lisBE { Item_id = Item(Unique("红细胞"), 0), Lis_id = lisId, Use_state_id = 1 }, ref err, 1);
+        int item2 = Item(Unique("红细胞"), 0);
+        new Xm_item_lisBF().Insert(new Xm_item_lisBE { Item_id = item2, Lis_id = lisId, Use_state_id = 1 }, ref err, 1);
         Assert.EndsWith("项目:" + new Xm_itemBF().GetDateByID(item).Rows[0]["item_name"], err);
         err = "";
-        new Xm_item_equipmentBF().Insert(new Xm_item_equipmentBE { Item_id = item, E_code = "E1", E_name = "血球仪", Use_state_id = 1, Create_by = 1 }, ref err, 1);
-        Assert.Equal("血球仪", new Xm_item_equipmentBF().GetDateByItem_id(item).Rows[0]["e_name"]);
+        // One instrument serves several items.
+        foreach (int i in new[] { item, item2 })
+            new Xm_item_equipmentBF().Insert(new Xm_item_equipmentBE { Item_id = i, E_code = "E1", E_name = "血球仪", Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal("血球仪", new Xm_item_equipmentBF().GetDateByItem_id(item2).Rows[0]["e_name"]);
         new Xm_item_expressionsBF().Insert(new Xm_item_expressionsBE { Item_id = item, Expressions = "[1]+[2]", Use_state_id = 1, Create_by = 1 }, ref err, 1);
         Assert.Single(new Xm_item_expressionsBF().GetAll().Select("item_id = " + item));
         new Xm_item_discontBF().Insert(new Xm_item_discontBE { Item_id = item, Discount = 0.8m, Start_time = DateTime.Today, End_time = DateTime.Today.AddDays(9), Use_state_id = 1, Create_by = 1 }, ref err, 1);
