@@ -146,7 +146,10 @@ public class P02ItemsPackagesTests
         Q.execSql("insert into xm_result_disc(result_disc_id, item_id, result, describe) values (" + disc + ", " + item + ", '偏快', '心率偏快')");
         var links = new[] { new Xm_summary_resultBE { M_ks_summary_id = Convert.ToInt32(id), Result_disct_id = disc, Use_state_id = 1, Create_by = 1 } };
         new Xm_summary_resultBF().Insert(Convert.ToInt32(id), links, ref err, 1);
+        // Saving the links again replaces them.
+        new Xm_summary_resultBF().Insert(Convert.ToInt32(id), links, ref err, 1);
         Assert.Equal("", err);
+        Assert.Single(new Xm_summary_resultBF().GetDateByXm_Summary_Id(Convert.ToInt32(id)).Rows);
         DataRow link = new Xm_summary_resultBF().GetDateByXm_Summary_Id(Convert.ToInt32(id)).Rows[0];
         Assert.Equal("心动过速", link["content"]);
         Assert.Equal("心率偏快", link["describe"]);
