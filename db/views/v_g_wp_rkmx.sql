@@ -1,6 +1,6 @@
 create or replace view v_g_wp_rkmx as
 select a.g_wp_id, a.wpbh, a.wpmc, a.wpsylb wpsylbid, s.name wpsylb, a.gg, a.jhj, a.chj, a.wpdw wpdwid, d.name wpdw,
-       a.wpph, a.syyq syyqid, y.name syyq, a.scqy, a.zdkc, a.dqkc, a.zdlyl, a.xhgzr, a.place, a.dwsl,
+       m.scph wpph, a.syyq syyqid, y.name syyq, a.scqy, a.zdkc, a.dqkc, a.zdlyl, a.xhgzr, a.place, a.dwsl,
        m.rksl, m.syl, m.ckid, r.shrq
 from g_wp a
 join g_rkmx m on m.wpbh = a.wpbh

@@ -224,10 +224,14 @@ public class P08FinanceStockTests
         Assert.Single(new G_storeBF().GetStoreByWPBH(wpbh).Rows);
         Assert.Equal("此物品已有入库信息，无法删除！", wp.ValidateDel(wpbh));
 
+        // The store's stock list gives the batch of the stock-in line, which the stock-out takes from.
+        DataRow listed = wp.GetSYLBySqlString(" and ckid = " + store).Rows[0];
+        Assert.Equal("P1", listed["scph"]);
+
         var ck = new G_ckBF();
         var ckmx = new G_ckmxBF();
         int ckId = ck.Insert(new G_ckBE { Ysdh = Unique("CK"), Ckrq = DateTime.Today, Lqr = "赵六", LYBM = "检验科", Create_id = 1, Create_time = DateTime.Now }, ref err, 1);
-        var take = new G_ckmxBE { G_ck_id = ckId, Wpbh = wpbh, Ckid = store, Cksl = 30, SCPH = "P1", Create_id = 1 };
+        var take = new G_ckmxBE { G_ck_id = ckId, Wpbh = wpbh, Ckid = store, Cksl = 30, SCPH = listed["scph"].ToString(), Create_id = 1 };
         ckmx.Insert(take, ref err, 1);
         Assert.Equal("", err);
         Assert.Equal(70, wp.GetKCLByWPBH(wpbh));
@@ -265,6 +269,19 @@ public class P08FinanceStockTests
         rkmx.Delete(new G_rkmxBE { G_rkmx_id = lineId }, ref err, 1);
         Assert.Equal("", err);
         Assert.Equal(0, wp.GetKCLByWPBH(wpbh));
+
+        // Two stock-in lines of one batch are taken from together, the older first, and put back.
+        for (int i = 0; i < 2; i++)
+            rkmx.Insert(new G_rkmxBE { G_rk_id = rkId, Wpbh = wpbh, Rksl = 10, Ckid = store, SCPH = "P2", Create_id = 1 }, ref err, 1);
+        take = new G_ckmxBE { G_ck_id = ckId, Wpbh = wpbh, Ckid = store, Cksl = 15, SCPH = "P2", Create_id = 1 };
+        ckmx.Insert(take, ref err, 1);
+        Assert.Equal("", err);
+        string left = "select cksyl from g_rkmx where g_rk_id = " + rkId + " order by g_rkmx_id";
+        Assert.Equal(new[] { 0m, 5m }, q.GetTable(left).Rows.Cast<DataRow>().Select(r => (decimal)r[0]));
+        Assert.Equal(5, wp.GetKCLByWPBH(wpbh));
+        take.G_ckmx_id = Convert.ToInt32(ckmx.GetDateByCKID(ckId).Rows[0]["g_ckmx_id"]);
+        ckmx.Delete(take, ref err, 1);
+        Assert.Equal(new[] { 10m, 10m }, q.GetTable(left).Rows.Cast<DataRow>().Select(r => (decimal)r[0]));
     }
 
     [Fact]
