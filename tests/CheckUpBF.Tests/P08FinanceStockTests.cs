@@ -652,10 +652,14 @@ public class P08FinanceStockTests
         q.execSql("insert into sf_check_pay(check_pay_id, reg_id, pay_type_id, should_pay, has_pay) values (" + reg + ", " + reg + ", 1, 300, 300)");
         q.execSql("insert into sf_check_pay_detail(check_pay_detail_id, check_pay_id, pay_mode_id, pay_money, card_code, doctor) values (" + reg + ", " + reg + ", " + cash + ", 100, 'P1', '王医生'), ("
             + (reg + 1) + ", " + reg + ", " + card + ", 200, 'P2', '王医生')");
+        // The head office belongs to a holding group: that topmost group is the payment's 总团体.
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + (reg + 2) + ", '集团')");
+        q.execSql("update tt_groups set father = " + (reg + 2) + " where group_id = " + (reg + 1));
         var bf = new GroupPayQueryBF();
         DataTable t = bf.getAllAccountPay(" and 登记id = " + reg);
         Assert.Equal("团体", t.Rows[0]["类型"]);
-        Assert.Equal("总公司", t.Rows[0]["总团体"]);
+        Assert.Equal("集团", t.Rows[0]["总团体"]);
+        Assert.Equal(reg + 2m, t.Rows[0]["总团体id"]);
         var modes = new System.Collections.ArrayList();
         DataRow row = bf.getAllAccountZFFS(t, ref modes).Rows[0];
         Assert.Equal(2, modes.Count);
