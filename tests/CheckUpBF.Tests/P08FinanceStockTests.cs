@@ -436,6 +436,8 @@ public class P08FinanceStockTests
         int reg = NewReg(out int group, out int batch);
         q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked) values (" + reg + ", " + reg + ", " + reg + ", 0)");
         q.execSql("insert into xm_item(item_id, item_name) values (" + reg + ", '胸片')");
+        // Contact type 1 is the mobile, 2 the fixed phone.
+        q.execSql("insert into kh_client_contact(client_contact_id, contact_type_id, cid, content) values (" + (reg + 1) + ", 1, " + reg + ", '13900000000')");
         string err = "";
         bf.Insert(new Ex_supplyBE { Reg_id = reg, Supply_time = DateTime.Now, Create_by = 1 }, ref err, 1);
         Assert.Equal("", err);
@@ -444,7 +446,8 @@ public class P08FinanceStockTests
 
         DataRow row = bf.GetAllToday(" and reg_id = " + reg).Rows[0];
         Assert.Equal("总公司-" + q.GetScalar("select group_name from tt_groups where group_id = " + group), row["所属单位"]);
-        Assert.Equal("13800000000", row["手机"]);
+        Assert.Equal("13900000000", row["手机"]);
+        Assert.Equal("13800000000", row["固话"]);
         Assert.Equal("未检", row["状态"]);
         Assert.Equal("业务甲", row["业务员"]);
         Assert.Equal("胸片", bf.GetAllBJByBarcode("B" + reg).Rows[0][0]);
