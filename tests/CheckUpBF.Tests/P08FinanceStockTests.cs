@@ -224,10 +224,14 @@ public class P08FinanceStockTests
         Assert.Single(new G_storeBF().GetStoreByWPBH(wpbh).Rows);
         Assert.Equal("此物品已有入库信息，无法删除！", wp.ValidateDel(wpbh));
 
+        // The store's stock list gives the batch of the stock-in line, which the stock-out takes from.
+        DataRow listed = wp.GetSYLBySqlString(" and ckid = " + store).Rows[0];
+        Assert.Equal("P1", listed["scph"]);
+
         var ck = new G_ckBF();
         var ckmx = new G_ckmxBF();
         int ckId = ck.Insert(new G_ckBE { Ysdh = Unique("CK"), Ckrq = DateTime.Today, Lqr = "赵六", LYBM = "检验科", Create_id = 1, Create_time = DateTime.Now }, ref err, 1);
-        var take = new G_ckmxBE { G_ck_id = ckId, Wpbh = wpbh, Ckid = store, Cksl = 30, SCPH = "P1", Create_id = 1 };
+        var take = new G_ckmxBE { G_ck_id = ckId, Wpbh = wpbh, Ckid = store, Cksl = 30, SCPH = listed["scph"].ToString(), Create_id = 1 };
         ckmx.Insert(take, ref err, 1);
         Assert.Equal("", err);
         Assert.Equal(70, wp.GetKCLByWPBH(wpbh));
@@ -265,6 +269,19 @@ public class P08FinanceStockTests
         rkmx.Delete(new G_rkmxBE { G_rkmx_id = lineId }, ref err, 1);
         Assert.Equal("", err);
         Assert.Equal(0, wp.GetKCLByWPBH(wpbh));
+
+        // Two stock-in lines of one batch are taken from together, the older first, and put back.
+        for (int i = 0; i < 2; i++)
+            rkmx.Insert(new G_rkmxBE { G_rk_id = rkId, Wpbh = wpbh, Rksl = 10, Ckid = store, SCPH = "P2", Create_id = 1 }, ref err, 1);
+        take = new G_ckmxBE { G_ck_id = ckId, Wpbh = wpbh, Ckid = store, Cksl = 15, SCPH = "P2", Create_id = 1 };
+        ckmx.Insert(take, ref err, 1);
+        Assert.Equal("", err);
+        string left = "select cksyl from g_rkmx where g_rk_id = " + rkId + " order by g_rkmx_id";
+        Assert.Equal(new[] { 0m, 5m }, q.GetTable(left).Rows.Cast<DataRow>().Select(r => (decimal)r[0]));
+        Assert.Equal(5, wp.GetKCLByWPBH(wpbh));
+        take.G_ckmx_id = Convert.ToInt32(ckmx.GetDateByCKID(ckId).Rows[0]["g_ckmx_id"]);
+        ckmx.Delete(take, ref err, 1);
+        Assert.Equal(new[] { 10m, 10m }, q.GetTable(left).Rows.Cast<DataRow>().Select(r => (decimal)r[0]));
     }
 
     [Fact]
@@ -419,6 +436,8 @@ public class P08FinanceStockTests
         int reg = NewReg(out int group, out int batch);
         q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked) values (" + reg + ", " + reg + ", " + reg + ", 0)");
         q.execSql("insert into xm_item(item_id, item_name) values (" + reg + ", '胸片')");
+        // Contact type 1 is the mobile, 2 the fixed phone.
+        q.execSql("insert into kh_client_contact(client_contact_id, contact_type_id, cid, content) values (" + (reg + 1) + ", 1, " + reg + ", '13900000000')");
         string err = "";
         bf.Insert(new Ex_supplyBE { Reg_id = reg, Supply_time = DateTime.Now, Create_by = 1 }, ref err, 1);
         Assert.Equal("", err);
@@ -427,7 +446,8 @@ public class P08FinanceStockTests
 
         DataRow row = bf.GetAllToday(" and reg_id = " + reg).Rows[0];
         Assert.Equal("总公司-" + q.GetScalar("select group_name from tt_groups where group_id = " + group), row["所属单位"]);
-        Assert.Equal("13800000000", row["手机"]);
+        Assert.Equal("13900000000", row["手机"]);
+        Assert.Equal("13800000000", row["固话"]);
         Assert.Equal("未检", row["状态"]);
         Assert.Equal("业务甲", row["业务员"]);
         Assert.Equal("胸片", bf.GetAllBJByBarcode("B" + reg).Rows[0][0]);
@@ -635,10 +655,14 @@ public class P08FinanceStockTests
         q.execSql("insert into sf_check_pay(check_pay_id, reg_id, pay_type_id, should_pay, has_pay) values (" + reg + ", " + reg + ", 1, 300, 300)");
         q.execSql("insert into sf_check_pay_detail(check_pay_detail_id, check_pay_id, pay_mode_id, pay_money, card_code, doctor) values (" + reg + ", " + reg + ", " + cash + ", 100, 'P1', '王医生'), ("
             + (reg + 1) + ", " + reg + ", " + card + ", 200, 'P2', '王医生')");
+        // The head office belongs to a holding group: that topmost group is the payment's 总团体.
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + (reg + 2) + ", '集团')");
+        q.execSql("update tt_groups set father = " + (reg + 2) + " where group_id = " + (reg + 1));
         var bf = new GroupPayQueryBF();
         DataTable t = bf.getAllAccountPay(" and 登记id = " + reg);
         Assert.Equal("团体", t.Rows[0]["类型"]);
-        Assert.Equal("总公司", t.Rows[0]["总团体"]);
+        Assert.Equal("集团", t.Rows[0]["总团体"]);
+        Assert.Equal(reg + 2m, t.Rows[0]["总团体id"]);
         var modes = new System.Collections.ArrayList();
         DataRow row = bf.getAllAccountZFFS(t, ref modes).Rows[0];
         Assert.Equal(2, modes.Count);
