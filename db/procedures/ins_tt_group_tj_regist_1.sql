@@ -1,4 +1,4 @@
--- Registers a client into a group batch with the combos of p_com_id_string (ids joined by ","), and gives back
+-- Registers a client into a group batch (check state 23, 登记, with its time) with the combos of p_com_id_string (ids joined by ","), and gives back
 -- the new registration id; E0002 when the batch is missing, E0001 when the client is in it already.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_tt_Group_tj_regist_1(
@@ -40,12 +40,13 @@ BEGIN
     RETURN;
   END IF;
   p_new_reg_id := seq_tj_regist.nextval;
-  INSERT INTO tj_regist(reg_id, cid, barcode, trade_type_id, create_by, memo, card_code, discount, meal_name, should_pay, clerk_code, clerk_name,
+  INSERT INTO tj_regist(reg_id, cid, barcode, check_state_id, trade_type_id, create_by, memo, card_code, discount, meal_name, should_pay, clerk_code, clerk_name,
          book_meal_price, book_discont_price, book_meal_discount, reg_age, place, create_time)
-  VALUES (p_new_reg_id, p_cid, nvl(nullif(p_barcode, ''), '' || p_new_reg_id), p_trade_type_id, p_create_by, p_memo, p_card_code, p_discount,
+  VALUES (p_new_reg_id, p_cid, nvl(nullif(p_barcode, ''), '' || p_new_reg_id), 23, p_trade_type_id, p_create_by, p_memo, p_card_code, p_discount,
          p_meal_name, p_should_pay, p_clerk_code, p_clerk_name, p_BOOK_MEAL_PRICE, p_BOOK_DISCONT_PRICE, p_BOOK_MEAL_DISCOUNT,
          (SELECT max(timestampdiff(YEAR, birthday, sysdate)) FROM kh_client WHERE cid = p_cid), p_new_reg_id, sysdate);
   INSERT INTO tt_gr_batchl_reg(gr_batch_id, reg_id, modify_by) VALUES (p_gr_batch_id, p_new_reg_id, p_create_by);
+  INSERT INTO tj_reg_time(reg_time_id, reg_id, create_by, check_state_id, time) VALUES (seq_tj_reg_time.nextval, p_new_reg_id, p_create_by, 23, sysdate);
   LOOP
     v_com := f_list_item(p_com_id_string, i);
     EXIT WHEN v_com IS NULL;

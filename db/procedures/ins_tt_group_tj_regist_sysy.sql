@@ -1,5 +1,5 @@
--- The group registration of ins_tt_Group_tj_regist_200609; p_doctor_name, p_doctor_phone and p_baoxiao_type
--- are not kept.
+-- The group registration of ins_tt_Group_tj_regist_200609; the registration keeps the ordering doctor and the
+-- reimbursement type.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_tt_Group_tj_regist_sysy(
   p_gr_batch_id IN NUMBER,
@@ -39,6 +39,9 @@ BEGIN
     p_com_id_string, p_com_discountstr, p_count, p_meal_name, p_should_pay, p_clerk_code, p_clerk_name, p_BOOK_MEAL_PRICE,
     p_BOOK_DISCONT_PRICE, p_BOOK_MEAL_DISCOUNT, p_flag, p_new_reg_id, p_new_barcode, p_SF_GR_PAYID, p_m_price, p_meal_id,
     p_sel_pay_type, p_com_price_string, p_regInGroupId);
+  IF p_flag = '0' THEN
+    UPDATE tj_regist SET doctor_name = p_doctor_name, doctor_phone = p_doctor_phone, baoxiao_type = p_baoxiao_type WHERE reg_id = p_new_reg_id;
+  END IF;
 END;
 $$
 DELIMITER ;

@@ -1,4 +1,5 @@
--- The occupational group registration: that of ins_tt_Group_tj_regist_1; p_jclb and p_jhgl are not kept.
+-- The occupational group registration: that of ins_tt_Group_tj_regist_1; p_jclb (check category) and p_jhgl (years
+-- exposed to the hazard) go to the registration's occupational record.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_tt_Group_tj_regist_Zhiye(
   p_gr_batch_id IN NUMBER,
@@ -29,6 +30,9 @@ BEGIN
   ins_tt_Group_tj_regist_1(p_gr_batch_id, p_cid, p_barcode, p_trade_type_id, p_create_by, p_memo, p_card_code, p_discount,
     p_com_id_string, p_com_discountstr, p_count, p_meal_name, p_should_pay, p_clerk_code, p_clerk_name, p_BOOK_MEAL_PRICE,
     p_BOOK_DISCONT_PRICE, p_BOOK_MEAL_DISCOUNT, p_flag, p_new_reg_id, p_SF_GR_PAYID);
+  IF p_flag = '0' THEN
+    INSERT INTO kh_client_zyb (id, regid, check_type, harmfulyears) VALUES (seq_kh_client_zyb.nextval, p_new_reg_id, p_jclb, p_jhgl);
+  END IF;
 END;
 $$
 DELIMITER ;

@@ -460,6 +460,8 @@ public class P03ClientsGroupsTests
             "YW9", "业务丙", ref err, 1, 0, 180m, 0, 0, ref barcode, 0);
         Assert.Equal("", err);
         Assert.Equal(reg, barcode);
+        Assert.Equal(23, q.GetInt("select check_state_id from tj_regist where reg_id = " + reg));
+        Assert.Equal(1, q.GetInt("select count(*) from tj_reg_time where check_state_id = 23 and reg_id = " + reg));
         Assert.Equal(new object[] { "YW9", "业务丙" }, q.GetTable("select clerk_code, clerk_name from tj_reg_clerk where reg_id = " + reg).Rows.Cast<DataRow>().Single().ItemArray);
         DataTable meal = q.GetTable("select com_id, pay_price from tj_person_meal where reg_id = " + reg + " order by com_id");
         Assert.Equal(new[] { 40m, 100m }, meal.Rows.Cast<DataRow>().Select(r => (decimal)r["pay_price"]).ToArray());
@@ -472,6 +474,12 @@ public class P03ClientsGroupsTests
         Assert.True(bf.Update_tt_groupBatch_byregid(Convert.ToInt32(reg), group, 2, 1));
         Assert.Single(new Tt_groupsQueryBF().GetTT_Group_Batch_RegInClient(group, n + 1).Rows);
         Assert.False(bf.Update_tt_groupBatch_byregid(Convert.ToInt32(reg), group, 9, 1));
+
+        reg = bf.InsertClient_discount_pay(0, "", "", "", "操作员", 0m, 0m, 1m, n, NewClient("郑一", out ccode), "", 1, 1, "", "", 1m, "", 0, "", 0m,
+            "", "", ref err, 1, 0, 0m, 0, 0, ref barcode, 0, "王医生", "13800000000", "公费");
+        Assert.Equal(new object[] { "王医生", "13800000000", "公费" }, q.GetTable("select doctor_name, doctor_phone, baoxiao_type from tj_regist where reg_id = " + reg).Rows[0].ItemArray);
+        reg = bf.InsertZhiyeClient(0, "", "", "操作员", 0m, 0m, 1m, n, NewClient("王二", out ccode), "", 1, 1, "", "", 1m, "", 0, "", 0m, "", "", ref err, 1, 2, 5);
+        Assert.Equal(new object[] { 2m, 5m }, q.GetTable("select check_type, harmfulyears from kh_client_zyb where regid = " + reg).Rows[0].ItemArray);
     }
 
     [Fact]
