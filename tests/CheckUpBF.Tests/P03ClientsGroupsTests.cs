@@ -347,7 +347,8 @@ public class P03ClientsGroupsTests
         int cid = NewClient("孙七", out ccode);
         int n = 70000 + new Random().Next(20000);
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + n + ", " + group + ", '3')");
-        q.execSql("insert into tj_regist(reg_id, cid, barcode, meal_name) values (" + n + ", " + cid + ", 'B" + n + "', '入职套餐')");
+        q.execSql("insert into tj_arrange(arrange_id, state_time, end_time) values (" + n + ", '2031-05-06 08:00:00', '2031-05-06 11:00:00')");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode, meal_name, arrange_id) values (" + n + ", " + cid + ", 'B" + n + "', '入职套餐', " + n + ")");
         q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + n + ", " + n + ")");
         q.execSql("insert into tc_com(com_id, com_name, pay_price, discount) values (" + n + ", '血常规', 30, 0.5)");
         q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id) values (" + n + ", " + n + ", " + n + ")");
@@ -358,6 +359,7 @@ public class P03ClientsGroupsTests
         Assert.Equal(n, Convert.ToInt32(query.GetTT_Group_RegID_ByGroupAndBatch(group, n).Rows[0]["reg_id"]));
         Assert.StartsWith("血常规【15", query.GetV_TT_BATCHL_REG_MEAL_COMByGroupidAndBatchid(group.ToString()).Rows[0]["com_name"].ToString());
         Assert.Equal(ccode, query.GetTT_Group_Batch_RegInClient(group, n).Rows[0]["ccode"]);
+        Assert.Equal(new DateTime(2031, 5, 6, 8, 0, 0), query.GetTT_Group_batach_regin_clientByGroupAndBatch(group, n).Rows[0]["state_time"]);
         Assert.True(new GroupBF().IsClientReged(group, cid));
         Assert.Equal(1d, query.GetDiscountByGroup_id(group));
         q.execSql("insert into tt_gr_contact(gr_contact_id, group_id, contact_type_id, content) values (" + n + ", " + group + ", 0, '0571-1234')");
