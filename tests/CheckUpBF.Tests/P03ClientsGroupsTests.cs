@@ -347,7 +347,8 @@ public class P03ClientsGroupsTests
         int cid = NewClient("孙七", out ccode);
         int n = 70000 + new Random().Next(20000);
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + n + ", " + group + ", '3')");
-        q.execSql("insert into tj_regist(reg_id, cid, barcode, meal_name) values (" + n + ", " + cid + ", 'B" + n + "', '入职套餐')");
+        q.execSql("insert into tj_arrange(arrange_id, state_time, end_time) values (" + n + ", '2031-05-06 08:00:00', '2031-05-06 11:00:00')");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode, meal_name, arrange_id) values (" + n + ", " + cid + ", 'B" + n + "', '入职套餐', " + n + ")");
         q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + n + ", " + n + ")");
         q.execSql("insert into tc_com(com_id, com_name, pay_price, discount) values (" + n + ", '血常规', 30, 0.5)");
         q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id) values (" + n + ", " + n + ", " + n + ")");
@@ -358,6 +359,7 @@ public class P03ClientsGroupsTests
         Assert.Equal(n, Convert.ToInt32(query.GetTT_Group_RegID_ByGroupAndBatch(group, n).Rows[0]["reg_id"]));
         Assert.StartsWith("血常规【15", query.GetV_TT_BATCHL_REG_MEAL_COMByGroupidAndBatchid(group.ToString()).Rows[0]["com_name"].ToString());
         Assert.Equal(ccode, query.GetTT_Group_Batch_RegInClient(group, n).Rows[0]["ccode"]);
+        Assert.Equal(new DateTime(2031, 5, 6, 8, 0, 0), query.GetTT_Group_batach_regin_clientByGroupAndBatch(group, n).Rows[0]["state_time"]);
         Assert.True(new GroupBF().IsClientReged(group, cid));
         Assert.Equal(1d, query.GetDiscountByGroup_id(group));
         q.execSql("insert into tt_gr_contact(gr_contact_id, group_id, contact_type_id, content) values (" + n + ", " + group + ", 0, '0571-1234')");
@@ -460,6 +462,8 @@ public class P03ClientsGroupsTests
             "YW9", "业务丙", ref err, 1, 0, 180m, 0, 0, ref barcode, 0);
         Assert.Equal("", err);
         Assert.Equal(reg, barcode);
+        Assert.Equal(23, q.GetInt("select check_state_id from tj_regist where reg_id = " + reg));
+        Assert.Equal(1, q.GetInt("select count(*) from tj_reg_time where check_state_id = 23 and reg_id = " + reg));
         Assert.Equal(new object[] { "YW9", "业务丙" }, q.GetTable("select clerk_code, clerk_name from tj_reg_clerk where reg_id = " + reg).Rows.Cast<DataRow>().Single().ItemArray);
         DataTable meal = q.GetTable("select com_id, pay_price from tj_person_meal where reg_id = " + reg + " order by com_id");
         Assert.Equal(new[] { 40m, 100m }, meal.Rows.Cast<DataRow>().Select(r => (decimal)r["pay_price"]).ToArray());
@@ -472,6 +476,12 @@ public class P03ClientsGroupsTests
         Assert.True(bf.Update_tt_groupBatch_byregid(Convert.ToInt32(reg), group, 2, 1));
         Assert.Single(new Tt_groupsQueryBF().GetTT_Group_Batch_RegInClient(group, n + 1).Rows);
         Assert.False(bf.Update_tt_groupBatch_byregid(Convert.ToInt32(reg), group, 9, 1));
+
+        reg = bf.InsertClient_discount_pay(0, "", "", "", "操作员", 0m, 0m, 1m, n, NewClient("郑一", out ccode), "", 1, 1, "", "", 1m, "", 0, "", 0m,
+            "", "", ref err, 1, 0, 0m, 0, 0, ref barcode, 0, "王医生", "13800000000", "公费");
+        Assert.Equal(new object[] { "王医生", "13800000000", "公费" }, q.GetTable("select doctor_name, doctor_phone, baoxiao_type from tj_regist where reg_id = " + reg).Rows[0].ItemArray);
+        reg = bf.InsertZhiyeClient(0, "", "", "操作员", 0m, 0m, 1m, n, NewClient("王二", out ccode), "", 1, 1, "", "", 1m, "", 0, "", 0m, "", "", ref err, 1, 2, 5);
+        Assert.Equal(new object[] { 2m, 5m }, q.GetTable("select check_type, harmfulyears from kh_client_zyb where regid = " + reg).Rows[0].ItemArray);
     }
 
     [Fact]
