@@ -1,4 +1,4 @@
--- Adds a department summary of an imported check-up.
+-- Adds a department summary of an imported check-up; returns its id in p_flag (the import adds the summary's lines under it).
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE imp_ins_tj_ks_summary(
   p_item_id IN NUMBER,
@@ -9,7 +9,7 @@ AS
 BEGIN
   INSERT INTO tj_ks_summary(ks_summary_id, item_id, reg_id, create_by, create_time)
   VALUES (seq_tj_ks_summary.nextval, p_item_id, p_reg_id, p_create_by, sysdate);
-  p_flag := '0';
+  p_flag := seq_tj_ks_summary.currval;
 END;
 $$
 DELIMITER ;

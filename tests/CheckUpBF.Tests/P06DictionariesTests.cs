@@ -434,8 +434,9 @@ public class P06DictionariesTests
         int reg = NewId();
         string err = "";
         var summaries = new imp_Tj_ks_summaryBF();
-        Assert.Equal(0, summaries.Insert(new Tj_ks_summaryBE { Item_id = 7, Reg_id = reg, Create_by = 1 }, ref err, 1));
-        int sid = Q.GetInt("select ks_summary_id from tj_ks_summary where reg_id = " + reg);
+        int sid = summaries.Insert(new Tj_ks_summaryBE { Item_id = 7, Reg_id = reg, Create_by = 1 }, ref err, 1);
+        Assert.Equal(sid, Q.GetInt("select ks_summary_id from tj_ks_summary where reg_id = " + reg));
+        err = "";
         Assert.Equal(1m, summaries.GetDateByID(sid).Rows[0]["create_by"]);
 
         var lines = new imp_Tj_ks_sumary_detailBF();
