@@ -1,4 +1,4 @@
--- Adds the imported main check of a registration; E0601 when the registration already has one.
+-- Adds the imported main check of a registration, its doctor (p_create_by) kept as creator and as the main-check doctor (modify_by, which the reports read); E0601 when the registration already has one.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE imp_ins_zj_main_check(
   p_reg_id IN NUMBER,
@@ -17,8 +17,8 @@ BEGIN
     p_flag := 'E0601';
     RETURN;
   END IF;
-  INSERT INTO zj_main_check(mc_id, reg_id, create_by, main_check_state_id, memo, chushen_by, mc_time, mc_date, create_time)
-  VALUES (seq_zj_main_check.nextval, p_reg_id, p_create_by, p_main_check_state_id, p_memo, p_Chushen_By, p_mc_time, nvl(p_mc_time, sysdate), sysdate);
+  INSERT INTO zj_main_check(mc_id, reg_id, create_by, modify_by, main_check_state_id, memo, chushen_by, mc_time, mc_date, create_time)
+  VALUES (seq_zj_main_check.nextval, p_reg_id, p_create_by, p_create_by, p_main_check_state_id, p_memo, p_Chushen_By, p_mc_time, nvl(p_mc_time, sysdate), sysdate);
   p_mc_id := seq_zj_main_check.currval;
   p_flag := '0';
 END;

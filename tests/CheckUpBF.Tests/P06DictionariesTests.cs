@@ -471,8 +471,9 @@ public class P06DictionariesTests
         var bf = new imp_zjBF();
         bf.Ins_zj_main_check(1, ref mc, reg, 1, "导入", ref err, 1, when, 2);
         Assert.Equal("", err);
-        DataRow main = Q.GetTable("select reg_id, create_by, chushen_by, main_check_state_id, mc_time from zj_main_check where mc_id = " + mc).Rows[0];
+        DataRow main = Q.GetTable("select reg_id, create_by, modify_by, chushen_by, main_check_state_id, mc_time from zj_main_check where mc_id = " + mc).Rows[0];
         Assert.Equal(2m, main["create_by"]);
+        Assert.Equal(2m, main["modify_by"]);
         Assert.Equal(when, main["mc_time"]);
         string again = "";
         bf.Ins_zj_main_check(1, ref again, reg, 1, "再导入", ref err, 1, when, 2);
