@@ -25,7 +25,7 @@ BEGIN
     p_flag := '-50';
     RETURN;
   END IF;
-  INSERT INTO report_m_iils(report_m_iils_id, ills_name, place, pym, sicken_rate, ills_type_id, memo, group_use, query_use, excel_use, row_index_man, row_index_woman, jbjy, jbtype, jbcom)
+  INSERT INTO report_m_iils(report_m_iils_id, ills_name, place, pym, sicken_rate, ills_type_id, memo, group_use, query_use, excel_use, row_index_man, row_index_woman, advice, jbtype, jbcom)
   VALUES (seq_report_m_iils.nextval, p_ills_name, p_place, f_pym(p_ills_name), p_sicken_rate, p_ills_type_id, p_memo, p_group_use, p_query_use, p_excel_use, p_row_index_man, p_row_index_woman, p_Jbjy, p_Jbtype, p_Jbcom);
   p_NewIllCode := seq_report_m_iils.currval;
   p_flag := '0';

@@ -25,7 +25,7 @@ BEGIN
     p_flag := '-50';
     RETURN;
   END IF;
-  INSERT INTO report_m_iils(report_m_iils_id, ills_code, ills_name, sicken_rate, ills_type_id, memo, group_use, query_use, excel_use, row_index_man, row_index_woman, jbjy, jbtype, jbcom, ills_explain, ills_reason, place, pym)
+  INSERT INTO report_m_iils(report_m_iils_id, ills_code, ills_name, sicken_rate, ills_type_id, memo, group_use, query_use, excel_use, row_index_man, row_index_woman, advice, jbtype, jbcom, ills_explain, ills_reason, place, pym)
   VALUES (seq_report_m_iils.nextval, p_ills_code, p_ills_name, p_sicken_rate, p_ills_type_id, p_memo, p_group_use, p_query_use, p_excel_use, p_row_index_man, p_row_index_woman, p_Jbjy, p_Jbtype, p_Jbcom, p_Ills_Explain, p_ills_reason, seq_report_m_iils.currval, f_pym(p_ills_name));
   p_flag := '0';
 END;

@@ -31,7 +31,7 @@ BEGIN
     p_flag := '-100';
     RETURN;
   END IF;
-  UPDATE report_m_iils SET ills_name = p_ills_name, place = p_place, pym = f_pym(p_ills_name), sicken_rate = p_sicken_rate, ills_type_id = p_ills_type_id, memo = p_memo, group_use = p_group_use, query_use = p_query_use, excel_use = p_excel_use, row_index_man = p_row_index_man, row_index_woman = p_row_index_woman, jbjy = p_Jbjy, jbtype = p_Jbtype, jbcom = p_Jbcom, ills_number = p_ills_number
+  UPDATE report_m_iils SET ills_name = p_ills_name, place = p_place, pym = f_pym(p_ills_name), sicken_rate = p_sicken_rate, ills_type_id = p_ills_type_id, memo = p_memo, group_use = p_group_use, query_use = p_query_use, excel_use = p_excel_use, row_index_man = p_row_index_man, row_index_woman = p_row_index_woman, advice = p_Jbjy, jbtype = p_Jbtype, jbcom = p_Jbcom, ills_number = p_ills_number
    WHERE report_m_iils_id = p_report_m_iils_id;
   IF SQL%ROWCOUNT = 0 THEN
     p_flag := 'E0002';

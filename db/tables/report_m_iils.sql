@@ -11,7 +11,6 @@ create table report_m_iils (
   excel_use number(10),
   row_index_man number(10),
   row_index_woman number(10),
-  jbjy varchar2(200),
   jbtype varchar2(200),
   jbcom varchar2(200),
   ills_number varchar2(200),

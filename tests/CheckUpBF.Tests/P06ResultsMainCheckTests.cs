@@ -164,11 +164,13 @@ public class P06ResultsMainCheckTests
         int type = NewId();
         q.execSql("insert into report_m_iils_type(ills_type_id, ills_type_name) values (" + type + ", '慢性病')");
         string err = "";
-        var a = new Report_m_iilsBE { Ills_name = Unique("高血压"), Ills_Number = Unique("I10"), Ills_type_id = type, Group_use = 1, Sicken_rate = 0.25m };
+        var a = new Report_m_iilsBE { Ills_name = Unique("高血压"), Ills_Number = Unique("I10"), Ills_type_id = type, Group_use = 1, Sicken_rate = 0.25m, Jbjy = "低盐饮食" };
         bf.Insert(a, ref err, 1);
         Assert.Equal("", err);
         a.Report_m_iils_id = Convert.ToInt32(bf.GetIllIdAndNameByNumber(a.Ills_Number).Rows[0]["report_m_iils_id"]);
-        Assert.Equal(0.25m, bf.GetAll().Select("report_m_iils_id = " + a.Report_m_iils_id).Single()["sicken_rate"]);
+        DataRow saved = bf.GetAll().Select("report_m_iils_id = " + a.Report_m_iils_id).Single();
+        Assert.Equal(0.25m, saved["sicken_rate"]);
+        Assert.Equal("低盐饮食", saved["advice"]);
 
         bf.Insert(new Report_m_iilsBE { Ills_name = a.Ills_name, Ills_Number = Unique("X"), Ills_type_id = type }, ref err, 1);
         Assert.Equal("疾病名称已经存在，请重新输入！", err);
@@ -177,10 +179,11 @@ public class P06ResultsMainCheckTests
         Assert.Equal("疾病编码已经存在，请重新输入！", err);
 
         err = "";
-        var b = new Report_m_iilsBE { Ills_name = Unique("高血压病"), Ills_type_id = type };
+        var b = new Report_m_iilsBE { Ills_name = Unique("高血压病"), Ills_type_id = type, Jbjy = "按时服药" };
         b.Report_m_iils_id = bf.InsertForMainCheck(b, ref err, 1);
         Assert.Equal("", err);
         Assert.Equal(b.Ills_name, bf.GetIllModleForMainCheckByIll_Id(b.Report_m_iils_id)["疾病名称"]);
+        Assert.Equal("按时服药", bf.GetIllModleForMainCheckByIll_Id(b.Report_m_iils_id)["疾病建议"]);
 
         string alias = Unique("血压高");
         bf.InsertDeleteIllOther(alias, a.Report_m_iils_id, a.Ills_name, 1, "admin");
