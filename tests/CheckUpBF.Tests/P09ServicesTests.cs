@@ -240,7 +240,7 @@ public class P09ServicesTests
         q.execSql("insert into report_m_abnormitys_coms(m_abnormitys_coms_id, report_m_abnormitys_id, com_id) values (" + yc + ", " + yc + ", " + item + ")");
         foreach (int c in new[] { c1, c2, c3 }) q.execSql("insert into tj_regist(reg_id, cid) values (" + c + ", " + c + ")");
         q.execSql("insert into tj_ks_summary(ks_summary_id, item_id, reg_id) values (" + c1 + ", " + ks + ", " + c1 + ")");
-        q.execSql("insert into tj_ks_sumary_detail(ks_sumary_detail_id, ks_summary_id, sum_content, is_abnormity) values (" + c1 + ", " + c1 + ", '轻度" + name + "', 1)");
+        q.execSql("insert into tj_ks_sumary_detail(ks_sumary_detail_id, ks_summary_id, sum_content, is_abnormity) values (" + c1 + ", " + c1 + ", '轻度" + name + "', 2)");
         q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked, check_result_flag_id) values (" + c2 + ", " + c2 + ", " + item + ", 1, 2), (" + c3 + ", " + c3 + ", " + item + ", 1, 1)");
         DataTable t = new FuWuBF(1).GetRenQuByYiChangID(yc.ToString());
         Assert.Equal(2, t.Rows.Count);
