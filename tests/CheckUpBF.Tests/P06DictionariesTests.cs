@@ -438,6 +438,7 @@ public class P06DictionariesTests
         Assert.Equal(sid, Q.GetInt("select ks_summary_id from tj_ks_summary where reg_id = " + reg));
         err = "";
         Assert.Equal(1m, summaries.GetDateByID(sid).Rows[0]["create_by"]);
+        Assert.Equal(1m, summaries.GetDateByID(sid).Rows[0]["modify_by"]);
 
         var lines = new imp_Tj_ks_sumary_detailBF();
         int flag = lines.GetCheck_Result_Flag_IDByName("异常");
