@@ -434,9 +434,11 @@ public class P06DictionariesTests
         int reg = NewId();
         string err = "";
         var summaries = new imp_Tj_ks_summaryBF();
-        Assert.Equal(0, summaries.Insert(new Tj_ks_summaryBE { Item_id = 7, Reg_id = reg, Create_by = 1 }, ref err, 1));
-        int sid = Q.GetInt("select ks_summary_id from tj_ks_summary where reg_id = " + reg);
+        int sid = summaries.Insert(new Tj_ks_summaryBE { Item_id = 7, Reg_id = reg, Create_by = 1 }, ref err, 1);
+        Assert.Equal(sid, Q.GetInt("select ks_summary_id from tj_ks_summary where reg_id = " + reg));
+        err = "";
         Assert.Equal(1m, summaries.GetDateByID(sid).Rows[0]["create_by"]);
+        Assert.Equal(1m, summaries.GetDateByID(sid).Rows[0]["modify_by"]);
 
         var lines = new imp_Tj_ks_sumary_detailBF();
         int flag = lines.GetCheck_Result_Flag_IDByName("异常");
@@ -470,8 +472,9 @@ public class P06DictionariesTests
         var bf = new imp_zjBF();
         bf.Ins_zj_main_check(1, ref mc, reg, 1, "导入", ref err, 1, when, 2);
         Assert.Equal("", err);
-        DataRow main = Q.GetTable("select reg_id, create_by, chushen_by, main_check_state_id, mc_time from zj_main_check where mc_id = " + mc).Rows[0];
+        DataRow main = Q.GetTable("select reg_id, create_by, modify_by, chushen_by, main_check_state_id, mc_time from zj_main_check where mc_id = " + mc).Rows[0];
         Assert.Equal(2m, main["create_by"]);
+        Assert.Equal(2m, main["modify_by"]);
         Assert.Equal(when, main["mc_time"]);
         string again = "";
         bf.Ins_zj_main_check(1, ref again, reg, 1, "再导入", ref err, 1, when, 2);
