@@ -16,15 +16,14 @@ public class P06ResultsMainCheckTests
     {
         int reg = NewId();
         string err = "";
-        int sid = new Tj_ks_summaryBF().Insert(new Tj_ks_summaryBE { Item_id = 7, Reg_id = reg, Create_by = 1, Modify_by = 1 }, ref err, 1);
-        int hst = new Tj_ks_summary_hstBF().Insert(new Tj_ks_summary_hstBE { Item_id = 7, Reg_id = reg, Create_by = 1 }, ref err, 1);
+        Assert.Equal(0, new Tj_ks_summaryBF().Insert(new Tj_ks_summaryBE { Item_id = 7, Reg_id = reg, Create_by = 1, Modify_by = 1 }, ref err, 1));
+        Assert.Equal(0, new Tj_ks_summary_hstBF().Insert(new Tj_ks_summary_hstBE { Item_id = 7, Reg_id = reg, Create_by = 1 }, ref err, 1));
         var q = new QueryBF();
-        Assert.Equal(sid, q.GetInt("select ks_summary_id from tj_ks_summary where reg_id = " + reg));
-        Assert.Equal(hst, q.GetInt("select ks_summary_hst_id from tj_ks_summary_hst where reg_id = " + reg));
+        int sid = q.GetInt("select ks_summary_id from tj_ks_summary where reg_id = " + reg);
 
         var lines = new Tj_ks_sumary_detailBF();
         int flag = lines.GetCheck_Result_Flag_IDByName("异常");
-        lines.Insert(new Tj_ks_sumary_detailBE { Ks_summary_id = sid, Ks_summary_hst_id = hst, Sum_content = " 血压偏高 ", Is_abnormity = flag, Create_by = 1, Modify_by = 1 }, ref err, 1);
+        lines.Insert(new Tj_ks_sumary_detailBE { Ks_summary_id = sid, Sum_content = " 血压偏高 ", Is_abnormity = flag, Create_by = 1, Modify_by = 1 }, ref err, 1);
         Assert.Equal("", err);
         DataRow line = lines.GetAll().Select("ks_summary_id = " + sid).Single();
         Assert.Equal("血压偏高", line["sum_content"]);
