@@ -9,4 +9,4 @@ join v_fendavio_reg_client rc on rc.reg_id = r.reg_id
 left join kh_client c on c.cid = r.cid
 left join kh_client_info i on i.cid = c.cid
 left join jb_sex_lst s on s.sex_id = c.sex_id
-where nvl(r.guide_b_state_id, 0) <> 3;
+where nvl(r.guide_b_state_id, 0) not in (2, 3);

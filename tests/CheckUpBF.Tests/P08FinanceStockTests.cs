@@ -436,7 +436,7 @@ public class P08FinanceStockTests
         Assert.Equal(0, bf.GetAllPass(" and reg_id = " + reg).Rows.Count);
 
         Assert.True(bf.Check(id));
-        Assert.Equal("已检", bf.GetAllByInStr(" and supply_id = " + id).Rows[0]["状态"]);
+        Assert.Equal("去体检", bf.GetAllByInStr(" and supply_id = " + id).Rows[0]["状态"]);
         err = "";
         bf.UpDate(new Ex_supplyBE { Supply_id = id, Reg_id = reg, Supply_time = DateTime.Today.AddDays(-1), Modify_by = 1 }, ref err, 1);
         Assert.Single(bf.GetAllPass(" and reg_id = " + reg).Rows);

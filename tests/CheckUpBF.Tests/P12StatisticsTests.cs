@@ -24,7 +24,7 @@ public class P12StatisticsTests
             q.execSql("insert into tj_check_in(tj_check_in_id, reg_id, check_in_no, check_in_date) values (" + r + ", " + r + ", 'N" + r + "', sysdate)");
             q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + r + ", " + r + ", " + com + ", " + (r == done ? 1 : 0) + ")");
         }
-        q.execSql("update tj_regist set guide_b_state_id = 3 where reg_id = " + done);
+        q.execSql("update tj_regist set guide_b_state_id = 2 where reg_id = " + done);  // its guide sheet is back
 
         var bf = new KsCheckStatBF();
         DataTable notChecked = bf.GetNotCheckByKsID(ks);
@@ -253,6 +253,13 @@ public class P12StatisticsTests
         q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id) values (" + (id + 3) + ", " + (id + 2) + ", 55)");
         int[] after = counts();
         for (int i = 0; i < after.Length; i++) Assert.Equal(before[i] + 1, after[i]);
+
+        // Today's supplementary checks: one gone to its check, one not yet.
+        int gone = bf.GetsupplyNum1(Today), all = bf.GetsupplyNum2(Today);
+        q.execSql("insert into ex_supply(supply_id, supply_time, reg_id, supply_state) values (" + id + ", sysdate, " + (id + 1) + ", 0)");
+        q.execSql("insert into ex_supply(supply_id, supply_time, reg_id, supply_state) values (" + (id + 1) + ", sysdate, " + (id + 2) + ", 1)");
+        Assert.Equal(gone + 1, bf.GetsupplyNum1(Today));
+        Assert.Equal(all + 2, bf.GetsupplyNum2(Today));
     }
     [Fact]
     public void Dashboard_lists_todays_examinees_departments_work_and_group_income_and_keeps_a_workers_settings()
