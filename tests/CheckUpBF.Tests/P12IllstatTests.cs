@@ -99,6 +99,21 @@ public class P12IllstatTests
     }
 
     [Fact]
+    public void Findings_and_advice_table_lists_a_clients_abnormal_items_findings_and_diagnoses_under_his_unit_and_group()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        q.execSql("insert into tt_groups(group_id, group_name, father) values (" + (id + 1) + ", '所在单位', 0)");
+        q.execSql("update kh_client_info set group_id = " + (id + 1) + " where cid = " + id);
+        q.execSql("update tj_check_item set check_result_flag_id = 2 where check_item_id = " + id);
+        DataRow r = Assert.Single(new Illstat().GetIllResultAndAdvice(" and reg_id = " + id).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "所在单位", "统计单位" }, new[] { r["单位名称"], r["体检跟随团体"] });
+        Assert.Equal("1.[项目]血压   [结果]150/95\n", r["异常项目和结果"]);
+        Assert.Equal("1.[检查结果]高血压   [主检建议]\n", r["检查结果及主检建议"]);
+        Assert.StartsWith("1.[诊断结果]原发性高血压", r["诊断结果"].ToString());
+    }
+
+    [Fact]
     public void Horizontal_report_sets_each_client_items_and_findings_side_by_side()
     {
         var q = new QueryBF();
