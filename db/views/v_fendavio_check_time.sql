@@ -1,2 +1,2 @@
 create or replace view v_fendavio_check_time as
-select r.reg_id, r.create_time time from tj_regist r;
+select t.reg_id, t.time from tj_reg_time t where t.check_state_id = 3;
