@@ -1,4 +1,4 @@
--- Hands a stored report out to its collector (state 2); E0002 when the row is missing, E0702 when the report is not in storage.
+-- Hands a stored report out to its collector (state 3); E0002 when the row is missing, E0702 when the report is not in storage.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE upd_tj_report_storage_out(
   p_storage_id IN NUMBER,
@@ -21,7 +21,7 @@ BEGIN
     p_flag := 'E0702';
     RETURN;
   END IF;
-  UPDATE tj_report_storage SET report_state = 2, out_oper = p_out_oper, out_name = p_out_name, out_time = p_out_time,
+  UPDATE tj_report_storage SET report_state = 3, out_oper = p_out_oper, out_name = p_out_name, out_time = p_out_time,
          get_name = p_get_name, get_phone = p_get_phone, get_code = p_get_code
    WHERE storage_id = p_storage_id;
   p_flag := '0';

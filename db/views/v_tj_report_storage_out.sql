@@ -5,4 +5,4 @@ left join tj_regist r on r.reg_id = s.reg_id
 left join kh_client c on c.cid = r.cid
 left join tt_gr_batchl_reg br on br.reg_id = s.reg_id
 left join tt_gr_batch b on b.gr_batch_id = br.gr_batch_id
-left join tt_groups g on g.group_id = b.group_id where s.report_state in (1, 2);
+left join tt_groups g on g.group_id = b.group_id where s.report_state in (1, 3);

@@ -332,7 +332,7 @@ public class P07ReportStorageTests
         bf.Update_Out_Rec(s, ref err, 1);
         Assert.Equal("", err);
         Assert.Equal("张三", bf.GetDateByID(s.STORAGE_ID).Rows[0]["get_name"]);
-        Assert.Equal(2m, bf.QueryRecOutBySql(" and reg_id = " + reg).Rows[0]["report_state"]);
+        Assert.Equal(3m, bf.QueryRecOutBySql(" and reg_id = " + reg).Rows[0]["report_state"]);
 
         var worker = new Jb_worker_lstBE { Worker_id = reg, Worker_name = "op" + reg, Real_name = "李四" };
         bf.Update_Out_In(s, ref err, worker);
