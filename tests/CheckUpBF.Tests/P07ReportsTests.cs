@@ -376,7 +376,7 @@ public class P07GroupReportTests
             int r = id + i;
             q.execSql("insert into kh_client(cid, name, sex_id) values (" + r + ", '员工" + i + "', " + sex[i] + ")");
             q.execSql("insert into tj_regist(reg_id, cid, reg_age, check_state_id) values (" + r + ", " + r + ", " + age[i] + ", " + state[i] + ")");
-            q.execSql("insert into kh_client_info(cid, marriage_type_id) values (" + r + ", " + id + ")");
+            q.execSql("insert into kh_client_info(cid, marriage_type_id, group_id) values (" + r + ", " + id + ", " + id + ")");
             q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + r + ")");
             q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + r + ", " + r + ", " + id + ", " + (i < 2 ? 1 : 0) + ")");
             if (i == 2) continue;

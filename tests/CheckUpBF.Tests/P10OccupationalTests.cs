@@ -74,7 +74,7 @@ public class P10OccupationalTests
         var q = new QueryBF();
         int reg = NewId(), group = NewId(), whysType = NewId(), whys = NewId();
         q.execSql("insert into kh_client(cid, ccode, name, sex_id) values (" + reg + ", 'C" + reg + "', '张三', 2)");
-        q.execSql("insert into tj_regist(reg_id, cid, barcode, create_time) values (" + reg + ", " + reg + ", 'B" + reg + "', sysdate - 30)");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode, create_time) values (" + reg + ", " + reg + ", 'B" + reg + "', add_months(sysdate, -1))");
         q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id, time) values (" + reg + ", " + reg + ", 3, sysdate)");  // registered a month ago, checked today
         q.execSql("insert into tt_groups(group_id, group_name) values (" + group + ", '化工厂')");
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + group + ", " + group + ")");
