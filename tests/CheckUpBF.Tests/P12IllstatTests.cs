@@ -85,6 +85,37 @@ public class P12IllstatTests
     }
 
     [Fact]
+    public void Result_export_lists_each_clients_item_results_and_department_summaries()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        q.execSql("update tj_check_item set check_time = '2026-01-02' where check_item_id = " + id);
+        q.execSql("insert into tj_ks_summary(ks_summary_id, item_id, reg_id, modify_time) values (" + id + ", " + id + ", " + id + ", sysdate)");
+        q.execSql("insert into tj_ks_sumary_detail(ks_sumary_detail_id, ks_summary_id, sum_content) values (" + id + ", " + id + ", '血压偏高')");
+        var bf = new Illstat();
+        DataRow item = Assert.Single(bf.GetCheckItemResult(false, "", "", id.ToString(), " and reg_id = " + id).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "B" + id, "血压", "2026-01-02", "150/95", "内科" }, new[] { item["体检号"], item["检查项目名称"], item["检查时间"], item["检查结果"], item["所属科室"] });
+        DataRow ks = Assert.Single(bf.KsResult(false, "", "", id.ToString(), " and reg_id = " + id).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "B" + id, "内科", "血压偏高" }, new[] { ks["体检号"], ks["科室名称"], ks["科室小结"] });
+        Assert.Equal(DateTime.Today, ((DateTime)ks["科室审核时间"]).Date);
+    }
+
+    [Fact]
+    public void Client_and_item_result_queries_list_each_client_with_group_and_phone()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        q.execSql("update tj_check_item set check_result_flag_id = 3 where check_item_id = " + id);
+        var bf = new Illstat();
+        DataRow c = Assert.Single(bf.BaseInfo(" and cid = " + id, "").Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "C" + id, "赵0", "女", "ID" + id, "统计单位", "13800000000" }, new[] { c["客户编号"], c["姓名"], c["性别"], c["身份证号"], c["所属单位"], c["联系方式1"] });
+        DataRow r = Assert.Single(bf.GetCheckResult(" and reg_id = " + id).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "赵0", "血压", "150/95", "统计单位", "13800000000" }, new[] { r["姓名"], r["项目名称"], r["检查结果"], r["团体名称"], r["联系电话"] });
+        DataRow r2 = Assert.Single(bf.GetCheckResult010309(" and a.reg_id = " + id).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "C" + id, "B" + id, "150/95", "偏高", "统计单位" }, new[] { r2["客户编号"], r2["预约单号"], r2["检查结果"], r2["是否正常"], r2["单位名称"] });
+    }
+
+    [Fact]
     public void Illness_person_list_names_the_clients_with_a_main_check_finding()
     {
         var q = new QueryBF();
@@ -96,6 +127,8 @@ public class P12IllstatTests
             DataRow r = Assert.Single(t.Rows.Cast<DataRow>());
             Assert.Equal(new object[] { "赵0", "女", "13800000000", "高血压", "低盐饮食", "统计单位" }, new[] { r["姓名"], r["性别"], r["联系电话"], r["检查结果"], r["主检建议"], r["单位名称"] });
         }
+        DataRow diag = Assert.Single(bf.GetIllPersonName2(" and a.reg_id = " + id).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "赵0", "B" + id, "原发性高血压", "统计单位" }, new[] { diag["姓名"], diag["预约单号"], diag["诊断结果"], diag["单位名称"] });
     }
 
     [Fact]
