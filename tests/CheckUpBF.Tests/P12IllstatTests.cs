@@ -64,6 +64,36 @@ public class P12IllstatTests
     }
 
     [Fact]
+    public void Findings_diagnoses_and_big_illnesses_are_counted_by_sex_and_age_band()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        q.execSql("insert into report_m_iils(report_m_iils_id, ills_name) values (" + id + ", '高血压病')");
+        q.execSql("insert into report_m_iils_detial(report_m_iils_detial_id, detial_name, report_m_iils_id) values (" + id + ", '高血压', " + id + ")");
+        var bf = new Illstat();
+        string one = " and reg_id = " + id, time = "";
+        int shown = 0;
+        var ks = new DataTable();
+        ks.Columns.Add("ksid", typeof(int)); ks.Columns.Add("ksname"); ks.Columns.Add("illbody");
+        ks.Rows.Add(id, "内科", "高血压");
+        DataRow r = Assert.Single(bf.GetHealthStateWang3("", "", "", ks, "", ref time, one, ref shown).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { 1, "1", "赵0", id.ToString() }, new[] { r["检出数"], r["女30--39"], r["人员名单"], r["登记号列表"] });
+        Assert.Equal(1, shown);
+        var zd = new DataTable();
+        zd.Columns.Add("diagnose_result");
+        zd.Rows.Add("原发性高血压");
+        DataTable t = bf.GetHealthStateWang4("", "", "", zd, "", one);
+        Assert.Equal(new object[] { "原发性高血压", 1, "1", "赵0" }, new[] { t.Rows[0]["检查结果"], t.Rows[0]["检出数"], t.Rows[0]["女30--39"], t.Rows[0]["人员名单"] });
+        Assert.Equal("实际得病人数：1", t.Rows[1]["人员名单"]);
+        var ills = new DataTable();
+        ills.Columns.Add("Illid", typeof(int)); ills.Columns.Add("name");
+        ills.Rows.Add(id, "高血压病");
+        r = Assert.Single(bf.GetHealthSumBigIllName("", "", id.ToString(), ills, ref time, "", ref shown).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "高血压病", 1, "1", "赵0" }, new[] { r["疾病名称"], r["检出数"], r["女30--39"], r["人员名单"] });
+        Assert.Equal(2, shown);
+    }
+
+    [Fact]
     public void Check_state_report_lists_each_client_with_group_contacts_and_check_progress()
     {
         var q = new QueryBF();
@@ -79,6 +109,11 @@ public class P12IllstatTests
                 new[] { r["姓名"], r["性别"], r["身份证号"], r["手机"], r["是否签到"], r["业务员"], r["单位名称"], r["子团体"] });
             Assert.Equal(DateTime.Today, ((DateTime)r["体检时间"]).Date);
         }
+        q.execSql("insert into wz_zdb(wz_zdb_id, wz_zdflb_id, name) values (" + id + ", 10003, '制造业')");
+        q.execSql("insert into wz_zdb(wz_zdb_id, wz_zdflb_id, name) values (" + (id + 1) + ", 10004, '噪声')");
+        q.execSql("insert into kh_client_zyb(id, regid, industrytype, harmfulfactors, result) values (" + id + ", " + id + ", '" + id + "', '" + (id + 1) + "', '未见异常')");
+        DataRow zyb = Assert.Single(bf.GetCheckState_ZYB(day, day, id.ToString(), " and V_REG_CLIENT_CHECK_STATE_ZYB.reg_id = " + id).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "赵0", "制造业", "噪声", "未见异常" }, new[] { zyb["姓名"], zyb["职业病类别"], zyb["有害因素"], zyb["结论"] });
         DataRow byGroup = Assert.Single(bf.GetCheckState("", "", id, " and reg_id = " + id).Rows.Cast<DataRow>());
         Assert.Equal("B" + id, byGroup["体检号"]);
         Assert.Contains("高血压", Assert.Single(bf.MainResult(false, day, day, id.ToString(), " and reg_id = " + id).Rows.Cast<DataRow>())["结论"].ToString());
