@@ -77,6 +77,25 @@ public class P06ReadsTests
     }
 
     [Fact]
+    public void A_doctor_lists_the_clients_he_checked_in_a_department_and_his_main_checks()
+    {
+        int reg = Client("D"), doc = Worker("周医生"), ks = Item("外科", 0, 2), item = Item("皮肤", ks, 1);
+        Sql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked, modify_by, modify_time) values (" + reg + ", " + reg + ", " + item + ", 1, " + doc + ", sysdate)");
+        Sql("insert into tj_ks_summary(ks_summary_id, item_id, reg_id) values (" + reg + ", " + ks + ", " + reg + ")");
+        Sql("insert into tj_ks_sumary_detail(ks_sumary_detail_id, ks_summary_id, sum_content, place) values (" + reg + ", " + reg + ", '皮肤未见异常', 0)");
+        DataRow r = new Tj_ClientCheckBF().GetDocCheckUserList(doc, ks, "").Rows.Cast<DataRow>().Single();
+        Assert.Equal(new object[] { "C" + reg, "王五", "男", "D" + reg, "皮肤未见异常" }, new[] { r["客户编号"], r["姓名"], r["性别"], r["预约单号"], r["科室小结"] });
+        Assert.Equal(DateTime.Today, ((DateTime)r["保存时间"]).Date);
+
+        Sql("insert into zj_main_check(mc_id, reg_id, modify_by, chushen_by) values (" + reg + ", " + reg + ", " + doc + ", " + doc + ")");
+        Sql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, diagnose_result) values (" + reg + ", " + reg + ", '高血压')");
+        Sql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, diagnose_result) values (" + (reg + 1) + ", " + reg + ", '脂肪肝')");
+        DataRow mc = new Zj_main_checkBF().GetDocMianCheckList(doc, "", 1).Rows.Cast<DataRow>().Single();
+        Assert.Equal(new object[] { "王五", "男", "110101198001010011", "D" + reg, "高血压;脂肪肝" }, new[] { mc["姓名"], mc["性别"], mc["证件号"], mc["预约单号"], mc["主检诊断"] });
+        Assert.Single(new Zj_main_checkBF().GetDocMianCheckList(doc, "", 2).Rows);
+    }
+
+    [Fact]
     public void Department_summaries_are_read_for_the_visit_the_client_history_and_the_main_check()
     {
         int reg = Client("S"), doc = Worker("孙医生"), ks = Item("彩超室", 0, 3);

@@ -115,20 +115,25 @@ public class P06ResultsMainCheckTests
     public void A_handed_out_main_check_belongs_to_its_doctor_until_taken_back()
     {
         var bf = new ZJ_SplitBF();
+        var q = new QueryBF();
         int reg = NewId();
+        q.execSql("insert into kh_client(cid, name) values (" + reg + ", '初审客户')");
+        q.execSql("insert into tj_regist(reg_id, cid, barcode) values (" + reg + ", " + reg + ", 'S" + reg + "')");
         Assert.Equal("", bf.splited_chuShen(reg, 1, 1, 1));
         Assert.Equal("系统管理员", bf.GetConfrimSplitedInfo(reg).Rows[0]["real_name"]);
+        Assert.Equal("系统管理员", Assert.Single(bf.GetChuShen_Splited(" and t.reg_id = " + reg).Rows.Cast<DataRow>())["分配医生"]);
         Assert.Equal("", bf.ExtractSplited(reg, 1));
         Assert.Equal("系统开启了强制分配，此预约单号没有分配给你，不能操作！", bf.ExtractSplited(reg, 2));
 
         Assert.Equal("", bf.Cacel_Split(reg, 1));
+        Assert.Equal("S" + reg, Assert.Single(bf.GetChuShen_NotSplit(" and t.reg_id = " + reg).Rows.Cast<DataRow>())["预约单号"]);
+        Assert.Empty(bf.GetChuShen_Splited(" and t.reg_id = " + reg).Rows);
         Assert.Equal("分配操作失败,请联系管理员！", bf.Cacel_Split(reg, 1));
 
         Assert.Equal("", bf.splited_chuShen(reg, 1, 1, 1));
         Assert.Equal("", bf.upd_splited_Extract(reg, 1));
         Assert.Equal("此记录已经提取，不能再取消分配", bf.Cacel_Split(reg, 1));
 
-        var q = new QueryBF();
         int doctor = NewId(), group = NewId(), role = NewId(), fn = NewId(), form = NewId(), button = NewId();
         q.execSql("insert into jb_worker_lst(worker_id, worker_name, real_name, group_id) values (" + doctor + ", 'zj" + doctor + "', '王医生', " + group + ")");
         q.execSql("insert into jb_wk_group_role(group_id, role_id) values (" + group + ", " + role + ")");
