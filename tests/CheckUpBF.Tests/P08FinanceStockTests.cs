@@ -654,6 +654,27 @@ public class P08FinanceStockTests
     }
 
     [Fact]
+    public void Day_and_month_reports_add_client_and_group_takings_less_refunds()
+    {
+        int reg = NewReg(out int group, out int batch), year = 2100 + reg % 700;
+        string d = "to_date('" + year + "-03-05 10:00:00', 'yyyy-mm-dd hh24:mi:ss')";
+        q.execSql("insert into sf_check_pay(check_pay_id, reg_id, pay_type_id) values (" + reg + ", " + reg + ", 1), (" + (reg + 1) + ", " + reg + ", 2)");
+        q.execSql("insert into sf_check_pay_detail(check_pay_detail_id, check_pay_id, pay_money, create_time) values (" + reg + ", " + reg + ", 100, " + d + "), (" + (reg + 1) + ", " + (reg + 1) + ", 30, " + d + ")");
+        q.execSql("insert into sf_gr_pay(gr_pay_id, gr_batch_id, pay_type_id) values (" + reg + ", " + batch + ", 1)");
+        q.execSql("insert into sf_gr_pay_detail(gr_pay_detail_id, gr_pay_id, pay_money, pay_time) values (" + reg + ", " + reg + ", 500, " + d + ")");
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("zh-CN");
+        try
+        {
+            var bf = new GroupPayQueryBF();
+            DataRow day = bf.QueryDayReport(year + "-03-05", year + "-03-05").Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { "570", "570", "570", "0" }, new[] { day["今日发生额"], day["月累计发生额"], day["年累计发生额"], day["去年同期日发生额"] });
+            Assert.Equal("570", bf.QueryMonthReport(year + "-03-01", year + "-03-01").Rows.Cast<DataRow>().Single()["月发生额"]);
+        }
+        finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+    }
+
+    [Fact]
     public void Receivables_are_paid_through_the_clients_and_groups_accounts()
     {
         var bf = new AccountBF();
