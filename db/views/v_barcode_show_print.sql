@@ -5,6 +5,8 @@ select g.reg_bar_gr_id, r.reg_id, r.barcode, r.reg_age, r.card_code, k.name, s.s
          where pm.reg_id = r.reg_id and (g.bar_gr_id is null or pm.com_id in (select bc.com_id from cx_bar_gr_com bc where bc.bar_gr_id = g.bar_gr_id))) com_names,
        (select group_concat(pm.com_id order by pm.com_id separator ',') from tj_person_meal pm
          where pm.reg_id = r.reg_id and (g.bar_gr_id is null or pm.com_id in (select bc.com_id from cx_bar_gr_com bc where bc.bar_gr_id = g.bar_gr_id))) com_ids,
+       (select max(i.item_kind_id) from cx_bar_gr_com bc join tc_com_detail d on d.com_id = bc.com_id join xm_item i on i.item_id = d.item_id
+         where bc.bar_gr_id = g.bar_gr_id) kind_id,
        g.bar_gr_id, b."key", b.place, k.ccode, nvl(b.can_del, 1) can_del, k.client_class_id, b.bar_gr_type_id, k.outpatientno
 from tj_regist r
 join kh_client k on k.cid = r.cid

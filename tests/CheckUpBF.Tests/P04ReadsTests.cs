@@ -539,6 +539,11 @@ public class P04ReadsTests
         Exec("update cx_bar_group set bar_gr_type_id = (select min(bar_gr_type_id) from cx_bar_gr_type where bar_gr_type_name = '血液') where bar_gr_id = " + gr2);
         DataTable noLis = bf.GetNoLisBarcodeInfoBySingeBarcode("B" + regId);
         Assert.Single(noLis.Rows);
+        // The laboratory's labels are the groups of the lab item kind.
+        int lab = NewId();
+        Exec("insert into xm_item(item_id, item_name, item_kind_id) values (" + lab + ", '甲功三项', 4)");
+        Exec("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + lab + ", " + com + ", " + lab + ")");
+        Assert.Equal("甲功", Assert.Single(bf.GetLisBarcodeInfoByDataTable("B" + regId, "").Rows.Cast<DataRow>())["COM_NAMES"]);
     }
 
     [Fact]
