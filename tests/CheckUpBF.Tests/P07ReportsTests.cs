@@ -677,6 +677,39 @@ public class P07PersonalReportTests
         Assert.Equal("高血压  复查天数:30", ds.Tables["Item"].Select("KsTypeID = " + ds.Tables["KsType"].Select("KsClassName = '主检诊断'")[0]["KsTypeID"])[0]["ItemCol1"]);
         Assert.Equal("已检", ds.Tables["ksstate"].Select("C02 = '内科检查'")[0]["C03"]);
     }
+    static int NamedItem(QueryBF q, string name, int father)
+    {
+        int id = q.GetInt("select nvl(min(item_id), 0) from xm_item where item_name = '" + name + "'");
+        if (id == 0) q.execSql("insert into xm_item(item_id, item_name) values (" + (id = 2000000 + new Random(Guid.NewGuid().GetHashCode()).Next(900000)) + ", '" + name + "')");
+        q.execSql("update xm_item set father = " + father + " where item_id = " + id);
+        return id;
+    }
+
+    [Fact]
+    public void The_report_summary_of_abnormal_items_merges_the_blood_pressures_with_their_ranges()
+    {
+        var q = new QueryBF();
+        int id = Seed(q), general = NamedItem(q, "一般检查", 0), sbp = NamedItem(q, "收缩压", general), dbp = NamedItem(q, "舒张压", general);
+        foreach (var p in new[] { new[] { sbp, 150, 90, 140 }, new[] { dbp, 95, 60, 90 } })
+        {
+            q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_rusult, check_result_flag_id, is_checked) values (" + (id + p[1]) + ", " + id + ", " + p[0] + ", '" + p[1] + "', 2, 1)");
+            q.execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + (id + p[1]) + ", " + p[0] + ", 1)");
+            q.execSql("delete from xm_range where item_id = " + p[0]);
+            q.execSql("insert into xm_range(range_id, item_id, ck_down, ck_up) values (" + (id + p[1]) + ", " + p[0] + ", " + p[2] + ", " + p[3] + ")");
+        }
+        q.execSql("update xm_item set right_key_type_id = 1 where item_id = " + (id + 2));
+        q.execSql("update jb_sys_para_lst set para_values = '1' where para_code = '117'");
+        try
+        {
+            DataSet ds = new Tj_Report_TJ_ZJ(Para(id, 1), id, 1).CreateTjZjTable();
+            DataRow ks = ds.Tables["KsType"].Select("KsClassName = '检查综述' and KsName = '一般检查'").Single();
+            DataRow bp = ds.Tables["Item"].Select("KsTypeID = " + ks["KsTypeID"]).Single();
+            Assert.Equal(new object[] { "150/95", "90-140;60-90" }, new[] { bp["ItemCol1"], bp["ItemCol3"] });
+            Assert.Single(ds.Tables["KsType"].Select("KsClassName = '检查综述' and KsName = '内科'"));
+        }
+        finally { q.execSql("update jb_sys_para_lst set para_values = '0' where para_code = '117'"); }
+    }
+
     // A two-page PDF (pages drawn with a filled box), as a PACS writes its report.
     static string TwoPagePdf()
     {
