@@ -515,6 +515,22 @@ public class P07NewGroupReportTests
     }
 
     [Fact]
+    public void The_new_group_report_ranks_the_abnormities_of_the_checked_clients()
+    {
+        var q = new QueryBF();
+        int ill, batch = P07GroupReportTests.Seed(q, out ill);
+        q.execSql("insert into report_m_abnormitys(report_m_abnormitys_id, abnormitys_name, place) values (" + batch + ", '血糖升高', 1)");
+        q.execSql("insert into report_m_abnormitys_coms(m_abnormitys_coms_id, report_m_abnormitys_id, com_id) values (" + batch + ", " + batch + ", " + (batch + 1) + ")");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_rusult, check_result_flag_id, is_checked) values (" + batch + ", " + batch + ", " + (batch + 1) + ", '7.2', 2, 1)");
+        var model = new DataTable(); model.Columns.Add("name"); model.Columns.Add("content");
+        var e = new DataTable(); e.Columns.Add("a");
+        DataTable v = new NewGroupReportBF("", 0, batch.ToString(), 5, model, false, false, false, false, false, false, false, false, false, false,
+            false, "", e, e, e, e, e, e, true, 5, false, false, "", "", -1, -1, -1, -1, "", ill.ToString(), batch.ToString()).GetDataSet().Tables["Values"];
+        DataRow yc = v.Select("CaptionName = '单位前5位异常情况统计排名'").Single();
+        Assert.Equal("血糖升高 1 1", yc["ValueCol2"] + " " + yc["ValueCol4"] + " " + yc["ValueCol6"]);
+    }
+
+    [Fact]
     public void The_new_group_report_of_a_parent_group_takes_its_child_groups_registrations()
     {
         var q = new QueryBF();
