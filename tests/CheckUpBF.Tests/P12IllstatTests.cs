@@ -64,6 +64,36 @@ public class P12IllstatTests
     }
 
     [Fact]
+    public void Findings_diagnoses_and_big_illnesses_are_counted_by_sex_and_age_band()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        q.execSql("insert into report_m_iils(report_m_iils_id, ills_name) values (" + id + ", '高血压病')");
+        q.execSql("insert into report_m_iils_detial(report_m_iils_detial_id, detial_name, report_m_iils_id) values (" + id + ", '高血压', " + id + ")");
+        var bf = new Illstat();
+        string one = " and reg_id = " + id, time = "";
+        int shown = 0;
+        var ks = new DataTable();
+        ks.Columns.Add("ksid", typeof(int)); ks.Columns.Add("ksname"); ks.Columns.Add("illbody");
+        ks.Rows.Add(id, "内科", "高血压");
+        DataRow r = Assert.Single(bf.GetHealthStateWang3("", "", "", ks, "", ref time, one, ref shown).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { 1, "1", "赵0", id.ToString() }, new[] { r["检出数"], r["女30--39"], r["人员名单"], r["登记号列表"] });
+        Assert.Equal(1, shown);
+        var zd = new DataTable();
+        zd.Columns.Add("diagnose_result");
+        zd.Rows.Add("原发性高血压");
+        DataTable t = bf.GetHealthStateWang4("", "", "", zd, "", one);
+        Assert.Equal(new object[] { "原发性高血压", 1, "1", "赵0" }, new[] { t.Rows[0]["检查结果"], t.Rows[0]["检出数"], t.Rows[0]["女30--39"], t.Rows[0]["人员名单"] });
+        Assert.Equal("实际得病人数：1", t.Rows[1]["人员名单"]);
+        var ills = new DataTable();
+        ills.Columns.Add("Illid", typeof(int)); ills.Columns.Add("name");
+        ills.Rows.Add(id, "高血压病");
+        r = Assert.Single(bf.GetHealthSumBigIllName("", "", id.ToString(), ills, ref time, "", ref shown).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "高血压病", 1, "1", "赵0" }, new[] { r["疾病名称"], r["检出数"], r["女30--39"], r["人员名单"] });
+        Assert.Equal(2, shown);
+    }
+
+    [Fact]
     public void Check_state_report_lists_each_client_with_group_contacts_and_check_progress()
     {
         var q = new QueryBF();
@@ -79,9 +109,45 @@ public class P12IllstatTests
                 new[] { r["姓名"], r["性别"], r["身份证号"], r["手机"], r["是否签到"], r["业务员"], r["单位名称"], r["子团体"] });
             Assert.Equal(DateTime.Today, ((DateTime)r["体检时间"]).Date);
         }
+        q.execSql("insert into wz_zdb(wz_zdb_id, wz_zdflb_id, name) values (" + id + ", 10003, '制造业')");
+        q.execSql("insert into wz_zdb(wz_zdb_id, wz_zdflb_id, name) values (" + (id + 1) + ", 10004, '噪声')");
+        q.execSql("insert into kh_client_zyb(id, regid, industrytype, harmfulfactors, result) values (" + id + ", " + id + ", '" + id + "', '" + (id + 1) + "', '未见异常')");
+        DataRow zyb = Assert.Single(bf.GetCheckState_ZYB(day, day, id.ToString(), " and V_REG_CLIENT_CHECK_STATE_ZYB.reg_id = " + id).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "赵0", "制造业", "噪声", "未见异常" }, new[] { zyb["姓名"], zyb["职业病类别"], zyb["有害因素"], zyb["结论"] });
         DataRow byGroup = Assert.Single(bf.GetCheckState("", "", id, " and reg_id = " + id).Rows.Cast<DataRow>());
         Assert.Equal("B" + id, byGroup["体检号"]);
         Assert.Contains("高血压", Assert.Single(bf.MainResult(false, day, day, id.ToString(), " and reg_id = " + id).Rows.Cast<DataRow>())["结论"].ToString());
+    }
+
+    [Fact]
+    public void Result_export_lists_each_clients_item_results_and_department_summaries()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        q.execSql("update tj_check_item set check_time = '2026-01-02' where check_item_id = " + id);
+        q.execSql("insert into tj_ks_summary(ks_summary_id, item_id, reg_id, modify_time) values (" + id + ", " + id + ", " + id + ", sysdate)");
+        q.execSql("insert into tj_ks_sumary_detail(ks_sumary_detail_id, ks_summary_id, sum_content) values (" + id + ", " + id + ", '血压偏高')");
+        var bf = new Illstat();
+        DataRow item = Assert.Single(bf.GetCheckItemResult(false, "", "", id.ToString(), " and reg_id = " + id).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "B" + id, "血压", "2026-01-02", "150/95", "内科" }, new[] { item["体检号"], item["检查项目名称"], item["检查时间"], item["检查结果"], item["所属科室"] });
+        DataRow ks = Assert.Single(bf.KsResult(false, "", "", id.ToString(), " and reg_id = " + id).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "B" + id, "内科", "血压偏高" }, new[] { ks["体检号"], ks["科室名称"], ks["科室小结"] });
+        Assert.Equal(DateTime.Today, ((DateTime)ks["科室审核时间"]).Date);
+    }
+
+    [Fact]
+    public void Client_and_item_result_queries_list_each_client_with_group_and_phone()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        q.execSql("update tj_check_item set check_result_flag_id = 3 where check_item_id = " + id);
+        var bf = new Illstat();
+        DataRow c = Assert.Single(bf.BaseInfo(" and cid = " + id, "").Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "C" + id, "赵0", "女", "ID" + id, "统计单位", "13800000000" }, new[] { c["客户编号"], c["姓名"], c["性别"], c["身份证号"], c["所属单位"], c["联系方式1"] });
+        DataRow r = Assert.Single(bf.GetCheckResult(" and reg_id = " + id).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "赵0", "血压", "150/95", "统计单位", "13800000000" }, new[] { r["姓名"], r["项目名称"], r["检查结果"], r["团体名称"], r["联系电话"] });
+        DataRow r2 = Assert.Single(bf.GetCheckResult010309(" and a.reg_id = " + id).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "C" + id, "B" + id, "150/95", "偏高", "统计单位" }, new[] { r2["客户编号"], r2["预约单号"], r2["检查结果"], r2["是否正常"], r2["单位名称"] });
     }
 
     [Fact]
@@ -96,6 +162,8 @@ public class P12IllstatTests
             DataRow r = Assert.Single(t.Rows.Cast<DataRow>());
             Assert.Equal(new object[] { "赵0", "女", "13800000000", "高血压", "低盐饮食", "统计单位" }, new[] { r["姓名"], r["性别"], r["联系电话"], r["检查结果"], r["主检建议"], r["单位名称"] });
         }
+        DataRow diag = Assert.Single(bf.GetIllPersonName2(" and a.reg_id = " + id).Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "赵0", "B" + id, "原发性高血压", "统计单位" }, new[] { diag["姓名"], diag["预约单号"], diag["诊断结果"], diag["单位名称"] });
     }
 
     [Fact]
