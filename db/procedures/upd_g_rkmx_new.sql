@@ -34,7 +34,7 @@ BEGIN
     p_flag := 'E0003';
     RETURN;
   END IF;
-  UPDATE g_rkmx SET g_rk_id = p_g_rk_id, wpbh = p_wpbh, gg = p_gg, dw = p_dw, dwsl = p_dwsl, rksl = p_rksl, dj = p_dj, ghdw = p_ghdw, yhr = p_yhr, cgr = p_cgr, rkr = p_rkr, ckid = p_ckid, bz = p_bz, modify_id = p_modify_id, modify_time = p_modify_time, place = p_place, "key" = p_key, is_show = p_is_show, is_default_show = p_is_default_show, SCPH = p_SCPH, YXQ = p_YXQ, XSJ = p_XSJ, syl = syl + p_rksl - o.rksl, cksyl = cksyl + p_rksl - o.rksl
+  UPDATE g_rkmx SET g_rk_id = p_g_rk_id, wpbh = p_wpbh, gg = p_gg, dw = p_dw, dwsl = p_dwsl, rksl = p_rksl, dj = p_dj, ghdw = p_ghdw, yhr = p_yhr, cgr = p_cgr, rkr = p_rkr, ckid = p_ckid, bz = p_bz, modify_id = p_modify_id, modify_time = p_modify_time, place = p_place, "key" = p_key, is_show = p_is_show, is_default_show = p_is_default_show, SCPH = p_SCPH, YXQ = p_YXQ, XSJ = p_XSJ, syl = syl + p_rksl * (SELECT max(dwsl) FROM g_wp WHERE wpbh = p_wpbh) - o.rksl * (SELECT max(dwsl) FROM g_wp WHERE wpbh = o.wpbh), cksyl = cksyl + p_rksl - o.rksl
    WHERE g_rkmx_id = p_g_rkmx_id;
   UPDATE g_wp SET dqkc = dqkc - o.rksl WHERE wpbh = o.wpbh;
   UPDATE g_wp SET dqkc = nvl(dqkc, 0) + p_rksl WHERE wpbh = p_wpbh;

@@ -300,7 +300,8 @@ public class P08FinanceStockTests
         DataRow state = q.GetTable("select * from g_wpxhqkb where g_wp_id = " + wpId).Rows[0];
         Assert.Equal(42m, state["ckl"]);
         Assert.Equal(8m, state["ckzsl"]);
-        Assert.Equal(42m, q.GetTable("select syl from g_rkmx where g_rk_id = " + rkId).Rows[0][0]);
+        // What is left of the line not consumed is in small units: 50 boxes of 10, less the 8 used.
+        Assert.Equal(492m, q.GetTable("select syl from g_rkmx where g_rk_id = " + rkId).Rows[0][0]);
         bf.Upd_Wpxhqkb_WPSYCQL_Xiaohao(wpId, 3);
         Assert.Equal(5m, q.GetTable("select wpsyckl from g_wpxhqkb where g_wp_id = " + wpId).Rows[0][0]);
 

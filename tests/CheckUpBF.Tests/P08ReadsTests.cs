@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using CheckUpBE;
 using CheckUpBF;
 using Xunit;
 
@@ -63,11 +64,22 @@ public class P08ReadsTests
         string wp, ksWp; int ins;
         DateTime day = NewConsumption(out wp, out ksWp, out ins);
 
+        // Taken in that day: 3 boxes of 10 on batch A, of which 7 are used, and 2 boxes on batch B.
+        int rk = NewId(), wpId = Convert.ToInt32(wp.Substring(2));
+        string err = "";
+        q.execSql("insert into g_rk(g_rk_id, rkdh, shrq) values (" + rk + ", 'RK" + rk + "', '" + day.ToString("yyyy-MM-dd") + "')");
+        new G_rkmxBF().Insert(new G_rkmxBE { G_rk_id = rk, Wpbh = wp, Rksl = 3, SCPH = "A" + rk, Create_id = 1 }, ref err, 1);
+        new G_rkmxBF().Insert(new G_rkmxBE { G_rk_id = rk, Wpbh = wp, Rksl = 2, SCPH = "B" + rk, Create_id = 1 }, ref err, 1);
+        new G_wpxhqkmxbBF().houtaijianshaowupin(7, wpId, "每天消耗规则", "", "A" + rk, "");
+
         DataTable daily = new CM_YWBF().GetMRHCSYL("", day, day, "", "");
         DataRow a = daily.Select("耗材ID = '" + wp + "'").Single();
         Assert.Equal(day.ToString("yyyy-MM-dd"), a["时间"]);
         Assert.Equal("采血管", a["耗材名称"]);
         Assert.Equal("4", a["总用量"]);
+        // Left: 30 - 7 + 20 = 43 pieces, 4 boxes 3 pieces, at cost 20 and price 30 a box of 10.
+        Assert.Equal("4盒3支", a["使用量"]);
+        Assert.Equal(new[] { "86", "129", "43" }, new[] { a["成本价小计"], a["销售价小计"], a["利润"] }.Select(v => v.ToString()));
         Assert.Equal("0.5", daily.Select("耗材ID = '" + ksWp + "'").Single()["总用量"]);
 
         DataTable sum = new CM_YWBF().GetHCSYL("", day, day, "", ins.ToString());
