@@ -646,12 +646,15 @@ public class P04RegistrationTests
     public void The_front_desk_finds_registrations_by_state_and_cancels_a_sign_in()
     {
         string barcode = Unique("J");
-        int regId = Register(NewClient("尤一"), barcode);
+        int cid = NewClient("尤一"), regId = Register(cid, barcode), g = NewId();
+        // The client's group is a branch of a subsidiary of a holding group: 总团体 is the topmost.
+        new QueryBF().execSql("insert into tt_groups(group_id, group_name, father) values (" + g + ", '分厂', " + (g + 1) + "), (" + (g + 1) + ", '二公司', " + (g + 2) + "), (" + (g + 2) + ", '集团', 0)");
+        new QueryBF().execSql("insert into kh_client_info(cid, group_id) values (" + cid + ", " + g + ")");
         var qt = new Tj_Query_QT();
         string d = qt.GetCurrentDate();
         Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), d);
         DataRow row = qt.GetAllRegStateByTime(1, d, d).Select("预约单号 = '" + barcode + "'")[0];
-        Assert.Equal(new[] { "尤一", "admin" }, new[] { row["姓名"].ToString(), row["操作员"].ToString() });
+        Assert.Equal(new[] { "尤一", "admin", "集团" }, new[] { row["姓名"].ToString(), row["操作员"].ToString(), row["总团体"].ToString() });
         Assert.Empty(qt.GetAllRegStateByTime(1, "2000-01-01", "2000-01-01").Rows);
         Assert.Single(qt.GetCheckListByDate(d, d).Select("预约单号 = '" + barcode + "'"));
         string err = "";

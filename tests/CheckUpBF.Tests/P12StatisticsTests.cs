@@ -260,7 +260,7 @@ public class P12StatisticsTests
         var q = new QueryBF();
         var bf = new MainDashBoardBF();
         int id = 200000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000);
-        q.execSql("insert into tt_groups(group_id, group_name) values (" + id + ", '化肥厂')");
+        q.execSql("insert into tt_groups(group_id, group_name, father) values (" + id + ", '化肥厂', " + (id + 1) + "), (" + (id + 1) + ", '化工二厂', " + (id + 2) + "), (" + (id + 2) + ", '化工集团', 0)");
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + id + ", " + id + ")");
         q.execSql("insert into kh_client(cid, name) values (" + id + ", '赵六')");
         q.execSql("insert into tj_regist(reg_id, cid, barcode, check_state_id, book_discont_price) values (" + id + ", " + id + ", 'B" + id + "', 3, 260)");
@@ -284,7 +284,8 @@ public class P12StatisticsTests
         DataRow income = bf.GetGroupBoard(Today, Today, id.ToString()).Rows[0];
         Assert.Equal("化肥厂", income["团体名称"]);
         Assert.Equal(260m, Convert.ToDecimal(income["金额"]));
-        Assert.Equal("团检", bf.GetMoney_Data(Today, Today).Select("登记ID = " + id)[0]["类型"]);
+        DataRow money = bf.GetMoney_Data(Today, Today).Select("登记ID = " + id)[0];
+        Assert.Equal(new[] { "团检", "化工集团" }, new[] { money["类型"].ToString(), money["总团体"].ToString() });
         DataRow group = Assert.Single(bf.GetGroupListByCondtion(" and t.group_id = " + id).Rows.Cast<DataRow>());
         Assert.Equal("化肥厂 1 1", group["group_name"] + " " + group["allcount"] + " " + group["yescount"]);
 
