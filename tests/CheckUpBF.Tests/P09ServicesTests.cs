@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using CheckUpBE;
 using CheckUpBF;
 using Expressions;
@@ -413,15 +414,18 @@ public class P09ServicesTests
         int id = Convert.ToInt32(r["batch_srvbody_id"]);
         Assert.Equal(body, Convert.ToInt32(r["body_id"]));
         Assert.True(bf.UpdateFinish(batch, body));
-        // Found by a member's record of the body.
+        // Two members hold records of the body: the batch's body is still one row in each read, found by the first record.
         int reg = NewId();
-        new QueryBF().execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + batch + ", " + reg + ")");
+        new QueryBF().execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + batch + ", " + reg + "), (" + batch + ", " + (reg + 1) + ")");
         new Fw_reg_srvbodyBF().Insert(new Fw_reg_srvbodyBE { Reg_id = reg, Body_id = body }, ref err, 1);
+        new Fw_reg_srvbodyBF().Insert(new Fw_reg_srvbodyBE { Reg_id = reg + 1, Body_id = body }, ref err, 1);
+        Assert.Single(bf.GetDateByBatchID(batch).Rows);
+        Assert.Single(bf.GetAll().Select("batch_srvbody_id = " + id));
         DataRow byReg = bf.GetDateByID(Convert.ToInt32(new Fw_reg_srvbodyBF().GetDateByRegId(reg).Rows[0]["reg_srvbody_id"])).Rows[0];
         Assert.Equal(id, Convert.ToInt32(byReg["batch_srvbody_id"]));
         Assert.Equal(1, Convert.ToInt32(byReg["is_finished"]));
         bf.UpDate(new Fw_batch_srvbodyBE { Batch_srvbody_id = id, Gr_batch_id = batch, Body_id = body, Is_finished = 1, Finish_time = new DateTime(2027, 1, 2) }, ref err, 1);
-        Assert.Equal(new DateTime(2027, 1, 2), bf.GetDateByBody_Id(body).Rows[0]["finish_time"]);
+        Assert.Equal(new DateTime(2027, 1, 2), Assert.Single(bf.GetDateByBody_Id(body).Rows.Cast<DataRow>())["finish_time"]);
         bf.Delete(new Fw_batch_srvbodyBE { Batch_srvbody_id = id }, ref err, 1);
         Assert.Equal("", err);
         Assert.False(bf.IsExistBatch(batch));
