@@ -800,12 +800,15 @@ public class P04RegistrationTests
         string barcode = Unique("L");
         int regId = 0; double discount = 0;
         new Tj_registBF().Insert(new Tj_registBE { Cid = cid, Barcode = barcode, Check_state_id = 23, Trade_type_id = 1, Create_by = 1, Card_code = "" }, ref regId, ref discount, ref err, 1);
+        int g = NewId();
+        new QueryBF().execSql("insert into tt_groups(group_id, group_name, father) values (" + g + ", '车间', " + (g + 1) + "), (" + (g + 1) + ", '分厂', " + (g + 2) + "), (" + (g + 2) + ", '总厂', 0)");
+        new QueryBF().execSql("update kh_client_info set group_id = " + g + " where cid = " + cid);
         DataRow today = bf.GetTodayReg().Select("预约单号 = '" + barcode + "'")[0];
-        Assert.Equal(new[] { "登记", k.Name, "13700000000", "系统管理员" }, new[] { today["记录类型"].ToString(), today["姓名"].ToString(), today["手机"].ToString(), today["登记人"].ToString() });
+        Assert.Equal(new[] { "登记", k.Name, "13700000000", "系统管理员", "总厂" }, new[] { today["记录类型"].ToString(), today["姓名"].ToString(), today["手机"].ToString(), today["登记人"].ToString(), today["总团体"].ToString() });
         Assert.Equal(barcode, bf.GetClentByBarCode(barcode).Rows[0]["预约编号"]);
         Assert.Equal("13700000000", bf.GetTodayReg_WorkStation(" and cid = " + cid).Rows[0]["手机"]);
         Assert.Equal("温州", bf.GetClentByCid(cid).Rows[0]["address"]);
-        Assert.Equal(barcode, bf.GetClentByBarCode(barcode, 0).Rows[0]["预约单号"]);
+        Assert.Equal(new[] { barcode, "总厂" }, new[] { bf.GetClentByBarCode(barcode, 0).Rows[0]["预约单号"].ToString(), bf.GetClentByBarCode(barcode, 0).Rows[0]["总团体"].ToString() });
         string tel = Unique("0574");
         new QueryBF().execSql("insert into kh_client_contact(client_contact_id, contact_type_id, cid, content) values (" + NewId() + ", 1, " + cid + ", '" + tel + "')");
         Assert.Equal(k.Name, bf.GetClentByMobil(tel).Rows[0]["客户姓名"]);
