@@ -1,7 +1,7 @@
 -- Takes a payment of p_money on a receivable: the record table_Record_Id of the table its pay kind names
 -- (sf_check_pay: a registration's check payment, sf_gr_pay: a batch's group payment). Adds the payment detail
 -- (with the ordering doctor kdys) and raises what has been paid; the receivable is then paid in full (1) or in
--- part (2). A registration's refund (pay types 2 and 4) is kept negative, a batch's positive. E0002 when the pay
+-- part (2); a registration with nothing left unpaid is paid, with its combos and items. A registration's refund (pay types 2 and 4) is kept negative, a batch's positive. E0002 when the pay
 -- kind or the record is missing.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ADD_KH_Account_Money_Detail_1(
@@ -22,6 +22,7 @@ CREATE OR REPLACE PROCEDURE ADD_KH_Account_Money_Detail_1(
 AS
   v_table VARCHAR2(50);
   v_money NUMBER;
+  v_reg NUMBER(10);
 BEGIN
   SELECT max(table_name) INTO v_table FROM sf_pay_kind WHERE pay_kind_id = p_pay_kind_id;
   IF v_table = 'sf_gr_pay' THEN
@@ -43,6 +44,8 @@ BEGIN
     UPDATE sf_check_pay SET is_pay_all = CASE WHEN abs(has_pay) >= abs(should_pay) THEN 1 ELSE 2 END WHERE check_pay_id = table_Record_Id;
     INSERT INTO sf_check_pay_detail(check_pay_detail_id, check_pay_id, pay_mode_id, pay_kind_id, pay_money, card_code, memo, doctor, create_by, create_time)
     VALUES (seq_sf_check_pay_detail.nextval, table_Record_Id, pay_Mode_ID, p_pay_kind_id, v_money, card_Code, p_memo, kdys, p_create_by, sysdate);
+    SELECT max(reg_id) INTO v_reg FROM sf_check_pay WHERE check_pay_id = table_Record_Id;
+    tj_regist_pay_set(v_reg);
   ELSE
     p_flag := 'E0002';
     RETURN;

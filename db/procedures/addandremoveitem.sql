@@ -1,4 +1,5 @@
--- Adds combos to a registration (marked '+') and takes combos off it, changing the amount to pay by the added and removed amounts; E0002 when the registration is missing.
+-- Adds combos to a registration (marked '+') and takes combos off it, changing the amount to pay by the added and removed amounts; the added amount opens a receivable (pay type 3), and the
+-- combos keep the package name; E0002 when the registration is missing.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE addandremoveitem(
   p_cid IN NUMBER,
@@ -31,6 +32,9 @@ BEGIN
   UPDATE tj_regist SET meal_name = p_meal_name, book_meal_price = p_BOOK_MEAL_PRICE, book_discont_price = p_BOOK_DISCONT_PRICE,
          book_meal_discount = p_BOOK_MEAL_DISCOUNT, should_pay = nvl(should_pay, 0) + nvl(p_should_pay, 0) - nvl(p_Remove_SHOULD_PAY, 0), book_com_discount = p_BOOK_COM_DISCOUNT, modify_by = p_create_by, modify_time = sysdate
    WHERE reg_id = p_reg_id;
+  UPDATE tj_person_meal SET meal_name = p_meal_name WHERE reg_id = p_reg_id;
+  sf_check_pay_add(p_reg_id, 3, p_should_pay, p_create_by);
+  tj_regist_pay_set(p_reg_id);
   p_flag := '0';
 END;
 $$

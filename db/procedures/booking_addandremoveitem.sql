@@ -1,4 +1,4 @@
--- Adds combos to a booking (marked '+') and takes combos off it, and keeps its package prices; E0002 when the booking is missing.
+-- Adds combos to a booking (marked '+') and takes combos off it, and keeps its package prices and name, on the combos too; E0002 when the booking is missing.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE booking_addandremoveitem(
   p_reg_id IN NUMBER,
@@ -26,6 +26,7 @@ BEGIN
   UPDATE tj_regist SET meal_name = p_meal_name, book_meal_price = p_BOOK_MEAL_PRICE, book_discont_price = p_BOOK_DISCONT_PRICE,
          book_meal_discount = p_BOOK_MEAL_DISCOUNT, modify_by = p_create_by, modify_time = sysdate
    WHERE reg_id = p_reg_id;
+  UPDATE tj_person_meal SET meal_name = p_meal_name WHERE reg_id = p_reg_id;
   p_flag := '0';
 END;
 $$

@@ -27,6 +27,7 @@ BEGIN
   UPDATE tj_regist SET meal_name = p_meal_name, book_meal_price = p_BOOK_MEAL_PRICE, book_discont_price = p_BOOK_DISCONT_PRICE,
          book_meal_discount = p_BOOK_MEAL_DISCOUNT, modify_by = p_create_by, modify_time = sysdate
    WHERE reg_id = p_reg_id;
+  UPDATE tj_person_meal SET meal_name = p_meal_name WHERE reg_id = p_reg_id;
   p_flag := '0';
 END;
 $$

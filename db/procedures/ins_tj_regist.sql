@@ -1,7 +1,7 @@
 -- Registers a check-up for a client; E0001 when the barcode is taken, E0002 when the client is missing.
 -- Called two ways: the front desk's Tj_registBF gives no discount and reads back the registration's
 -- (1 = none); RegBF gives the discount and the first p_count combos of p_com_id_string at the
--- discounts of p_com_dis_string, with the package prices and the amount to pay.
+-- discounts of p_com_dis_string, with the package prices and the amount to pay, for which the registration's receivable opens.
 -- The age at registration comes from the client's birthday.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_tj_regist(
@@ -49,6 +49,7 @@ BEGIN
           p_meal_name, p_should_pay, p_BOOK_MEAL_PRICE, p_BOOK_DISCONT_PRICE, p_BOOK_MEAL_DISCOUNT, p_clerk_code, p_clerk_name, sysdate);
   INSERT INTO tj_reg_time(reg_time_id, reg_id, create_by, check_state_id, time) VALUES (seq_tj_reg_time.nextval, p_new_reg_id, p_create_by, p_check_state_id, sysdate);
   tj_person_meal_add(p_new_reg_id, p_com_id_string, p_count, p_com_dis_string, NULL, NULL, NULL, p_create_by);
+  sf_check_pay_add(p_new_reg_id, 1, p_should_pay, p_create_by);
   p_flag := '0';
 END;
 $$

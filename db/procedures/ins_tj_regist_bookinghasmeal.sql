@@ -1,4 +1,4 @@
--- Registers a booked check-up (check state 23, 登记; a booking is 22, 预约) with its package prices and the amount to pay; E0002 when the booking is missing.
+-- Registers a booked check-up (check state 23, 登记; a booking is 22, 预约) with its package prices and the amount to pay, for which its receivable opens; E0002 when the booking is missing.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_tj_regist_bookinghasmeal(
   p_create_by IN NUMBER,
@@ -21,6 +21,7 @@ BEGIN
     RETURN;
   END IF;
   INSERT INTO tj_reg_time(reg_time_id, reg_id, create_by, check_state_id, time) VALUES (seq_tj_reg_time.nextval, p_reg_id, p_create_by, 23, sysdate);
+  sf_check_pay_add(p_reg_id, 1, p_should_pay, p_create_by);
   p_flag := '0';
 END;
 $$

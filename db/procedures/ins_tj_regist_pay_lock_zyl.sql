@@ -1,6 +1,6 @@
 -- Registers a check-up for a client (the front desk's personal registration) with the first p_count combos
 -- of p_com_id_string at the discounts of p_com_dis_string, as ins_tj_regist does, the items carrying the
--- package p_meal_id; an empty p_barcode takes the new registration id. Gives back the registration id and
+-- package p_meal_id, and its receivable of p_should_pay; an empty p_barcode takes the new registration id. Gives back the registration id and
 -- barcode; E0001 when the barcode is taken, E0002 when the client is missing.
 -- p_m_price and p_sel_pay_type have no column in tj_regist.
 DELIMITER $$
@@ -55,6 +55,7 @@ BEGIN
   INSERT INTO tj_reg_time(reg_time_id, reg_id, create_by, check_state_id, time) VALUES (seq_tj_reg_time.nextval, p_new_reg_id, p_create_by, p_check_state_id, sysdate);
   tj_person_meal_add(p_new_reg_id, p_com_id_string, p_count, p_com_dis_string, NULL, nullif(p_meal_id, 0), NULL, p_create_by);
   UPDATE tj_person_meal SET meal_name = p_meal_name WHERE reg_id = p_new_reg_id;
+  sf_check_pay_add(p_new_reg_id, 1, p_should_pay, p_create_by);
   p_flag := '0';
 END;
 $$

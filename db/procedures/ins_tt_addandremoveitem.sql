@@ -1,4 +1,5 @@
--- Adds combos (marked '+', at the combo discount p_BOOK_COM_DISCOUNT) to a group registration and takes combos off it, changing the amount to pay by the added and removed money; E0002 when the registration is missing.
+-- Adds combos (marked '+', at the combo discount p_BOOK_COM_DISCOUNT) to a group registration and takes combos off it, changing the amount to pay by the added and removed money; the added money opens the member's receivable
+-- (pay type 3) unless it goes on the group's payment p_Add_SF_GR_PAYID, and the combos keep the package name; E0002 when the registration is missing.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_tt_addandremoveitem(
   p_reg_id IN NUMBER,
@@ -31,6 +32,11 @@ BEGIN
          book_meal_discount = p_BOOK_MEAL_DISCOUNT, book_com_discount = p_BOOK_COM_DISCOUNT,
          should_pay = nvl(should_pay, 0) + nvl(p_Add_money, 0) - nvl(p_remove_money, 0), modify_by = p_create_by, modify_time = sysdate
    WHERE reg_id = p_reg_id;
+  UPDATE tj_person_meal SET meal_name = p_meal_name WHERE reg_id = p_reg_id;
+  IF nvl(to_number(nullif(p_Add_SF_GR_PAYID, '')), 0) = 0 THEN
+    sf_check_pay_add(p_reg_id, 3, p_Add_money, p_create_by);
+  END IF;
+  tj_regist_pay_set(p_reg_id);
   p_flag := '0';
 END;
 $$

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using CheckUpBE;
 using CheckUpBF;
 using Xunit;
@@ -393,6 +394,71 @@ public class P04RegistrationTests
 
         new RegBF().PersonReg("", "admin", "", bean, ref err, 1, "", 0, "", 0d, "", "", 0, 0, 1);
         Assert.Equal("名称已存在", err);
+    }
+
+    [Fact]
+    public void A_person_is_registered_pays_at_the_front_desk_and_is_checked()
+    {
+        var q = new QueryBF();
+        var qt = new QianTaiBF();
+        string code = Unique("K"), err = "", barcode = Unique("C");
+        int cid = qt.OpenAcount(new Kh_clientBE { Name = "程五", Birthday = new DateTime(1985, 3, 1), Sex_id = 1, Client_use_state_id = 1, Create_by = 1 }, new Kh_client_infoBE { Identity_card = Unique("3303") }, ref code, ref err, 1, "13600000000");
+        int ks = NewId(), pkgItem = NewId(), addItem = pkgItem + 1;
+        int pkg = NewCom("血常规", 100), add = NewCom("心电图", 30);
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (ks + 1) + ", '临床" + ks + "', 0)");
+        q.execSql("insert into xm_item(item_id, item_name, father, window_place, report_place) values (" + ks + ", '综合科', " + (ks + 1) + ", 1, 1)");
+        q.execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + ks + ", " + ks + ", 3), (" + pkgItem + ", " + pkgItem + ", 1), (" + addItem + ", " + addItem + ", 1)");
+        q.execSql("insert into xm_item(item_id, item_name, father, window_place) values (" + pkgItem + ", '白细胞', " + ks + ", 1), (" + addItem + ", '心率', " + ks + ", 2)");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + pkgItem + ", " + pkg + ", " + pkgItem + "), (" + addItem + ", " + add + ", " + addItem + ")");
+
+        int regId = new RegBF().PersonReg("血常规", "admin", "1", new Tj_registBE { Cid = cid, Barcode = barcode, Check_state_id = 23, Trade_type_id = 1, Create_by = 1, Discount = 1, Card_code = "" },
+            ref err, 1, pkg.ToString(), 1, "入职套餐", 100d, "", "", 100, 100, 1);
+        new AddandremoveitemBF().Insert("", "心电图", barcode, "admin", "1", 100, 100, 1, cid, regId, 1, 30, 0, add.ToString(), 1, "", 0, "入职套餐", 1, ref err, 1, 1);
+        Assert.Equal("", err);
+        // Both combos carry the package's name, as the group reports' one-name select expects.
+        Assert.Equal("入职套餐", q.GetScalar("select distinct meal_name from tj_person_meal where reg_id = " + regId));
+        Func<string[]> station = () => new Tj_ClientCheckBF().GetKhKsCheckItem(regId, ks, true).Rows.Cast<DataRow>().Select(r => r["item_name"].ToString()).ToArray();
+        Assert.Equal(new[] { "白细胞" }, station());
+        Func<string> isjf = () => qt.GetTodayReg().Select("预约单号 = '" + barcode + "'")[0]["缴费状态"].ToString();
+        Assert.Equal("未缴费", isjf());
+
+        var account = new AccountBF();
+        DataTable due = account.GetAccountCheckShouldPayBySQL(" and barcode = '" + barcode + "'");
+        Assert.Equal(new[] { 30m, 100m }, due.Rows.Cast<DataRow>().Select(r => (decimal)r["应收金额"]).OrderBy(m => m).ToArray());
+        foreach (DataRow r in due.Rows)
+            Assert.True(account.InsertAccountMoneyDetail(0, 1, 1, 1, (decimal)r["应收金额"], "", 1, Convert.ToInt32(r["收费记录号"]), 1, Convert.ToInt32(r["应收记录编号"]), 1, "", ref err));
+        Assert.Equal("已缴费", isjf());
+        Assert.True(new Tj_Query_QT().isPayAll(regId));
+        Assert.Equal(new[] { "白细胞", "心率" }, station());
+
+        new Tj_check_inBF().Insert(new Tj_check_inBE { Reg_id = regId, Barcode = barcode, Check_in_date = DateTime.Now, Create_by = 1, Use_state_id = 1 }, ref err, 1);
+        var cc = new Tj_ClientCheckBF();
+        foreach (DataRow r in cc.GetKhKsCheckItem(regId, ks, true).Rows)
+            new Tj_check_itemBF().UpDate(new Tj_check_itemBE { Check_item_id = Convert.ToInt32(r["check_item_id"]), Reg_id = regId, Item_type_id = Convert.ToInt32(r["item_type_id"]), Item_id = Convert.ToInt32(r["item_id"]),
+                Modify_by = 1, Create_by = 1, Check_result_flag_id = 1, Check_rusult = "正常", Errresult = "", Is_checked = 1, Is_pay = Convert.ToInt32(r["is_pay"]) }, ref err, 1);
+        Assert.Equal("", err);
+        Assert.All(cc.GetKhKsCheckItem(regId, ks, true).Rows.Cast<DataRow>(), r => Assert.Equal(new object[] { true, "系统管理员" }, new[] { r["CHECKED"], r["real_name"] }));
+        new Tj_ks_summaryBF().Insert(new Tj_ks_summaryBE { Item_id = ks, Reg_id = regId, Create_by = 1, Modify_by = 1 }, ref err, 1);
+        new Tj_ks_sumary_detailBF().Insert(new Tj_ks_sumary_detailBE { Ks_summary_id = q.GetInt("select ks_summary_id from tj_ks_summary where reg_id = " + regId), Sum_content = "未见异常", Is_abnormity = 1, Create_by = 1, Modify_by = 1 }, ref err, 1);
+        Assert.Equal("未见异常", cc.GetKhKsSummarys(regId, ks).Rows[0]["sum_content"]);
+        new Tj_check_itemBF().Dpd_tj_regist_check_state(4, regId, ref err, 1);
+
+        string mc = "", hst = "";
+        var zj = new Zj_main_checkBF();
+        zj.Ins_zj_main_check(1, ref mc, ref hst, regId, 2, "", ref err, 1);
+        zj.Ins_zj_mc_detail2("心率", int.Parse(mc), 1, ks, "心率正常", "定期体检", "", int.Parse(hst), ref err, 1, "");
+        new Tj_check_itemBF().Dpd_tj_regist_check_state(48, regId, ref err, 1);
+        Assert.Equal("", err);
+        var para = new DataTable();
+        para.Columns.Add("cid"); para.Columns.Add("regid"); para.Columns.Add("reportType");
+        para.Rows.Add(cid, regId, 1);
+        DataSet report = new Tj_Report_TJ_ZJ(para, 1, 1).CreateTjZjTable();
+        Assert.Equal("程五", report.Tables["UserInfo"].Rows[0]["UserName"]);
+        DataRow dept = report.Tables["KsType"].Select("KsName = '综合科'")[0];
+        Assert.Equal(new[] { "正常", "正常" }, report.Tables["Item"].Select("KsTypeID = " + dept["KsTypeID"]).Select(r => r["ItemCol1"].ToString()).ToArray());
+        Assert.Equal("未见异常", dept["KsNodule"]);
+        Func<string, DataRow> part = name => report.Tables["Item"].Select("KsTypeID = " + report.Tables["KsType"].Select("KsClassName = '" + name + "'")[0]["KsTypeID"])[0];
+        Assert.Equal(new[] { "心率正常", "定期体检" }, new[] { part("检查综述")["ItemCol1"], part("主检建议")["ItemCol3"] });
     }
 
     [Fact]
