@@ -2,3 +2,6 @@ insert into tj_check_state(check_state_id, check_state_name, use_state_id, place
 insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (58, '留尿', 1, 58, 'ln', 0, 1);
 insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (59, '留便', 1, 59, 'lb', 0, 1);
 insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (60, '抽血', 1, 60, 'cx', 0, 1);
+-- The booking and registration states the procedures write (22 预约, 23 登记), which the lists and group reports name.
+insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (22, '预约', 1, 22, 'yy', 0, 1);
+insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (23, '登记', 1, 23, 'dj', 0, 1);

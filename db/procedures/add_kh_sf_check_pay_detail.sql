@@ -1,6 +1,5 @@
 -- Takes a payment on a registration's check payment: adds the detail and raises what has been paid
--- (is_pay_all 1 once the amount due is covered, else 2); a registration with nothing left unpaid is paid, with its
--- combos and items. A refund (pay types 2 and 4) is kept negative.
+-- (is_pay_all 1 once the amount due is covered, else 2); the registration is then paid as tj_regist_pay_set tells. A refund (pay types 2 and 4) is kept negative.
 -- E0002 when the check payment is missing.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ADD_KH_SF_Check_Pay_Detail(

@@ -485,6 +485,48 @@ public class P03ClientsGroupsTests
     }
 
     [Fact]
+    public void A_group_member_is_registered_with_the_group_package_and_paid_for_by_group_and_self()
+    {
+        string err = "", code = Unique("K"), barcode = "";
+        int group = new Tt_groupsBF().Insert(new Tt_groupsBE { Group_name = Unique("化工厂"), Use_state_id = 1, Key = Unique("K") }, ref err, 1);
+        int n = 100000 + new Random().Next(800000), ks = n, item = n + 1, pkg = n + 2, add = n + 3, batch = n + 4;
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + batch + ", " + group + ", '1')");
+        q.execSql("insert into kh_marriage_type(marriage_type_id, marriage_type_name) values (" + n + ", '未婚')");
+        q.execSql("insert into xm_item(item_id, item_name, window_place) values (" + ks + ", '内科', 1)");
+        q.execSql("insert into xm_item(item_id, item_name, father, window_place) values (" + item + ", '血压', " + ks + ", 1), (" + add + ", '肺功能', " + ks + ", 2)");
+        q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + pkg + ", '内科检查', 100, 100), (" + add + ", '肺功能', 40, 40)");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + item + ", " + pkg + ", " + item + "), (" + add + ", " + add + ", " + add + ")");
+        new MealBF().InsertMealGroupAndMealCom(new Tc_mealBE { Meal_name = Unique("职工套餐"), Use_state_id = 1, Create_by = 1, Price = 100m, S_price = 100m, Discount = 1m }, ref err, 1, pkg.ToString(), 1, group, batch);
+        DataRow meal = new MealBF().GetMealDTByGroupBatchId(group, batch).Rows.Cast<DataRow>().Single();
+        string mealName = meal["meal_name"].ToString();
+        int cid = new QianTaiBF().OpenAcount(new Kh_clientBE { Name = "冯六", Birthday = new DateTime(1990, 1, 1), Sex_id = 1, Client_use_state_id = 1, Create_by = 1 }, new Kh_client_infoBE { Marriage_type_id = n, Group_id = group }, ref code, ref err, 1, "");
+        int reg = int.Parse(new Ins_tt_group_tj_registBF().InsertClient_discount_pay(0, "内科检查", "1,", "", "操作员", 100m, 100m, 1m, batch, cid, "", 1, 1, "", "", 1m, pkg + ",", 1, mealName, 100m,
+            "", "", ref err, 1, Convert.ToInt32(meal["meal_id"]), 100m, 0, 0, ref barcode));
+        new Ins_tt_addandremoveitemBF().Insert(0, 0, "", "肺功能", barcode, "admin", 100m, 100m, 1m, reg, 1, 40m, 0m, add.ToString(), 1, "", 0, mealName, ref err, 1, 1m);
+        Assert.Equal("", err);
+
+        var model = new DataTable(); model.Columns.Add("name"); model.Columns.Add("content");
+        var e = new DataTable();
+        DataRow listed = new NewDetailGroupReportBF("", 0, batch.ToString(), 5, model, false, false, false, false, false, false, false, true, false, false,
+            false, "", e, e, e, e, e, e, false, 5, false, false, "", "", -1, -1, -1, -1, "", "", "", "").GetRegList().Rows.Cast<DataRow>().Single();
+        Assert.Equal(new object[] { mealName, "登记" }, new[] { listed["套餐"], listed["体检状态"] });
+        Func<string[]> station = () => new Tj_ClientCheckBF().GetKhKsCheckItem(reg, ks, true).Rows.Cast<DataRow>().Select(r => r["item_name"].ToString()).ToArray();
+        Assert.Equal(new[] { "血压" }, station());
+
+        int groupPay = 0;
+        new Ins_tt_group_sf_payBF().Insert(ref groupPay, group, 1, 1, 100m, batch, ref err, 1);
+        var account = new AccountBF();
+        Assert.True(account.InsertAccountMoneyDetail(0, 2, 1, 1, 100m, "", 1, groupPay, 1, groupPay, 1, "", ref err));
+        Func<string> isjf = () => new QianTaiBF().GetTodayReg().Select("预约单号 = '" + barcode + "'")[0]["缴费状态"].ToString();
+        Assert.Equal("未缴费", isjf());
+        DataRow own = account.GetAccountCheckShouldPayBySQL(" and reg_id = " + reg).Rows.Cast<DataRow>().Single();
+        Assert.Equal(40m, own["应收金额"]);
+        Assert.True(account.InsertCheckPayDetail(1, 1, Convert.ToInt32(own["收费记录号"]), "", 40m, "", 1, ref err));
+        Assert.Equal("已缴费", isjf());
+        Assert.Equal(new[] { "血压", "肺功能" }, station());
+    }
+
+    [Fact]
     public void A_group_registration_is_told_to_the_hospital_system()
     {
         P11InterfacesTests.WithHis(() =>
