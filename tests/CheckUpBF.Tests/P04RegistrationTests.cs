@@ -438,6 +438,7 @@ public class P04RegistrationTests
                 Modify_by = 1, Create_by = 1, Check_result_flag_id = 1, Check_rusult = "正常", Errresult = "", Is_checked = 1, Is_pay = Convert.ToInt32(r["is_pay"]) }, ref err, 1);
         Assert.Equal("", err);
         Assert.All(cc.GetKhKsCheckItem(regId, ks, true).Rows.Cast<DataRow>(), r => Assert.Equal(new object[] { true, "系统管理员" }, new[] { r["CHECKED"], r["real_name"] }));
+        Assert.All(cc.GetKhCheckDataByCid(cid).Rows.Cast<DataRow>(), r => Assert.StartsWith(DateTime.Today.ToString("yyyy-MM-dd"), r["检查时间"].ToString()));
         new Tj_ks_summaryBF().Insert(new Tj_ks_summaryBE { Item_id = ks, Reg_id = regId, Create_by = 1, Modify_by = 1 }, ref err, 1);
         new Tj_ks_sumary_detailBF().Insert(new Tj_ks_sumary_detailBE { Ks_summary_id = q.GetInt("select ks_summary_id from tj_ks_summary where reg_id = " + regId), Sum_content = "未见异常", Is_abnormity = 1, Create_by = 1, Modify_by = 1 }, ref err, 1);
         Assert.Equal("未见异常", cc.GetKhKsSummarys(regId, ks).Rows[0]["sum_content"]);
