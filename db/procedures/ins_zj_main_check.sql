@@ -1,4 +1,5 @@
--- Opens the main check of a registration with its first version; E0601 when the registration already has one.
+-- Opens the main check of a registration with its first version, dated and made by its worker (the main-check doctor
+-- the report names); E0601 when the registration already has one.
 DELIMITER $$
 CREATE OR REPLACE PROCEDURE ins_zj_main_check(
   p_reg_id IN NUMBER,
@@ -17,8 +18,8 @@ BEGIN
     p_flag := 'E0601';
     RETURN;
   END IF;
-  INSERT INTO zj_main_check(mc_id, reg_id, create_by, create_time, main_check_state_id, use_state_id, isprint, memo, chushen_by, mc_date)
-  VALUES (seq_zj_main_check.nextval, p_reg_id, p_create_by, sysdate, p_main_check_state_id, 1, 0, p_memo, p_Chushen_By, sysdate);
+  INSERT INTO zj_main_check(mc_id, reg_id, create_by, create_time, modify_by, modify_time, main_check_state_id, use_state_id, isprint, memo, chushen_by, mc_date)
+  VALUES (seq_zj_main_check.nextval, p_reg_id, p_create_by, sysdate, p_create_by, sysdate, p_main_check_state_id, 1, 0, p_memo, p_Chushen_By, sysdate);
   p_mc_id := seq_zj_main_check.currval;
   INSERT INTO zj_main_check_hst(mc_hst_id, mc_id, reg_id, main_check_state_id, memo, create_by, create_time)
   VALUES (seq_zj_main_check_hst.nextval, p_mc_id, p_reg_id, p_main_check_state_id, p_memo, p_create_by, sysdate);

@@ -442,6 +442,7 @@ public class P04RegistrationTests
         new Tj_ks_summaryBF().Insert(new Tj_ks_summaryBE { Item_id = ks, Reg_id = regId, Create_by = 1, Modify_by = 1 }, ref err, 1);
         new Tj_ks_sumary_detailBF().Insert(new Tj_ks_sumary_detailBE { Ks_summary_id = q.GetInt("select ks_summary_id from tj_ks_summary where reg_id = " + regId), Sum_content = "未见异常", Is_abnormity = 1, Create_by = 1, Modify_by = 1 }, ref err, 1);
         Assert.Equal("未见异常", cc.GetKhKsSummarys(regId, ks).Rows[0]["sum_content"]);
+        new Upd_tj_p_meal_comid_ischeckBF().Insert(regId, ks, ref err, 1);
         new Tj_check_itemBF().Dpd_tj_regist_check_state(4, regId, ref err, 1);
 
         string mc = "", hst = "";
@@ -454,10 +455,12 @@ public class P04RegistrationTests
         para.Columns.Add("cid"); para.Columns.Add("regid"); para.Columns.Add("reportType");
         para.Rows.Add(cid, regId, 1);
         DataSet report = new Tj_Report_TJ_ZJ(para, 1, 1).CreateTjZjTable();
-        Assert.Equal("程五", report.Tables["UserInfo"].Rows[0]["UserName"]);
+        DataRow user = report.Tables["UserInfo"].Rows[0];
+        Assert.Equal(new[] { "程五", "系统管理员" }, new[] { user["UserName"], user["UserZJDoctor"] });
         DataRow dept = report.Tables["KsType"].Select("KsName = '综合科'")[0];
         Assert.Equal(new[] { "正常", "正常" }, report.Tables["Item"].Select("KsTypeID = " + dept["KsTypeID"]).Select(r => r["ItemCol1"].ToString()).ToArray());
         Assert.Equal("未见异常", dept["KsNodule"]);
+        Assert.Equal(new[] { "已检", "已检" }, report.Tables["ksstate"].Select("C02 in ('血常规', '心电图')").Select(r => r["C03"].ToString()).ToArray());
         Func<string, DataRow> part = name => report.Tables["Item"].Select("KsTypeID = " + report.Tables["KsType"].Select("KsClassName = '" + name + "'")[0]["KsTypeID"])[0];
         Assert.Equal(new[] { "心率正常", "定期体检" }, new[] { part("检查综述")["ItemCol1"], part("主检建议")["ItemCol3"] });
     }
