@@ -149,6 +149,7 @@ public class P04RegistrationTests
         items = Items(regId);
         Assert.Equal(new[] { "", "+" }, new[] { items.Select("com_id = " + c1)[0]["memo"].ToString(), items.Select("com_id = " + c3)[0]["memo"].ToString() });
         Assert.Empty(items.Select("com_id = " + c2));
+        Assert.Equal("入职", new QueryBF().GetScalar("select distinct meal_name from tj_person_meal where reg_id = " + regId));
         Assert.True(new Tj_registBF().IsAdded(barcode));
         Assert.Equal(1, new QueryBF().GetInt("select count(*) from jb_log where content_before_operate like '%" + barcode + "%删除组合：肝功%'"));
 
@@ -158,6 +159,7 @@ public class P04RegistrationTests
         Assert.Equal(23m, reg["check_state_id"]);
         Assert.Single(new QianTaiBF().GetTodayReg().Select("预约单号 = '" + barcode + "'"));
         Assert.Equal("K9", reg["card_code"]);
+        Assert.Equal(110m, new AccountBF().GetAccountCheckShouldPayBySQL(" and barcode = '" + barcode + "'").Rows[0]["应收金额"]);
     }
 
     [Fact]
