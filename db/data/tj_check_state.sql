@@ -5,3 +5,9 @@ insert into tj_check_state(check_state_id, check_state_name, use_state_id, place
 -- The booking and registration states the procedures write (22 预约, 23 登记), which the lists and group reports name.
 insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (22, '预约', 1, 22, 'yy', 0, 1);
 insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (23, '登记', 1, 23, 'dj', 0, 1);
+-- The states the code selects by and names (NewStatBF.Query): 3 检中, 4, 49 and 56 检完, 48 主检完.
+insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (3, '检中', 1, 3, 'jz', 0, 1);
+insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (4, '检完', 1, 4, 'jw', 0, 1);
+insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (48, '主检完', 1, 48, 'zjw', 0, 1);
+insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (49, '检完', 1, 49, 'jw', 0, 1);
+insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (56, '检完', 1, 56, 'jw', 0, 1);

@@ -8,4 +8,5 @@ select ci.check_item_id, ci.reg_id, ci.item_id, i.item_name, i.father ksnameid, 
 from tj_check_item ci
 join xm_item i on i.item_id = ci.item_id
 left join jb_worker_lst cw on cw.worker_id = ci.create_by
-left join jb_worker_lst mw on mw.worker_id = ci.modify_by;
+left join jb_worker_lst mw on mw.worker_id = ci.modify_by
+where ci.modify_by is not null;

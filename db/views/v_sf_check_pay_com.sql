@@ -3,6 +3,6 @@ select p.check_pay_id, p.reg_id, p.pay_type_id, pt.pay_type_name, r.barcode, t.c
        t.pay_price actual_price
 from sf_check_pay p
 join tj_regist r on r.reg_id = p.reg_id
-join tj_person_meal t on t.reg_id = p.reg_id
+join tj_person_meal t on t.reg_id = p.reg_id and (p.pay_type_id <> 3 or t.memo = '+')
 left join tc_com c on c.com_id = t.com_id
 left join sf_pay_type pt on pt.pay_type_id = p.pay_type_id;

@@ -507,8 +507,10 @@ public class P03ClientsGroupsTests
 
         var model = new DataTable(); model.Columns.Add("name"); model.Columns.Add("content");
         var e = new DataTable();
-        DataRow listed = new NewDetailGroupReportBF("", 0, batch.ToString(), 5, model, false, false, false, false, false, false, false, true, false, false,
-            false, "", e, e, e, e, e, e, false, 5, false, false, "", "", -1, -1, -1, -1, "", "", "", "").GetRegList().Rows.Cast<DataRow>().Single();
+        var report = new NewDetailGroupReportBF("", 0, batch.ToString(), 5, model, false, false, false, false, false, false, false, true, false, false,
+            false, "", e, e, e, e, e, e, false, 5, false, false, "", "", -1, -1, -1, -1, "", "", "", "0");
+        report.IdInStr();
+        DataRow listed = report.GetRegList().Rows.Cast<DataRow>().Single();
         Assert.Equal(new object[] { mealName, "登记" }, new[] { listed["套餐"], listed["体检状态"] });
         Func<string[]> station = () => new Tj_ClientCheckBF().GetKhKsCheckItem(reg, ks, true).Rows.Cast<DataRow>().Select(r => r["item_name"].ToString()).ToArray();
         Assert.Equal(new[] { "血压" }, station());

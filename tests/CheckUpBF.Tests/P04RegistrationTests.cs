@@ -417,6 +417,7 @@ public class P04RegistrationTests
             ref err, 1, pkg.ToString(), 1, "入职套餐", 100d, "", "", 100, 100, 1);
         new AddandremoveitemBF().Insert("", "心电图", barcode, "admin", "1", 100, 100, 1, cid, regId, 1, 30, 0, add.ToString(), 1, "", 0, "入职套餐", 1, ref err, 1, 1);
         Assert.Equal("", err);
+        Assert.Equal(new[] { false, true }, new[] { new TjYwlBF().isPersonAddCom(regId, pkg), new TjYwlBF().isPersonAddCom(regId, add) });
         // Both combos carry the package's name, as the group reports' one-name select expects.
         Assert.Equal("入职套餐", q.GetScalar("select distinct meal_name from tj_person_meal where reg_id = " + regId));
         Func<string[]> station = () => new Tj_ClientCheckBF().GetKhKsCheckItem(regId, ks, true).Rows.Cast<DataRow>().Select(r => r["item_name"].ToString()).ToArray();

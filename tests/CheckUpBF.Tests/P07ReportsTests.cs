@@ -363,7 +363,6 @@ public class P07GroupReportTests
         q.execSql("insert into tt_groups(group_id, group_name, father) values (" + id + ", '团检单位', 0)");
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + id + ", " + id + ", '第一批')");
         q.execSql("insert into kh_marriage_type(marriage_type_id, marriage_type_name) values (" + id + ", '已婚')");
-        q.execSql("insert into tj_check_state(check_state_id, check_state_name) select s, n from (select 3 s, '检中' n from dual union select 4, '检完' from dual union select 22, '预约' from dual) x where s not in (select check_state_id from tj_check_state)");
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + id + ", '化验室', 0)");
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '血糖', " + id + ")");
         q.execSql("insert into tc_com(com_id, com_name) values (" + id + ", '空腹血糖')");
@@ -839,6 +838,24 @@ public class P07PersonalReportTests
         byte[] page = ImageHelper.GetImageByType("1", TwoPagePdf(), "2", "u", "p", null, ref err);
         Assert.Equal("", err);
         using (var img = CommonAccess.imgConvert.ReturnGetImageByByte(page)) Assert.Equal(800, img.Width);
+    }
+
+    [Fact]
+    public void A_department_with_an_item_not_yet_entered_reports_its_entered_item_and_checker()
+    {
+        var q = new QueryBF();
+        int id = Seed(q), heart = id + 3;
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + heart + ", '心率', " + (id + 1) + ")");
+        q.execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + heart + ", " + heart + ", 1)");
+        string err = "";
+        new Tj_check_itemBF().Insert(new Tj_check_itemBE { Reg_id = id, Item_id = heart, Item_type_id = 1, Create_by = 1 }, ref err, 1);
+        Assert.Equal("", err);
+        foreach (DataSet ds in new[] { new Tj_Report_TJ_ZJ(Para(id, 1), id, 1).CreateTjZjTable(), new Tj_Report_TJ_ZJ_ZYB(Para(id, 1), id, 1).CreateTjZjTable() })
+        {
+            DataRow ks = ds.Tables["KsType"].Select("KsName = '内科'")[0];
+            Assert.Equal("李医生", ks["KsCheckDoc"]);
+            Assert.Equal("150/95", Assert.Single(ds.Tables["Item"].Select("KsTypeID = " + ks["KsTypeID"]))["ItemCol1"]);
+        }
     }
 
     [Fact]

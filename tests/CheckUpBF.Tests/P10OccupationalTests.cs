@@ -75,11 +75,11 @@ public class P10OccupationalTests
         int reg = NewId(), group = NewId(), whysType = NewId(), whys = NewId();
         q.execSql("insert into kh_client(cid, ccode, name, sex_id) values (" + reg + ", 'C" + reg + "', '张三', 2)");
         q.execSql("insert into tj_regist(reg_id, cid, barcode, create_time) values (" + reg + ", " + reg + ", 'B" + reg + "', add_months(sysdate, -1))");
-        q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id, time) values (" + reg + ", " + reg + ", 3, sysdate)");  // registered a month ago, checked today
         q.execSql("insert into tt_groups(group_id, group_name) values (" + group + ", '化工厂')");
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + group + ", " + group + ")");
         q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + group + ", " + reg + ")");
         q.execSql("insert into kh_client_zyb(id, regid, check_type) values (" + reg + ", " + reg + ", 2)");
+        Assert.True(new Tj_CxBF().upDateCheckState("B" + reg));  // registered a month ago, checked today
         q.execSql("insert into tj_zyb_whystype(tj_zyb_whystype_id, whystype_name, is_show, place) values (" + whysType + ", '" + Unique("化学") + "', 1, 99)");
         q.execSql("insert into tj_zyb_whys(tj_zyb_whys_id, whys_name, whys_type_id) values (" + whys + ", '苯', " + whysType + ")");
 

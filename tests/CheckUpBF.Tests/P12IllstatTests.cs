@@ -25,7 +25,7 @@ public class P12IllstatTests
         }
         q.execSql("insert into kh_client_contact(client_contact_id, cid, contact_type_id, content) values (" + id + ", " + id + ", 1, '13800000000')");
         q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id, time) values (" + id + ", " + id + ", 3, sysdate)");
-        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_rusult, is_checked) values (" + id + ", " + id + ", " + (id + 1) + ", '150/95', 1)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_rusult, is_checked, modify_by) values (" + id + ", " + id + ", " + (id + 1) + ", '150/95', 1, 1)");
         q.execSql("insert into zj_main_check(mc_id, reg_id, mc_date) values (" + id + ", " + id + ", sysdate)");
         q.execSql("insert into zj_mc_detail(mc_detail_id, mc_id, ksnameid, check_result) values (" + id + ", " + id + ", " + id + ", '高血压')");
         q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, diagnose_result) values (" + id + ", " + id + ", '原发性高血压')");

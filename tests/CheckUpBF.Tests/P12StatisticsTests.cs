@@ -181,14 +181,15 @@ public class P12StatisticsTests
     {
         var q = new QueryBF();
         int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
-        q.execSql("update tj_regist set check_state_id = 3 where reg_id = " + (id + 1));
+        Assert.True(new Tj_CxBF().upDateCheckState("B" + (id + 1)));
         var bf = new NewStatBF();
         DataTable all = bf.Query(Today, Today, 0, id, "", "", false);
         Assert.Equal(2, all.Rows.Count);
         Assert.Equal("机械厂", all.Select("reg_id = " + id)[0]["团体名称"]);
         Assert.Equal(30, Convert.ToInt32(all.Select("reg_id = " + id)[0]["年龄"]));
+        Assert.Equal("主检完", all.Select("reg_id = " + id)[0]["体检状态"]);
         DataRow checking = bf.Query(Today, Today, 0, id, "", "检中", false).Rows[0];
-        Assert.Equal("C" + (id + 1), checking["档案号"]);
+        Assert.Equal(new object[] { "C" + (id + 1), "检中" }, new[] { checking["档案号"], checking["体检状态"] });
     }
     [Fact]
     public void Business_volume_sums_a_groups_checked_examinees_with_added_and_dropped_combos_and_lists_walk_ins()
@@ -220,19 +221,6 @@ public class P12StatisticsTests
         Assert.Equal(30m, Convert.ToDecimal(walkIn["加项"]));
         Assert.Equal(10m, Convert.ToDecimal(walkIn["减项"]));
         Assert.Equal(220m, walkIn["加减项后总额"]);
-    }
-    [Fact]
-    public void A_combo_is_a_personal_addition_when_a_personal_add_payment_of_the_registration_covers_it()
-    {
-        var q = new QueryBF();
-        int id = 8000000 + new Random(Guid.NewGuid().GetHashCode()).Next(900000);
-        q.execSql("insert into tj_regist(reg_id, cid) values (" + id + ", " + id + ")");
-        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, pay_price) values (" + id + ", " + id + ", " + id + ", 30)");
-        var bf = new TjYwlBF();
-        Assert.False(bf.isPersonAddCom(id, id));
-        q.execSql("insert into sf_check_pay(check_pay_id, reg_id, pay_type_id, should_pay) values (" + id + ", " + id + ", 3, 30)");
-        Assert.True(bf.isPersonAddCom(id, id));
-        Assert.False(bf.isPersonAddCom(id, id + 1));
     }
     [Fact]
     public void Dashboard_counts_todays_registrations_by_stage()
