@@ -210,9 +210,11 @@ public class P06ReadsTests
     {
         int reg = Client("V"), doc = Worker("吴医生"), ks = Item("放射科", 0, 4), old = reg + 1;
         Sql("insert into tj_regist(reg_id, cid, barcode, check_times) values (" + old + ", " + reg + ", 'V" + old + "', 2)");
-        Sql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id, time) values (" + reg + ", " + reg + ", 4, to_date('2026-05-02 10:00:00', 'yyyy-mm-dd hh24:mi:ss'))");
-        Sql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id, time) values (" + old + ", " + old + ", 4, to_date('2025-05-02 10:00:00', 'yyyy-mm-dd hh24:mi:ss'))");
-        Sql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id, time) values (" + (reg + 2) + ", " + reg + ", 3, sysdate)");
+        string err = "";
+        new Tj_check_itemBF().Dpd_tj_regist_check_state(4, old, ref err, 1);  // each visit finished (检完) logs its time
+        System.Threading.Thread.Sleep(1000);
+        new Tj_check_itemBF().Dpd_tj_regist_check_state(4, reg, ref err, 1);
+        Assert.Equal("", err);
         Sql("insert into tj_clientphoto(photo_id, reg_id, create_by, createtime, file_name) values (" + reg + ", " + reg + ", " + doc + ", to_date('2026-05-02 10:00:00', 'yyyy-mm-dd hh24:mi:ss'), 'chest.jpg')");
         Sql("insert into tj_ks_summary(ks_summary_id, item_id, reg_id, create_by, create_time) values (" + reg + ", " + ks + ", " + reg + ", " + doc + ", sysdate)");
         Sql("insert into tj_ks_summary(ks_summary_id, item_id, reg_id, create_by, create_time) values (" + old + ", " + ks + ", " + old + ", " + doc + ", to_date('" + DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd") + "', 'yyyy-mm-dd'))");
@@ -261,11 +263,12 @@ public class P06ReadsTests
         Sql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked) values (" + reg + ", " + reg + ", " + item + ", 1)");
         Sql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked, is_giveup) values (" + (reg + 1) + ", " + reg + ", " + ks + ", 0, 1)");
         Sql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked) values (" + open + ", " + open + ", " + item + ", 0)");
-        Sql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id, time) values (" + reg + ", " + reg + ", 4, to_date('2026-05-02 10:00:00', 'yyyy-mm-dd hh24:mi:ss'))");
+        string err = "";
+        new Tj_check_itemBF().Dpd_tj_regist_check_state(4, reg, ref err, 1);
         var bf = new Zj_main_checkBF();
 
         DataRow waiting = bf.GetWillCheckMain().Select("体检号 = 'M" + reg + "'").Single();
-        Assert.Equal(new DateTime(2026, 5, 2, 10, 0, 0), waiting["体检完毕时间"]);
+        Assert.Equal(DateTime.Today, ((DateTime)waiting["体检完毕时间"]).Date);
         Assert.Empty(bf.GetWillCheckMain().Select("体检号 = 'N" + open + "'"));
 
         Sql("insert into zj_main_check(mc_id, reg_id) values (" + reg + ", " + reg + ")");
