@@ -175,6 +175,8 @@ namespace Websharp.Data
             var ic = System.Text.RegularExpressions.RegexOptions.IgnoreCase;
             // Oracle's "listagg(x, sep) within group (order by ...)" is MariaDB's "group_concat(x order by ... separator sep)".
             sql = System.Text.RegularExpressions.Regex.Replace(sql, @"\blistagg\s*\(\s*([^(),]+?)\s*,\s*('[^']*')\s*\)\s*within\s+group\s*\(\s*(order\s+by\s+[^()]+?)\s*\)", "group_concat($1 $3 separator $2)", ic);
+            // Oracle reads '' as null, so "decode(x, '', a, ...)" gives a when x is null.
+            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"\bdecode\s*\(\s*([^(),']+?)\s*,\s*''\s*,", "decode($1, null,", ic);
             // Oracle adds a number of days to a date (sysdate, or a column named ..._time or ..._date): a number, a column or a bracketed query.
             sql = System.Text.RegularExpressions.Regex.Replace(sql, @"\b(sysdate|\w+_(?:time|date))\s*\+\s*(-?\w+|\([^()]*\))", "$1 + interval $2 day", ic);
             // Oracle's tree walk "select cols from t [a] connect by prior p = c start with cond" (the two clauses either way round) is a recursive with.

@@ -451,6 +451,7 @@ public class P02ItemsPackagesTests
         Assert.Equal("", err);
         DataRow m = new MealBF().GetMealDTByGroupId(group).Rows[0];
         Assert.Equal(meal.Meal_name, m["meal_name"]);
+        Assert.Equal("所有", new MealBF().GetMealDTByGroup(group).Rows[0]["BATCHName"]);
         meal.Meal_id = Convert.ToInt32(m["meal_id"]);
         Assert.Equal(45m, new Tc_meal_comBF().GetMealAndComInfo(meal.Meal_id).Rows[0]["meal_payprice"]);
         int batch = NewId();
