@@ -783,10 +783,34 @@ public class P08FinanceStockTests
         Assert.Equal("150", b["未检应退金额"]);
         Assert.Equal(0, bf.QueryBatch(new System.Collections.Generic.List<int> { group + 1 }, "", "YW99").Rows.Count);
         Assert.Equal(2, bf.QueryGrPayDetail(batch).Rows.Count);
-        q.execSql("insert into sf_pay_type(pay_type_id, pay_type_name) select 2, '退费' from dual where not exists (select 1 from sf_pay_type where pay_type_id = 2)");
         Assert.Equal(-100m, Convert.ToDecimal(bf.QueryBatchByZFFS(new System.Collections.Generic.List<int> { group }, "").Select("缴费类型 = '退费'")[0]["金额"]));
         Assert.Equal("张三", bf.GetWeiJianInfoByGrBatchID(batch).Rows[0]["姓名"]);
         Assert.Equal(150d, bf.getBatchYingTuiMoney(batch));
+    }
+
+    // A person registered with a package of 100 and given an added combo of 40, as the front desk does; returns reg_id.
+    static int PersonWithAddedCombo(out string barcode)
+    {
+        string err = "", code = Unique("K");
+        barcode = Unique("C");
+        int cid = new QianTaiBF().OpenAcount(new Kh_clientBE { Name = "程五", Birthday = new DateTime(1985, 3, 1), Sex_id = 1, Client_use_state_id = 1, Create_by = 1 }, new Kh_client_infoBE(), ref code, ref err, 1, "");
+        int pkg = NewId(), add = pkg + 1;
+        q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + pkg + ", '内科检查', 100, 100), (" + add + ", '肺功能', 40, 40)");
+        int reg = new RegBF().PersonReg("内科检查", "admin", "1", new Tj_registBE { Cid = cid, Barcode = barcode, Check_state_id = 23, Trade_type_id = 1, Create_by = 1, Discount = 1, Card_code = "" },
+            ref err, 1, pkg.ToString(), 1, "入职套餐", 100d, "", "", 100, 100, 1);
+        new AddandremoveitemBF().Insert("", "肺功能", barcode, "admin", "1", 100, 100, 1, cid, reg, 1, 40, 0, add.ToString(), 1, "", 0, "入职套餐", 1, ref err, 1, 1);
+        Assert.Equal("", err);
+        return reg;
+    }
+
+    [Fact]
+    public void A_registrations_receivables_are_named_by_their_pay_type()
+    {
+        int reg = PersonWithAddedCombo(out string barcode);
+        var bf = new GroupPayQueryBF();
+        DataRow[] due = bf.getAllAccountPay(" and 登记id = " + reg).Select("", "收费价格");
+        Assert.Equal(new[] { "加项", "缴费" }, due.Select(r => r["收费类型"].ToString()));
+        Assert.Equal("肺功能 1.00", bf.GetNoCheckedComList(reg, due[0]["收费类型"].ToString()));
     }
 
     [Fact]
