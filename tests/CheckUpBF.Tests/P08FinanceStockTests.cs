@@ -814,6 +814,17 @@ public class P08FinanceStockTests
     }
 
     [Fact]
+    public void A_registrations_check_up_payment_goes_with_its_package_combos()
+    {
+        int reg = PersonWithAddedCombo(out string barcode);
+        var bf = new AccountBF();
+        Assert.Equal(new object[] { "内科检查" }, bf.GetComByCheckPayBarcode(barcode, 1).Rows.Cast<DataRow>().Select(r => r["收费项目"]));
+        string err = "", due = " and reg_id = " + reg + " and pay_type_id = 1";
+        Assert.True(bf.InsertCheckPayDetail(1, 1, Convert.ToInt32(bf.GetAccountCheckShouldPayBySQL(due).Rows[0]["收费记录号"]), "", 100m, "", 1, ref err));
+        Assert.Equal(100m, bf.GetPersonYSFBySql(due).Rows[0]["原价"]);
+    }
+
+    [Fact]
     public void Daily_takings_split_walk_in_clients_from_groups()
     {
         var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
