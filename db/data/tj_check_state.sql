@@ -11,3 +11,6 @@ insert into tj_check_state(check_state_id, check_state_name, use_state_id, place
 insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (48, '主检完', 1, 48, 'zjw', 0, 1);
 insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (49, '检完', 1, 49, 'jw', 0, 1);
 insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (56, '检完', 1, 56, 'jw', 0, 1);
+-- The guide sheet's states logged when it is taken back (21 回收) or made void (50 作废), which the guide history names.
+insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (21, '回收', 1, 21, 'hs', 0, 1);
+insert into tj_check_state(check_state_id, check_state_name, use_state_id, place, "key", can_del, is_show) values (50, '作废', 1, 50, 'zf', 0, 1);

@@ -235,8 +235,8 @@ public class P12StatisticsTests
         q.execSql("insert into tj_regist(reg_id, check_state_id) values (" + id + ", 23)");
         q.execSql("insert into tj_regist(reg_id, check_state_id, guide_b_state_id) values (" + (id + 1) + ", 3, 1)");
         q.execSql("insert into tj_check_in(tj_check_in_id, reg_id, check_in_date) values (" + (id + 1) + ", " + (id + 1) + ", sysdate)");
-        q.execSql("insert into tj_regist(reg_id, check_state_id, guide_b_state_id) values (" + (id + 2) + ", 48, 2)");
-        q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id) values (" + (id + 2) + ", " + (id + 2) + ", 21)");
+        q.execSql("insert into tj_regist(reg_id, barcode, check_state_id, guide_b_state_id) values (" + (id + 2) + ", 'D" + id + "', 48, 1)");
+        Assert.True(new GuideBackBF().Back("D" + id, 1, 2));
         q.execSql("insert into zj_main_check(mc_id, reg_id, main_check_state_id) values (" + (id + 2) + ", " + (id + 2) + ", 2)");
         q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id) values (" + (id + 3) + ", " + (id + 2) + ", 55)");
         int[] after = counts();
