@@ -6,7 +6,7 @@ create table tj_regist (
   print_state_id number(10),
   auditing_state_id number(10),
   trade_type_id number(10),
-  guide_b_state_id number(10),
+  guide_b_state_id number(10) default 1,
   arrange_id number(10),
   use_state_id number(10) default 1,
   check_times number(10),

@@ -696,8 +696,11 @@ public class P04RegistrationTests
         Assert.Equal(0m, items.Select("item_id = " + labItem)[0]["is_giveup"]);
         Assert.Equal("72", items.Select("item_id = " + done)[0]["check_rusult"]);
 
+        // A new registration's guide sheet is out (state 1) until it is taken back.
+        Assert.Single(new RegBF().GetGuideNotBackRegByBarCode(barcode).Rows);
         Assert.True(bf.Back(barcode, 1, 2));
         Assert.True(bf.isBacked(barcode));
+        Assert.Empty(new RegBF().GetGuideNotBackRegByBarCode(barcode).Rows);
         Assert.Equal(1, q.GetInt("select count(*) from wx_synchronous_data where data_type_id = '101' and data_primary_key = '" + regId + "'"));
         Assert.True(bf.CancelBack(barcode, 1));
         Assert.False(bf.isBacked2(regId));
