@@ -182,6 +182,8 @@ namespace Websharp.Data
             sql = System.Text.RegularExpressions.Regex.Replace(sql, @"\bselect\s+([^()]+?)\s+from\s+(\w+)(\s+\w+)?\s+connect\s+by\s+prior\s+(?:\w+\.)?(\w+)\s*=\s*(?:\w+\.)?(\w+)\s+start\s+with\s+([^()]+?)(?=\s*\)|\s+order\s+by\b|\s*$)",
                 m => string.Format("with recursive {1}_tree as (select * from {1}{2} where {5} union select c.* from {1} c join {1}_tree p on c.{4} = p.{3}) select {0} from {1}_tree {6}",
                     m.Groups[1].Value, m.Groups[2].Value, m.Groups[3].Value, m.Groups[4].Value, m.Groups[5].Value, m.Groups[6].Value, m.Groups[3].Success ? m.Groups[3].Value.Trim() : m.Groups[2].Value), ic);
+            // Oracle's "instr(s, t, 1, 1)" (the first t from the start) is MariaDB's "instr(s, t)".
+            sql = System.Text.RegularExpressions.Regex.Replace(sql, @"\binstr\s*\(\s*([^(),]+?)\s*,\s*([^(),]+?)\s*,\s*1\s*,\s*1\s*\)", "instr($1, $2)", ic);
             // Oracle's "delete t where ..." is MariaDB's "delete from t where ...", and "delete [from] t a where ..." is "delete a from t a where ...".
             sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete)\s+(?!\s|from\b)", "$1 from ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^(\s*delete)\s+from\s+(\w+)\s+(?!where\b)(\w+)\s+where\b", "$1 $3 from $2 $3 where", System.Text.RegularExpressions.RegexOptions.IgnoreCase);

@@ -573,23 +573,28 @@ public class P04RegistrationTests
         string barcode = Unique("C");
         int regId = Register(cid, barcode);
         string err = "";
-        new AddandremoveitemBF().Insert("", "血常规,尿常规", barcode, "admin", "1,1", 0, 0, 1, cid, regId, 1, 30, 0, c1 + "," + c2, 2, "", 0, "", 1, ref err, 1, 1);
+        new AddandremoveitemBF().Insert("", "尿常规", barcode, "admin", "1", 0, 0, 1, cid, regId, 1, 10, 0, c2.ToString(), 1, "", 0, "", 1, ref err, 1, 1);
         var bf = new Tj_Barcode_InfoBF();
         DataTable t = bf.GetBarcodeInfoByDataTable(barcode);
         Assert.Single(t.Rows);
         Assert.Equal(barcode, t.Rows[0]["REG_BAR_GR_ID"]);
         Assert.Equal("0", t.Rows[0]["ISBARCODE"].ToString());
-        Assert.Equal(c1 < c2 ? "血常规,尿常规" : "尿常规,血常规", t.Rows[0]["COM_NAMES"]);
+        Assert.Equal("尿常规", t.Rows[0]["COM_NAMES"]);
 
+        // A combo of a barcode group added to the registration opens the group's barcode, printed twice (can_del).
         int gr = NewId();
         q.execSql("insert into cx_bar_group(bar_gr_id, bar_gr_name, \"key\", can_del) values (" + gr + ", '门诊管', '2', 2)");
         q.execSql("insert into cx_bar_gr_com(bar_gr_com_id, bar_gr_id, com_id) values (" + gr + ", " + gr + ", " + c1 + ")");
-        q.execSql("insert into cx_reg_bar_group(reg_bar_gr_id, reg_id, bar_gr_id) values (" + gr + ", " + regId + ", " + gr + ")");
+        new AddandremoveitemBF().Insert("", "血常规", barcode, "admin", "1", 0, 0, 1, cid, regId, 1, 20, 0, c1.ToString(), 1, "", 0, "", 1, ref err, 1, 1);
         t = bf.GetBarcodeInfoByDataTable(barcode);
         Assert.Equal(2, t.Rows.Count);
         Assert.Equal("MZ" + cid, t.Rows[1]["REG_BAR_GR_ID"]);
         Assert.Equal("2", t.Rows[1]["ISBARCODE"].ToString());
         Assert.Equal("血常规", t.Rows[1]["COM_NAMES"]);
+        var asked = new DataTable();
+        asked.Columns.Add("barcode");
+        asked.Rows.Add(barcode);
+        Assert.Equal("血常规", Assert.Single(bf.GetAddBarcodeInfoByDataTable(asked).Rows.Cast<DataRow>())["COM_NAMES"]);
 
         bf.UpdateRegMemoByRegID(regId, " 回执 ");
         Assert.Equal("回执", bf.GetTj_BarcodeByReg_id(regId).Rows[0]["memo"]);
@@ -918,20 +923,21 @@ public class P04RegistrationTests
     {
         var q = new QueryBF();
         string barcode = Unique("X"), err = "";
-        int regId = Register(NewClient("施三"), barcode);
-        int com = NewCom("血常规", 20), item = NewId(), tube = NewId(), type = NewId(), pee = NewId(), gr = NewId(), rbg = NewId();
+        int cid = NewClient("施三"), regId = Register(cid, barcode);
+        int com = NewCom("血常规", 20), item = NewId(), tube = NewId(), type = NewId(), pee = NewId(), gr = NewId();
         q.execSql("insert into xm_item(item_id, item_name, item_kind_id) values (" + item + ", '白细胞', 4)");
         q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + item + ", " + com + ", " + item + ")");
-        q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id) values (" + com + ", " + regId + ", " + com + ")");
         q.execSql("insert into cx_tube_clour_type(tube_clour_type_id, tube_clour_type_name) values (" + tube + ", '紫色')");
         q.execSql("insert into cx_bar_gr_type(bar_gr_type_id, bar_gr_type_name) values (" + type + ", '血液')");
         q.execSql("insert into cx_bar_gr_type(bar_gr_type_id, bar_gr_type_name) values (" + pee + ", '尿液')");
         q.execSql("insert into cx_bar_group(bar_gr_id, bar_gr_name, tube_clour_type_id, bar_gr_type_id, place) values (" + gr + ", '血常规管', " + tube + ", " + type + ", 1)");
         q.execSql("insert into cx_bar_gr_com(bar_gr_com_id, bar_gr_id, com_id) values (" + gr + ", " + gr + ", " + com + ")");
-        q.execSql("insert into cx_reg_bar_group(reg_bar_gr_id, reg_id, bar_gr_id) values (" + rbg + ", " + regId + ", " + gr + ")");
+        // Adding the combo opens the registration's tube of its barcode group.
+        new AddandremoveitemBF().Insert("", "血常规", barcode, "admin", "1", 0, 0, 1, cid, regId, 1, 20, 0, com.ToString(), 1, "", 0, "", 1, ref err, 1, 1);
 
         var bf = new Tj_CxBF();
-        DataRow row = bf.GetCxRegBarGroupByBarcode(barcode, "").Rows[0];
+        DataRow row = Assert.Single(bf.GetCxRegBarGroupByBarcode(barcode, "").Rows.Cast<DataRow>());
+        int rbg = Convert.ToInt32(row["REG_BAR_GR_ID"]);
         Assert.Equal(new[] { "血常规管", "紫色", "血常规", rbg.ToString() }, new[] { row["BAR_GR_NAME"].ToString(), row["TUBE_CLOUR_TYPE_NAME"].ToString(), row["COM_NAMES"].ToString(), row["REG_BAR_GR_ID"].ToString() });
         Assert.False(bf.IsHaveBloodRecord(barcode, ""));
         string d = DateTime.Now.ToString("yyyy-MM-dd");
@@ -946,7 +952,6 @@ public class P04RegistrationTests
 
         Assert.Equal("", bf.UpDateChouxue(barcode, 1, 1));
         Assert.Equal(1, q.GetInt("select is_blood from tj_regist where reg_id = " + regId));
-        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, item_type_id, is_checked) values (" + item + ", " + regId + ", " + item + ", 1, 0)");
         DataRow wait = new QianTaiBF().GetNotCheckItemByRegID(" and reg_id = " + regId).Rows[0];
         Assert.Equal(new[] { "白细胞", "未检" }, new[] { wait["项目名称"].ToString(), wait["是否检验"].ToString() });
         Assert.NotEqual(DBNull.Value, wait["抽血时间"]);

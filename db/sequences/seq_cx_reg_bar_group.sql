@@ -1,0 +1,1 @@
+create sequence seq_cx_reg_bar_group start with 1000;
