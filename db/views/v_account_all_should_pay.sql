@@ -9,7 +9,7 @@ select decode(b.group_id, null, '个人', '团体') 类型, k.ccode 客户编号
        i.memo 客户备注, r.memo 登记备注, f.top_name 总团体, f.top_id 总团体id, g.group_name 团体,
        b.grbatch 批次, b.memo 批次备注, r.clerk_name 业务员姓名, r.clerk_code 业务员编号, r.reg_id 登记id, r.barcode 预约编号, r.meal_name 套餐名称,
        cs.check_state_name 体检状态, decode(ci.check_in_date, null, '未签到', '已签到') 签到状态, ci.check_in_date 签到时间, p.create_time 发生时间,
-       decode(r.guide_b_state_id, 1, '已回收', '未回收') 指引单状态, p.check_pay_id 收费编号, pt.pay_type_name 收费类型,
+       decode(r.guide_b_state_id, 2, '已回收', '未回收') 指引单状态, p.check_pay_id 收费编号, pt.pay_type_name 收费类型,
        r.book_meal_price 套餐会员价格, r.book_discont_price 项目会员价格, p.should_pay 收费价格, p.has_pay 已收金额,
        decode(r.account_check, 1, '已审核', '未审核') 是否审核, r.account_chk_time 审核时间, decode(r.account_check, 1, w.real_name) 审核人,
        decode(p.account_end, 1, '已结账', '未结账') 结账状态

@@ -197,6 +197,9 @@ public class P04ReadsTests
         DataTable t = new QianTaiBF().GetAllInfoByWeiSh(" and 登记id = " + regId);
         Assert.Single(t.Rows);
         Assert.Equal(88m, t.Rows[0]["收费价格"]);
+        Assert.Equal("未回收", t.Rows[0]["指引单状态"]);
+        Assert.True(new GuideBackBF().Back("B" + regId, 1, 2));
+        Assert.Equal("已回收", new QianTaiBF().GetAllInfoByWeiSh(" and 登记id = " + regId).Rows[0]["指引单状态"]);
         Assert.Empty(new QianTaiBF().GetAllInfoByYiSh(" and 登记id = " + regId).Rows);
     }
 

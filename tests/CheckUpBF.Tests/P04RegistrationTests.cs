@@ -701,11 +701,15 @@ public class P04RegistrationTests
         Assert.Equal(0m, items.Select("item_id = " + labItem)[0]["is_giveup"]);
         Assert.Equal("72", items.Select("item_id = " + done)[0]["check_rusult"]);
 
-        // A new registration's guide sheet is out (state 1) until it is taken back.
+        // A new registration's guide sheet is out (state 1) until it is taken back; once back, items may not be changed.
         Assert.Single(new RegBF().GetGuideNotBackRegByBarCode(barcode).Rows);
+        var desk = new QianTaiBF();
+        Func<string> sheet = () => desk.GetAllReg().Select("预约单号 = '" + barcode + "'")[0]["指引单状态"].ToString();
+        Assert.Equal("未回收", sheet());
         Assert.True(bf.Back(barcode, 1, 2));
         Assert.True(bf.isBacked(barcode));
         Assert.Empty(new RegBF().GetGuideNotBackRegByBarCode(barcode).Rows);
+        Assert.Equal("指引单已回收,不能执行加减项操作！", desk.IsAddandRemoveItem(barcode, "登记", sheet()));
         Assert.Equal(1, q.GetInt("select count(*) from wx_synchronous_data where data_type_id = '101' and data_primary_key = '" + regId + "'"));
         Assert.True(bf.CancelBack(barcode, 1));
         Assert.False(bf.isBacked2(regId));
