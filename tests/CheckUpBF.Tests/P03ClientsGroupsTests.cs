@@ -504,6 +504,8 @@ public class P03ClientsGroupsTests
             "", "", ref err, 1, Convert.ToInt32(meal["meal_id"]), 100m, 0, 0, ref barcode));
         new Ins_tt_addandremoveitemBF().Insert(0, 0, "", "肺功能", barcode, "admin", 100m, 100m, 1m, reg, 1, 40m, 0m, add.ToString(), 1, "", 0, mealName, ref err, 1, 1m);
         Assert.Equal("", err);
+        // The member's own receivable, of the added combo, goes with that combo alone in the batch's item count.
+        Assert.Equal("肺功能", new Tj_Query_QT().GetGroupItemCount(group, batch).Rows.Cast<DataRow>().Single()["com_name"]);
 
         var model = new DataTable(); model.Columns.Add("name"); model.Columns.Add("content");
         var e = new DataTable();
