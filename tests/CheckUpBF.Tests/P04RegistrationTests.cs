@@ -723,7 +723,7 @@ public class P04RegistrationTests
         Assert.True(bf.BlankOut(barcode, 1));
         Assert.True(bf.isBlankOuted(barcode));
         // Taking the sheet back and making it void are logged in the guide history.
-        Assert.Equal(new[] { "回收", "作废" }, bf.GuideHistory(" and barcode = '" + barcode + "' order by reg_time_id").Rows.Cast<DataRow>().Select(r => r["状态"].ToString()));
+        Assert.Equal(new[] { "指引单回收", "作废" }, bf.GuideHistory(" and barcode = '" + barcode + "' order by reg_time_id").Rows.Cast<DataRow>().Select(r => r["状态"].ToString()));
         Assert.True(bf.CancelBlankOut(barcode, 1));
         Assert.True(bf.Check_guide_b_state(barcode, 2));
         Assert.False(bf.Back(Unique("none"), 1, 2));
