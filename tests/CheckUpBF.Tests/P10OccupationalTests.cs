@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using CheckUpBE;
 using CheckUpBF;
 using Xunit;
@@ -112,6 +113,24 @@ public class P10OccupationalTests
         Assert.Equal("", err);
         hazards.Delete(h, ref err, 1);
         Assert.Equal("记录不存在", err);
+    }
+
+    [Fact]
+    public void The_occupational_summary_counts_group_registrations_and_leaves_out_personal_ones()
+    {
+        var q = new QueryBF();
+        int id = NewId(), checkType = id;  // a check kind of this test's own
+        string err = "";
+        q.execSql("insert into kh_client(cid, ccode, name, sex_id) values (" + id + ", 'C" + id + "', '王二', 1), (" + (id + 1) + ", 'C" + (id + 1) + "', '刘三', 1)");
+        q.execSql("insert into tt_groups(group_id, group_name) values (" + id + ", '冶炼厂')");
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + id + ", " + id + ", '1')");
+        new Ins_tt_group_tj_registBF().InsertZhiyeClient(0, "", "", "操作员", 0m, 0m, 1m, id, id, "", 1, 1, "", "", 1m, "", 0, "", 0m, "", "", ref err, 1, checkType, 5);
+        new RegBF().PersonZhiyeReg("", "操作员", "", new Tj_registBE { Cid = id + 1, Barcode = "Z" + id, Check_state_id = 23, Trade_type_id = 1, Create_by = 1, Discount = 1, Card_code = "" },
+            ref err, 1, "", 0, "", 0d, "", "", 0m, 0m, 1m, checkType, 3);
+        Assert.Equal("", err);
+        string day = DateTime.Today.ToString("yyyy-MM-dd");
+        DataRow sum = Assert.Single(new ZYBBF().GetZYBHZResultByString(day, day, " and check_type = " + checkType).Rows.Cast<DataRow>());
+        Assert.Equal("冶炼厂", sum["group_name"]);
     }
 
     [Fact]
