@@ -189,20 +189,23 @@ public class P09ServicesTests
     [Fact]
     public void A_finished_check_up_notifies_the_client_by_the_service_of_its_class()
     {
-        int cls = NewId(), cid = NewId(), reg = NewId();
-        string name = Unique("服务客户");
+        int cls = NewId(), reg = 0;
+        string name = Unique("服务客户"), code = Unique("K"), err = "";
+        double discount = 0;
         var q = new QueryBF();
-        q.execSql("insert into kh_client(cid, name, client_class_id) values (" + cid + ", '" + name + "', " + cls + ")");
-        q.execSql("insert into tj_regist(reg_id, cid) values (" + reg + ", " + cid + ")");
-        q.execSql("insert into kh_client_contact(client_contact_id, contact_type_id, cid, content) values (" + NewId() + ", 1, " + cid + ", '13900001111')");
+        int cid = new QianTaiBF().OpenAcount(new Kh_clientBE { Name = name, Birthday = new DateTime(1985, 3, 1), Sex_id = 1, Client_use_state_id = 1, Client_class_id = cls, Create_by = 1 }, new Kh_client_infoBE(), ref code, ref err, 1, "");
+        new Kh_client_contactBF().Insert(new Kh_client_contactBE { Cid = cid, Contact_type_id = 1, Content = "13900001111", Is_defalt_show = 1 }, ref err, 1);
+        new Tj_registBF().Insert(new Tj_registBE { Cid = cid, Barcode = Unique("F"), Check_state_id = 1, Trade_type_id = 1, Create_by = 1, Card_code = "" }, ref reg, ref discount, ref err, 1);
         q.execSql("insert into w_client_class_service(client_class_id, service_id) values (" + cls + ", 1)");
-        string err = "";
         new FuWuBF(1).ZhuJianHou(reg, false, ref err);
         Assert.Equal("", err);
-        DataTable t = q.GetTable("select a.subject, s.phone_number from w_activity_pointer_lst a join w_short_message_lst s on s.activity_id = a.activity_id where a.regarding_objectid = " + cid);
+        DataTable t = q.GetTable("select a.activity_id, a.subject, s.phone_number from w_activity_pointer_lst a join w_short_message_lst s on s.activity_id = a.activity_id where a.regarding_objectid = " + cid);
         Assert.Equal(1, t.Rows.Count);
         Assert.Equal("体检完成通知", t.Rows[0]["subject"]);
         Assert.Equal("13900001111", t.Rows[0]["phone_number"]);
+        // The notice opens in the service screen with its duration and priority named.
+        DataRow info = new W_short_message_lstBF().GetShortMsgInfos(Convert.ToInt32(t.Rows[0]["activity_id"])).Rows.Cast<DataRow>().Single();
+        Assert.Equal(new object[] { "1分钟", "通知" }, new[] { info["duration_minutes_name"], info["priority_name"] });
     }
     [Fact]
     public void A_questionnaire_gives_its_questions_answers_and_a_client_s_replies()
