@@ -260,6 +260,7 @@ public class P06ResultsMainCheckTests
         Assert.Equal("", err);
         DataRow advice = bf.GetM_AdviceByKsNameId(ks, result).Rows.Cast<DataRow>().Single();
         Assert.Equal("控制饮食，增加运动", advice["ADVICE"]);
+        Assert.Equal("控制饮食，增加运动", bf.GetAdviceByKsNameiAndErrCheckResult(ks, result));
         int adviceId = Convert.ToInt32(advice["M_ADVICE_ID"]);
 
         bf.Ins_zj_m_advice(1, 1, 1, ks, result, "脂肪肝", "另一条", "", "1", ref err, 1);
