@@ -904,6 +904,42 @@ public class P07PersonalReportTests
     }
 
     [Fact]
+    public void A_group_members_report_shows_his_last_visits_result_beside_this_one()
+    {
+        var q = new QueryBF();
+        string err = "", code = "K" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        int group = new Tt_groupsBF().Insert(new Tt_groupsBE { Group_name = "钢厂" + code, Use_state_id = 1, Key = code }, ref err, 1);
+        int n = 2000000 + new Random(Guid.NewGuid().GetHashCode()).Next(900000), cls = n, ks = n + 1, item = n + 2, com = n + 3;
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + n + ", " + group + ", '1'), (" + (n + 4) + ", " + group + ", '2')");
+        q.execSql("insert into xm_item(item_id, item_name, father, report_place) values (" + cls + ", '临床" + n + "', 0, 1), (" + ks + ", '内科', " + cls + ", 1)");
+        q.execSql("insert into xm_item(item_id, item_name, father, window_place, unit) values (" + item + ", '血压', " + ks + ", 1, 'mmHg')");
+        q.execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + ks + ", " + ks + ", 3), (" + item + ", " + item + ", 1)");
+        q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + com + ", '内科检查', 100, 100)");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + com + ", " + com + ", " + item + ")");
+        int cid = new QianTaiBF().OpenAcount(new Kh_clientBE { Name = "韩九", Birthday = new DateTime(1980, 1, 1), Sex_id = 1, Client_use_state_id = 1, Create_by = 1 }, new Kh_client_infoBE { Group_id = group }, ref code, ref err, 1, "");
+        var regs = new int[2];
+        foreach (string result in new[] { "140/90", "150/95" })
+        {
+            string barcode = "";
+            int reg = int.Parse(new Ins_tt_group_tj_registBF().InsertClient_discount_pay(0, "内科检查", "1,", "", "操作员", 100m, 100m, 1m, regs[0] == 0 ? n : n + 4, cid, "", 1, 1, "", "", 1m, com + ",", 1, "职工套餐", 100m,
+                "", "", ref err, 1, 0, 100m, 0, 0, ref barcode));
+            foreach (DataRow r in new Tj_ClientCheckBF().GetKhKsCheckItem(reg, ks, true).Rows)
+                new Tj_check_itemBF().UpDate(new Tj_check_itemBE { Check_item_id = Convert.ToInt32(r["check_item_id"]), Reg_id = reg, Item_type_id = Convert.ToInt32(r["item_type_id"]), Item_id = item,
+                    Modify_by = 1, Create_by = 1, Check_result_flag_id = 2, Check_rusult = result, Errresult = "", Is_checked = 1, Is_pay = Convert.ToInt32(r["is_pay"]) }, ref err, 1);
+            new Tj_ks_summaryBF().Insert(new Tj_ks_summaryBE { Item_id = ks, Reg_id = reg, Create_by = 1, Modify_by = 1 }, ref err, 1);
+            regs[Array.IndexOf(regs, 0)] = reg;
+        }
+        Assert.Equal("", err);
+        var para = new DataTable();
+        para.Columns.Add("cid"); para.Columns.Add("regid"); para.Columns.Add("reportType");
+        para.Rows.Add(cid, regs[1], 1);
+        DataSet ds = new Tj_Report_TJ_ZJ(para, 1, 1, true, false).CreateTjZjTable();
+        Assert.Equal(new[] { "2", "1" }, new[] { ds.Tables["UserInfo"].Rows[0]["UserTJDegree"], ds.Tables["UserInfo"].Rows[0]["UserRemark"] });
+        DataRow bp = ds.Tables["Item"].Select("ItemName = '血压'").Single();
+        Assert.Equal(new[] { "150/95", "140/90" }, new[] { bp["ItemCol1"], bp["ItemCol5"] });
+    }
+
+    [Fact]
     public void A_picture_over_the_size_limit_is_halved_and_one_within_it_kept()
     {
         using (var bmp = new System.Drawing.Bitmap(400, 200))
