@@ -864,15 +864,19 @@ public class P07PersonalReportTests
         var q = new QueryBF();
         int id = Seed(q);
         q.execSql("insert into kh_client_zyb(id, regid, check_type, working_age) values (" + id + ", " + id + ", 2, 12)");
-        q.execSql("insert into tj_zyb_result(zyb_result_id, reg_id, check_date, creat_by, zyb_result_type, zyb_result_name) values (" + id + ", " + id + ", sysdate, " + id + ", 2, '噪声聋')");
-        q.execSql("insert into tj_zyb_zyjj_result(ztb_zyjj_result_id, reg_id, zyjj_name) values (" + id + ", " + id + ", '高血压')");
+        string err = "";
+        // Conclusions of type 3 are occupational diseases, of type 2 suspected ones.
+        new Tj_zyb_resultBF().Insert(new Tj_zyb_resultBE { Reg_id = id, Check_date = DateTime.Today, Zyb_result_type = 3, Zyb_result_name = "噪声聋", Creat_by = id }, ref err, 1);
+        new Tj_zyb_resultBF().Insert(new Tj_zyb_resultBE { Reg_id = id, Check_date = DateTime.Today, Zyb_result_type = 2, Zyb_result_name = "疑似苯中毒", Creat_by = id }, ref err, 1);
+        new Tj_zyb_zyjj_resultBF().Insert(new Tj_zyb_zyjj_resultBE { Reg_id = id, Check_date = DateTime.Today, Zyjj_name = "高血压", Creat_by = id }, ref err, 1);
+        Assert.Equal("", err);
         DataSet ds = new Tj_Report_TJ_ZJ_ZYB(Para(id, 1), id, 1).CreateTjZjTable();
         DataRow user = ds.Tables["UserInfo"].Rows[0];
         Assert.Equal("张三", user["UserName"]);
         Assert.Equal("2", user["UserEvaluateType"]);
         Assert.Equal("李医生", user["UserElseContact1"]);
         Assert.Equal("噪声聋 ", user["Jiankangjianyi"]);
-        Assert.Equal("噪声聋 ", user["UserTJType"]);
+        Assert.Equal("疑似苯中毒 ", user["UserTJType"]);
         Assert.Equal("高血压 ", user["Zhongjianjielun"]);
         DataRow ks = ds.Tables["KsType"].Select("KsName = '内科'")[0];
         Assert.Equal("150/95", ds.Tables["Item"].Select("KsTypeID = " + ks["KsTypeID"])[0]["ItemCol1"]);
