@@ -1,5 +1,5 @@
 create or replace view v_zyl_user_check_com as
-select pm.reg_id, r.cid, pm.com_id, c.com_name, pm.pay_price com_pay_price, pm.is_checked, k.item_id ksnameid, k.item_name ksname,
+select pm.reg_id, r.cid, pm.com_id, c.com_name, c.pay_price com_pay_price, pm.is_checked, k.item_id ksnameid, k.item_name ksname,
        b.group_id, r.create_time reg_time
 from tj_person_meal pm
 join tj_regist r on r.reg_id = pm.reg_id

@@ -264,6 +264,7 @@ public class P07ReportQueryTests
     {
         var q = new QueryBF();
         int id = NextId(), group = id, child = id + 1;
+        string err = "", code = "";
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + id + ", '检验科" + id + "', 0)");
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '白细胞', " + id + ")");
         q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + id + ", '血常规" + id + "', 30, 25)");
@@ -273,14 +274,18 @@ public class P07ReportQueryTests
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + id + ", " + child + ")");
         for (int i = 0; i < 3; i++)
         {
-            int reg = id + i;
-            q.execSql("insert into tj_regist(reg_id, cid) values (" + reg + ", " + reg + ")");
-            q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, pay_price, is_checked) values (" + reg + ", " + reg + ", " + id + ", 25, " + (i < 2 ? 1 : 0) + ")");
-            if (i > 0) q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + reg + ")");
+            string barcode = "R" + id + i;
+            int cid = new QianTaiBF().OpenAcount(new Kh_clientBE { Name = "员工" + i, Birthday = new DateTime(1990, 1, 1), Sex_id = 1, Client_use_state_id = 1, Create_by = 1 }, new Kh_client_infoBE(), ref code, ref err, 1, "");
+            // The personal client pays the combo at a discount, the group's members in full: it is listed once, at its charge price.
+            int reg = i == 0
+                ? new RegBF().PersonReg("血常规", "admin", "0.8", new Tj_registBE { Cid = cid, Barcode = barcode, Check_state_id = 23, Trade_type_id = 1, Create_by = 1, Discount = 1, Card_code = "" }, ref err, 1, id.ToString(), 1, "", 24d, "", "", 30, 24, 1)
+                : int.Parse(new Ins_tt_group_tj_registBF().InsertClient_discount_pay(0, "血常规", "1,", "", "操作员", 30m, 30m, 1m, id, cid, "", 1, 1, "", "", 1m, id + ",", 1, "", 30m, "", "", ref err, 1, 0, 30m, 0, 0, ref barcode));
+            if (i < 2) new Upd_tj_p_meal_comid_ischeckBF().Insert(reg, id, ref err, 1);
         }
+        Assert.Equal("", err);
 
         var bf = new Report_QueryS();
-        DataRow com = bf.QueryCom(" and com_id = " + id).Rows[0];
+        DataRow com = bf.QueryCom(" and com_id = " + id).Rows.Cast<DataRow>().Single();
         Assert.Equal("2", com["检查人次"]);
         Assert.Equal("50", com["应收金额"]);
         Assert.Equal("检验科" + id, com["科室"]);
