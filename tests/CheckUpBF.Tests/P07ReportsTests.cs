@@ -264,6 +264,7 @@ public class P07ReportQueryTests
     {
         var q = new QueryBF();
         int id = NextId(), group = id, child = id + 1;
+        string err = "", code = "";
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + id + ", '检验科" + id + "', 0)");
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '白细胞', " + id + ")");
         q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + id + ", '血常规" + id + "', 30, 25)");
@@ -273,14 +274,18 @@ public class P07ReportQueryTests
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + id + ", " + child + ")");
         for (int i = 0; i < 3; i++)
         {
-            int reg = id + i;
-            q.execSql("insert into tj_regist(reg_id, cid) values (" + reg + ", " + reg + ")");
-            q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, pay_price, is_checked) values (" + reg + ", " + reg + ", " + id + ", 25, " + (i < 2 ? 1 : 0) + ")");
-            if (i > 0) q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + reg + ")");
+            string barcode = "R" + id + i;
+            int cid = new QianTaiBF().OpenAcount(new Kh_clientBE { Name = "员工" + i, Birthday = new DateTime(1990, 1, 1), Sex_id = 1, Client_use_state_id = 1, Create_by = 1 }, new Kh_client_infoBE(), ref code, ref err, 1, "");
+            // The personal client pays the combo at a discount, the group's members in full: it is listed once, at its charge price.
+            int reg = i == 0
+                ? new RegBF().PersonReg("血常规", "admin", "0.8", new Tj_registBE { Cid = cid, Barcode = barcode, Check_state_id = 23, Trade_type_id = 1, Create_by = 1, Discount = 1, Card_code = "" }, ref err, 1, id.ToString(), 1, "", 24d, "", "", 30, 24, 1)
+                : int.Parse(new Ins_tt_group_tj_registBF().InsertClient_discount_pay(0, "血常规", "1,", "", "操作员", 30m, 30m, 1m, id, cid, "", 1, 1, "", "", 1m, id + ",", 1, "", 30m, "", "", ref err, 1, 0, 30m, 0, 0, ref barcode));
+            if (i < 2) new Upd_tj_p_meal_comid_ischeckBF().Insert(reg, id, ref err, 1);
         }
+        Assert.Equal("", err);
 
         var bf = new Report_QueryS();
-        DataRow com = bf.QueryCom(" and com_id = " + id).Rows[0];
+        DataRow com = bf.QueryCom(" and com_id = " + id).Rows.Cast<DataRow>().Single();
         Assert.Equal("2", com["检查人次"]);
         Assert.Equal("50", com["应收金额"]);
         Assert.Equal("检验科" + id, com["科室"]);
@@ -864,15 +869,19 @@ public class P07PersonalReportTests
         var q = new QueryBF();
         int id = Seed(q);
         q.execSql("insert into kh_client_zyb(id, regid, check_type, working_age) values (" + id + ", " + id + ", 2, 12)");
-        q.execSql("insert into tj_zyb_result(zyb_result_id, reg_id, check_date, creat_by, zyb_result_type, zyb_result_name) values (" + id + ", " + id + ", sysdate, " + id + ", 2, '噪声聋')");
-        q.execSql("insert into tj_zyb_zyjj_result(ztb_zyjj_result_id, reg_id, zyjj_name) values (" + id + ", " + id + ", '高血压')");
+        string err = "";
+        // Conclusions of type 3 are occupational diseases, of type 2 suspected ones.
+        new Tj_zyb_resultBF().Insert(new Tj_zyb_resultBE { Reg_id = id, Check_date = DateTime.Today, Zyb_result_type = 3, Zyb_result_name = "噪声聋", Creat_by = id }, ref err, 1);
+        new Tj_zyb_resultBF().Insert(new Tj_zyb_resultBE { Reg_id = id, Check_date = DateTime.Today, Zyb_result_type = 2, Zyb_result_name = "疑似苯中毒", Creat_by = id }, ref err, 1);
+        new Tj_zyb_zyjj_resultBF().Insert(new Tj_zyb_zyjj_resultBE { Reg_id = id, Check_date = DateTime.Today, Zyjj_name = "高血压", Creat_by = id }, ref err, 1);
+        Assert.Equal("", err);
         DataSet ds = new Tj_Report_TJ_ZJ_ZYB(Para(id, 1), id, 1).CreateTjZjTable();
         DataRow user = ds.Tables["UserInfo"].Rows[0];
         Assert.Equal("张三", user["UserName"]);
         Assert.Equal("2", user["UserEvaluateType"]);
         Assert.Equal("李医生", user["UserElseContact1"]);
         Assert.Equal("噪声聋 ", user["Jiankangjianyi"]);
-        Assert.Equal("噪声聋 ", user["UserTJType"]);
+        Assert.Equal("疑似苯中毒 ", user["UserTJType"]);
         Assert.Equal("高血压 ", user["Zhongjianjielun"]);
         DataRow ks = ds.Tables["KsType"].Select("KsName = '内科'")[0];
         Assert.Equal("150/95", ds.Tables["Item"].Select("KsTypeID = " + ks["KsTypeID"])[0]["ItemCol1"]);
@@ -901,6 +910,42 @@ public class P07PersonalReportTests
         DataRow item = Assert.Single(bj.Tables["Item"].Rows.Cast<DataRow>());
         Assert.Equal("心率", item["ItemName"]);
         Assert.Equal("补检", item["ItemCol1"]);
+    }
+
+    [Fact]
+    public void A_group_members_report_shows_his_last_visits_result_beside_this_one()
+    {
+        var q = new QueryBF();
+        string err = "", code = "K" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        int group = new Tt_groupsBF().Insert(new Tt_groupsBE { Group_name = "钢厂" + code, Use_state_id = 1, Key = code }, ref err, 1);
+        int n = 2000000 + new Random(Guid.NewGuid().GetHashCode()).Next(900000), cls = n, ks = n + 1, item = n + 2, com = n + 3;
+        q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + n + ", " + group + ", '1'), (" + (n + 4) + ", " + group + ", '2')");
+        q.execSql("insert into xm_item(item_id, item_name, father, report_place) values (" + cls + ", '临床" + n + "', 0, 1), (" + ks + ", '内科', " + cls + ", 1)");
+        q.execSql("insert into xm_item(item_id, item_name, father, window_place, unit) values (" + item + ", '血压', " + ks + ", 1, 'mmHg')");
+        q.execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + ks + ", " + ks + ", 3), (" + item + ", " + item + ", 1)");
+        q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + com + ", '内科检查', 100, 100)");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + com + ", " + com + ", " + item + ")");
+        int cid = new QianTaiBF().OpenAcount(new Kh_clientBE { Name = "韩九", Birthday = new DateTime(1980, 1, 1), Sex_id = 1, Client_use_state_id = 1, Create_by = 1 }, new Kh_client_infoBE { Group_id = group }, ref code, ref err, 1, "");
+        var regs = new int[2];
+        foreach (string result in new[] { "140/90", "150/95" })
+        {
+            string barcode = "";
+            int reg = int.Parse(new Ins_tt_group_tj_registBF().InsertClient_discount_pay(0, "内科检查", "1,", "", "操作员", 100m, 100m, 1m, regs[0] == 0 ? n : n + 4, cid, "", 1, 1, "", "", 1m, com + ",", 1, "职工套餐", 100m,
+                "", "", ref err, 1, 0, 100m, 0, 0, ref barcode));
+            foreach (DataRow r in new Tj_ClientCheckBF().GetKhKsCheckItem(reg, ks, true).Rows)
+                new Tj_check_itemBF().UpDate(new Tj_check_itemBE { Check_item_id = Convert.ToInt32(r["check_item_id"]), Reg_id = reg, Item_type_id = Convert.ToInt32(r["item_type_id"]), Item_id = item,
+                    Modify_by = 1, Create_by = 1, Check_result_flag_id = 2, Check_rusult = result, Errresult = "", Is_checked = 1, Is_pay = Convert.ToInt32(r["is_pay"]) }, ref err, 1);
+            new Tj_ks_summaryBF().Insert(new Tj_ks_summaryBE { Item_id = ks, Reg_id = reg, Create_by = 1, Modify_by = 1 }, ref err, 1);
+            regs[Array.IndexOf(regs, 0)] = reg;
+        }
+        Assert.Equal("", err);
+        var para = new DataTable();
+        para.Columns.Add("cid"); para.Columns.Add("regid"); para.Columns.Add("reportType");
+        para.Rows.Add(cid, regs[1], 1);
+        DataSet ds = new Tj_Report_TJ_ZJ(para, 1, 1, true, false).CreateTjZjTable();
+        Assert.Equal(new[] { "2", "1" }, new[] { ds.Tables["UserInfo"].Rows[0]["UserTJDegree"], ds.Tables["UserInfo"].Rows[0]["UserRemark"] });
+        DataRow bp = ds.Tables["Item"].Select("ItemName = '血压'").Single();
+        Assert.Equal(new[] { "150/95", "140/90" }, new[] { bp["ItemCol1"], bp["ItemCol5"] });
     }
 
     [Fact]
