@@ -41,7 +41,8 @@ BEGIN
          ageup = p_ageup,
          create_summary = p_create_summary,
          select_diagnosis = p_select_diagnosis,
-         modify_time = sysdate
+         modify_time = sysdate,
+         pym = f_pym(p_result)
    WHERE result_disc_id = p_result_disc_id;
   IF SQL%ROWCOUNT = 0 THEN
     p_flag := 'E0002';

@@ -37,7 +37,8 @@ BEGIN
          jb_zyyxzb_type_id = p_jb_zyyxzb_type_id,
          agedown = p_agedown,
          ageup = p_ageup,
-         modify_time = sysdate
+         modify_time = sysdate,
+         pym = f_pym(p_result)
    WHERE worker_result_disc_id = p_worker_result_disc_id;
   IF SQL%ROWCOUNT = 0 THEN
     p_flag := 'E0002';

@@ -169,9 +169,13 @@ public class P02ItemsPackagesTests
         Assert.Equal("甲状腺结节", row["describe"]);
         Assert.Equal("是", row["is_zyyxzb_name"]);
         Assert.Equal(18m, row["age_down"]);
-        be.Describe = "甲状腺多发结节"; be.Modify_by = 1;
+        // The department's result entry finds a result by the pinyin initials of the result.
+        var check = new Tj_ClientCheckBF();
+        Assert.Equal("甲状腺结节", check.GetRdiscByKsNameidAndPYM("jj", ks).Rows.Cast<DataRow>().Single()["describe"]);
+        be.Result = "多发结节"; be.Describe = "甲状腺多发结节"; be.Modify_by = 1;
         bf.UpDate(be, ref err, 1);
         Assert.Equal("甲状腺多发结节", bf.Get_xm_resultByResult_disc_id(be.Result_disc_id).Rows[0]["describe"]);
+        Assert.Single(check.GetRdiscByKsNameidAndPYM("dfjj", ks).Rows.Cast<DataRow>());
         bf.Delete(be, ref err, 1);
         Assert.Equal(0, bf.Get_xm_resultByItemid(item).Rows.Count);
         Assert.Equal("", err);
@@ -180,6 +184,7 @@ public class P02ItemsPackagesTests
         var wk = new Xm_wk_result_discBE { Item_id = item, Worker_id = worker, Result = "囊肿", Describe = "甲状腺囊肿", Use_state_id = 1, Create_by = 1 };
         int wkDisc = new Xm_wk_result_discBF().Insert(wk, ref err, 1);
         Assert.Equal("甲状腺囊肿", new Xm_wk_result_discBF().Getwk_result_discByWorkid(worker, item).Rows[0]["describe"]);
+        Assert.Equal("甲状腺囊肿", check.GetRdiscByKsNameidAndPYM(worker, "nz", ks).Rows.Cast<DataRow>().Single()["describe"]);
         int wkSum = new Xm_wk_summaryBF().Insert(new Xm_wk_summaryBE { Item_id = ks, Worker_id = worker, Creat_by = 1, Content = "甲状腺囊肿，随访", Use_state_id = 1 }, ref err, 1);
         Assert.Equal("甲状腺囊肿，随访", new Xm_wk_summaryBF().GetXM_SummaryByWorkID(worker).Rows[0]["content"]);
         new Xm_wk_summary_reslutBF().Insert(wkSum, new[] { new Xm_wk_summary_reslutBE { Worker_id = worker, Worker_ks_summary_id = wkSum, Worker_result_disc_id = wkDisc, Use_state_id = 1, Create_by = 1 } }, ref err, 1);

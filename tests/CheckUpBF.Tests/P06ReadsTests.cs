@@ -133,9 +133,10 @@ public class P06ReadsTests
         string familiar = "近视" + ks, err = "";
         new Zj_main_checkBF().Ins_zj_m_advice(1, 1, 1, ks, familiar, "近视", "配镜", "", "1", ref err, 1);
         Sql("insert into xm_summary(summary_id, item_id, content, check_result_flag_id, pym, place) values (" + (ks + 1) + ", " + ks + ", '屈光不正', 2, 'QGBZ', 1)");
-        Sql("insert into xm_result_disc(result_disc_id, item_id, result, check_result_flag_id, familiar_check_result, pym, place) values (" + ks + ", " + item + ", '视物模糊', 2, '" + familiar + "', 'SWMH', 1)");
-        Sql("insert into xm_result_disc(result_disc_id, item_id, result, check_result_flag_id, pym, place) values (" + (ks + 1) + ", " + item + ", '正常', 1, 'ZC', 2)");
-        Sql("insert into xm_wk_result_disc(worker_result_disc_id, worker_id, item_id, result, check_result_flag_id, pym, place) values (" + ks + ", " + doc + ", " + item + ", '" + familiar + "', 2, 'JS', 1)");
+        int blur = new Xm_result_discBF().Insert(new Xm_result_discBE { Item_id = item, Result = "视物模糊", Check_result_flag_id = 2, Place = 1 }, ref err, 1);
+        Sql("update xm_result_disc set familiar_check_result = '" + familiar + "' where result_disc_id = " + blur);
+        new Xm_result_discBF().Insert(new Xm_result_discBE { Item_id = item, Result = "正常", Check_result_flag_id = 1, Place = 2 }, ref err, 1);
+        new Xm_wk_result_discBF().Insert(new Xm_wk_result_discBE { Worker_id = doc, Item_id = item, Result = familiar, Check_result_flag_id = 2 }, ref err, 1);
         var bf = new Tj_ClientCheckBF();
 
         DataRow summary = bf.GetCheckSummaryByKsNameidAndPYM(ks, "qg", doc).Rows.Cast<DataRow>().Single();
