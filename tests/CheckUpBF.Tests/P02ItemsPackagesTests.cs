@@ -228,6 +228,9 @@ public class P02ItemsPackagesTests
         m.Meal_id = Convert.ToInt32(meal.GetMealViewAll().Select("meal_name = '" + m.Meal_name + "'")[0]["meal_id"]);
         DataTable coms = meal.GetComByMealID(m.Meal_id);
         Assert.Equal(30m, coms.Select("com_id = " + com)[0]["pay_price"]);
+        // The front desk registering the package lists its combos at the package's prices.
+        DataRow atDesk = new RegBF().GetComByMealID(m.Meal_id).Select("com_id = " + com2)[0];
+        Assert.Equal(new object[] { 34m, 40m, 0.85m }, new[] { atDesk["pay_price"], atDesk["com_price"], atDesk["discount"] });
         Assert.Equal(2, meal.GetComAndItemByMealID(m.Meal_id).Select("com_id = " + com2).Length);
 
         Assert.Equal("", meal.CopyMeal(m.Meal_id, 1));
