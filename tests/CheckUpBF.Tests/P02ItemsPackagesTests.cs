@@ -294,6 +294,11 @@ public class P02ItemsPackagesTests
         Assert.Equal(2, blood.GetComByBarGroupID(g.Bar_gr_id).Rows.Count);
         Assert.Equal(2, new tj_NeedleAndPipeBF().GetCXPipeFlagDT().Select("bar_gr_id = " + g.Bar_gr_id).Length);
         Assert.Empty(blood.GetComNotInBarGr().Select("com_id = " + c1));
+        // A registration's combo list tells a combo of a barcode group, as the package's does.
+        int cid = NewId();
+        Q.execSql("insert into kh_client(cid, name, sex_id) values (" + cid + ", '钱七', 1)");
+        int reg = new Ins_booking_addmealBF().Insert("血常规", "admin", "1", 40, 36, 0.9m, cid, Unique("Y"), 1, 1, "", "", 1m, c1.ToString(), 1, "入职", "", "", ref err, 1);
+        Assert.Equal(1, Convert.ToInt32(new RegBF().GetPersonHistroyComList(reg).Rows[0]["IsInBarGroup"]));
 
         blood.InsOrUpdBarGroupCom(new Cx_bar_gr_comBE { Bar_gr_id = g.Bar_gr_id, Use_state_id = 1 }, ref err, 1, c2.ToString(), 1);
         new Cx_bar_gr_comBF().insOrDelCom(g.Bar_gr_id, c2, "-", 1, ref err);
