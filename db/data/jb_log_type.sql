@@ -12,3 +12,4 @@ insert into jb_log_type(log_type_id, log_type_name, place) values (13, '对外�
 insert into jb_log_type(log_type_id, log_type_name, place) values (14, '体检服务查询', 14);
 insert into jb_log_type(log_type_id, log_type_name, place) values (15, '报表打印', 15);
 insert into jb_log_type(log_type_id, log_type_name, place) values (21, '退出', 21);
+insert into jb_log_type(log_type_id, log_type_name, place) values (22, '客户', 22);

@@ -386,6 +386,10 @@ public class P01SystemStaffTests
         DataRow[] rows = new Jb_logBF().GetAll().Select("原始内容 = '" + text + "'");
         Assert.Equal("退出", rows[0]["日志类型"]);
         Assert.Equal("admin", rows[0]["登陆帐号"]);
+        // A client's ID change is logged under the client log type, as the front desk writes it.
+        string change = Unique("ID修改");
+        new LogBF().Insert(new Jb_logBE { Operate_type_id = 1, Log_type_id = (int)LogTypeS.Client, Worker_id = 1, Wks_id = 3, Content_before_operate = change, Content_after_operate = "" }, ref err);
+        Assert.Equal("客户", new Jb_logBF().GetAll().Select("原始内容 = '" + change + "'")[0]["日志类型"]);
         // The day filter is written in the short date form of the clients' culture.
         var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
         System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("zh-CN");
