@@ -522,6 +522,34 @@ public class P08FinanceStockTests
         Assert.False(types.del(secondId));
     }
 
+    [Fact]
+    public void A_department_partly_entered_is_handed_over_as_not_finished()
+    {
+        int ks = NewId(), com = ks;
+        string err = "", type = Unique("交接");
+        q.execSql("insert into xm_item(item_id, item_name) values (" + ks + ", '内科')");
+        q.execSql("insert into xm_item(item_id, item_name, father, window_place) values (" + (ks + 1) + ", '血压', " + ks + ", 1), (" + (ks + 2) + ", '心率', " + ks + ", 2)");
+        q.execSql("insert into xm_item_node_type(xm_item_node_type_id, item_id, note_meaning_type_id) values (" + ks + ", " + ks + ", 1)");
+        q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + com + ", '内科检查', 50, 50)");
+        q.execSql("insert into tc_com_detail(com_detail_id, com_id, item_id) values (" + ks + ", " + com + ", " + (ks + 1) + "), (" + (ks + 1) + ", " + com + ", " + (ks + 2) + ")");
+        q.execSql("insert into kh_client(cid, ccode, name, sex_id) values (" + ks + ", 'C" + ks + "', '张三', 1)");
+        int reg = new RegBF().PersonReg("内科检查", "admin", "1", new Tj_registBE { Cid = ks, Barcode = Unique("H"), Check_state_id = 23, Trade_type_id = 1, Create_by = 1, Discount = 1, Card_code = "" },
+            ref err, 1, com.ToString(), 1, "入职套餐", 50d, "", "", 50, 50, 1);
+        // The blood pressure is entered, the heart rate not yet: the combo is in progress (is_checked 2).
+        DataRow bp = q.GetTable("select * from tj_check_item where reg_id = " + reg + " and item_id = " + (ks + 1)).Rows[0];
+        new Tj_check_itemBF().UpDate(new Tj_check_itemBE { Check_item_id = Convert.ToInt32(bp["check_item_id"]), Reg_id = reg, Item_type_id = Convert.ToInt32(bp["item_type_id"]), Item_id = ks + 1,
+            Modify_by = 1, Create_by = 1, Check_result_flag_id = 1, Check_rusult = "120/80", Errresult = "", Is_checked = 1 }, ref err, 1);
+        new Tj_check_itemBF().Upd_Tj_Pesion_meal_state(reg, com);
+        Assert.True(new HandBF().Add(1, type, "J", 1, 0, "", 1));
+        int typeId = Convert.ToInt32(new HandBF().GetAll().Select("hand_type_name = '" + type + "'")[0]["hand_type_id"]);
+        new Ex_handBF().Insert(new Ex_handBE { Hand_type_id = typeId, Reg_id = reg, Create_by = 1, Hand_state = 1 }, ref err, 1);
+        Assert.Equal("", err);
+
+        DataRow h = new Ex_handBF().query(" and reg_id = " + reg, true).Rows[0];
+        Assert.Equal("内科:未检完", h["未检或未检完科室"]);
+        Assert.Equal("内科:未检完:心率", h["未检项目"]);
+    }
+
     static int NewPayMode(string name)
     {
         string err = "";
