@@ -2,7 +2,7 @@ create table tt_ill_reason_m (
   ill_reason_m_id number(10) primary key,
   ill_name varchar2(100),
   reason varchar2(4000),
-  use_state_id number(10),
+  use_state_id number(10) default 1,
   place number(10),
   memo varchar2(200),
   create_by number(10),

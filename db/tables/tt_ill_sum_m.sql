@@ -3,7 +3,7 @@ create table tt_ill_sum_m (
   ill_sum_m_type_id number(10),
   type varchar2(100),
   content varchar2(4000),
-  use_state_id number(10),
+  use_state_id number(10) default 1,
   place number(10),
   memo varchar2(200),
   create_by number(10),

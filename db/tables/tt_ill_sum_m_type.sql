@@ -1,7 +1,7 @@
 create table tt_ill_sum_m_type (
   ill_sum_m_type_id number(10) primary key,
   ill_sum_m_type_name varchar2(100),
-  use_state_id number(10),
+  use_state_id number(10) default 1,
   place number(10),
   memo varchar2(200),
   "key" varchar2(100),

@@ -222,23 +222,31 @@ public class P07GroupReportModelTests
     public void Group_report_text_templates_in_use_are_read_in_place_order()
     {
         var q = new QueryBF();
-        int id = 100000 + new Random().Next(800000);
-        q.execSql("insert into tt_analyse_m_type(analyse_m_type_id, analyse_m_type_name, use_state_id, place) values (" + id + ", '血脂分析', 1, 1)");
-        q.execSql("insert into tt_analyse_m(ill_analyse_m_id, analyse_m_type_id, content, use_state_id, place) values (" + id + ", " + id + ", '第二段', 1, 2)");
-        q.execSql("insert into tt_analyse_m(ill_analyse_m_id, analyse_m_type_id, content, use_state_id, place) values (" + (id + 1) + ", " + id + ", '第一段', 1, 1)");
-        q.execSql("insert into tt_analyse_m(ill_analyse_m_id, analyse_m_type_id, content, use_state_id, place) values (" + (id + 2) + ", " + id + ", '停用段', 2, 0)");
-        q.execSql("insert into tt_ill_sum_m_type(ill_sum_m_type_id, ill_sum_m_type_name, use_state_id, place) values (" + id + ", '总结" + id + "', 1, 1)");
-        q.execSql("insert into tt_ill_sum_m(ill_sum_m_id, ill_sum_m_type_id, content, use_state_id, place) values (" + id + ", " + id + ", '注意饮食', 1, 1)");
-        q.execSql("insert into tt_ill_reason_m(ill_reason_m_id, ill_name, reason, use_state_id, place) values (" + id + ", '脂肪肝" + id + "', '高脂饮食', 1, 1)");
+        string err = "", tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+        new Tt_analyse_m_typeBF().Insert(new Tt_analyse_m_typeBE { Analyse_m_type_name = "血脂分析" + tag, Use_state_id = 1, Create_by = 1 }, ref err, 1);
+        int id = q.GetInt("select analyse_m_type_id from tt_analyse_m_type where analyse_m_type_name = '血脂分析" + tag + "'");
+        // Templates added at the desk are in use; one stopped afterwards is left out.
+        var analyse = new Tt_analyse_mBF();
+        foreach (string text in new[] { "第一段", "第二段", "停用段" })
+            analyse.Insert(new Tt_analyse_mBE { Analyse_m_type_id = id, Content = text, Create_by = 1 }, ref err, 1);
+        DataRow stop = analyse.GetDateByTypeID(id).Select("content = '停用段'")[0];
+        analyse.UpDate(new Tt_analyse_mBE { Ill_analyse_m_id = Convert.ToInt32(stop["ill_analyse_m_id"]), Analyse_m_type_id = id, Content = "停用段", Use_state_id = 2, Place = 0, Modify_by = 1 }, ref err, 1);
+        new Tt_ill_sum_m_typeBF().Insert(new Tt_ill_sum_m_typeBE { Ill_sum_m_type_name = "总结" + tag, Create_by = 1 }, ref err, 1);
+        int sumType = q.GetInt("select ill_sum_m_type_id from tt_ill_sum_m_type where ill_sum_m_type_name = '总结" + tag + "'");
+        new Tt_ill_sum_mBF().Insert(new Tt_ill_sum_mBE { Ill_sum_m_type_id = sumType, Content = "注意饮食" + tag, Create_by = 1 }, ref err, 1);
+        int sum = q.GetInt("select ill_sum_m_id from tt_ill_sum_m where content = '注意饮食" + tag + "'");
+        new Tt_ill_reason_mBF().Insert(new Tt_ill_reason_mBE { Ill_name = "脂肪肝" + tag, Reason = "高脂饮食", Create_by = 1 }, ref err, 1);
+        int reason = q.GetInt("select ill_reason_m_id from tt_ill_reason_m where ill_name = '脂肪肝" + tag + "'");
+        Assert.Equal("", err);
 
         var bf = new GroupReportModleBF();
         Assert.Single(bf.getAnalyseMTypeIDAndName().Select("模板类型id = " + id));
         DataTable m = bf.getAnalyseM(id);
         Assert.Equal(2, m.Rows.Count);
         Assert.Equal("第一段", m.Rows[0]["模板内容"]);
-        Assert.Equal("总结" + id, bf.getIllSumM().Select("ILL_SUM_M_ID = " + id)[0]["模板类型"]);
-        Assert.Single(bf.getIllSumMTypeIDAndName().Select("模板类型id = " + id));
-        Assert.Equal("高脂饮食", bf.getIllReasonM().Select("ILL_REASON_M_ID = " + id)[0]["模板内容"]);
+        Assert.Equal("总结" + tag, bf.getIllSumM().Select("ILL_SUM_M_ID = " + sum)[0]["模板类型"]);
+        Assert.Single(bf.getIllSumMTypeIDAndName().Select("模板类型id = " + sumType));
+        Assert.Equal("高脂饮食", bf.getIllReasonM().Select("ILL_REASON_M_ID = " + reason)[0]["模板内容"]);
     }
 }
 
