@@ -9,5 +9,5 @@ create table kh_client_info (
   identity_card varchar2(50),
   passport varchar2(50),
   memo varchar2(200),
-  score number(10)
+  score number(10) default 0
 );

@@ -331,7 +331,9 @@ public class P04ReadsTests
         int classId = NewId(), typeId = NewId();
         Exec("insert into ka_client_discount_type(client_discount_type_id, client_discount_type_name, discount) values (" + typeId + ", '九折', 0.9)");
         Exec("insert into ka_client_class_disc(client_class_disc_id, client_discount_type_id, client_class_id) values (" + NewId() + ", " + typeId + ", " + classId + ")");
-        int cid = NewClient("郑一", classId);
+        // Opened at the front desk, with no score yet.
+        string code = "K" + classId, err = "";
+        int cid = new QianTaiBF().OpenAcount(new Kh_clientBE { Name = "郑一", Birthday = new DateTime(1990, 1, 1), Sex_id = 1, Client_class_id = classId, Client_use_state_id = 1, Create_by = 1 }, new Kh_client_infoBE(), ref code, ref err, 1, "");
         Assert.Equal(0.9, bf.GetClassDiscountByCid(cid), 3);
         Assert.Equal(1.0, bf.getScoreDiscountByCid(cid), 3);
         Assert.Equal(0.9, bf.GetDiscountByCid(cid), 3);
