@@ -1,3 +1,4 @@
+using System;
 using System.Data.OleDb;
 using System.Data;
 
@@ -24,31 +25,51 @@ namespace CheckUpBF
         public void RunOleCmd(string sql)
         {
             OleDbCommand cmd = new OleDbCommand(sql, conn);
-            // If the command throws, Close is skipped and the connection stays open for the next
-            // call.
+            // Close runs even if the command throws, so the connection is not left open for the
+            // next call.
             conn.Open();
-            cmd.ExecuteNonQuery();
-            cmd.Dispose();
-            conn.Close();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                cmd.Dispose();
+                conn.Close();
+            }
         }
 
         public int RunOleCmdInt(string sql)
         {
             OleDbCommand cmd = new OleDbCommand(sql, conn);
             conn.Open();
-            int i=cmd.ExecuteNonQuery();
-            cmd.Dispose();
-            conn.Close();
+            int i;
+            try
+            {
+                i=cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                cmd.Dispose();
+                conn.Close();
+            }
             return i;
         }
         public string GetScalar(string sql)
         {
             OleDbCommand cmd = new OleDbCommand(sql,conn);
             conn.Open();
-            // A NULL result throws, because ExecuteScalar returns null when there are no rows.
-            string str=cmd.ExecuteScalar().ToString();
-            cmd.Dispose();
-            conn.Close();
+            // A NULL result, or no rows (ExecuteScalar returns null), gives an empty string.
+            string str;
+            try
+            {
+                str=Convert.ToString(cmd.ExecuteScalar());
+            }
+            finally
+            {
+                cmd.Dispose();
+                conn.Close();
+            }
             return str;
         }
 
@@ -58,8 +79,14 @@ namespace CheckUpBF
             DataSet dsReturn = new DataSet();
             OleDbDataAdapter da = new OleDbDataAdapter(sql, conn);
             conn.Open();
-            da.Fill(dsReturn);
-            conn.Close();
+            try
+            {
+                da.Fill(dsReturn);
+            }
+            finally
+            {
+                conn.Close();
+            }
             // Fill always adds at least one table, so Tables[0] exists even when no rows match.
             return dsReturn.Tables[0];
         }
