@@ -401,7 +401,7 @@ namespace CheckUpBF
         {
             string account_code = "";
 
-            string sql = "select account_should_pay_id,ACCOUNT_ID, ACCOUNT_CODE , CREATE_TIME ,  round(RECEIVABLE,1) RECEIVABLE , IS_RECEIVE , PAY_KIND_NAME , TABLE_NAME , PAY_TYPE_NAME ,PAY_TYPE_ID, CREATE_BY , TABLE_RECORD_ID , PAY_KIND_ID from V_ACCOUNT_SHOULD_PAY_NORECEIVE  t\r\nwhere t.table_record_id in(select t.table_record_id from V_GROUP_KH_ACCOUNT_INFO t where 体检号 = '16112600012') and  (is_receive = 0 or is_receive=2);";
+            string sql = "select account_should_pay_id,ACCOUNT_ID, ACCOUNT_CODE , CREATE_TIME ,  round(RECEIVABLE,1) RECEIVABLE , IS_RECEIVE , PAY_KIND_NAME , TABLE_NAME , PAY_TYPE_NAME ,PAY_TYPE_ID, CREATE_BY , TABLE_RECORD_ID , PAY_KIND_ID from V_ACCOUNT_SHOULD_PAY_NORECEIVE  t\r\nwhere t.table_record_id in(select t.table_record_id from V_GROUP_KH_ACCOUNT_INFO t where 体检号 = :ccode) and  (is_receive = 0 or is_receive=2)";
             QueryParameterCollection pc = new QueryParameterCollection();
 
 
@@ -1584,7 +1584,7 @@ int p_pay_kind_id, ref string errString)
                 }
 
 
-                string sql7 = "select cid,name,sex_name from v_tt_gr_manager where group_id = " + G_g_id + " and modify_time = (select max(modify_time) from v_tt_gr_manager)";
+                string sql7 = "select cid,name,sex_name from v_tt_gr_manager where group_id = " + G_g_id + " and modify_time = (select max(modify_time) from v_tt_gr_manager where group_id = " + G_g_id + ")";
                 DataTable dt7 = query.GetTable(sql7);
                 string man_name = "";
                 string man_sex = "";
@@ -2163,7 +2163,7 @@ int p_pay_kind_id, ref string errString)
                         jianxiang = jianxiang + (dts.Rows[y]["收费价格"].ToString() == string.Empty ? 0 : Convert.ToDecimal(dts.Rows[y]["收费价格"].ToString()));
                     }
                 }
-                tuanwei = (taocan + jiaxiang + jianxiang) - geren;
+                tuanwei = (taocan + jiaxiang + jianxiang) - geren - tuanyi;
                 DataRow dr = dt.NewRow();
 
                 string mealNames = string.Empty;
@@ -2437,7 +2437,7 @@ int p_pay_kind_id, ref string errString)
 
             DataTable dt = oda.ExecuteDataset(sql).Tables[0];
 
-            if (dt.Rows[0][0].ToString().Trim() == "1")
+            if (dt.Rows.Count > 0 && dt.Rows[0][0].ToString().Trim() == "1")
             {
                 result = true;
             }

@@ -636,6 +636,9 @@ public class P08FinanceStockTests
         Assert.Equal("K9", d["卡票据号"]);
         Assert.Equal("第一批", d["批次号"]);
         Assert.Single(bf.getGRPayDetailByGroupID(group).Rows);
+        q.execSql("insert into sf_account(account_id, account_code) values (" + reg + ", 'GA" + reg + "')");
+        q.execSql("update sf_gr_pay set account_id = " + reg + " where gr_pay_id = " + pay);
+        Assert.Equal("GA" + reg, bf.GetGrAccountCodeByCcode("B" + reg));
         Assert.Equal(1, bf.UpdateSf_gr_Pay_Memo(batch));
         Assert.Equal("已结账", q.GetScalar("select memo from sf_gr_pay where gr_pay_id = " + pay));
     }
