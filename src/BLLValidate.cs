@@ -150,7 +150,7 @@ namespace CheckUpBF
                     msg = "Email地址不合法，'@'或'.'的位置不正确。";
                 }
 
-                else if ((nFirstAd != nLastAd) || (nLastDot != nLastDot2))
+                else if (nFirstAd != nLastAd)
                 {
                     msg = "Email地址不合法，'@'或'.'的个数不正确。";
                 }
