@@ -117,9 +117,9 @@ namespace CheckUpBF
         /// <returns></returns>
         public DataTable GetFunctionListByWorkerID(int worker_id)
         {
-            // The subquery must return one row. If the worker appears in the view more than once,
-            // Oracle raises an error instead of returning a list.
-            string sql = @"select  WORKER_ID , FUN_CTRL_ID , FATHER , NAME_ON_CTRL , CTRL_NAME , USE_STATE_ID , MEMO , PLACE , PYM , KEY , IS_SHOW , IS_DEFALT_SHOW , WORKER_NAME , REAL_NAME , DEPA_NAME , USE_FLAG , ORDER_ID , FUNCTION_ID , GROUP_ID , GROUP_NAME , ROLE_ID , ROLE_NAME , FUNCTION_NAME,FRM_NAME from v_worker_fun_group__role where father = (select ctrl_mdl_id from V_WORKER_FUN_GROUP__ROLE t where WORKER_ID = :worker_id )";
+            // The subquery may return several rows. Every module listed in the worker's rows in
+            // the view is matched.
+            string sql = @"select  WORKER_ID , FUN_CTRL_ID , FATHER , NAME_ON_CTRL , CTRL_NAME , USE_STATE_ID , MEMO , PLACE , PYM , KEY , IS_SHOW , IS_DEFALT_SHOW , WORKER_NAME , REAL_NAME , DEPA_NAME , USE_FLAG , ORDER_ID , FUNCTION_ID , GROUP_ID , GROUP_NAME , ROLE_ID , ROLE_NAME , FUNCTION_NAME,FRM_NAME from v_worker_fun_group__role where father in (select ctrl_mdl_id from V_WORKER_FUN_GROUP__ROLE t where WORKER_ID = :worker_id )";
             QueryParameterCollection parameters = new QueryParameterCollection();
             parameters.Add("worker_id", worker_id, DbType.Int32);
             DataSet ds = new DataSet();
