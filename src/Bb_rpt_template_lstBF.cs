@@ -186,9 +186,9 @@ namespace CheckUpBF
             oda.Open();
             try
             {
-                // If no row matches, the scalar is null and ToString throws. The finally block
-                // still closes the connection.
-                string url = oda.ExecuteScalar(sql).ToString();
+                // If no row matches, the scalar is null and an empty string is returned. The
+                // finally block closes the connection.
+                string url = Convert.ToString(oda.ExecuteScalar(sql));
                 return url;
             }
             finally
