@@ -73,10 +73,10 @@ namespace CheckUpBF
         public string GetExec()
         {
             // The connection is opened here and not closed afterwards, and ExecuteScalar yields
-            // null when no row has id 11, so ToString would then throw.
+            // null when no row has id 11, which is returned as an empty string.
             oda.Open();
             string sql = @"select  REPORT_TYPE_ID from bb_rpt_type_lst where REPORT_TYPE_ID=11";
-            return oda.ExecuteScalar(sql).ToString();
+            return Convert.ToString(oda.ExecuteScalar(sql));
         }
         #endregion
 
@@ -150,7 +150,8 @@ namespace CheckUpBF
                 colle.Add("p_error_code", flag, System.Data.DbType.String);
                 // The incoming errString is sent as the initial value, but only the output read
                 // after the call is kept.
-                colle.Add("p_error_String", errString, System.Data.DbType.Int32);
+                colle.Add("p_error_String", errString, System.Data.DbType.String);
+                colle["p_error_String"].Size = 4000;
                 colle.Add("p_worker_id", workID, System.Data.DbType.Int32);
                 colle["p_error_String"].Direction = ParameterDirection.Output;
                 oda.Open();
@@ -197,7 +198,8 @@ namespace CheckUpBF
                 //错误时，根据错误返回的错误代码，在群体指引错误表获取详细情况
                 QueryParameterCollection colle = new QueryParameterCollection();
                 colle.Add("p_error_code", flag, System.Data.DbType.String);
-                colle.Add("p_error_String", errString, System.Data.DbType.Int32);
+                colle.Add("p_error_String", errString, System.Data.DbType.String);
+                colle["p_error_String"].Size = 4000;
                 colle.Add("p_worker_id", workID, System.Data.DbType.Int32);
                 colle["p_error_String"].Direction = ParameterDirection.Output;
                 oda.Open();
@@ -231,7 +233,8 @@ namespace CheckUpBF
                 //错误时，根据错误返回的错误代码，在群体指引错误表获取详细情况
                 QueryParameterCollection colle = new QueryParameterCollection();
                 colle.Add("p_error_code", flag, System.Data.DbType.String);
-                colle.Add("p_error_String", errString, System.Data.DbType.Int32);
+                colle.Add("p_error_String", errString, System.Data.DbType.String);
+                colle["p_error_String"].Size = 4000;
                 colle.Add("p_worker_id", workID, System.Data.DbType.Int32);
                 colle["p_error_String"].Direction = ParameterDirection.Output;
                 oda.Open();
