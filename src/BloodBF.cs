@@ -196,9 +196,10 @@ namespace CheckUpBF
                 param1.Add("p_error_code", flag, DbType.String);
                 param1.Add("p_error_String", errString, DbType.String);
                 param1.Add("p_worker_id", workID, DbType.Int32);
-                // p_error_String is an output parameter with no Size set; the incoming errString
-                // is sent only as its initial value.
+                // p_error_String is an output parameter sized to the largest VARCHAR2 value; the
+                // incoming errString is sent only as its initial value.
                 param1["p_error_String"].Direction = ParameterDirection.Output;
+                param1["p_error_String"].Size = 4000;
                 oda.Open();
                 oda.ExecuteNonQuery(CommandType.StoredProcedure, "c_error_get_string_and_ins_log", param1);
                 oda.Close();
