@@ -139,6 +139,7 @@ namespace CheckUpBF
                         RCdt.Rows[i]["单位兑换"] = dt.Rows[0]["DWsl"].ToString();
                         RCdt.Rows[i]["排序"] = dt.Rows[0]["place"].ToString();
                         int DWsl = BLLCommon.ChangeNumber(dt.Rows[0]["DWSL"].ToString());
+                        if (DWsl <= 0) DWsl = 1;
                         double pricejhj = double.Parse(dt.Rows[0]["JHJ"].ToString());
                         double pricechj = double.Parse(dt.Rows[0]["cHJ"].ToString());
                         
@@ -198,7 +199,7 @@ namespace CheckUpBF
         }
         private DataTable GetARCData(string strGroup, DateTime StateDateTime, DateTime EndDateTime, string strArticle, string strInstrument)
         {
-               string sb = @"select item_id,wpbh,check_time2,count(wpbh) rs from v_goods_tj_check_items2 where sygzlxbs='arcfp' and check_time is not null and is_checked=1 and is_giveup=0  and check_time >= to_date('"
+               string sb = @"select item_id,wpbh,check_time2,count(wpbh) rs from v_goods_tj_check_items2 where sygzlxbs='arcfp' and check_time is not null and is_checked=1 and (is_giveup is null or is_giveup=0)  and check_time >= to_date('"
                 + StateDateTime.ToString("yyyy-MM-dd") + @" 00:00:00 ','yyyy-mm-dd hh24:mi:ss') and check_time <=to_date('" + EndDateTime.ToString("yyyy-MM-dd")
                 + @" 23:59:59','yyyy-mm-dd hh24:mi:ss') ";
 
@@ -300,6 +301,7 @@ namespace CheckUpBF
                         return_dt.Rows[i]["单位兑换"] = dt.Rows[0]["DWsl"].ToString();
                         return_dt.Rows[i]["排序"] = dt.Rows[0]["place"].ToString();
                         int DWsl = BLLCommon.ChangeNumber(dt.Rows[0]["DWSL"].ToString());
+                        if (DWsl <= 0) DWsl = 1;
                         double pricejhj = double.Parse(dt.Rows[0]["JHJ"].ToString());
                         double pricechj = double.Parse(dt.Rows[0]["cHJ"].ToString());
                         return_dt.Rows[i]["总用量"] = return_dt.Rows[i]["使用量"].ToString();
