@@ -18,6 +18,7 @@ namespace CheckUpBF
         OracleDataAccess oda;
         DataTable return_dt;
         DataTable distinct_dt;
+        HashSet<string> ycKeys = new HashSet<string>();
 
         public CM_YWBF()
         {
@@ -79,7 +80,8 @@ namespace CheckUpBF
 
 
         /// <summary>
-        /// Rows of dt2 are matched to dt by 耗材ID alone. A match adds dt2's 使用量 to the first
+        /// Rows of dt2 are matched to dt by 耗材ID and 时间; a dt row with no 时间 matches any day. A
+        /// match adds dt2's 使用量 to the first
         /// matching row. A row with no match is copied into dt with its own 时间. Both 使用量 values
         /// must parse as doubles.
         /// </summary>
@@ -89,7 +91,7 @@ namespace CheckUpBF
             {
                 DataRow row;
                 // The ID is placed inside quotes in a DataTable filter expression, not in SQL.
-                DataRow[] rows = dt.Select(" 耗材ID='" + dt2.Rows[i]["耗材ID"].ToString() + "'");
+                DataRow[] rows = dt.Select(" 耗材ID='" + dt2.Rows[i]["耗材ID"].ToString() + "' and (时间 is null or 时间='" + dt2.Rows[i]["时间"].ToString() + "')");
                 if (rows.Length != 0)
                 {
                     row = rows[0];
@@ -715,9 +717,15 @@ namespace CheckUpBF
         /// <param name="dr"></param>
         private void CreateHZYC(DataRow dr)
         {
-            // Counts checked, not-given-up records of this item with check_result_flag_id above 1.
-            // There is no date filter, so records from all dates are counted.
-            int num = new QueryBF().GetInt("select count(*) from V_GOODS_TJ_CHECK_ITEMS where is_checked=1 and is_giveup=0 and item_id=" + dr["item_id"].ToString() + " and check_result_flag_id>1");
+            // Counts checked, not-given-up records of this item with check_result_flag_id above 1
+            // on the calendar day of check_time2, once for each item, day and consumable rule.
+            string day = DateTime.Parse(dr["check_time2"].ToString()).ToString("yyyy-MM-dd");
+            if (!ycKeys.Add(dr["item_id"] + "|" + day + "|" + dr["wpbh"] + "|" + dr["ycwpbh"]))
+                return;
+            int num = new QueryBF().GetInt("select count(*) from V_GOODS_TJ_CHECK_ITEMS where is_checked=1 and is_giveup=0"
+                + " and check_time >= to_date('" + day + " 00:00:00 ','yyyy-mm-dd hh24:mi:ss')"
+                + " and check_time <=to_date('" + day + " 23:59:59','yyyy-mm-dd hh24:mi:ss')"
+                + " and item_id=" + dr["item_id"].ToString() + " and check_result_flag_id>1");
 
             //行
             DataRow row;
@@ -734,7 +742,7 @@ namespace CheckUpBF
                 return_dt.Rows.Add(row);
             }
             // Remote usage is ycsyjl per counted record. For example, 0.5 × 4 records adds 2. This
-            // runs once for each source row that names the remote consumable.
+            // runs once for each item and day that name the remote consumable.
             double ycNum = BLLCommon.ChangeDouble(dr["ycsyjl"].ToString()) * num;
             row["使用量"] = BLLCommon.ChangeDouble(row["使用量"].ToString()) + ycNum;
         }
@@ -744,7 +752,10 @@ namespace CheckUpBF
         /// <param name="dr"></param>
         private void CreateYC(DataRow dr)
         {
-            // Same count as in CreateHZYC, but limited to the calendar day of check_time2.
+            // Same count as in CreateHZYC, limited to the calendar day of check_time2. It is added
+            // once for each item, day and consumable rule.
+            if (!ycKeys.Add(dr["item_id"] + "|" + DateTime.Parse(dr["check_time2"].ToString()).ToString("yyyy-MM-dd") + "|" + dr["wpbh"] + "|" + dr["ycwpbh"]))
+                return;
             int num = new QueryBF().GetInt("select count(*) from V_GOODS_TJ_CHECK_ITEMS where is_checked=1 and is_giveup=0"
                 + " and check_time >= to_date('" + DateTime.Parse(dr["check_time2"].ToString()).ToString("yyyy-MM-dd") + " 00:00:00 ','yyyy-mm-dd hh24:mi:ss')"
                 + " and check_time <=to_date('" + DateTime.Parse(dr["check_time2"].ToString()).ToString("yyyy-MM-dd") + " 23:59:59','yyyy-mm-dd hh24:mi:ss')"

@@ -85,11 +85,12 @@ public class P08ReadsTests
         DataTable sum = new CM_YWBF().GetHCSYL("", day, day, "", ins.ToString());
         Assert.Equal("4", sum.Select("耗材ID = '" + wp + "'").Single()["总用量"]);
         Assert.Empty(new CM_YWBF().GetHCSYL("", day, day, "", (ins + 1).ToString()).Select("耗材ID = '" + wp + "'"));
-        // An abnormal result uses the abnormal-case consumable too, per source row and abnormal check-up.
+        // An abnormal result uses the abnormal-case consumable too, once per abnormal check-up: 2 × 0.5, in the day and the summary.
         int id = Convert.ToInt32(wp.Substring(2));
         q.execSql("update g_xmdyhc set ycwpbh = 'YC" + id + "', ycsyjl = 0.5 where g_xmdyhc_id = " + id);
         q.execSql("update tj_check_item set check_result_flag_id = 2 where check_item_id in (" + id + ", " + (id + 1) + ")");
-        Assert.Equal("2", new CM_YWBF().GetMRHCSYL("", day, day, "", "").Select("耗材ID = 'YC" + id + "'").Single()["使用量"].ToString());
+        Assert.Equal("1", new CM_YWBF().GetMRHCSYL("", day, day, "", "").Select("耗材ID = 'YC" + id + "'").Single()["使用量"].ToString());
+        Assert.Equal("1", new CM_YWBF().GetHCSYL("", day, day, "", "").Select("耗材ID = 'YC" + id + "'").Single()["使用量"].ToString());
 
         Assert.Single(new G_xmdyhcBF().GetDateByXMBHAndWPBHAndYQ(Convert.ToInt32(wp.Substring(2)) + 1, "'" + wp + "'", ins.ToString()).Rows);
         Assert.Empty(new G_xmdyhcBF().GetDateByXMBHAndWPBHAndYQ(Convert.ToInt32(wp.Substring(2)) + 1, "'" + wp + "'", (ins + 1).ToString()).Rows);
