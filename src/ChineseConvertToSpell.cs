@@ -26,7 +26,7 @@ namespace CheckUpBF
         {
             // The query text and the parameter name are passed to the database unchanged; the
             // result is read by position, so the column alias does not matter here.
-            string strSQL = "select dbo.f_GetPy(@strText) as 'col'";
+            string strSQL = "select dbo.f_GetPy(:strText) as col from dual";
             DataTable dt = new DataTable();
             DataSet ds = new DataSet();
 
@@ -35,7 +35,7 @@ namespace CheckUpBF
 
             // Trim throws on a null argument, so callers must pass a non-null string; surrounding
             // spaces are never sent to the database.
-            pList.Add("@strText", strText.Trim(), DbType.String);
+            pList.Add("strText", strText.Trim(), DbType.String);
 
             dbAccess.ExecuteDataset(CommandType.Text, strSQL, pList, ds, "aa");
             dt = ds.Tables[0];
