@@ -20,9 +20,9 @@ namespace CheckUpBF
             string fileName = Application.StartupPath + "\\健康体检阳性统计表(男).xls";
             if(sexID == 2)
                 fileName = Application.StartupPath + "\\健康体检阳性统计表(女).xls";
-            string SavefileName2 = SavefileName + "\\健康体检阳性统计表(男)_" + DateTime.Now.ToShortDateString() + ".xls";
+            string SavefileName2 = SavefileName + "\\健康体检阳性统计表(男)_" + DateTime.Now.ToString("yyyy-MM-dd") + ".xls";
             if (sexID == 2)
-                SavefileName2 = SavefileName + "\\健康体检阳性统计表(女)_" + DateTime.Now.ToShortDateString() + ".xls";
+                SavefileName2 = SavefileName + "\\健康体检阳性统计表(女)_" + DateTime.Now.ToString("yyyy-MM-dd") + ".xls";
             bool tf = true;
             File.Copy(fileName, SavefileName2, tf);
 
@@ -32,7 +32,8 @@ namespace CheckUpBF
                 System.Diagnostics.Process[] myproc = System.Diagnostics.Process.GetProcessesByName("Excel");
                 foreach (System.Diagnostics.Process thisproc in myproc)
                 {
-                    thisproc.Kill();
+                    if (thisproc.MainWindowHandle == IntPtr.Zero)
+                        thisproc.Kill();
                 }
 
             }
