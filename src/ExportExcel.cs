@@ -128,7 +128,7 @@ namespace CheckUpBF
 
             excelApp.DisplayAlerts = false;
 
-            workbookData.SaveCopyAs("F:\\a.xls");
+            workbookData.SaveCopyAs(fileName);
 
             dt = null;
             workbookData.Close(true, objTempSheet, objTempSheet);
@@ -169,6 +169,7 @@ namespace CheckUpBF
                     //激活读取的Sheet页
                     worksheetData.Activate();
                 }
+                k = j % 255;
                 for (int j1 = 0; j1 < dt.Rows.Count; j1++)
                 {
                     excelApp.Cells[j1 + 1, k + 1] = dt.Rows[j1][j].ToString();
@@ -185,7 +186,7 @@ namespace CheckUpBF
 
             //保存工作表   
 
-            workbookData.SaveCopyAs("F:\\a.xls");
+            workbookData.SaveCopyAs(fileName);
             dt = null;
             //关闭工作表
             workbookData.Close(true, objTempSheet, objTempSheet);

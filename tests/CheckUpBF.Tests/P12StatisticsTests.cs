@@ -68,6 +68,15 @@ public class P12StatisticsTests
         Assert.Equal("科室", book.Worksheets["人数"].Cells[1, 1].Value2);
         Assert.Equal("12", book.Worksheets["人数"].Cells[2, 2].Value2);
         Assert.Equal("心电图", book.Worksheets["金额"].Cells[3, 1].Value2);
+
+        // The wide export saves each column beside the last, to the file asked for.
+        var wide = new DataTable();
+        wide.Columns.Add("a"); wide.Columns.Add("b");
+        wide.Rows.Add("内科", "外科");
+        string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "p12-" + Guid.NewGuid().ToString("N") + ".xls");
+        Assert.ThrowsAny<Exception>(() => new ExportExcel().DataTableToExcelnew(wide, file, new DataTable(), new DataTable()));
+        var sheet = new Excel.Application().Workbooks.Open(file).Worksheets[1];
+        Assert.Equal(new object[] { "内科", "外科" }, new[] { sheet.Cells[1, 1].Value2, sheet.Cells[1, 2].Value2 });
     }
     [Fact]
     public void Positive_statistics_export_counts_women_by_age_band_into_the_template_rows()
