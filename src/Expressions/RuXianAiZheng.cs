@@ -337,9 +337,9 @@ namespace Expressions
         /// </summary>
         private void GetYinSuWeiXianZhiShu()
         {
-            // Uses Equals without trimming, unlike Get_V_RenQueWeiXianZhiShu. A padded "女"
-            // therefore skips every factor, which stay 0, while V still becomes 18.43.
-            if (result_Sex.Equals("女"))//性别：女
+            // Trims the sex text, like Get_V_RenQueWeiXianZhiShu, so a padded "女" is still
+            // recognised.
+            if (result_Sex.Trim().Equals("女"))//性别：女
             {
                 switch (result_LiangXingRuXianJiBing.Trim()) //有无良性乳腺疾病
                 {
@@ -493,7 +493,7 @@ namespace Expressions
         /// </summary>
         private void GetYinSuWeiXianZhiShuSum()
         {
-            if (result_Sex.Equals("女"))//性别：女
+            if (result_Sex.Trim().Equals("女"))//性别：女
             {
                 // Baseline answers each add 0, so YY is the sum of 20·ln(RR) over the risk factors
                 // present. Example: benign disease only gives 20·ln 3.39 ≈ 24.42.
