@@ -124,6 +124,10 @@ namespace CheckUpBF
             {
                 str = str.Substring(0, str.Length - 6);
             }
+            else
+            {
+                str = " select group_id,group_name,father from tt_groups where 1=0 ";
+            }
             return query.GetTable(str);
         }
 
