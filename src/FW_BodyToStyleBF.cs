@@ -167,9 +167,8 @@ namespace CheckUpBF
             oda.Open();
             int num = oda.ExecuteNonQuery(strSql);
             oda.Close();
-            // Returns true only when exactly one row was deleted; removing several links, or none,
-            // both give false even though the delete succeeded.
-            if (num == 1)
+            // Returns true when at least one row was deleted; removing none gives false.
+            if (num >= 1)
             {
                 return true;
             }
