@@ -360,6 +360,7 @@ namespace FactorGrouping
         /// </summary>
         private bool isXZYC = false;
         private int xzycCount = 0;
+        private bool isTGHDL = false;
 
         private bool zdgc = false;
         private bool gysz = false;
@@ -707,8 +708,7 @@ namespace FactorGrouping
             string result = "";
             if (wc1 != weice)
             {
-                // Only this male branch sets ywzc or ywgd. For any other sex, Get_FSDXZHZ_WXD sees
-                // neither waist flag.
+                // Both branches set ywzc or ywgd for Get_FSDXZHZ_WXD.
                 if (sex.Trim() == CONST_XB_NAN)
                 {
                     // The waist exactly at the reference value already counts as 腹部肥大.
@@ -728,10 +728,12 @@ namespace FactorGrouping
                     if (wc1 < ycz)
                     {
                         result = CONST_YW_ZC;
+                        ywzc = true;
                     }
                     else
                     {
                         result = CONST_YW_FBFD;
+                        ywgd = true;
                     }
                 }
             }
@@ -805,6 +807,11 @@ namespace FactorGrouping
         public string GetTC(decimal tc, decimal zcDown, decimal zcUp, decimal ljDown, decimal ljUp)
         {
             string result = "";
+            if (tc == weice)
+            {
+                result = wc;
+                return result;
+            }
             // The bounds must ascend as zcDown ≤ zcUp ≤ ljDown ≤ ljUp, and ljDown may sit at most
             // 0.1 above zcUp. For example, zcUp 5.17 with ljDown 5.2 passes, and zcUp 5.0 with
             // ljDown 5.2 is rejected.
@@ -819,15 +826,14 @@ namespace FactorGrouping
             if (tc >= ljDown && tc < ljUp)
             {
                 result = CONST_XZ_LJ;
-                // isXZYC is shared by the four lipid methods, so xzycCount and the lipid factor
-                // rise only for the first abnormal lipid seen.
-                if (!isXZYC)
+                // Each lipid item adds to xzycCount once, guarded by its own item flag.
+                if (!zdgc)
                 {
                     //确定TC紊乱
                     isXZYC = true;
                     xzycCount++;
                 }
-                // The item flag is set even when the shared guard already fired. Get_Xzyc_Result
+                // The item flag marks this item as counted. Get_Xzyc_Result
                 // reads these flags to name a single abnormal item.
                 zdgc = true;
             }
@@ -839,7 +845,7 @@ namespace FactorGrouping
             {
                 result = CONST_XZ_SG;
 
-                if (!isXZYC)
+                if (!zdgc)
                 {
                     //确定TC紊乱
                     isXZYC = true;
@@ -879,7 +885,7 @@ namespace FactorGrouping
                 if (ldlc >= ljDown && ldlc < ljUp)
                 {
                     result = CONST_XZ_LJ;
-                    if (!isXZYC)
+                    if (!dmdzdb)
                     {
                         isXZYC = true;
                         xzycCount++;
@@ -895,7 +901,7 @@ namespace FactorGrouping
                 else if (ldlc >= ljUp)
                 {
                     result = CONST_XZ_SG;
-                    if (!isXZYC)
+                    if (!dmdzdb)
                     {
                         isXZYC = true;
                         xzycCount++;
@@ -941,7 +947,7 @@ namespace FactorGrouping
                 if (hdlc >= ljDown && hdlc <= smallLinJie)
                 {
                     result = CONST_XZ_LJ;
-                    if (!isXZYC)
+                    if (!gmdzdb)
                     {
                         isXZYC = true;
                         xzycCount++;
@@ -956,13 +962,16 @@ namespace FactorGrouping
                 else if (hdlc < smallLinJie)
                 {
                     result = CONST_XZ_JD;
-                    if (!isXZYC)
+                    if (!gmdzdb)
                     {
                         isXZYC = true;
-                        // Low HDL adds a metabolic factor only if no earlier lipid call already
-                        // set isXZYC.
-                        dszhzCount++;
                         xzycCount++;
+                    }
+                    // Low HDL adds a metabolic factor, shared with raised TG.
+                    if (!isTGHDL)
+                    {
+                        isTGHDL = true;
+                        dszhzCount++;
                     }
                     gmdzdb = true;
                 }
@@ -991,6 +1000,11 @@ namespace FactorGrouping
         public string GetTG(decimal tg, decimal smallLinJie, decimal bigLinJie, decimal ljDown, decimal ljUp)
         {
             string result = "";
+            if (tg == weice)
+            {
+                result = wc;
+                return result;
+            }
             if (smallLinJie > bigLinJie || smallLinJie > ljDown || smallLinJie > ljUp || bigLinJie > ljDown || bigLinJie > ljUp || ljDown > ljUp
                 || ljDown - bigLinJie > 0.1M)
             {
@@ -1000,13 +1014,16 @@ namespace FactorGrouping
             if (tg >= ljDown && tg < ljUp)
             {
                 result = CONST_XZ_LJ;
-                if (!isXZYC)
+                if (!gysz)
                 {
                     isXZYC = true;
-                    // Borderline or high TG adds a metabolic factor, but only for the first lipid
-                    // abnormality seen.
-                    dszhzCount++;
                     xzycCount++;
+                }
+                // Borderline or high TG adds a metabolic factor, shared with low HDL.
+                if (!isTGHDL)
+                {
+                    isTGHDL = true;
+                    dszhzCount++;
                 }
                 gysz = true;
             }
@@ -1017,11 +1034,15 @@ namespace FactorGrouping
             else if (tg >= ljUp)
             {
                 result = CONST_XZ_SG;
-                if (!isXZYC)
+                if (!gysz)
                 {
                     isXZYC = true;
-                    dszhzCount++;
                     xzycCount++;
+                }
+                if (!isTGHDL)
+                {
+                    isTGHDL = true;
+                    dszhzCount++;
                 }
                 gysz = true;
             }

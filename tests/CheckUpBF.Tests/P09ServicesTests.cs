@@ -334,6 +334,17 @@ public class P09ServicesTests
         Assert.False(one.isDXZHZ());
         Assert.True(one.isDXZHZ_Gwrq(40));
         Assert.False(one.isDXZHZ_Dwrq());
+        // A woman's waist grades her risk; high TC and LDL are two lipid findings, and high TG after them a metabolic factor.
+        var woman = new FactorGrouping.CheckResult();
+        woman.GetBMIGroup(90m, 1.70m, 18.5m, 24m, 28m);
+        woman.GetYaoWei("女", 90m, 80m);
+        Assert.Equal("危险度极高", woman.Get_FSDXZHZ_WXD());
+        woman.GetTC(6.5m, 2.8m, 5.17m, 5.2m, 6.2m);
+        woman.GetLDLC(4.5m, 0m, 3.1m, 3.15m, 4.1m);
+        Assert.Equal("血脂异常", woman.Get_Xzyc_Result());
+        woman.GetTG(2.5m, 0.56m, 1.7m, 1.75m, 2.3m);
+        woman.HasGaoXueYa("是");
+        Assert.True(woman.isDXZHZ());
     }
 
     [Fact]
