@@ -979,10 +979,11 @@ namespace FactorGrouping
         /// <returns>过多 合适 过少</returns>
         public string GetYouZhiTangYan(decimal youZhi, decimal tang, decimal yan)
         {
-            // When all three amounts are missing this returns "未测" without touching noce, unlike
+            // When all three amounts are missing this counts once in noce and returns "未测", like
             // the other food groups.
             if (youZhi == weice && tang == weice && yan == weice)
             {
+                noce++;
                 return wc;
             }
             if (youZhi == weice)
