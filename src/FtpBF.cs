@@ -145,8 +145,30 @@ namespace CheckUpBF
                     else
                     {
                         System.Threading.Thread.Sleep(500);
-                        // The same request object is sent again on retry.
+                        // A fresh request object is built for the retry.
+                        ftpWebRequest = WebRequest.Create(u) as FtpWebRequest;
+                        ftpWebRequest.Method = WebRequestMethods.Ftp.DownloadFile;
+                        ftpWebRequest.UseBinary = true;
+                        if (ftptype.Equals("1"))
+                        {
+                            ftpWebRequest.KeepAlive = false;
+                            ftpWebRequest.UsePassive = false;
+                        }
+                        ftpWebRequest.Credentials = new NetworkCredential(ftpUserID, ftpPassword);
                         a = 1;
+                    }
+                }
+                finally
+                {
+                    if (stream != null)
+                    {
+                        stream.Close();
+                        stream = null;
+                    }
+                    if (response != null)
+                    {
+                        response.Close();
+                        response = null;
                     }
                 }
                 setnum++;
