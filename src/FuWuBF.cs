@@ -343,7 +343,7 @@ namespace CheckUpBF
             for (int i = 0; i < tableYc.Rows.Count; i++)
             {
                 int cid = Convert.ToInt32(tableYc.Rows[i]["cid"]);
-                string strYc = "select distinct yc_name  from v_fendavio_check_item_yc_ks_mb where yc_id in(" + idString + ")　and cid = " + cid + "union select distinct yc_name  from v_fendavio_check_item_yc_item_mb where yc_id in(" + idString + ") and cid = " + cid;
+                string strYc = "select distinct yc_name  from v_fendavio_check_item_yc_ks_mb where yc_id in(" + idString + ") and cid = " + cid + " union select distinct yc_name  from v_fendavio_check_item_yc_item_mb where yc_id in(" + idString + ") and cid = " + cid;
                 DataTable tableycstr = query.GetTable(strYc);
                 string strycstr = tool.GetTabelToString(tableycstr);
                 tableYc.Rows[i]["ycName"] = strycstr;
