@@ -146,8 +146,8 @@ namespace CheckUpBF
         }
 
         /// <summary>
-        /// Removes all group links to the item. The result is true only when exactly one row was
-        /// deleted, so several deleted rows, or none, give false.
+        /// Removes all group links to the item. The result is true when at least one row was
+        /// deleted, and false when none was.
         /// </summary>
         public bool DeleteBySerBody_Id(int serBody_id)
         {
@@ -156,7 +156,7 @@ namespace CheckUpBF
             oda.Open();
             int result = oda.ExecuteNonQuery(sql);
             oda.Close();
-            if (result == 1)
+            if (result >= 1)
             { return true; }
             else { return false; }
         }
