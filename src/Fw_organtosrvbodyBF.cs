@@ -156,13 +156,13 @@ namespace CheckUpBF
         /// <returns></returns>
         public bool DeleteBySerBody_Id(int serBody_id)
         {
-            // Deletes every doctor link of the category, yet returns true only when exactly one
-            // row went; a category with several links reports false after they are all deleted.
+            // Deletes every doctor link of the category and returns true when at least one
+            // row went.
             string qrySql = @" delete FW_ORGANTOSRVBODY where body_id= " + serBody_id;
             oda.Open();
             int j = oda.ExecuteNonQuery(qrySql);
             oda.Close();
-            if (j == 1)
+            if (j >= 1)
             {
                 return true;
             }
