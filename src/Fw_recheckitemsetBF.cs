@@ -44,8 +44,8 @@ namespace CheckUpBF
             oda.Open();
             oda.ExecuteNonQuery(CommandType.StoredProcedure, "ins_FW_RECHECKITEMSET", para);
             flagStr = para["p_flag"].Value.ToString();
-            // Read before Close; if the procedure leaves p_NewId null, Convert.ToInt32 yields 0.
-            childID = Convert.ToInt32(para["p_NewId"].Value);
+            // Read before Close; if the procedure leaves p_NewId null, childID stays 0.
+            childID = para["p_NewId"].Value is DBNull ? 0 : Convert.ToInt32(para["p_NewId"].Value);
             oda.Close();
 
             // errString is set on failure while childID is still returned, so callers must check
