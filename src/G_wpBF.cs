@@ -247,7 +247,7 @@ namespace CheckUpBF
         /// 
         public DataTable GetKCInfoByWPBH(string wpbh, string start, string end)
         {
-            String str = "select distinct g_wp_id,wpbh,wpmc,dwsl,rksl,syl,jhj,chj from v_g_wp_rkmx where wpbh=:p_wpbh and shrq  >= to_date('" + DateTime.Parse(start).ToString("yyyy-MM-dd") + " 00:00:00 ','yyyy-mm-dd hh24:mi:ss') and shrq <=to_date('" + DateTime.Parse(end).ToString("yyyy-MM-dd") + " 00:00:00 ','yyyy-mm-dd hh24:mi:ss')";
+            String str = "select distinct g_wp_id,wpbh,wpmc,dwsl,rksl,syl,jhj,chj from v_g_wp_rkmx where wpbh=:p_wpbh and shrq  >= to_date('" + DateTime.Parse(start).ToString("yyyy-MM-dd") + " 00:00:00 ','yyyy-mm-dd hh24:mi:ss') and shrq <to_date('" + DateTime.Parse(end).AddDays(1).ToString("yyyy-MM-dd") + " 00:00:00 ','yyyy-mm-dd hh24:mi:ss')";
             QueryParameterCollection pc = new QueryParameterCollection();
             pc.Add("p_wpbh", wpbh ?? "", DbType.String);
             DataSet ds = new DataSet();
