@@ -136,15 +136,15 @@ namespace CheckUpBF
             QueryBF qu = new QueryBF();
             // The batch row is created first with all quantities at zero. Without it, the UPDATE
             // below would match no row and the issue would leave no trace in g_wpxhqkb.
-            if (qu.GetInt("select count(g_wp_id)  from g_wpxhqkb where g_wp_id=" + wp_id + " and scph='" + SqlText(scph) + "'") == 0)
+            if (qu.GetInt("select count(g_wp_id)  from g_wpxhqkb where g_wp_id=" + wp_id + " and " + ScphFilter(scph)) == 0)
             {
                 WPXHQKB_Insert(wp_id, 0, 0, 0, 0, scph, yxq);
             }
             // The UPDATE uses the same wp_id and scph filter as the count above, so it hits
             // exactly the row that the count checked or the insert just created.
             qu.execSql("update g_wpxhqkb t set t.ckl=ckl-" + cksl + ",t.wpsyckl =t.wpsyckl+" + cksl.ToString() +
-                ",t.ckzsl=ckzsl+" + cksl.ToString() + " where t.g_wp_id=" + wp_id + " and scph='" + SqlText(scph) + "'");
-            qu.execSql(" update g_rkmx t set t.syl=t.syl-" + cksl + " where wpbh=(select wpbh from g_wp where G_WP_ID=" + wp_id + ") and scph='" + SqlText(scph) + "'");
+                ",t.ckzsl=ckzsl+" + cksl.ToString() + " where t.g_wp_id=" + wp_id + " and " + ScphFilter(scph));
+            qu.execSql(" update g_rkmx t set t.syl=t.syl-" + cksl + " where wpbh=(select wpbh from g_wp where G_WP_ID=" + wp_id + ") and " + ScphFilter(scph));
         }
 
         /// <summary>
@@ -164,11 +164,19 @@ namespace CheckUpBF
         public void Upd_Wpxhqkb_WPSYCQL_KuChunliang(int wp_id, decimal sl, string scph, string yxq)
         {
             QueryBF qu = new QueryBF();
-            if (qu.GetInt("select count(g_wp_id)  from g_wpxhqkb where g_wp_id=" + wp_id + " and scph='" + SqlText(scph) + "'") == 0)
+            if (qu.GetInt("select count(g_wp_id)  from g_wpxhqkb where g_wp_id=" + wp_id + " and " + ScphFilter(scph)) == 0)
             {
                 WPXHQKB_Insert(wp_id, 0, 0, 0, 0, scph, yxq);
             }
-            qu.execSql("update g_wpxhqkb t set t.ckl=ckl+" + sl + " where t.g_wp_id=" + wp_id + " and scph='" + SqlText(scph) + "'");
+            qu.execSql("update g_wpxhqkb t set t.ckl=ckl+" + sl + " where t.g_wp_id=" + wp_id + " and " + ScphFilter(scph));
+        }
+
+        /// <summary>
+        /// Builds the batch condition; an empty or null batch is stored as null in the database.
+        /// </summary>
+        private static string ScphFilter(string scph)
+        {
+            return string.IsNullOrEmpty(scph) ? "scph is null" : "scph='" + SqlText(scph) + "'";
         }
 
         /// <summary>
@@ -246,8 +254,8 @@ namespace CheckUpBF
         /// </summary>
         public void GetWpxhDT(ref DataTable wpxhdt, ref DataTable wpxhmx)
         {
-            string begtime = "to_date('2012-04-25 00:00:00','yyyy-mm-dd hh24:mi:ss')";
-            string endtime = "to_date('2012-04-25 23:59:59','yyyy-mm-dd hh24:mi:ss')";
+            string begtime = "to_date('" + DateTime.Today.ToString("yyyy-MM-dd") + " 00:00:00','yyyy-mm-dd hh24:mi:ss')";
+            string endtime = "to_date('" + DateTime.Today.ToString("yyyy-MM-dd") + " 23:59:59','yyyy-mm-dd hh24:mi:ss')";
             DataTable yjtj = new QueryBF().GetTable("select count(t.check_item_id) from tj_check_item t where is_checked=1 and " +
                 " t.check_time >=" + begtime + " and t.check_time<=" + endtime);
 

@@ -321,6 +321,12 @@ public class P08FinanceStockTests
         bf.G_WPXH();
         Assert.Equal("每天消耗规则", bf.MX_GetDateByG_WP_ID(wpId).Rows[0]["xhgz"]);
         Assert.Equal(5m, q.GetTable("select xhzl from g_wpxhqkb where g_wp_id = " + wpId).Rows[0][0]);
+
+        // A consumable taken in with no batch number keeps its one state row too.
+        int loose = Convert.ToInt32(new G_wpBF().GetDateByWPBH(NewGoods()).Rows[0]["g_wp_id"]);
+        bf.Upd_Wpxhqkb_WPSYCQL_KuChunliang(loose, 50, "", "");
+        bf.houtaijianshaowupin(8, loose, "每天消耗规则", "测试", "", "");
+        Assert.Equal(42m, Assert.Single(q.GetTable("select ckl from g_wpxhqkb where g_wp_id = " + loose).Rows.Cast<DataRow>())[0]);
     }
 
     [Fact]
@@ -331,9 +337,10 @@ public class P08FinanceStockTests
         q.execSql("insert into wz_zdb(wz_zdb_id, wz_zdflb_id, name, bs) values (" + rule + ", 88, '每人耗量', 'shl')");
         q.execSql("insert into xm_item(item_id, item_name) values (" + item + ", '" + Unique("血常规") + "')");
         q.execSql("insert into g_xmdyhc(g_xmdyhc_id, xmbh, wpbh, sygzlx, syjl, ksl, ycwpbh, ycsyjl) values (" + rule + ", " + item + ", '" + wpbh + "', " + rule + ", 1, 0.5, '" + yc + "', 2)");
+        string day = DateTime.Today.ToString("yyyy-MM-dd "), next = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd ");
         q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked, is_giveup, check_result_flag_id, check_time) values "
-            + "(" + reg + ", " + reg + ", " + item + ", 1, 0, 2, '2012-04-25 09:00:00'), (" + (reg + 1) + ", " + (reg + 1) + ", " + item + ", 1, null, 1, '2012-04-25 10:00:00'), "
-            + "(" + (reg + 2) + ", " + (reg + 2) + ", " + item + ", 1, 1, 2, '2012-04-25 11:00:00'), (" + (reg + 3) + ", " + (reg + 3) + ", " + item + ", 1, 0, 2, '2012-04-26 09:00:00')");
+            + "(" + reg + ", " + reg + ", " + item + ", 1, 0, 2, '" + day + "09:00:00'), (" + (reg + 1) + ", " + (reg + 1) + ", " + item + ", 1, null, 1, '" + day + "10:00:00'), "
+            + "(" + (reg + 2) + ", " + (reg + 2) + ", " + item + ", 1, 1, 2, '" + day + "11:00:00'), (" + (reg + 3) + ", " + (reg + 3) + ", " + item + ", 1, 0, 2, '" + next + "09:00:00')");
         int wpId = Convert.ToInt32(new G_wpBF().GetDateByWPBH(wpbh).Rows[0]["g_wp_id"]);
         int ycId = Convert.ToInt32(new G_wpBF().GetDateByWPBH(yc).Rows[0]["g_wp_id"]);
         DataTable sum = null, detail = null;
