@@ -789,7 +789,7 @@ namespace CheckUpBF
         /// </summary>
         public DataTable GetNewAllIll(int sexID)
         {
-            string bbSql = "select  distinct (reg_id) from V_NEW_REG_BASE where check_state_id in(3,4,48,49)" + dataAndGroupIDStr;
+            string bbSql = "select  distinct (reg_id) from V_NEW_REG_BASE where check_state_id in(3,4,48,49) and sex_id = " + sexID + dataAndGroupIDStr;
             DataTable dtBB = query.GetTable(bbSql);
             int bbNum = dtBB.Rows.Count;//报表已检完总人数
             string allSql = "select ill_id,ills_name as 疾病名称,count(distinct reg_id) as 患病人数 from v_check_result_ill where 1=1 ";
