@@ -382,11 +382,14 @@ namespace CheckUpBF
             if (startDate != "")
             {
                 string startdate = startDate + " 00:00:00";
-                string enddate = endDate + " 23:59:59";
                 string strSQL2 = " and (reg_date >= to_date('" + startdate +
-                                 "','yyyy-MM-dd hh24:mi:ss')  and reg_date <=  to_date('" + enddate +
                                  "','yyyy-MM-dd hh24:mi:ss'))";
                 table += strSQL2;
+            }
+            if (endDate != "")
+            {
+                string enddate = endDate + " 23:59:59";
+                table += " and (reg_date <=  to_date('" + enddate + "','yyyy-MM-dd hh24:mi:ss'))";
             }
 
             if (groupIDString != "")
@@ -484,10 +487,14 @@ namespace CheckUpBF
             {
                 illstrdistinct = illstrdistinct + "'" + ksAndIllTable.Rows[i]["检查结果"].ToString().Replace("'", "''") + "',";
             }
-            illstrdistinct = tools.cutTail(illstrdistinct);
-            string strshiji = "select count( distinct(cid)) from V_FENDAVIO_new_jkzkhz_zd where 1=1" + table;
-            strshiji = strshiji + "and diagnose_result in (" + illstrdistinct + ")";
-            int shijicount = query.GetInt(strshiji);
+            int shijicount = 0;
+            if (illstrdistinct != "")
+            {
+                illstrdistinct = tools.cutTail(illstrdistinct);
+                string strshiji = "select count( distinct(cid)) from V_FENDAVIO_new_jkzkhz_zd where 1=1" + table;
+                strshiji = strshiji + "and diagnose_result in (" + illstrdistinct + ")";
+                shijicount = query.GetInt(strshiji);
+            }
             DataRow drr = ksAndIllTable.NewRow();
             drr["人员名单"] = "实际得病人数：" + shijicount;
             ksAndIllTable.Rows.Add(drr);
@@ -504,11 +511,14 @@ namespace CheckUpBF
             if (startDate != "")
             {
                 string startdate = startDate + " 00:00:00";
-                string enddate = endDate + " 23:59:59";
                 string strSQL2 = " and (reg_date >= to_date('" + startdate +
-                                 "','yyyy-MM-dd hh24:mi:ss')  and reg_date <=  to_date('" + enddate +
                                  "','yyyy-MM-dd hh24:mi:ss'))";
                 table += strSQL2;
+            }
+            if (endDate != "")
+            {
+                string enddate = endDate + " 23:59:59";
+                table += " and (reg_date <=  to_date('" + enddate + "','yyyy-MM-dd hh24:mi:ss'))";
             }
 
             if (groupIDString != "")
@@ -609,10 +619,15 @@ namespace CheckUpBF
             {
                 illstrdistinct = illstrdistinct + "'" + ksAndIllTable.Rows[i]["检查结果"].ToString().Replace("'", "''") + "',";
             }
-            illstrdistinct = tools.cutTail(illstrdistinct);
-            string strshiji = "select count( distinct(cid)) from V_FENDAVIO_new_jkzkhz_zd where 1=1" + table;
-            strshiji = strshiji + "and diagnose_result in (" + illstrdistinct + ")";
-            int shijicount = query.GetInt(strshiji);
+            int shijicount = 0;
+            if (illstrdistinct != "")
+            {
+                illstrdistinct = tools.cutTail(illstrdistinct);
+                string strshiji = "select count( distinct(cid)) from V_FENDAVIO_new_jkzkhz_zd where 1=1 and reg_id in (select reg_id from tt_gr_batchl_reg where Gr_Batch_Id in (" +
+                                  strPiciList + "))" + table;
+                strshiji = strshiji + "and diagnose_result in (" + illstrdistinct + ")";
+                shijicount = query.GetInt(strshiji);
+            }
             DataRow drr = ksAndIllTable.NewRow();
             drr["人员名单"] = "实际得病人数：" + shijicount;
             ksAndIllTable.Rows.Add(drr);

@@ -85,6 +85,10 @@ public class P12IllstatTests
         DataTable t = bf.GetHealthStateWang4("", "", "", zd, "", one);
         Assert.Equal(new object[] { "原发性高血压", 1, "1", "赵0" }, new[] { t.Rows[0]["检查结果"], t.Rows[0]["检出数"], t.Rows[0]["女30--39"], t.Rows[0]["人员名单"] });
         Assert.Equal("实际得病人数：1", t.Rows[1]["人员名单"]);
+        // A start date alone counts from that day on; a diagnosis no one has leaves no one counted.
+        Func<string, DataTable> diag = d => { var x = new DataTable(); x.Columns.Add("diagnose_result"); x.Rows.Add(d); return x; };
+        Assert.Equal("实际得病人数：1", bf.GetHealthStateWang4(DateTime.Today.ToString("yyyy-MM-dd"), "", "", diag("原发性高血压"), "", one).Rows[1]["人员名单"]);
+        Assert.Equal("实际得病人数：0", Assert.Single(bf.GetHealthStateWang4("", "", "", diag("无此诊断"), "", one).Rows.Cast<DataRow>())["人员名单"]);
         var ills = new DataTable();
         ills.Columns.Add("Illid", typeof(int)); ills.Columns.Add("name");
         ills.Rows.Add(id, "高血压病");
