@@ -46,14 +46,14 @@ namespace CheckUpBF
                         }
                         if (m == 0)
                         {
-                            regidWhere += string.Format(" and reg_id in ({0})", regidsss);
+                            regidWhere += string.Format(" and (reg_id in ({0})", regidsss);
                         }
                         else
                         {
                             regidWhere += string.Format(" or reg_id in ({0})", regidsss);
                         }
                     }
-                    sql = regidWhere;
+                    sql = regidWhere + ")";
                 }
             }
             string dateSql = "";
@@ -183,6 +183,10 @@ namespace CheckUpBF
                     for (int j = 0; j < xx.Length; j++)
                     {
                         string awefsdcas = xx[j].Trim();
+                        if (awefsdcas == string.Empty)
+                        {
+                            continue;
+                        }
                         System.Data.DataRow[] asdasffs = Ttable3.Select(" WZ_ZDB_ID=" + xx[j].Trim() + " ");
                         if (asdasffs.Length != 0)
                         {
