@@ -50,7 +50,7 @@ namespace CheckUpBF
                 }
                 if (endDate != "")
                 {
-                    time = "and reg_date <=  to_date('" + endTimeStr + "','yyyy-MM-dd hh24:mi:ss'))";
+                    time = " and (reg_date <=  to_date('" + endTimeStr + "','yyyy-MM-dd hh24:mi:ss'))";
                 }
             }
 
@@ -275,7 +275,7 @@ namespace CheckUpBF
                 }
                 if (endDate != "")
                 {
-                    time = "and reg_date <=  to_date('" + endTimeStr + "','yyyy-MM-dd hh24:mi:ss'))";
+                    time = " and (reg_date <=  to_date('" + endTimeStr + "','yyyy-MM-dd hh24:mi:ss'))";
                 }
             }
             con += time;
