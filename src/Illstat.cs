@@ -49,7 +49,7 @@ namespace CheckUpBF
             sqlSearch += inStr;
             if (barcode != "")
             {
-                sqlSearch += "and cid in (select cid from tj_regist where barcode = '" + EscapeSqlLiteral(barcode) + "')";
+                sqlSearch += "and v_fendavio_client_phone.cid in (select cid from tj_regist where barcode = '" + EscapeSqlLiteral(barcode) + "')";
             }
             return query.GetTable(sqlSearch);
         }
@@ -291,7 +291,7 @@ namespace CheckUpBF
                 paraHelper1.Add(paraName, ill, System.Data.DbType.String);
                 tempHelper.Add(paraName, "%" + ill + "%", System.Data.DbType.String);
 
-                paraString.Add(paraName, ill, System.Data.DbType.String);
+                paraString.Add(paraName, type == "=" ? ill : "%" + ill + "%", System.Data.DbType.String);
 
 
                 sqlCheckAttandUser = "";
@@ -383,7 +383,7 @@ namespace CheckUpBF
             {
                 if (i != 0)
                 {
-                    sqlUser += "or";
+                    sqlUser += " or ";
                 }
                 DataRow row = resultTable.NewRow();
                 string illName = illTable.Rows[i][0].ToString();

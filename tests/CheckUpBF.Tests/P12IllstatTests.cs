@@ -64,6 +64,21 @@ public class P12IllstatTests
     }
 
     [Fact]
+    public void Health_state_by_group_totals_the_clients_of_several_illnesses_matched_by_part_of_their_name()
+    {
+        int id = Seed(new QueryBF());
+        var bf = new Illstat();
+        var ks = new DataTable();
+        ks.Columns.Add("ksnameid", typeof(int)); ks.Columns.Add("ksName"); ks.Columns.Add("ill");
+        ks.Rows.Add(id, "内科", "血压");
+        Assert.Equal("实际得病人数：1", bf.GetHealthState("", "", id, ks, "like").Rows[1]["科室名称"]);
+        var diag = new DataTable();
+        diag.Columns.Add("疾病名称");
+        diag.Rows.Add("高血压"); diag.Rows.Add("糖尿病");
+        Assert.Equal("实际得病人数：1", bf.GetHealthState2("", "", id, diag, "like").Rows[2]["疾病名称"]);
+    }
+
+    [Fact]
     public void Findings_diagnoses_and_big_illnesses_are_counted_by_sex_and_age_band()
     {
         var q = new QueryBF();
