@@ -443,7 +443,7 @@ TJ_REGIST ON KH_CLIENT.CCODE = TJ_REGIST.ccode where tj_regist.barcode = '" + Sq
         {
             string guid = hCode + "_" + barcode;
             string ms = "";
-            DataRow[] cdr = clientTable.Select("barcode = " + barcode);
+            DataRow[] cdr = clientTable.Select("barcode = '" + SqlText(barcode) + "'");
             if (cdr.Length == 0)
             {
                 return "";
@@ -507,7 +507,10 @@ TJ_REGIST ON KH_CLIENT.CCODE = TJ_REGIST.ccode where tj_regist.barcode = '" + Sq
                         {
                             ms += barcode + "身份证格式有误\n";
                         }
-                        cbe.Birthday = Convert.ToDateTime(s11);
+                        if (!string.IsNullOrEmpty(s11))
+                        {
+                            cbe.Birthday = Convert.ToDateTime(s11);
+                        }
 
                     }
                 }
@@ -750,6 +753,10 @@ TJ_REGIST ON KH_CLIENT.CCODE = TJ_REGIST.ccode where tj_regist.barcode = '" + Sq
             //主检
             DataTable mainCheckDt = accessBF.GetTable(@"select ZJ_MAIN_CHECK.* , (select worker_name from jb_worker_lst  where worker_id = ZJ_MAIN_CHECK.Modify_By) as mwd,(select worker_name from jb_worker_lst where worker_id = ZJ_MAIN_CHECK.CHUSHEN_BY) as cwd from ZJ_MAIN_CHECK 
                                                             where barcode = '" + SqlText(barcode) + "'");
+            if (mainCheckDt.Rows.Count == 0)
+            {
+                return ms;
+            }
             int mc_id = Convert.ToInt32(mainCheckDt.Rows[0]["mc_id"]);
             string mwd = mainCheckDt.Rows[0]["mwd"].ToString();
             string cwd = mainCheckDt.Rows[0]["cwd"].ToString();
