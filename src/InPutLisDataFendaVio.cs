@@ -101,7 +101,7 @@ namespace CheckUpBF
                     }
                     else
                     {
-                        int num = new QueryBF().GetInt("select count(*) from xm_result_disc t where t.item_id=" + itemID + " and t.check_result_flag_id=1 and t.result='" + Esc(result) + "'");
+                        int num = new QueryBF().GetInt("select count(*) from xm_result_disc t where t.item_id in (" + itemID + ") and t.check_result_flag_id=1 and t.result='" + Esc(result) + "'");
                         if (num == 0)
                         {
                             resultFlag = "2";
@@ -141,7 +141,7 @@ namespace CheckUpBF
                         {
                             itemSql = "insert into TJ_KS_SUMMARY ( KS_SUMMARY_ID , ITEM_ID , REG_ID , CREATE_BY , MODIFY_BY , USE_STATE_ID , CREATE_TIME , MODIFY_TIME ) values( SEQ_TJ_KS_SUMMARY.nextval , " + ks_id + " , " + Num(reg_id) + " , " + inforid + " , " + check_by + " , 1 , sysdate , sysdate )";
                             oda.Open();
-                            r = oda.ExecuteNonQuery(itemSql);
+                            oda.ExecuteNonQuery(itemSql);
                             oda.Close();
                         }
                     }

@@ -307,6 +307,20 @@ public class P11InterfacesTests
     }
 
     [Fact]
+    public void A_lis_text_result_fills_each_item_its_test_maps_to()
+    {
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("zh-CN");
+        int id = LisCase("LISR{id}");
+        var q = new QueryBF();
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 5) + ", '项目5', " + id + ")");
+        q.execSql("insert into xm_item_lis(item_lis_id, item_id, lis_id, use_state_id) values (" + (id + 5) + ", " + (id + 5) + ", '" + id + "2', 1)");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, is_checked) values (" + (id + 5) + ", " + id + ", " + (id + 5) + ", 0)");
+        string err = "";
+        new InPutLisDataFendaVio().Insert(id.ToString(), ref err, id.ToString());
+        Assert.Equal("阳性 阳性", string.Join(" ", q.GetTable("select check_rusult from tj_check_item where item_id in (" + (id + 2) + ", " + (id + 5) + ")").Rows.Cast<System.Data.DataRow>().Select(r => r[0])));
+    }
+
+    [Fact]
     public void Lis_import_stops_at_an_operator_the_system_lacks()
     {
         int id = LisCase("nobody{id}");
