@@ -178,7 +178,7 @@ namespace CheckUpBF
                               "values( " + "SEQ_TJ_KS_SUMMARY.nextval" + " , " + smallitemid + " , '" + (reg_id ?? "").Replace("'", "''") + "' , " + oper_code + " , " + rep_oper + " , 1 , sysdate , sysdate )";
 
                             oda.Open();
-                            rowNum = oda.ExecuteNonQuery(strSql);
+                            oda.ExecuteNonQuery(strSql);
                             oda.Close();
 
                         }
