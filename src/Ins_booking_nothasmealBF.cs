@@ -81,9 +81,9 @@ namespace CheckUpBF
                 LogBF logLog = new LogBF();
                 logLog.Insert(logBelogT, ref errString);
             }
-            // Convert.ToInt32 throws if the procedure returns no registration id, for example on
+            // Returns 0 if the procedure returns no registration id, for example on
             // failure.
-            return Convert.ToInt32(p_new_reg_id);
+            return string.IsNullOrEmpty(p_new_reg_id) ? 0 : Convert.ToInt32(p_new_reg_id);
         }
     }//class_end
 }
