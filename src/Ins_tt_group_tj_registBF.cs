@@ -650,8 +650,12 @@ namespace CheckUpBF
                 new LogBF().Insert(logModel, ref errString);
             }
 
-            // The interface step runs after both the success and the failure branch above. The
+            // The interface step runs only after the success branch above. The
             // choice of interface comes from a system parameter, read on every call.
+            if (flagResult != "0")
+            {
+                return newRegId;
+            }
             InterFaceConfig config = new InterFaceConfig();
             string id = new Query_sys_para_lstBF().Get_Interface_CheckUp_Info();
             ICheckUp Interface = config.CheckUpConfig(id);
@@ -661,8 +665,7 @@ namespace CheckUpBF
             // The interface receives the worker's use_key from jb_worker_lst, looked up by the
             // creating worker's id, not the display name wkName.
             Interface.Worker_name = new QueryBF().GetScalar("select t.use_key from jb_worker_lst t where t.worker_id=" + p_create_by);
-            // The member id and the new registration id are sent as text. If the database step
-            // failed, newRegId holds whatever came back, possibly empty.
+            // The member id and the new registration id are sent as text.
             string result = Interface.SendClinetManager(p_cid.ToString(), newRegId.ToString());
             // Any non-empty reply counts as an interface error. Only an exact empty string is
             // success. A null reply would throw at Equals instead.
@@ -825,8 +828,12 @@ namespace CheckUpBF
                 new LogBF().Insert(logModel, ref errString);
             }
 
-            // As in the overload above, this step runs whatever the flag was. A non-empty
+            // As in the overload above, this step runs only on success. A non-empty
             // interface reply is thrown after the registration has been saved.
+            if (flagResult != "0")
+            {
+                return newRegId;
+            }
             InterFaceConfig config = new InterFaceConfig();
             string id = new Query_sys_para_lstBF().Get_Interface_CheckUp_Info();
             ICheckUp Interface = config.CheckUpConfig(id);
