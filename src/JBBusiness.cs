@@ -88,8 +88,8 @@ namespace CheckUpBF
             // update the first row found.
             DataTable dt = Getjb_wk_extend_info_lstDataAndInfoType(workID, info_type);
 
-            // Errors from Insert or UpDate go into this local string and are discarded, so callers
-            // are never told of a failure.
+            // Errors from Insert or UpDate go into this local string and are raised to the caller
+            // after the cache delete.
             string error = "";
 
             if ( dt.Rows.Count == 0)
@@ -122,6 +122,7 @@ namespace CheckUpBF
             // The cache delete runs even if the save failed, and it is keyed by Wor_worker_id, not
             // workID.
             queryBF.execSql(string.Format("delete TJ_MAIN_CHECK_CACHE t where t.worker_id= {0}", Wor_worker_id));
+            if (!string.IsNullOrEmpty(error)) throw new Exception(error);
         }
         #endregion
 
