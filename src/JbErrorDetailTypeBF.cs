@@ -35,9 +35,6 @@ namespace CheckUpBF
             pc.Add("p_memo", bean.Memo, DbType.String);
             pc.Add("p_pym", bean.Pym, DbType.String);
             pc.Add("p_create_by", developerID, DbType.Int32);
-            // p_father is added a second time here, so the collection holds two parameters with
-            // the same name.
-            pc.Add("p_father", bean.Father, DbType.Int32);
             pc.Add("p_place", bean.Place, DbType.Int32);
 
             pc.Add("p_flag", flag, DbType.Int32);
@@ -71,8 +68,6 @@ namespace CheckUpBF
             pc.Add("p_memo", bean.Memo, DbType.String);
             pc.Add("p_pym", bean.Pym, DbType.String);
             pc.Add("p_modify_by", developerID, DbType.Int32);
-            // As in the insert, p_father appears twice.
-            pc.Add("p_father", bean.Father, DbType.Int32);
             pc.Add("p_place", bean.Place, DbType.Int32);
             pc.Add("p_error_detail_type_id", bean.Error_detail_type_id, DbType.Int32);
 
