@@ -70,8 +70,6 @@ namespace CheckUpBF
                 // text.
                 Result = para["p_flag"].Value.ToString();
 
-                //关闭数据库连接
-                oda.Close();
                 // On success errString keeps whatever value the caller passed in.
                 if (Result != "0")
                 {
@@ -95,6 +93,11 @@ namespace CheckUpBF
                 // depends on its length.
                 LogHelper.LogerHelper.DebugLog("报错长度:" + bean.Content_after_operate);
 
+            }
+            finally
+            {
+                //关闭数据库连接
+                oda.Close();
             }
         }
 
