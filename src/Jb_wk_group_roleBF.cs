@@ -28,9 +28,14 @@ namespace CheckUpBF
             //删除操作员组权限
             string p_flag = "0";
             // All existing roles of the group are removed before the new list is inserted, so the
-            // call replaces the group's roles rather than adding to them. A delete failure only
-            // puts its message into p_flag, and insertion still goes on.
+            // call replaces the group's roles rather than adding to them. A delete failure puts
+            // its message into p_flag, and the call stops before any insertion.
             Delete(ref p_flag, group_id ,workerID );
+            if (p_flag != "0")
+            {
+                errString = p_flag;
+                throw new MyException("保存操作员组权限过程中出现异常，请重新保存！");
+            }
             
             //批量插入操作员组权限
             for (int i = 0; i < roleS.Count; i++)
