@@ -72,9 +72,9 @@ namespace CheckUpBF
         {
             //角色名重复检查
             bool p_boolIsHas = false;
-            // The duplicate check does not exclude the role being updated, so saving a role
-            // without changing its name or parent is reported as a duplicate.
-            p_boolIsHas = new V_xm_result_discBF().IsHasInTable("Jb_wk_role_lst", "where role_name='" + (bean.Role_name ?? "").Replace("'", "''") + "' and parent_id=" + bean.Parent_id);
+            // The duplicate check excludes the role being updated, so saving a role
+            // without changing its name or parent is not reported as a duplicate.
+            p_boolIsHas = new V_xm_result_discBF().IsHasInTable("Jb_wk_role_lst", "where role_name='" + (bean.Role_name ?? "").Replace("'", "''") + "' and parent_id=" + bean.Parent_id + " and role_id<>" + bean.Role_id);
              
             if (p_boolIsHas == false)
             {

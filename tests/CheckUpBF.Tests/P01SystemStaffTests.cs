@@ -236,6 +236,8 @@ public class P01SystemStaffTests
         DataRow row = bf.GetAll().Select("role_name = '" + name + "'")[0];
         var be = new Jb_wk_role_lstBE { Role_id = Convert.ToInt32(row["role_id"]), Role_name = name, Parent_id = 0, Order_id = 3, Use_flag = 1, Create_time = (DateTime)row["create_time"] };
         Assert.Equal("角色名已存在！", Assert.Throws<MyException>(() => bf.Insert(be, ref err, 1)).s);
+        bf.UpDate(be, ref err, 1);
+        Assert.Equal(3m, bf.GetDateByID(be.Role_id).Rows[0]["order_id"]);
         be.Role_name = name + "'改";
         bf.UpDate(be, ref err, 1);
         Assert.Equal("", err);
