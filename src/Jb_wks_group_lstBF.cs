@@ -155,8 +155,9 @@ namespace CheckUpBF
             DataSet ds = new DataSet();
             ds = this.oda.ExecuteDataset(System.Data.CommandType.Text, SQL);
 
-            // max() over an empty table gives DBNull, and Convert.ToInt32 throws on it.
-            return Convert.ToInt32(ds.Tables[0].Rows[0][0]);
+            // max() over an empty table gives DBNull, and Convert.ToInt32 throws on it, so 0 is returned then.
+            object maxId = ds.Tables[0].Rows[0][0];
+            return maxId == DBNull.Value ? 0 : Convert.ToInt32(maxId);
         }
     }
 }
