@@ -18,6 +18,11 @@ namespace CheckUpBF
         {
             string flag = "0";
             Delete(ref flag, role_id,workID);
+            if (flag != "0")
+            {
+                errString = flag;
+                throw new CheckUpBF.MyException("保存角色权限过程出现异常，请重新保存！");
+            }
             foreach (Jb_function_lstBE be in bean)
             {
                 QueryParameterCollection queryParam = new QueryParameterCollection();
