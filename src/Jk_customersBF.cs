@@ -40,6 +40,7 @@ namespace CheckUpBF
               parameters["p_flag"].Direction = ParameterDirection.Output;
               parameters["p_newCid"].Direction = ParameterDirection.Output;
               parameters["p_flag"].Size = 100;
+              parameters["p_newCid"].Size = 100;
               oda.Open();
               int val = oda.ExecuteNonQuery(CommandType.StoredProcedure, "ins_jk_customers", parameters);
               flag = parameters["p_flag"].Value.ToString();
