@@ -42,6 +42,7 @@ namespace CheckUpBF
 			{
 				dataSet= oda.ExecuteDataset(CommandType.Text,sql);
 			}
+            oda.Close();
             return dataSet.Tables[0];
         }
 
@@ -89,6 +90,7 @@ namespace CheckUpBF
 			{
 				dataSet= oda.ExecuteDataset(CommandType.Text,sql);
 			}
+            oda.Close();
             return dataSet.Tables[0];
 		}
 
@@ -112,6 +114,7 @@ namespace CheckUpBF
 			{
 				dataSet= oda.ExecuteDataset(CommandType.Text,sql);
 			}
+            oda.Close();
 			return dataSet.Tables[0];
 		}
         /// <summary>
@@ -407,7 +410,7 @@ namespace CheckUpBF
                         int check_state_id = new QueryBF().GetInt("select check_state_id from tj_regist where reg_id=" + dt.Rows[i][0].ToString());
                         Console.Write("reg_id:" + dt.Rows[i][0].ToString());
                         //主检和查结论完成，但为主检审核，可以修改
-                        if (dtmc.Rows.Count>0 ||(check_state_id==48))
+                        if (dtmc.Rows.Count>0 &&(check_state_id==48))
                         {
                             string MODIFY_TIME = dtmc.Rows[0][2].ToString();
                             int MC_ID = StaticTool.ToInt(dtmc.Rows[0][0]);
