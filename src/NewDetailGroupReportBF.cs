@@ -921,6 +921,12 @@ namespace CheckUpBF
             TimeSpan ts_tj7 = dtEnd_tj7 - dtStart_tj6;
             int ss_tj7 = ts_tj7.Milliseconds;
 
+            //登记人员名单
+            if (isReglst)
+            {
+                FillValueTable_reglst();
+            }
+
             DateTime dtEnd_tj8 = DateTime.Now;
             TimeSpan ts_tj8 = dtEnd_tj8 - dtEnd_tj7;
             int ss_tj8 = ts_tj8.Milliseconds;
@@ -3219,7 +3225,7 @@ namespace CheckUpBF
                 }
 
                 illTable4.Rows[i]["患病率"] = GetBFB(dec);
-                illTable4.Rows[i]["同类人群患病率"] = illTable4.Rows[0]["sicken_rate"].ToString();
+                illTable4.Rows[i]["同类人群患病率"] = illTable4.Rows[i]["sicken_rate"].ToString();
                 illTable4.Rows[i]["男性患病人数"] = rsMale;
                 illTable4.Rows[i]["男性实际参检人数"] = currentm;
                 illTable4.Rows[i]["女性患病人数"] = rsFemale;
@@ -3524,7 +3530,7 @@ namespace CheckUpBF
 
                  illTable.Rows[i]["患病人数"] = illcount;
                  illTable.Rows[i]["患病率"] = GetBFB(dec);
-                illTable.Rows[i]["同类人群患病率"] = illTable.Rows[0]["sicken_rate"].ToString();
+                illTable.Rows[i]["同类人群患病率"] = illTable.Rows[i]["sicken_rate"].ToString();
                 illTable.Rows[i]["男性患病人数"] = rsMale;
                 illTable.Rows[i]["男性实际参检人数"] = currentm;
                 illTable.Rows[i]["女性患病人数"] = rsFemale;
