@@ -221,6 +221,8 @@ namespace CheckUpBF
             string tableName = "v_fendavio_check_item_yc_ks_mb";
             DataTable tab = null;
             string strSql = "";
+            QueryParameterCollection qpc = new QueryParameterCollection();
+            qpc.Add("p_state", state.Trim(), DbType.String);
 
             if (ycType == 2)
             {
@@ -229,9 +231,9 @@ namespace CheckUpBF
                             "telephone as 联系电话, meal_name as 套餐, get_group_all_name_by_id(GROUP_ID) as 团体名称, " +
                             " reg_date as 登记日期,reg_check_time as 体检时间, mc_date as 主检日期,cid as 档案号 " +
                             " from v_new_reg_base where reg_id in (select distinct(reg_id ) from " + tableName +
-                              " where yc_id = " + ycID + strRange + " and check_result_flag_id = 2)";
+                              " where yc_id = " + ycID + strRange + " and state = :p_state and check_result_flag_id = 2)";
 
-                tab = query.GetTable(strSql);
+                tab = query.GetTable(strSql, qpc);
 
                 tab.Columns.Add("体检结果", typeof(string));//新添列
 
@@ -263,9 +265,9 @@ namespace CheckUpBF
                             "telephone as 联系电话, meal_name as 套餐, get_group_all_name_by_id(GROUP_ID) as 团体名称, " +
                             " reg_date as 登记日期,reg_check_time as 体检时间, mc_date as 主检日期,cid as 档案号 " +
                             " from v_new_reg_base where reg_id in (select distinct(reg_id ) from " + tableName +
-                              " where yc_id = " + ycID + strRange + " and check_result_flag_id = 2)";
+                              " where yc_id = " + ycID + strRange + " and state = :p_state and check_result_flag_id = 2)";
 
-                tab = query.GetTable(strSql);
+                tab = query.GetTable(strSql, qpc);
 
                 tab.Columns.Add("体检结果", typeof(string));//新添列
 
