@@ -128,7 +128,10 @@ namespace CheckUpBF
                                 // The same parameter collection is passed again, so the retry uses
                                 // the same reg id and worker id.
                                 oda.ExecuteNonQuery(CommandType.StoredProcedure, "w_dispose.wp_start_queue", paras);
+                                flag = Convert.ToInt32(paras["p_flag"].Value);
                                 oda.Close();
+                                if (flag < 0)
+                                    throw new fendavioException("入队失败 (" + flag.ToString() + ")");
                             }
                             else
                             {

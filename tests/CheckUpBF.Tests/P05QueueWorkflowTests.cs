@@ -468,6 +468,7 @@ public class P05QueueWorkflowTests
         string second = Examinee(out int reg2, full);
         bf.ReCreateExamCom(reg2, 1);
         Assert.Equal("未完成体检项目未设置处理部门或相关部门已排满！", Assert.Throws<fendavioException>(() => bf.RuDui_SEVEN(second, 1)).Message);
+        Assert.Equal("入队失败 (-11002)", Assert.Throws<fendavioException>(() => bf.RuDui_SEVEN(Examinee(out _, full), 1)).Message);
         Examinee(out int none);
         Assert.Equal("此客户没有需要排队检查的项目,无需进行排队操作！", Assert.Throws<fendavioException>(() => bf.RuDui_SEVEN("B" + none, 1)).Message);
     }
