@@ -256,9 +256,9 @@ namespace CheckUpBF
                 {
                     checktime = min + max;
                 }
-                // max(modify_time) is taken over the whole view, not per group. A group gets a
-                // contact only if its row carries that single newest time.
-                string duijiesql = "select cid,name,sex_name from v_tt_gr_manager where group_id = " + groupid + " and modify_time = (select max(modify_time) from v_tt_gr_manager)";
+                // max(modify_time) is taken per group, so each group gets its newest contact
+                // record.
+                string duijiesql = "select cid,name,sex_name from v_tt_gr_manager where group_id = " + groupid + " and modify_time = (select max(modify_time) from v_tt_gr_manager where group_id = " + groupid + ")";
                 DataTable duijietable = query.GetTable(duijiesql);
                 string duijiename = "";
                 string duijiesex = "";
