@@ -34,7 +34,8 @@ namespace CheckUpBF
         }
         public string GetScalar(string sql, QueryParameterCollection parms)
         {
-            return GetTable(sql, parms).Rows[0][0].ToString();
+            DataTable dt = GetTable(sql, parms);
+            return dt.Rows.Count > 0 ? dt.Rows[0][0].ToString() : "";
         }
         public string GetScalar(string sql)
         {
