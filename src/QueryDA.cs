@@ -145,7 +145,7 @@ namespace CheckUpBF
             }
             finally { con.Close(); }
 
-            return Convert.ToInt32(outStr);
+            return outStr == "" ? -1 : Convert.ToInt32(outStr);
         }
         public decimal GetDecScalar(string sqlStr)
         {
@@ -163,7 +163,7 @@ namespace CheckUpBF
             }
             finally { con.Close(); }
 
-            return Convert.ToDecimal(outStr);
+            return outStr == "" ? -1 : Convert.ToDecimal(outStr);
         }
 
         /// <summary>
