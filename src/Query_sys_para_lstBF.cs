@@ -3135,12 +3135,12 @@ namespace CheckUpBF
         public string GetAndSetPara(string para_code, int para_type, string value, int userid)
         {
             // Looks the code up with the same query the getters use. If the row exists, its
-            // Para_code column is returned; otherwise the supplied value is returned as is.
+            // para_values column is returned; otherwise the supplied value is returned as is.
             // Nothing is written, and para_type and userid are not used.
             System.Data.DataTable dtPara = new WorksBF().GetPara_LisDataByPara_Code(para_code);
             if (dtPara.Rows.Count > 0)
             {
-                return dtPara.Rows[0]["Para_code"].ToString();
+                return dtPara.Rows[0]["para_values"].ToString();
             }
             return value;
         }
