@@ -173,7 +173,7 @@ namespace CheckUpBF
             {
                 selectComString = "  select com_id,com_name,com_price,pay_price,discount,com_type_id,com_type_name,com_use_state_id from  " +
 
-                    " (  select com_id,com_name ,com_price, pay_price,discount,v_tc_com.COM_TYPE_ID,v_tc_com.COM_TYPE_NAME,tc_com_type.place as place1 ,v_tc_com.place as place2,v_tc_com.use_state_id as com_use_state_id  from   v_tc_com,tc_com_type " +
+                    " (  select com_id,com_name , pay_price,discount,v_tc_com.COM_TYPE_ID,v_tc_com.COM_TYPE_NAME,tc_com_type.place as place1 ,v_tc_com.place as place2,com_price,v_tc_com.use_state_id as com_use_state_id  from   v_tc_com,tc_com_type " +
 
                     " where v_tc_com.is_show = 1 and  v_tc_com.com_type_id=tc_com_type.com_type_id and com_id not in" +
                     "(select com_id from tj_person_meal where reg_id = " + reg_Id + " and com_id is not null) and (applysex=" + sex_id + " or applysex=3)   " +
@@ -511,8 +511,11 @@ namespace CheckUpBF
             bool resval = false;
             string sql = string.Format("select applysex from tc_meal where use_state_id=1 and meal_id={0} ", meal_Id);
             DataTable dt = query.GetTable(sql);
-            // This reads row 0 without a check, so an inactive or missing package throws instead
-            // of returning false.
+            // An inactive or missing package returns false.
+            if (dt.Rows.Count == 0)
+            {
+                return false;
+            }
             string sqlSex = dt.Rows[0][0].ToString().Trim();
             // An applysex of 3 matches either sex. Any other value must equal the sex id exactly.
             if (sqlSex == "3")
@@ -667,10 +670,10 @@ namespace CheckUpBF
 
             oda.Open();
             // The new registration id is read unconditionally. When the flag is non-zero, the
-            // caller still gets whatever id the procedure left, and errString describes the error.
+            // caller still gets whatever id the procedure left (0 when it left none), and errString describes the error.
             int resVal = oda.ExecuteNonQuery(CommandType.StoredProcedure, "ins_tj_regist", parameterCollection);
             error = parameterCollection["p_flag"].Value.ToString();
-            newReg = Convert.ToInt32(parameterCollection["p_new_reg_id"].Value);
+            newReg = parameterCollection["p_new_reg_id"].Value is DBNull ? 0 : Convert.ToInt32(parameterCollection["p_new_reg_id"].Value);
 
             oda.Close();
 
@@ -864,11 +867,11 @@ namespace CheckUpBF
             oda.Open();
             int resVal = oda.ExecuteNonQuery(CommandType.StoredProcedure, "ins_tj_regist_pay_lock_zyl", parameterCollection);
 
-            // All three output values are read before p_flag is tested. Convert.ToInt32 on a
-            // DBNull id throws InvalidCastException, so a procedure that sets a flag but leaves
-            // the id null fails here rather than in the error branch.
+            // All three output values are read before p_flag is tested. A DBNull id reads as 0,
+            // so a procedure that sets a flag but leaves the id null still reaches the error
+            // branch.
             error = parameterCollection["p_flag"].Value.ToString();
-            newReg = Convert.ToInt32(parameterCollection["p_new_reg_id"].Value);
+            newReg = parameterCollection["p_new_reg_id"].Value is DBNull ? 0 : Convert.ToInt32(parameterCollection["p_new_reg_id"].Value);
             newBarcode = parameterCollection["p_new_barcode"].Value.ToString().Trim();
             
             oda.Close();
@@ -937,7 +940,7 @@ namespace CheckUpBF
             oda.Open();
             int resVal = oda.ExecuteNonQuery(CommandType.StoredProcedure, "ins_tj_regist_zhiye", parameterCollection);
             error = parameterCollection["p_flag"].Value.ToString();
-            newReg = Convert.ToInt32(parameterCollection["p_new_reg_id"].Value);
+            newReg = parameterCollection["p_new_reg_id"].Value is DBNull ? 0 : Convert.ToInt32(parameterCollection["p_new_reg_id"].Value);
 
             oda.Close();
              
@@ -1650,9 +1653,11 @@ namespace CheckUpBF
             oda.Open();
             DataTable dt = oda.ExecuteDataset(CommandType.Text, sqlstr, qps).Tables[0];
             oda.Close();
-                // This throws IndexOutOfRangeException when the barcode is unknown, because row 0
-                // is read without checking the row count.
-                tColVal=  dt.Rows[0][0].ToString();
+                // An unknown barcode returns an empty string.
+                if (dt.Rows.Count > 0)
+                {
+                    tColVal=  dt.Rows[0][0].ToString();
+                }
             return tColVal;
         }
 

@@ -371,6 +371,7 @@ public class P04ReadsTests
         DataTable choice = bf.GetComNotChoice(regId);
         Assert.DoesNotContain(choice.Rows.Cast<DataRow>(), r => Convert.ToInt32(r["com_id"]) == inMeal);
         Assert.Contains(choice.Rows.Cast<DataRow>(), r => Convert.ToInt32(r["com_id"]) == outMeal);
+        Assert.Equal("类" + type, bf.GetNoSelectComByAddSub(regId, 1, "").Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["com_id"]) == inMeal)["com_type_name"]);
     }
 
     [Fact]
