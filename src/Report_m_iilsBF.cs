@@ -556,6 +556,7 @@ namespace CheckUpBF
                     // it.
                     if (DT.Rows[0]["Report_m_Iils_Id"].ToString().Trim() == Ill_Id.ToString().Trim()) //与当前疾病Id相同  不做任何操作
                     {
+                        oda.Close();
                         return;
                     }
                 }               
