@@ -115,9 +115,9 @@ namespace CheckUpBF
             // resolved to a message by code.
             int flag = 0; //判断是否出错,值为0则没有错误
             QueryParameterCollection param = new QueryParameterCollection();
-            // The queue id sent here is the constant 100000, not the queueID argument, so every
-            // mail record goes to that queue whatever the caller passes.
-            param.Add("p_queue_id", 100000, DbType.Int32);
+            // The queue id sent here is the queueID argument, so each mail record goes to the
+            // queue the caller passes.
+            param.Add("p_queue_id", queueID, DbType.Int32);
             // Every activity is recorded as billed, and state, status and direction below are
             // fixed at zero regardless of the input objects.
             param.Add("p_is_billed", 1, DbType.Int32);
@@ -189,8 +189,8 @@ namespace CheckUpBF
             // code.
             int flag = 0; //判断是否出错,值为0则没有错误
             QueryParameterCollection param = new QueryParameterCollection();
-            // Unlike InsertMail, this uses the queueID argument, and the regarding fields come
-            // from activityBE; type, oID and oName are not used.
+            // Unlike InsertMail, the regarding fields come from activityBE; type, oID and oName
+            // are not used.
             param.Add("p_queue_id", queueID, DbType.Int32);
             param.Add("p_is_billed", 1, DbType.Int32);
             param.Add("p_subject", activityBE.Subject, DbType.String);

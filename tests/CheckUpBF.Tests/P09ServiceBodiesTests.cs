@@ -434,8 +434,7 @@ public class P09ServiceBodiesTests
         Assert.Equal("", err);
         DataTable t = Q.GetTable("select a.subject, a.activity_type_code, i.queue_id from w_activity_pointer_lst a join w_queue_item_lst i on i.object_id = a.activity_id where a.regarding_objectid = " + cid + " order by a.activity_type_code");
         Assert.Equal(new[] { "邮件", "短信", "电话", "信件", "传真", "预约" }, t.Rows.Cast<DataRow>().Select(r => (string)r["subject"]).ToArray());
-        Assert.Equal("100000", t.Rows[0]["queue_id"].ToString());
-        Assert.All(t.Rows.Cast<DataRow>().Skip(1), r => Assert.Equal(queue, Int(r["queue_id"])));
+        Assert.All(t.Rows.Cast<DataRow>(), r => Assert.Equal(queue, Int(r["queue_id"])));
         Assert.Equal("北京市", Q.GetScalar("select l.address from w_letter_lst l join w_activity_pointer_lst a on a.activity_id = l.activity_id where a.regarding_objectid = " + cid));
     }
 
