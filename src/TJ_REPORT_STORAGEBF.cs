@@ -363,7 +363,7 @@ namespace CheckUpBF
                     group_id = group_id + ",";
                 }
 
-                if (group_ids.Contains(group_id))
+                if (group_ids.Split(',').Select(g => g.Trim()).Contains(group_id.TrimEnd(',')))
                 {
                     return true;
                 }

@@ -321,6 +321,7 @@ public class P07ReportStorageTests
         Assert.Equal(reg, bf.GetRegidByBarcode(" " + barcode + " "));
         Assert.Equal(-1, bf.GetRegidByBarcode("O'" + barcode));
         Assert.True(bf.GetGroupIdByRegid(reg, "1," + reg + ",2"));
+        Assert.True(bf.GetGroupIdByRegid(reg, "1," + reg));
         Assert.False(bf.GetGroupIdByRegid(reg, "1,2"));
 
         string err = "";
