@@ -59,20 +59,20 @@ namespace CheckUpBF
                 QueryParameterCollection paras1 = new QueryParameterCollection();
 
                 paras1.Add("p_error_code", flag, DbType.String);
-                // Declared Int32 although it is read back as the message; errString's incoming
+                // Declared as a string because it is read back as the message; errString's incoming
                 // value is only the initial input.
-                paras1.Add("p_error_String", errString, DbType.Int32);
+                paras1.Add("p_error_String", errString, DbType.String);
                 paras1.Add("p_worker_id", workID, DbType.Int32);
 
                 paras1["p_error_String"].Direction = ParameterDirection.Output;
+                paras1["p_error_String"].Size = 300;
 
                 oda.Open();
                 int rtns = oda.ExecuteNonQuery(CommandType.StoredProcedure, "c_error_get_string_and_ins_log", paras1);
                 oda.Close();
 
-                // This reads the parameter object's ToString, not its Value, so errString receives
-                // what that method returns for the parameter.
-                errString = paras1["p_error_String"].ToString();
+                // This reads the parameter's Value, so errString receives the returned message.
+                errString = paras1["p_error_String"].Value.ToString();
             }
         }
 
@@ -109,16 +109,17 @@ namespace CheckUpBF
                 QueryParameterCollection paras1 = new QueryParameterCollection();
 
                 paras1.Add("p_error_code", flag, DbType.String);
-                paras1.Add("p_error_String", errString, DbType.Int32);
+                paras1.Add("p_error_String", errString, DbType.String);
                 paras1.Add("p_worker_id", workID, DbType.Int32);
 
                 paras1["p_error_String"].Direction = ParameterDirection.Output;
+                paras1["p_error_String"].Size = 300;
 
                 oda.Open();
                 int rtns = oda.ExecuteNonQuery(CommandType.StoredProcedure, "c_error_get_string_and_ins_log", paras1);
                 oda.Close();
 
-                errString = paras1["p_error_String"].ToString();
+                errString = paras1["p_error_String"].Value.ToString();
             }
         }
         //根据ID删除一条Tc_meal
@@ -144,16 +145,17 @@ namespace CheckUpBF
                 QueryParameterCollection paras1 = new QueryParameterCollection();
 
                 paras1.Add("p_error_code", flag, DbType.String);
-                paras1.Add("p_error_String", errString, DbType.Int32);
+                paras1.Add("p_error_String", errString, DbType.String);
                 paras1.Add("p_worker_id", workID, DbType.Int32);
 
                 paras1["p_error_String"].Direction = ParameterDirection.Output;
+                paras1["p_error_String"].Size = 300;
 
                 oda.Open();
                 int rtns = oda.ExecuteNonQuery(CommandType.StoredProcedure, "c_error_get_string_and_ins_log", paras1);
                 oda.Close();
 
-                errString = paras1["p_error_String"].ToString();
+                errString = paras1["p_error_String"].Value.ToString();
             }
         }
         //取所有Tc_meal
@@ -229,6 +231,7 @@ namespace CheckUpBF
             {
                 ds = oda.ExecuteDataset(CommandType.Text, sqlstr);
             }
+            oda.Close();
             return ds.Tables[0];
         }
 
@@ -251,6 +254,7 @@ namespace CheckUpBF
             {
                 ds = oda.ExecuteDataset(CommandType.Text, sqlstr);
             }
+            oda.Close();
 
 
 
@@ -284,6 +288,7 @@ namespace CheckUpBF
             {
                 ds = oda.ExecuteDataset(CommandType.Text, sqlstr);
             }
+            oda.Close();
             return ds.Tables[0];
         }
 
