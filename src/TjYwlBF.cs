@@ -91,6 +91,7 @@ namespace CheckUpBF
         {
             //清除
             queryBF.execSql("delete jl_regids");
+            dtTJYWLResult.Clear();
             DataTable dataTableUnid=queryBF.GetTable("select * from V_JL_REG_srbb where 1=1  and group_id is not null "+queryString);
             //得到所有单位
             DataView dataView = dataTableUnid.DefaultView;
@@ -178,6 +179,7 @@ namespace CheckUpBF
         {
             //清除
             queryBF.execSql("delete jl_regids");
+            dtTJYWLResult.Clear();
             DataTable dataTableUnid = queryBF.GetTable("select * from V_JL_REG_srbb where 1=1 "+strCheckTime+" and group_id is not null ");
             //得到所有单位
             DataView dataView = dataTableUnid.DefaultView;
@@ -263,6 +265,7 @@ namespace CheckUpBF
         /// </summary>
         public DataTable GetTJYWLMXDatatable(int group_id, string queryString)
         {
+            dtTJYWLMXResult.Clear();
             DataTable dataTableDetil =queryBF.GetTable("select * from V_JL_REG_srbb where 1=1  and group_id =" + group_id+" "+queryString);
             DataTable dataTableIS = queryBF.GetCondisonTable(dataTableDetil, "check_state_id in (3,4,48,49,56) ");
             if (dataTableIS.Rows.Count > 0)
@@ -303,6 +306,7 @@ namespace CheckUpBF
         /// </summary>
         public DataTable GetTJYWLMXDatatable(int group_id, string strTime, string strCheckTime)
         {
+            dtTJYWLMXResult.Clear();
             DataTable dataTableDetil = queryBF.GetTable("select * from V_JL_REG_srbb where 1=1  "+strCheckTime+" and group_id =" + group_id);
             DataTable dataTableIS = queryBF.GetCondisonTable(dataTableDetil, "check_state_id in (3,4,48,49,56) ");
             if (dataTableIS.Rows.Count > 0)
@@ -345,6 +349,7 @@ namespace CheckUpBF
         {
             string sql = @"SELECT a.reg_id,a.item_id,a.modify_time,b.com_id,b.pay_price, b.kstype,b.yjksid,c.bar_gr_type_id FROM tj_check_item a left join v_com_items_type b ON a.item_id = b.item_id left join V_CX_BAR_GR_COM c ON  b.com_id = c.com_id where 1=1 " + queryString;
             sql = "SELECT  distinct(reg_id),com_id,pay_price,bar_gr_type_id from ( " + sql + " and  kstype= 11401)";
+            dtTJFLResult.Clear();
             DataTable dataTableLIS = queryBF.GetTable(sql);
             
             DataRow rowLIS = dtTJFLResult.NewRow();
@@ -432,6 +437,7 @@ namespace CheckUpBF
         {
             string sql = @"SELECT a.reg_id,a.com_id,(select pay_price from tc_com where com_id= a.com_id) as pay_price,get_kstpe_by_com_id(a.com_id), get_yjksnameid_bycomid(a.com_id),(select bar_gr_type_id from v_cx_bar_gr_com t where com_id= a.com_id and rownum =1) as bar_gr_type_id FROM tj_person_meal a  where 1=1 " + strTime;
             sql = "SELECT  reg_id,com_id,pay_price,bar_gr_type_id from ( " + sql + " and  get_kstpe_by_com_id(a.com_id)= 11401)";
+            dtTJFLResult.Clear();
             DataTable dataTableLIS = queryBF.GetTable(sql);
 
             DataRow rowLIS = dtTJFLResult.NewRow();
@@ -518,6 +524,7 @@ namespace CheckUpBF
         public DataTable GetTJFLMXDatatable(string queryString, int typeid)
         {
             string sql = @"SELECT  a.name,a.reg_id,a.item_id,a.modify_time,b.com_id,b.pay_price, b.kstype,b.yjksid,c.bar_gr_type_id FROM v_fendavio_check_item a left join v_com_items_type b ON a.item_id = b.item_id left join V_CX_BAR_GR_COM c ON  b.com_id = c.com_id where 1=1 " + queryString;
+            dtTJFLMXResult.Clear();
             if(typeid .Equals(1))
             {
                 sql = "SELECT  distinct(reg_id),name,com_id,pay_price,bar_gr_type_id from ( " + sql + " and  kstype= 11401)";
@@ -568,6 +575,7 @@ namespace CheckUpBF
         public DataTable GetTJFLMXDatatable(string strTime, string strCheckTime, int typeid)
         {
             string sql = @"SELECT (select name from kh_client where cid=(select cid from tj_regist where reg_id=a.reg_id)) as name,a.reg_id,a.com_id,(select pay_price from tc_com where com_id= a.com_id) as pay_price,get_kstpe_by_com_id(a.com_id), get_yjksnameid_bycomid(a.com_id),(select bar_gr_type_id from v_cx_bar_gr_com t where com_id= a.com_id and rownum =1) as bar_gr_type_id FROM tj_person_meal a  where 1=1 " + strTime;
+            dtTJFLMXResult.Clear();
             if (typeid.Equals(1))
             {
                 sql = "SELECT name, reg_id,com_id,pay_price,bar_gr_type_id from ( " + sql + " and  get_kstpe_by_com_id(a.com_id)= 11401)";

@@ -328,6 +328,9 @@ public class P12StatisticsTests
         Assert.Equal(0m, Convert.ToDecimal(lab["自检"]));
         Assert.Equal(120m, Convert.ToDecimal(xray["自检"]));
         Assert.Equal(0m, Convert.ToDecimal(fees.Select("type_id = '4'")[0]["金额"]));
+        var bf = new TjYwlBF();
+        bf.GetTJFLDatatable(" and a.reg_id = " + id);
+        Assert.Equal(4, bf.GetTJFLDatatable(" and a.reg_id = " + id).Rows.Count);
     }
     [Fact]
     public void Group_summary_gives_a_batchs_payments_less_refunds_its_contact_and_counts_and_health_state_by_age_band()
