@@ -359,6 +359,8 @@ namespace CheckUpBF
                     DataTable dtAdd = GetBarcodeInfoBytj_person_meal_Add(barcode);
                     for (int k = 0; k < dtAdd.Rows.Count; k++)
                     {
+                        if (dtBarcodeTmp.Rows[j]["REG_BAR_GR_ID"] == DBNull.Value)
+                            continue;
                         int reg_bar_gr_id = Convert.ToInt32(dtBarcodeTmp.Rows[j]["REG_BAR_GR_ID"]);
                         bool isAdd = isComIDInfoByREG_BAR_GR_ID(reg_bar_gr_id, Convert.ToInt32(dtAdd.Rows[k]["com_id"]));
                         if (isAdd)
@@ -450,6 +452,8 @@ namespace CheckUpBF
 
                     for (int k = 0; k < dtBenCiBarcode.Rows.Count; k++)
                     {
+                        if (dtBarcodeTmp.Rows[j]["REG_BAR_GR_ID"] == DBNull.Value)
+                            continue;
                         int reg_bar_gr_id = Convert.ToInt32(dtBarcodeTmp.Rows[j]["REG_BAR_GR_ID"]);
                         bool isAdd = isComIDInfoByREG_BAR_GR_ID(reg_bar_gr_id, Convert.ToInt32(dtBenCiBarcode.Rows[k]["com_id"]));
                         if (isAdd)
