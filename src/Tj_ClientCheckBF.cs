@@ -447,12 +447,12 @@ where  xm_item.item_id=xm_worker_item.item_id and worker_id=:workid and xm_worke
             if (index >= 0)
             {
                 int tipstyle = Convert.ToInt32(dt1.Rows[index]["TYPE"]);
-                decimal ckup = Convert.ToInt32(dt1.Rows[index]["ck_up"]);
-                decimal ckdown = Convert.ToInt32(dt1.Rows[index]["ck_down"]);
-                decimal ljup = Convert.ToInt32(dt1.Rows[index]["lj_up"]);
-                decimal ljdown = Convert.ToInt32(dt1.Rows[index]["lj_down"]);
-                decimal fwup = Convert.ToInt32(dt1.Rows[index]["fw_up"]);
-                decimal fwdown = Convert.ToInt32(dt1.Rows[index]["fw_down"]);
+                decimal ckup = Convert.ToDecimal(dt1.Rows[index]["ck_up"]);
+                decimal ckdown = Convert.ToDecimal(dt1.Rows[index]["ck_down"]);
+                decimal ljup = Convert.ToDecimal(dt1.Rows[index]["lj_up"]);
+                decimal ljdown = Convert.ToDecimal(dt1.Rows[index]["lj_down"]);
+                decimal fwup = Convert.ToDecimal(dt1.Rows[index]["fw_up"]);
+                decimal fwdown = Convert.ToDecimal(dt1.Rows[index]["fw_down"]);
                 DataRow dr = dt.NewRow();
                 if (tipstyle == 0)
                 {
@@ -1491,7 +1491,7 @@ where  xm_item.item_id=xm_worker_item.item_id and worker_id=:workid and xm_worke
         {
             DataTable dt = null;
             //查询出本人历次体检的检查条码号（预约码）
-            string str = " select barcode from tj_regist where cid=:cid and reg_id<=:reg_id and rownum<=:times order by reg_id ";
+            string str = " select barcode from (select barcode,reg_id from tj_regist where cid=:cid and reg_id<=:reg_id order by reg_id desc) where rownum<=:times order by reg_id ";
             QueryParameterCollection coll = new QueryParameterCollection();
             coll.Add("cid", cid, DbType.Int32);
             coll.Add("reg_id", reg_id, DbType.Int32);
@@ -1830,7 +1830,7 @@ where  xm_item.item_id=xm_worker_item.item_id and worker_id=:workid and xm_worke
             Query_sys_para_lstBF qs = new Query_sys_para_lstBF();
             bool isParPry = qs.TiJLR_IsPayCanCheck();//是否根据收费状态显示项目
             string sqlstr =
-                "select  ksname 科室名称,item_name 项目名称,decode (errreslut，null，check_rusult,errreslut) 检查结果,result_state  ,DownAndUp 参考范围,Unit 单位  from v_kh_check_items where reg_id = :reg_id"
+                "select  ksname 科室名称,item_name 项目名称,decode (errreslut,null,check_rusult,errreslut) 检查结果,result_state  ,DownAndUp 参考范围,Unit 单位  from v_kh_check_items where reg_id = :reg_id"
                              + " and is_checked =1 and check_result_flag_id<>1 and is_giveup<>1  and ( item_type_id=1 or item_type_id=2 ) "
                              + " order by kswindow_place ,window_place";
 
