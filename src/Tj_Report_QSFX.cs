@@ -1350,7 +1350,7 @@ namespace CheckUpBF
 
             SetZyd_Hospital_Info();
             int a = 0;
-            while (a < dtPara.Rows.Count)
+            while (dtPara != null && a < dtPara.Rows.Count)
             {
                 a++;
             }
