@@ -835,8 +835,8 @@ namespace CheckUpBF
         #region 基本信息
 
         /// <summary>
-        /// Adds exactly one hospital row per call. The logo query assumes a kh_hospital row exists,
-        /// and the cast assumes its logo is non-null. Otherwise this throws.
+        /// Adds exactly one hospital row per call. The logo is left empty when there is no
+        /// kh_hospital row or its logo is null.
         /// </summary>
         private void SetZyd_Hospital_Info()
         {
@@ -872,8 +872,11 @@ namespace CheckUpBF
 			}
             #region 书写头尾部的默认值
             DataTable logodt = query.GetTable("select logo from kh_hospital where hospital_id=" + hospitalID.ToString());
-            // A DBNull logo cannot be cast to byte[], so a hospital without a logo fails here.
-            dr["HospitalElsePhoto1"] = (byte[])logodt.Rows[0]["logo"];
+            // A missing row or a DBNull logo leaves the logo column empty.
+            if (logodt.Rows.Count > 0 && !Convert.IsDBNull(logodt.Rows[0]["logo"]))
+            {
+                dr["HospitalElsePhoto1"] = (byte[])logodt.Rows[0]["logo"];
+            }
             dr["HospitalTJHeaderName1"] = queyBogBF.Get_YGTJWJTXX();//体检报告头部标题
             dr["HospitalTJHeaderName2"] = queyBogBF.Get_YGTJWJTXXFu();//体检报告头部附标
             dr["HospitalTJFooterName1"] = queyBogBF.Get_YGTJWJWXX();//体检报告尾部标题
@@ -1365,14 +1368,14 @@ namespace CheckUpBF
                             else
                             {
                                 // For non-clinical departments with show type 1, the auditor
-                                // signature is the creator's image, while the auditor name is the
-                                // modifier's.
-                                dr["KsAuditingDocES"] = createES;
+                                // name and signature are the modifier's, and the check doctor's
+                                // are the creator's.
+                                dr["KsAuditingDocES"] = ES;
                                 dr["KsAuditingDoc"] = modify_by_name;
                                 if (departCreater.Equals("6"))
                                 {
                                     dr["KsCheckDoc"] = create_by_name;
-                                    dr["KsCheckDocES"] = ES;
+                                    dr["KsCheckDocES"] = createES;
                                 }
                                 else
                                 {
@@ -2441,9 +2444,8 @@ namespace CheckUpBF
         }
 
         /// <summary>
-        /// Lists every checked item of the given combinations for the registration, regardless of
-        /// department or checker. The ksNameID and modifyByID arguments do not reach the query, so
-        /// each call repeats the same item set under the current autoKsID.
+        /// Lists every checked item of the given combinations for the registration, department and
+        /// checker, under the current autoKsID.
         /// </summary>
         private void SetTjSingleItem(int regID, int ksNameID, int modifyByID, string comids)
         {
@@ -2466,12 +2468,12 @@ namespace CheckUpBF
             if (isBJ)
             {
                 sql = @"select item_id,item_name,check_rusult,unit,ckfv,result_state,check_result_flag_id,pro_name,aftercheck,report_after_check,memo2,comid,com_name from V_YL_CHECK_ITEMS_FOR_BAOBIAO "
-                          + "where reg_id = " + regID + " and is_checked = 1 and aftercheck =1  and comid in(" + comids + ")";
+                          + "where reg_id = " + regID + " and ksnameid = " + ksNameID + " and modify_by_id = " + modifyByID + " and is_checked = 1 and aftercheck =1  and comid in(" + comids + ")";
             }
             else
             {
                 sql = @"select item_id,item_name,check_rusult,unit,ckfv,result_state,check_result_flag_id,pro_name,aftercheck,report_after_check,memo2,comid,com_name from V_YL_CHECK_ITEMS_FOR_BAOBIAO "
-                          + "where reg_id = " + regID + " and is_checked = 1  and comid in(" + comids + ")";
+                          + "where reg_id = " + regID + " and ksnameid = " + ksNameID + " and modify_by_id = " + modifyByID + " and is_checked = 1  and comid in(" + comids + ")";
             }
             DataTable itemResult = query.GetTable(sql);
             if (itemResult.Rows.Count <= 0)

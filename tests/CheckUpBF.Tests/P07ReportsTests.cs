@@ -705,6 +705,8 @@ public class P07PersonalReportTests
         Assert.Equal("低盐饮食", ds.Tables["Item"].Select("KsTypeID = " + ds.Tables["KsType"].Select("KsClassName = '主检建议'")[0]["KsTypeID"])[0]["ItemCol3"]);
         Assert.Equal("高血压  复查天数:30", ds.Tables["Item"].Select("KsTypeID = " + ds.Tables["KsType"].Select("KsClassName = '主检诊断'")[0]["KsTypeID"])[0]["ItemCol1"]);
         Assert.Equal("已检", ds.Tables["ksstate"].Select("C02 = '内科检查'")[0]["C03"]);
+        q.execSql("update kh_hospital set logo = null where hospital_id = " + id);
+        Assert.Equal(DBNull.Value, new Tj_Report_TJ_ZJ(Para(id, 1), id, 1).CreateTjZjTable().Tables["Hospital"].Rows[0]["HospitalElsePhoto1"]);
     }
     static int NamedItem(QueryBF q, string name, int father)
     {
