@@ -41,8 +41,8 @@ namespace CheckUpBF
         int sysID=0;//实验ID
         int printType;//打印状态
         /// <summary>
-        /// Set by setjczsKs when it adds any summary row. Nothing shown sets it back to false
-        /// between examinees.
+        /// Set by setjczsKs when it adds any summary row. CreateTjZjTable sets it back to false
+        /// before each examinee's summary section.
         /// </summary>
         bool isHasJCZS = false;//是否已经产生的检查综述
         /// <summary>
@@ -129,6 +129,7 @@ namespace CheckUpBF
                 // its page placement, so the summary section has to be built before the advice
                 // section.
                 SetTjKs(userid, regid);//调用方法构建体检单的科室信息表
+                this.isHasJCZS = false;
                 setjczsKs(userid, regid);//调用方法构建体检单的检查综述科室相关数据
                 // Resetting here makes advice numbering restart at 1 for each examinee, even
                 // though all examinees share one Item table.
@@ -415,9 +416,12 @@ namespace CheckUpBF
                 drClientBaseInfo["UserAssociatorGrade"] = dsClientBaseInfo.Tables[0].Rows[0]["CLASS_NAME"].ToString();
                 // Convert.ToInt32 throws if group_id is DBNull. The group's full name comes from a
                 // database function, not from GROUP_NAME.
-                int groupId = System.Convert.ToInt32(dsClientBaseInfo.Tables[0].Rows[0]["group_id"]);
-                string groupName = query.GetScalar("select get_group_all_name_by_id(" + groupId + ") as group_all_name from dual");
-                drClientBaseInfo["UserSSGroupName"] = groupName;
+                if (dsClientBaseInfo.Tables[0].Rows[0]["group_id"] != DBNull.Value)
+                {
+                    int groupId = System.Convert.ToInt32(dsClientBaseInfo.Tables[0].Rows[0]["group_id"]);
+                    string groupName = query.GetScalar("select get_group_all_name_by_id(" + groupId + ") as group_all_name from dual");
+                    drClientBaseInfo["UserSSGroupName"] = groupName;
+                }
             }
 
             //查询个人联系方式，获取手机与座机号码
@@ -2095,8 +2099,11 @@ namespace CheckUpBF
                 //查询相同类型的图像，查询条件是影像类型，即memo
                 string sqlphoto = "select a.createtime, a.memo_sj,a.memo_jg , b.real_name from tj_clientphoto  a,jb_worker_lst  b where a.create_by = b.worker_id  and reg_id = " + regID + " and a.memo = '" + type.Replace("'", "''") + "' order by createtime";
                 DataTable dtPhoto = this.query.GetTable(sqlphoto);
-                // Rows[0] requires at least one photo joined to a worker record. Without one, this
-                // throws.
+                // A type with no photo joined to a worker record is left out.
+                if (dtPhoto.Rows.Count == 0)
+                {
+                    continue;
+                }
                 string dateFuJiaBiao = dtPhoto.Rows[0]["createtime"].ToString();//生成时间
                 string nameFuJiaBiao = dtPhoto.Rows[0]["real_name"].ToString();//操作人
                 // memo is split on ":" and must have at least three parts: the sheet name, then
@@ -2184,7 +2191,10 @@ namespace CheckUpBF
                 //查询相同类型的图像，查询条件是影像类型，即memo
                 string sqlphoto = "select a.createtime, a.memo_sj,a.memo_jg , b.real_name from tj_clientphoto  a,jb_worker_lst  b where a.create_by = b.worker_id  and reg_id = " + regID + " and a.memo = '" + type.Replace("'", "''") + "' order by createtime desc";
                 DataTable dtPhoto = this.query.GetTable(sqlphoto);
-
+                if (dtPhoto.Rows.Count == 0)
+                {
+                    continue;
+                }
                 string dateFuJiaBiao = dtPhoto.Rows[0]["createtime"].ToString();//生成时间
                 string nameFuJiaBiao = "";
                 DataView dataView = new DataView(dtPhoto);
