@@ -50,8 +50,8 @@ namespace CheckUpBF
             oda.Open();
             int r = oda.ExecuteNonQuery(CommandType.StoredProcedure, "ins_tj_regist", p);
             flag = p["p_flag"].Value.ToString();
-            newid = Convert.ToInt32((p["p_new_reg_id"].Value));
-            discount = Convert.ToDouble(p["p_discount"].Value);
+            newid = p["p_new_reg_id"].Value is DBNull ? newid : Convert.ToInt32((p["p_new_reg_id"].Value));
+            discount = p["p_discount"].Value is DBNull ? discount : Convert.ToDouble(p["p_discount"].Value);
             oda.Close();
 
             if (flag != "0")
