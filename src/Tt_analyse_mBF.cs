@@ -217,7 +217,7 @@ namespace CheckUpBF
 +",create_by_name"
 +",modify_by_name"
 
-             + " from v_tt_analyse_m where ill_analyse_m_type_id = " + ill_analyse_m_type_id;
+             + " from v_tt_analyse_m where analyse_m_type_id = " + ill_analyse_m_type_id;
             return query.GetTable(sql);
         }
     }
