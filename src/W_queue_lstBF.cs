@@ -274,10 +274,10 @@ namespace CheckUpBF
              /// </summary>
              public DataTable GetDataByQueue_Id(int queue_id)
              {
-                 // Table c is not joined to a, so the state filters only test whether some
-                 // matching activity exists, and the rows are a cross product. DISTINCT removes
+                 // Table c is joined to a on the activity id, so the state filters apply to each
+                 // item's own activity. DISTINCT removes
                  // the duplicates.
-                 string sql = " select distinct a.object_id,a.object_type_code,a.title 标题,a.entered_on 进入队列时间,b.object_name 类型   from w_queue_item_lst a,w_object_lst b,w_activity_pointer_lst c  where a.object_type_code=b.object_id   and c.state_code = 1 and c.deletion_state_code =0  and a.queue_id ="+queue_id+" ";
+                 string sql = " select distinct a.object_id,a.object_type_code,a.title 标题,a.entered_on 进入队列时间,b.object_name 类型   from w_queue_item_lst a,w_object_lst b,w_activity_pointer_lst c  where a.object_type_code=b.object_id   and a.object_id = c.activity_id   and c.state_code = 1 and c.deletion_state_code =0  and a.queue_id ="+queue_id+" ";
                  DataSet ds = new DataSet();
                  ds = oda.ExecuteDataset(CommandType.Text, sql);
                  return ds.Tables[0];
