@@ -297,7 +297,7 @@ namespace CheckUpBF
 
         public DataTable GetWjlxByReg_id(int regid)
         {
-            return new QueryBF().GetTable("select distinct t.xmlxmc,t.XMLX from wz_result_item t where t.wz_hy_reg_id=" + regid + " order by t.place");
+            return new QueryBF().GetTable("select t.xmlxmc,t.XMLX from wz_result_item t where t.wz_hy_reg_id=" + regid + " group by t.xmlxmc,t.XMLX order by min(t.place)");
         }
 
 
@@ -375,21 +375,21 @@ llrlx, resultItemDT.Rows[i]["tplj"].ToString(), Convert.ToInt32(resultItemDT.Row
                         new Wz_result_ycBF().Insert(regid, 286, resultItemDT.Rows[i]["xmjg"].ToString(), workname, workcode, "", "", "1");
                     }
 
-                    DataTable itemtable = new QueryBF().GetTable("select i.item_id from wz_wj_tk t,xm_item i where t.wz_tk_id=" + resultItemDT.Rows[i]["p_XMID"].ToString() + " and t.wbbh3 is null and to_number(t.wbbh3)=i.item_id ");
+                    DataTable itemtable = new QueryBF().GetTable("select i.item_id from wz_wj_tk t,xm_item i where t.wz_tk_id=" + resultItemDT.Rows[i]["p_XMID"].ToString() + " and t.wbbh3 is not null and to_number(t.wbbh3)=i.item_id ");
                     if (itemtable.Rows.Count > 0)
                     {
                         if (pe_reg_id > 0)
                         {
-                            if (new QueryBF().GetTable("select count(check_item_id) from tj_check_item where reg_id=" + pe_reg_id + " and item_id=" + itemtable.Rows[i]["item_id"].ToString()).Rows.Count == 0)
+                            if (new QueryBF().GetInt("select count(check_item_id) from tj_check_item where reg_id=" + pe_reg_id + " and item_id=" + itemtable.Rows[0]["item_id"].ToString()) == 0)
                             {
                                 sql = "insert into tj_check_item (CHECK_ITEM_ID, REG_ID, ITEM_TYPE_ID, ORIGIN_ID, ITEM_ID, CREATE_BY, MODIFY_BY, USE_STATE_ID, CHECK_RESULT_FLAG_ID, CHECK_RUSULT, RESULT_STATE, IS_CHECKED, CHECK_TIME, UP, DOWN, PLACE, MEMO, CREATE_TIME, MODIFY_TIME, IS_GIVEUP, IS_PAY, ERRRESLUT, MEMO2)" +
-                                                "values (seq_tj_check_item.nextval, "+pe_reg_id+", 1, 3, "+itemtable.Rows[i]["item_id"].ToString() +", 6, 6, 1, "+resultItemDT.Rows[i]["sfyc"].ToString()+", '"+SqlText(resultItemDT.Rows[i]["xmjg"])+"', '"+SqlText(resultItemDT.Rows[i]["xmjgzt"]) +"', 1, sysdate, 0.00, 0.00, 1234, '"+SqlText(resultItemDT.Rows[i]["ckfw"])+"',sysdate,  sysdate, null, 0, '"+SqlText(resultItemDT.Rows[i]["xmms"])+"', '')";
+                                                "values (seq_tj_check_item.nextval, "+pe_reg_id+", 1, 3, "+itemtable.Rows[0]["item_id"].ToString() +", 6, 6, 1, "+resultItemDT.Rows[i]["sfyc"].ToString()+", '"+SqlText(resultItemDT.Rows[i]["xmjg"])+"', '"+SqlText(resultItemDT.Rows[i]["xmjgzt"]) +"', 1, sysdate, 0.00, 0.00, 1234, '"+SqlText(resultItemDT.Rows[i]["ckfw"])+"',sysdate,  sysdate, null, 0, '"+SqlText(resultItemDT.Rows[i]["xmms"])+"', '')";
                             }
                             else
                             {
                                  sql= " update tj_check_item set check_result_flag_id = '"+resultItemDT.Rows[i]["sfyc"].ToString()+"' , check_rusult = '"+SqlText(resultItemDT.Rows[i]["xmjg"])+"' , "+
                                  " result_state = '"+SqlText(resultItemDT.Rows[i]["xmjgzt"])+"' , check_time = sysdate , errreslut='"+SqlText(resultItemDT.Rows[i]["xmms"])+"', memo = '"+SqlText(resultItemDT.Rows[i]["ckfw"])+"' , "+
-                                 " modify_time = sysdate where reg_id="+pe_reg_id+" and item_id="+itemtable.Rows[i]["item_id"].ToString()+"";
+                                 " modify_time = sysdate where reg_id="+pe_reg_id+" and item_id="+itemtable.Rows[0]["item_id"].ToString()+"";
                             }
                             new QueryBF().execSql(sql);
                         }
@@ -474,21 +474,21 @@ llrlx, resultItemDT.Rows[i]["tplj"].ToString(), Convert.ToInt32(resultItemDT.Row
                         new Wz_result_ycBF().Insert(reg_id, 286, resultItemDT.Rows[i]["xmjg"].ToString(), workname, workcode, "", "", "1");
                     }
 
-                    DataTable itemtable = new QueryBF().GetTable("select i.item_id from wz_wj_tk t,xm_item i where t.wz_tk_id=" + resultItemDT.Rows[i]["p_XMID"].ToString() + " and t.wbbh3 is null and to_number(t.wbbh3)=i.item_id ");
+                    DataTable itemtable = new QueryBF().GetTable("select i.item_id from wz_wj_tk t,xm_item i where t.wz_tk_id=" + resultItemDT.Rows[i]["p_XMID"].ToString() + " and t.wbbh3 is not null and to_number(t.wbbh3)=i.item_id ");
                     if (itemtable.Rows.Count > 0)
                     {
                         if (pe_reg_id > 0)
                         {
-                            if (new QueryBF().GetTable("select count(check_item_id) from tj_check_item where reg_id=" + pe_reg_id + " and item_id=" + itemtable.Rows[i]["item_id"].ToString()).Rows.Count == 0)
+                            if (new QueryBF().GetInt("select count(check_item_id) from tj_check_item where reg_id=" + pe_reg_id + " and item_id=" + itemtable.Rows[0]["item_id"].ToString()) == 0)
                             {
                                 sql = "insert into tj_check_item (CHECK_ITEM_ID, REG_ID, ITEM_TYPE_ID, ORIGIN_ID, ITEM_ID, CREATE_BY, MODIFY_BY, USE_STATE_ID, CHECK_RESULT_FLAG_ID, CHECK_RUSULT, RESULT_STATE, IS_CHECKED, CHECK_TIME, UP, DOWN, PLACE, MEMO, CREATE_TIME, MODIFY_TIME, IS_GIVEUP, IS_PAY, ERRRESLUT, MEMO2)" +
-                                                "values (seq_tj_check_item.nextval, " + pe_reg_id + ", 1, 3, " + itemtable.Rows[i]["item_id"].ToString() + ", 6, 6, 1, " + resultItemDT.Rows[i]["sfyc"].ToString() + ", '" + SqlText(resultItemDT.Rows[i]["xmjg"]) + "', '" + SqlText(resultItemDT.Rows[i]["xmjgzt"]) + "', 1, sysdate, 0.00, 0.00, 1234, '" + SqlText(resultItemDT.Rows[i]["ckfw"]) + "',sysdate,  sysdate, null, 0, '" + SqlText(resultItemDT.Rows[i]["xmms"]) + "', '')";
+                                                "values (seq_tj_check_item.nextval, " + pe_reg_id + ", 1, 3, " + itemtable.Rows[0]["item_id"].ToString() + ", 6, 6, 1, " + resultItemDT.Rows[i]["sfyc"].ToString() + ", '" + SqlText(resultItemDT.Rows[i]["xmjg"]) + "', '" + SqlText(resultItemDT.Rows[i]["xmjgzt"]) + "', 1, sysdate, 0.00, 0.00, 1234, '" + SqlText(resultItemDT.Rows[i]["ckfw"]) + "',sysdate,  sysdate, null, 0, '" + SqlText(resultItemDT.Rows[i]["xmms"]) + "', '')";
                             }
                             else
                             {
                                 sql = " update tj_check_item set check_result_flag_id = '" + resultItemDT.Rows[i]["sfyc"].ToString() + "' , check_rusult = '" + SqlText(resultItemDT.Rows[i]["xmjg"]) + "' , " +
                                 " result_state = '" + SqlText(resultItemDT.Rows[i]["xmjgzt"]) + "' , check_time = sysdate , errreslut='" + SqlText(resultItemDT.Rows[i]["xmms"]) + "', memo = '" + SqlText(resultItemDT.Rows[i]["ckfw"]) + "' , " +
-                                " modify_time = sysdate where reg_id=" + pe_reg_id + " and item_id=" + itemtable.Rows[i]["item_id"].ToString() + "";
+                                " modify_time = sysdate where reg_id=" + pe_reg_id + " and item_id=" + itemtable.Rows[0]["item_id"].ToString() + "";
                             }
                             new QueryBF().execSql(sql);
                         }

@@ -26,7 +26,7 @@ CREATE OR REPLACE PROCEDURE upd_tj_check_item_yl_m(
 AS
 BEGIN
   UPDATE tj_check_item SET reg_id = p_reg_id, item_type_id = p_item_type_id, origin_id = p_origin_id, item_id = p_item_id, modify_by = p_modify_by, check_result_flag_id = p_check_result_flag_id, check_rusult = p_check_rusult, result_state = p_result_state, is_checked = p_is_checked,
-         check_time = CASE WHEN p_is_checked = 1 THEN nvl(check_time, to_char(sysdate, 'yyyy-mm-dd hh24:mi:ss')) ELSE check_time END, errresult = p_errresult, memo = p_memo, is_giveup = p_is_giveup, is_aftercheck = p_is_aftercheck, report_after_check = p_report_after_check, is_pay = p_is_pay, importanttip = p_importanttip, importanttipvalue = p_importanttipvalue, modify_time = sysdate, mark_checked = p_mark_checked
+         check_time = CASE WHEN p_is_checked = 1 THEN nvl(check_time, to_char(sysdate, 'yyyy-mm-dd hh24:mi:ss')) ELSE check_time END, errreslut = p_errresult, memo = p_memo, is_giveup = p_is_giveup, is_aftercheck = p_is_aftercheck, report_after_check = p_report_after_check, is_pay = p_is_pay, importanttip = p_importanttip, importanttipvalue = p_importanttipvalue, modify_time = sysdate, mark_checked = p_mark_checked
    WHERE check_item_id = p_check_item_id;
   IF SQL%ROWCOUNT = 0 THEN
     p_flag := 'E0002';

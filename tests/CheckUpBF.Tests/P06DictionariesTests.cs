@@ -246,8 +246,15 @@ public class P06DictionariesTests
         var told = new DataTable();
         foreach (string c in "ZTLXMC,NR,lrr,LRRZH,LRRLX".Split(',')) told.Columns.Add(c);
         told.Rows.Add("既往史", "高血压五年", "", "", "");
+        // The second answer is tied to a check item, which takes its result.
+        int item = NewId();
+        Q.execSql("insert into xm_item(item_id, item_name) values (" + item + ", '舒张压')");
+        Q.execSql("insert into wz_wj_tk(wz_tk_id, wbbh3) values (" + item + ", '" + item + "')");
+        DataTable answers = Answers();
+        answers.Rows[1]["p_XMID"] = item;
         var bf = new Wz_result_itemBF();
-        bf.Inster(reg, 72, "李医生", "ly", 1, Answers(), told, barcode);
+        bf.Inster(reg, 72, "李医生", "ly", 1, answers, told, barcode);
+        Assert.Equal("85", Q.GetScalar("select check_rusult from tj_check_item where reg_id = " + reg + " and item_id = " + item));
 
         Assert.Equal(3, bf.GetItemResultByRegID(reg).Rows.Count);
         // The description is kept by the questionnaire and once more, under worker 6, by the main check's finding.
@@ -258,7 +265,9 @@ public class P06DictionariesTests
         Assert.Equal("高血压五年", finding["advice"]);
 
         told.Rows[0]["NR"] = "高血压六年";
-        bf.Update(reg, "王医生", "wy", 1, Answers(), told);
+        answers.Rows[1]["xmjg"] = "88";
+        bf.Update(reg, "王医生", "wy", 1, answers, told);
+        Assert.Equal("88", Q.GetScalar("select check_rusult from tj_check_item where reg_id = " + reg + " and item_id = " + item));
         Assert.Equal(3, bf.GetItemResultByRegID(reg).Rows.Count);
         Assert.Equal("高血压六年", new Wz_result_bewriteBF().GetDateByReg_ID(reg).Rows.Cast<DataRow>().Single()["nr"]);
         Assert.Equal(2, Q.GetInt("select count(*) from wz_result_yc where wz_hy_reg_id = " + reg));

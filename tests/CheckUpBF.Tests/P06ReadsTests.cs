@@ -171,7 +171,7 @@ public class P06ReadsTests
     {
         int reg = Client("Q"), ks = Item("内科", 0, 1), bp = Item("血压", ks, 1), pulse = Item("心率", ks, 2), height = Item("身高", ks, 3);
         Sql("update xm_item set unit = 'mmHg' where item_id = " + bp);
-        Sql("insert into tj_check_item(check_item_id, reg_id, item_id, item_type_id, check_rusult, errresult, check_result_flag_id, result_state, is_checked) values (" + bp + ", " + reg + ", " + bp + ", 1, '150/95', '血压偏高', 2, '↑', 1)");
+        Sql("insert into tj_check_item(check_item_id, reg_id, item_id, item_type_id, check_rusult, errreslut, check_result_flag_id, result_state, is_checked) values (" + bp + ", " + reg + ", " + bp + ", 1, '150/95', '血压偏高', 2, '↑', 1)");
         Sql("insert into tj_check_item(check_item_id, reg_id, item_id, item_type_id, check_rusult, check_result_flag_id, result_state, is_checked, down, up) values (" + pulse + ", " + reg + ", " + pulse + ", 1, '110', 3, '↑', 1, 60, 100)");
         Sql("insert into tj_check_item(check_item_id, reg_id, item_id, item_type_id, check_rusult, check_result_flag_id, is_checked) values (" + height + ", " + reg + ", " + height + ", 1, '170', 1, 1)");
         Sql("insert into zj_main_check(mc_id, reg_id) values (" + reg + ", " + reg + ")");
