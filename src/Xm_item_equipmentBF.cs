@@ -56,9 +56,9 @@ namespace CheckUpBF {
                 paras2.Add("p_error_code", flag, DbType.String);
                 paras2.Add("p_error_String", errString, DbType.String);
                 paras2.Add("p_worker_id", workID, DbType.Int32);
-                // No size is set on this output, so a long message can be cut depending on the
-                // provider.
+                // The output is given a size so that the message can be carried back.
                 paras2["p_error_String"].Direction = ParameterDirection.Output;
+                paras2["p_error_String"].Size = 100;
                 oda.Open();
                 oda.ExecuteNonQuery(CommandType.StoredProcedure, "c_error_get_string_and_ins_log", paras2);
                 oda.Close();
@@ -103,6 +103,7 @@ namespace CheckUpBF {
                 paras2.Add("p_error_String", errString, DbType.String);
                 paras2.Add("p_worker_id", workID, DbType.Int32);
                 paras2["p_error_String"].Direction = ParameterDirection.Output;
+                paras2["p_error_String"].Size = 100;
                 oda.Open();
                 oda.ExecuteNonQuery(CommandType.StoredProcedure, "c_error_get_string_and_ins_log", paras2);
                 oda.Close();
@@ -137,6 +138,7 @@ namespace CheckUpBF {
                 paras2.Add("p_error_String", errString, DbType.String);
                 paras2.Add("p_worker_id", workID, DbType.Int32);
                 paras2["p_error_String"].Direction = ParameterDirection.Output;
+                paras2["p_error_String"].Size = 100;
                 oda.Open();
                 oda.ExecuteNonQuery(CommandType.StoredProcedure, "c_error_get_string_and_ins_log", paras2);
                 oda.Close();
