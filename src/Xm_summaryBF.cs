@@ -66,10 +66,11 @@ namespace CheckUpBF
                 qpcColl1.Add("p_error_String", errString, DbType.String);
                 qpcColl1.Add("p_worker_id", workID, DbType.Int32);
                 qpcColl1["p_error_String"].Direction = ParameterDirection.Output;
+                qpcColl1["p_error_String"].Size = 100;
                 oda.Open();
                 oda.ExecuteNonQuery(CommandType.StoredProcedure, "c_error_get_string_and_ins_log", qpcColl1);
                 oda.Close();
-                errString = qpcColl1["p_error_String"].ToString();
+                errString = qpcColl1["p_error_String"].Value.ToString();
 
                 return -1;
             }
@@ -120,7 +121,7 @@ namespace CheckUpBF
                 oda.Open();
                 oda.ExecuteNonQuery(CommandType.StoredProcedure, "c_error_get_string_and_ins_log", qpcColl1);
                 oda.Close();
-                errString = qpcColl1["p_error_String"].ToString();
+                errString = qpcColl1["p_error_String"].Value.ToString();
             }
         }
 
@@ -146,10 +147,11 @@ namespace CheckUpBF
                 qpcColl1.Add("p_error_String", errString, DbType.String);
                 qpcColl1.Add("p_worker_id", workID, DbType.Int32);
                 qpcColl1["p_error_String"].Direction = ParameterDirection.Output;
+                qpcColl1["p_error_String"].Size = 100;
                 oda.Open();
                 oda.ExecuteNonQuery(CommandType.StoredProcedure, "c_error_get_string_and_ins_log", qpcColl1);
                 oda.Close();
-                errString = qpcColl1["p_error_String"].ToString();
+                errString = qpcColl1["p_error_String"].Value.ToString();
             }
         }
 
