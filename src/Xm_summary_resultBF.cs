@@ -58,10 +58,11 @@ namespace CheckUpBF
                     qpcColl1.Add("p_error_String", errString, DbType.String);
                     qpcColl1.Add("p_worker_id", workID, DbType.Int32);
                     qpcColl1["p_error_String"].Direction = ParameterDirection.Output;
+                    qpcColl1["p_error_String"].Size = 100;
                     oda.Open();
                     oda.ExecuteNonQuery(CommandType.StoredProcedure, "c_error_get_string_and_ins_log", qpcColl1);
                     oda.Close();
-                    errString = qpcColl1["p_error_String"].ToString();
+                    errString = qpcColl1["p_error_String"].Value.ToString();
                 }
 
             }
@@ -99,10 +100,11 @@ namespace CheckUpBF
                 qpcColl1.Add("p_error_String", errString, DbType.String);
                 qpcColl1.Add("p_worker_id", workID, DbType.Int32);
                 qpcColl1["p_error_String"].Direction = ParameterDirection.Output;
+                qpcColl1["p_error_String"].Size = 100;
                 oda.Open();
                 oda.ExecuteNonQuery(CommandType.StoredProcedure, "c_error_get_string_and_ins_log", qpcColl1);
                 oda.Close();
-                errString = qpcColl1["p_error_String"].ToString();
+                errString = qpcColl1["p_error_String"].Value.ToString();
             }
         }
 
