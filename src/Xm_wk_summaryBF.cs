@@ -74,9 +74,10 @@ namespace CheckUpBF
                 QPC.Add("p_error_code", flag, DbType.String);
                 QPC.Add("p_error_String", errString, DbType.String);
                 QPC.Add("p_worker_id", workID, DbType.Int32);
-                // No Size is set on this output string here, while the result-entry class sets 100
+                // The output string gets an explicit Size here, as the result-entry class sets 100
                 // and 300.
                 QPC["p_error_String"].Direction = ParameterDirection.Output;
+                QPC["p_error_String"].Size = 300;
                 oda.Open();
                 oda.ExecuteNonQuery(CommandType.StoredProcedure, "c_error_get_string_and_ins_log", QPC);
                 oda.Close();
@@ -136,6 +137,7 @@ namespace CheckUpBF
                 QPC.Add("p_error_String", errString, DbType.String);
                 QPC.Add("p_worker_id", workID, DbType.Int32);
                 QPC["p_error_String"].Direction = ParameterDirection.Output;
+                QPC["p_error_String"].Size = 300;
                 oda.Open();
                 oda.ExecuteNonQuery(CommandType.StoredProcedure, "c_error_get_string_and_ins_log", QPC);
                 oda.Close();
@@ -169,6 +171,7 @@ namespace CheckUpBF
                 QPC.Add("p_error_String", errString, DbType.String);
                 QPC.Add("p_worker_id", workID, DbType.Int32);
                 QPC["p_error_String"].Direction = ParameterDirection.Output;
+                QPC["p_error_String"].Size = 300;
                 oda.Open();
                 oda.ExecuteNonQuery(CommandType.StoredProcedure, "c_error_get_string_and_ins_log", QPC);
                 oda.Close();
