@@ -91,24 +91,24 @@ namespace CheckUpBF
                     for (int j = 0; j < dtWhys.Rows.Count; j++)
                     {
                         int whyType = Convert.ToInt32(dtWhys.Rows[j]["tj_zyb_whystype_id"].ToString());
-                        string sql = "select count(reg_id) from v_tj_zyb_whys_result t where group_id=" + groupId + "  and check_type=" + checkType + " and  tj_zyb_whystype_id = " + whyType;
+                        string sql = "select count(reg_id) from v_tj_zyb_whys_result t where group_id=" + groupId + "  and check_type=" + checkType + " and  tj_zyb_whystype_id = " + whyType + temp2String;
                         string returnNum = query.GetScalar(sql);
                         result.Rows[i][dtWhys.Rows[j]["whystype_name"].ToString()] =returnNum;
                     }
 
-                    sqlString = "select count( distinct(reg_id)) from v_tj_zyb_zyjj_result t where group_id=" + groupId + " and check_type =" + checkType;
+                    sqlString = "select count( distinct(reg_id)) from v_tj_zyb_zyjj_result t where group_id=" + groupId + " and check_type =" + checkType + temp2String;
                     tempString = query.GetScalar(sqlString);
                     result.Rows[i]["职业禁忌人数"] = tempString;
 
-                    sqlString = "select count(distinct(reg_id)) from v_tj_zyb_result t where group_id=" + groupId + " and check_type= "+ checkType+ " and  t.zyb_result_type = 3";
+                    sqlString = "select count(distinct(reg_id)) from v_tj_zyb_result t where group_id=" + groupId + " and check_type= "+ checkType+ " and  t.zyb_result_type = 3" + temp2String;
                     tempString = query.GetScalar(sqlString);
                     result.Rows[i]["职业病人数"] = tempString;
 
-                    sqlString = "select count(distinct(reg_id)) from v_tj_zyb_result t where group_id=" + groupId + " and check_type= " + checkType + " and  t.zyb_result_type = 2";
+                    sqlString = "select count(distinct(reg_id)) from v_tj_zyb_result t where group_id=" + groupId + " and check_type= " + checkType + " and  t.zyb_result_type = 2" + temp2String;
                     tempString = query.GetScalar(sqlString);
                     result.Rows[i]["疑似职业病人数"] = tempString;
 
-                    sqlString = "select count(distinct(reg_id)) from v_tj_zyb_result t where group_id=" + groupId + " and check_type= " + checkType + " and  t.zyb_result_type = 1";
+                    sqlString = "select count(distinct(reg_id)) from v_tj_zyb_result t where group_id=" + groupId + " and check_type= " + checkType + " and  t.zyb_result_type = 1" + temp2String;
                     tempString = query.GetScalar(sqlString);
                     result.Rows[i]["有损害人数"] = tempString;
 

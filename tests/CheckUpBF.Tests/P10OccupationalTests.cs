@@ -107,6 +107,7 @@ public class P10OccupationalTests
         Assert.Equal("1", sum["职业禁忌人数"]);
         Assert.Equal("1", sum["疑似职业病人数"]);
         Assert.Equal("0", sum["职业病人数"]);
+        Assert.Equal("0", new ZYBBF().GetZYBHZResultByString("2000-01-01", "2000-01-31", " and group_id = " + group).Rows[0]["职业禁忌人数"]);
         Assert.Single(new ZYBBF().GetZYBResultByString(" and reg_id = " + reg).Rows);
 
         hazards.Delete(h, ref err, 1);
