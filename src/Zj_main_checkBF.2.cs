@@ -210,10 +210,10 @@ namespace CheckUpBF
                         string[] str_sbp_Value = new Tools().GetSplitString("-", dtShubp.Rows[0][1].ToString());
                         string[] str_dbp_Value = new Tools().GetSplitString("-", dtShudbp.Rows[0][1].ToString());
 
-                        decimal sbpLow = StaticTool.ToDecimal(str_sbp_Value[0]);
-                        decimal sbpUp = StaticTool.ToDecimal(str_sbp_Value[1]);
-                        decimal sbpUpDown = StaticTool.ToDecimal(str_dbp_Value[0]);
-                        decimal sbpDownUp = StaticTool.ToDecimal(str_dbp_Value[1]);
+                        decimal sbpLow = str_sbp_Value.Length > 1 ? StaticTool.ToDecimal(str_sbp_Value[0]) : decimal.MinValue;
+                        decimal sbpUp = str_sbp_Value.Length > 1 ? StaticTool.ToDecimal(str_sbp_Value[1]) : decimal.MaxValue;
+                        decimal sbpUpDown = str_dbp_Value.Length > 1 ? StaticTool.ToDecimal(str_dbp_Value[0]) : decimal.MinValue;
+                        decimal sbpDownUp = str_dbp_Value.Length > 1 ? StaticTool.ToDecimal(str_dbp_Value[1]) : decimal.MaxValue;
 
 
                         // Each limit is tested on its own, so one measurement can add both a low
@@ -650,20 +650,23 @@ namespace CheckUpBF
                             }
                         }
 
-                        Zj_main_checkBF back = new Zj_main_checkBF();
-                        // arrGdFlag[0] is the surviving row. Its check result becomes the group
-                        // label, and its advice is looked up again under that label.
-                        DataTable dtadvice = back.GetM_AdviceByKsNameId(StaticTool.ToInt(dt1.Rows[StaticTool.ToInt(arrGdFlag[0])]["KSNAMEID"]), "血脂异常", 1);
-                        dt1.Rows[StaticTool.ToInt(arrGdFlag[0])]["CHECK_RESULT"] = "血脂异常";
-                        if (dtadvice.Rows.Count > 0)
+                        if (arrGdFlag.Count > 0)
                         {
-                            dt1.Rows[StaticTool.ToInt(arrGdFlag[0])]["ADVICE"] = dtadvice.Rows[0]["ADVICE"].ToString();
-                            dt1.Rows[StaticTool.ToInt(arrGdFlag[0])]["ADVICENAME"] = dtadvice.Rows[0]["ADVICENAME"].ToString();
-                        }
-                        else
-                        {
-                            dt1.Rows[StaticTool.ToInt(arrGdFlag[0])]["ADVICENAME"] = "";
-                            dt1.Rows[StaticTool.ToInt(arrGdFlag[0])]["ADVICE"] = "";
+                            Zj_main_checkBF back = new Zj_main_checkBF();
+                            // arrGdFlag[0] is the surviving row. Its check result becomes the group
+                            // label, and its advice is looked up again under that label.
+                            DataTable dtadvice = back.GetM_AdviceByKsNameId(StaticTool.ToInt(dt1.Rows[StaticTool.ToInt(arrGdFlag[0])]["KSNAMEID"]), "血脂异常", 1);
+                            dt1.Rows[StaticTool.ToInt(arrGdFlag[0])]["CHECK_RESULT"] = "血脂异常";
+                            if (dtadvice.Rows.Count > 0)
+                            {
+                                dt1.Rows[StaticTool.ToInt(arrGdFlag[0])]["ADVICE"] = dtadvice.Rows[0]["ADVICE"].ToString();
+                                dt1.Rows[StaticTool.ToInt(arrGdFlag[0])]["ADVICENAME"] = dtadvice.Rows[0]["ADVICENAME"].ToString();
+                            }
+                            else
+                            {
+                                dt1.Rows[StaticTool.ToInt(arrGdFlag[0])]["ADVICENAME"] = "";
+                                dt1.Rows[StaticTool.ToInt(arrGdFlag[0])]["ADVICE"] = "";
+                            }
                         }
                     }
                 }
@@ -782,9 +785,9 @@ namespace CheckUpBF
                                 string whereState = "'" + group.itemStateList + "'";
                                 whereState = whereState.Replace(",", "','");
 
-                                // The found rows are copied into a new table so the state filter
-                                // can run on them alone.
-                                DataRow[] drArrState = drArr.CopyToDataTable().Select("check_result in (" + whereState + ")");//分状态复核
+                                // The state filter runs on dt1 together with the item filter, so
+                                // the rows found are the rows of dt1 themselves.
+                                DataRow[] drArrState = dt1.Select(@" item_id in(" + group.itemList + ") and check_result in (" + whereState + ")");//分状态复核
                                 if (drArrState.Length != 0)
                                 {
                                     int window_place = 0;
@@ -793,12 +796,10 @@ namespace CheckUpBF
                                     {
                                         window_place = StaticTool.ToInt(dr["WINDOW_PLACE"]);
                                         place = StaticTool.ToInt(dr["PLACE"]);
-                                        // Each merged row is found again in dt1 by its PLACE
-                                        // value, not by reference. drArrState comes from a copied
-                                        // table, so its rows are not the rows of dt1. The last
-                                        // row's WINDOW_PLACE and PLACE are kept for the joined
-                                        // row.
-                                        dt1.Rows.Remove(dt1.Select(string.Format(" place={0} ", StaticTool.ToInt(dr["place"])))[0]);
+                                        // Each merged row is removed from dt1 by reference. The
+                                        // last row's WINDOW_PLACE and PLACE are kept for the
+                                        // joined row.
+                                        dt1.Rows.Remove(dr);
                                     }
                                     //生成或者存储指标
                                     DataRow dr1 = dt1.NewRow();

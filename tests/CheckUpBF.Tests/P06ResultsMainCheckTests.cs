@@ -389,6 +389,19 @@ public class P06ResultsMainCheckTests
     }
 
     [Fact]
+    public void Abnormal_lipids_that_no_finding_names_leave_the_drawn_findings_as_they_are()
+    {
+        var q = new QueryBF();
+        int reg = NewId(), ks = NewId(), lab = SiteItem("化验室", 0);
+        q.execSql("insert into xm_item(item_id, item_name, window_place) values (" + ks + ", '彩超室', 3)");
+        Summary(reg, ks, Unique("脂肪肝"));
+        q.execSql("insert into tj_regist(reg_id) values (" + reg + ")");
+        foreach (string lipid in new[] { "总胆固醇", "甘油三酯" })
+            q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_rusult, check_result_flag_id) values (" + NewId() + ", " + reg + ", " + SiteItem(lipid, lab) + ", '9.9', 3)");
+        Assert.Equal("彩超室", new Zj_main_checkBF().GetAdviceByReg_id(reg).Rows.Cast<DataRow>().Single()["ITEM_NAME"]);
+    }
+
+    [Fact]
     public void Department_summaries_are_found_one_row_per_department_and_client()
     {
         var q = new QueryBF();
