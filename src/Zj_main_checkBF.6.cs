@@ -532,13 +532,13 @@ namespace CheckUpBF
                     log.Info("zj_class_value:" + zj_class_value);
                     if (zj_class_value.Contains("▲"))
                     {
-                        new QueryBF().execSql("update wz_gyjl t set t.sfjg =0 ,t.memo = '' where   t.wz_hy_reg_id = " + dzf.Rows[0]["wz_hy_reg_id"].ToString() + " and t.jllx=1 and t.jlcs=1  ");
+                        if (dzf.Rows.Count > 0) new QueryBF().execSql("update wz_gyjl t set t.sfjg =0 ,t.memo = '' where   t.wz_hy_reg_id = " + dzf.Rows[0]["wz_hy_reg_id"].ToString() + " and t.jllx=1 and t.jlcs=1  ");
                         new QueryBF().execSql(@" update wz_hy_mcjlb t set zjwxdj ='' where t.wz_hyb_id = " + wz_hyb_id);
 
                     }
                     else
                     {
-                        new QueryBF().execSql("update wz_gyjl t set t.sfjg =1,t.memo ='" + EscapeSqlText(class_content) + "' where   t.wz_hy_reg_id = " + dzf.Rows[0]["wz_hy_reg_id"].ToString() + " and t.jllx=1 and t.jlcs=1  ");
+                        if (dzf.Rows.Count > 0) new QueryBF().execSql("update wz_gyjl t set t.sfjg =1,t.memo ='" + EscapeSqlText(class_content) + "' where   t.wz_hy_reg_id = " + dzf.Rows[0]["wz_hy_reg_id"].ToString() + " and t.jllx=1 and t.jlcs=1  ");
                         new QueryBF().execSql(@" update wz_hy_mcjlb t set zjwxdj = '" + EscapeSqlText(zj_class_value) + "' where t.wz_hyb_id = " + wz_hyb_id);
 
                     }
@@ -558,7 +558,7 @@ namespace CheckUpBF
             string erro = "";
             DataTable adt = new DataTable();
             adt = new QueryBF().GetTable("select t.barcode,t.meal_name,m.reg_id,m.mc_id,m.mc_date from tj_regist t ,ZJ_MAIN_CHECK m where t.reg_id = m.reg_id");
-            for (int i = 0; i < adt.Rows.Count - 1; i++)
+            for (int i = 0; i < adt.Rows.Count; i++)
             {
                 try
                 {
