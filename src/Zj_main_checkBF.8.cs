@@ -55,10 +55,10 @@ namespace CheckUpBF
 
         public DataTable GetM_AdviceByKSnameIdAndPym_P(string pym, int worker_Id)
         {
-            // SQL AND binds tighter than OR, so the worker_id filter applies only to the
-            // FAMILIAR_CHECK_RESULT match. A pinyin match returns rows for any worker.
+            // The pinyin and FAMILIAR_CHECK_RESULT matches are grouped, so the worker_id filter
+            // applies to both.
             string strsql = "select  FAMILIAR_CHECK_RESULT , M_ADVICE_ID ,ITEM_NAME, ITEM_ID as KSNAMEID, ADVICENAME,ADVICE , ITEM_NAME,MEMO,ADVICE_TYPE_ID,USE_STATE_ID,place,KEY from v_zj_m_advice_person t where " +
-               " PYM like:pym or FAMILIAR_CHECK_RESULT like:pym and t.worker_id=:worker_id";// 20120719 修改为and 变为or 因为检索顺序为模糊查拼音或者诊断 如果为and则只取拼音合适的
+               " (PYM like:pym or FAMILIAR_CHECK_RESULT like:pym) and t.worker_id=:worker_id";// 20120719 修改为and 变为or 因为检索顺序为模糊查拼音或者诊断 如果为and则只取拼音合适的
             QueryParameterCollection qpc = new QueryParameterCollection();
             qpc.Add("pym", "%" + pym.ToUpper() + "%", DbType.String);
             qpc.Add("worker_id", worker_Id, DbType.Int32);
@@ -84,9 +84,9 @@ namespace CheckUpBF
         /// <returns></returns>
         public DataTable GetM_AdviceByKSnameIdAndPym_P(int ksId, string pym, int worker_Id)
         {
-            // Because of precedence this reads as (ITEM_ID and PYM) OR (result and worker), so
-            // each filter limits only its own half.
-            string strsql = @" select  FAMILIAR_CHECK_RESULT , M_ADVICE_ID ,ITEM_NAME, ITEM_ID as KSNAMEID, ADVICENAME,ADVICE , ITEM_NAME,MEMO,ADVICE_TYPE_ID,USE_STATE_ID,place,KEY from v_zj_m_advice_person t where ITEM_ID=:ksId  and PYM like:pym or FAMILIAR_CHECK_RESULT like:pym and t.worker_id=:worker_id";// 20120719 修改为and 变为or 因为检索顺序为模糊查拼音或者诊断 如果为and则只取拼音合适的
+            // The pinyin and result matches are grouped, so the ITEM_ID and worker filters
+            // apply to every returned row.
+            string strsql = @" select  FAMILIAR_CHECK_RESULT , M_ADVICE_ID ,ITEM_NAME, ITEM_ID as KSNAMEID, ADVICENAME,ADVICE , ITEM_NAME,MEMO,ADVICE_TYPE_ID,USE_STATE_ID,place,KEY from v_zj_m_advice_person t where ITEM_ID=:ksId  and (PYM like:pym or FAMILIAR_CHECK_RESULT like:pym) and t.worker_id=:worker_id";// 20120719 修改为and 变为or 因为检索顺序为模糊查拼音或者诊断 如果为and则只取拼音合适的
             QueryParameterCollection qpc = new QueryParameterCollection();
             qpc.Add("ksId", ksId, DbType.Int32);
             qpc.Add("pym", "%" + pym.ToUpper() + "%", DbType.String);
@@ -159,9 +159,8 @@ namespace CheckUpBF
         #region zj_m_diagnose
         public DataTable Getzj_m_diagnoseByPym(string pym)
         {
-            // There is no comma after COUNTERCHECK_DAYS, so DIRECTION_MEDICINE becomes its alias
-            // and the original column is not returned.
-            string strsql = @"select  M_DIAGNOSE_ID , DIAGNOSE_RESULT, IS_COUNTERCHECK , COUNTERCHECK_DAYS " +
+            // COUNTERCHECK_DAYS and DIRECTION_MEDICINE are returned as separate columns.
+            string strsql = @"select  M_DIAGNOSE_ID , DIAGNOSE_RESULT, IS_COUNTERCHECK , COUNTERCHECK_DAYS, " +
                @" DIRECTION_MEDICINE,COUNTERCHECK_CONTENT,m_diagnose_id,can_del,is_defalt_show,is_show,KEY,use_state_id,place from zj_m_diagnose where PYM like :pym";
             QueryParameterCollection qpc = new QueryParameterCollection();
             qpc.Add("pym", "%" + pym.ToUpper() + "%", DbType.String);
@@ -332,10 +331,10 @@ namespace CheckUpBF
                         // a row, because the readings were non-empty.
                         string[] sftstrs = new Tools().GetSplitString("-", dtTemp2.Rows[0][1].ToString());
                         string[] szystrs = new Tools().GetSplitString("-", dtTemp3.Rows[0][1].ToString());
-                        decimal sftstrqs = StaticTool.ToDecimal(sftstrs[0]);
-                        decimal sftstrqz = StaticTool.ToDecimal(sftstrs[1]);
-                        decimal szystrqs = StaticTool.ToDecimal(szystrs[0]);
-                        decimal szystrqz = StaticTool.ToDecimal(szystrs[1]);
+                        decimal sftstrqs = sftstrs.Length > 1 ? StaticTool.ToDecimal(sftstrs[0]) : decimal.MinValue;
+                        decimal sftstrqz = sftstrs.Length > 1 ? StaticTool.ToDecimal(sftstrs[1]) : decimal.MaxValue;
+                        decimal szystrqs = szystrs.Length > 1 ? StaticTool.ToDecimal(szystrs[0]) : decimal.MinValue;
+                        decimal szystrqz = szystrs.Length > 1 ? StaticTool.ToDecimal(szystrs[1]) : decimal.MaxValue;
                         // The range ends are exclusive: a value equal to a bound is not flagged.
                         if (Convert.ToDecimal(strSft) < sftstrqs)
                         {
