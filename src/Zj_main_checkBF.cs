@@ -216,8 +216,8 @@ namespace CheckUpBF
                     // leave index 1 missing.
                     string[] GPvalue = new Common.Tools().GetSplitString("-", dtLX.Rows[0][1].ToString());
                     string[] DPvalue = new Common.Tools().GetSplitString("-", dtHX.Rows[0][1].ToString());
-                    decimal GPvalueH = CommonAccess.StaticTool.ToDecimal(GPvalue[0]); decimal GPvalueL = CommonAccess.StaticTool.ToDecimal(GPvalue[1]);
-                    decimal DPvalueH = CommonAccess.StaticTool.ToDecimal(DPvalue[0]); decimal DPvalueL = CommonAccess.StaticTool.ToDecimal(DPvalue[1]);
+                    decimal GPvalueH = GPvalue.Length > 1 ? CommonAccess.StaticTool.ToDecimal(GPvalue[0]) : decimal.MinValue; decimal GPvalueL = GPvalue.Length > 1 ? CommonAccess.StaticTool.ToDecimal(GPvalue[1]) : decimal.MaxValue;
+                    decimal DPvalueH = DPvalue.Length > 1 ? CommonAccess.StaticTool.ToDecimal(DPvalue[0]) : decimal.MinValue; decimal DPvalueL = DPvalue.Length > 1 ? CommonAccess.StaticTool.ToDecimal(DPvalue[1]) : decimal.MaxValue;
 
                     // Each bound is checked separately, so an out-of-range reading adds one row
                     // per side that falls outside its range.
