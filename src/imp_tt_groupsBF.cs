@@ -23,7 +23,7 @@ namespace CheckUpBF
         /// <summary>
         /// Returns the new group id that jl_ins_tt_groups reports. When p_flag comes back other
         /// than "0", errString is filled from the error-text procedure and the returned id is
-        /// whatever the procedure left in p_tt_group_id.
+        /// whatever the procedure left in p_tt_group_id, or -1 when it left nothing.
         /// </summary>
         public int Insert(Tt_groupsBE bean, ref  string errString, int workID)
         {
@@ -74,6 +74,8 @@ namespace CheckUpBF
                     "c_error_get_string_and_ins_log", qpc1);
                 oda.Close();
                 errString = qpc1["p_error_String"].Value.ToString();
+                if (strGroup_id == "")
+                    strGroup_id = "-1";
             }
 
             // With the -1 default and a successful call the procedure's id is returned. A null
