@@ -1213,7 +1213,7 @@ namespace CheckUpBF
 
 
                 newTable.Rows[k]["患病率"] = GetBFB(ke);
-                newTable.Rows[k]["同类人群患病率"] = newTable.Rows[0]["sicken_rate"].ToString();
+                newTable.Rows[k]["同类人群患病率"] = newTable.Rows[k]["sicken_rate"].ToString();
 
                 newTable.Rows[k]["男性患病人数"] = illNum_m;
                 newTable.Rows[k]["男性实际参检人数"] = countMan;
@@ -2190,7 +2190,7 @@ namespace CheckUpBF
 
                 DataTable idTable = null;
                 if (ycTable.Rows[i]["yc_type"].ToString().Trim().Equals("2")) {
-                   idTable = query.GetCondisonTable(ycregLstTable, "yc_id=" + getId + " and result_state= state ");
+                   idTable = query.GetCondisonTable(ycregLstTable, "yc_id=" + getId + " and (state is null or result_state= state) ");
                 }else{
                     idTable = query.GetCondisonTable(ycregLstTable, "yc_id=" + getId);
                 }
