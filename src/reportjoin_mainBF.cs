@@ -191,7 +191,7 @@ namespace CheckUpBF
                 {
                     DateTime dtTime1 = Convert.ToDateTime(dt.Rows[i]["statisticsdate1"]);
                     DateTime dtTime2 = Convert.ToDateTime(dt.Rows[i]["statisticsdate2"]);
-                    if (((startDT >= dtTime1) && (startDT <= dtTime2)) || ((endDT >= dtTime1) && (endDT <= dtTime2)))
+                    if (((startDT >= dtTime1) && (startDT <= dtTime2)) || ((endDT >= dtTime1) && (endDT <= dtTime2)) || ((startDT <= dtTime1) && (endDT >= dtTime2)))
                     {
                         b = true;
                         break;

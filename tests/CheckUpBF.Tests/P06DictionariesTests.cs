@@ -509,6 +509,7 @@ public class P06DictionariesTests
         Assert.Equal("", err);
         Assert.True(main > 0);
         Assert.True(mains.IsExitsDate(new DateTime(year, 1, 15), new DateTime(year, 3, 1)));
+        Assert.True(mains.IsExitsDate(new DateTime(year - 1, 12, 1), new DateTime(year, 2, 28)));
         Assert.Contains(year.ToString(), mains.GetYearList(ref err));
         Assert.Equal(320m, mains.GetMainListByYear("'" + year + "'", worker).Rows.Cast<DataRow>().Single()["joinmoney"]);
         Assert.Single(mains.GetMainListByYear("", worker).Rows);
