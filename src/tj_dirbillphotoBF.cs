@@ -53,7 +53,8 @@ namespace CheckUpBF
             string errMessage = string.Empty;
             string strDelSQL = string.Format(@" delete from tj_dirbillphoto where reg_id={0} ", reg_id);
 
-            if (oda.IsClosed)
+            bool opened = oda.IsClosed;
+            if (opened)
                 oda.Open();
             try
             {
@@ -62,6 +63,11 @@ namespace CheckUpBF
             catch (Exception ex)
             {
                 errMessage = ex.Message;
+            }
+            finally
+            {
+                if (opened)
+                    oda.Close();
             }
 
             return errMessage;
