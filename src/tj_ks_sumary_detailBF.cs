@@ -217,9 +217,8 @@ namespace CheckUpBF
             oda.Open();
             int k = oda.ExecuteNonQuery(sql);
             oda.Close();
-            // Returns true only when exactly one row was removed; zero rows or several rows both
-            // return false.
-            if (k == 1)
+            // Returns true once the delete has run, whether it removed zero, one or several rows.
+            if (k >= 0)
             {
                 return true;
             }
