@@ -116,7 +116,7 @@ namespace CheckUpBF
 
                         if (realField.ToLower() == "harmfulfactors")
                         {
-                            string harmful = client_dt.Rows[0]["harmfulfactors"].ToString().Trim();
+                            string harmful = client_dt.Rows.Count == 0 ? string.Empty : client_dt.Rows[0]["harmfulfactors"].ToString().Trim();
 
                             if (harmful != string.Empty)
                             {
