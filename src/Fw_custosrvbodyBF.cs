@@ -179,8 +179,8 @@ namespace CheckUpBF
 
 
         /// <summary>
-        /// Removes every customer link to the item. The result is true only if exactly one row was
-        /// deleted, so two links deleted still returns false, even though the rows are gone.
+        /// Removes every customer link to the item. The result is true when at least one row was
+        /// deleted, and false when none was.
         /// </summary>
         public bool DeleteBySerBody_Id(int serBody_id)
         {
@@ -188,7 +188,7 @@ namespace CheckUpBF
             oda.Open();
             int result = oda.ExecuteNonQuery(sql);
             oda.Close();
-            if (result == 1)
+            if (result >= 1)
             { return true; }
             else { return false; }
         }
