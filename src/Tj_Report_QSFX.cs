@@ -412,9 +412,12 @@ namespace CheckUpBF
                 dr["HospitalMemo"] = "";
             }
             // The logo is read from hospital 1 regardless of hospitalID. A missing row or null
-            // logo makes the indexer or cast throw.
+            // logo leaves the logo column empty.
             DataTable dt = query.GetTable("select logo from kh_hospital where hospital_id=1");
-            dr["HospitalElsePhoto1"] = (byte[])dt.Rows[0]["logo"];
+            if (dt.Rows.Count > 0 && !Convert.IsDBNull(dt.Rows[0]["logo"]))
+            {
+                dr["HospitalElsePhoto1"] = (byte[])dt.Rows[0]["logo"];
+            }
              dr["HospitalTJHeaderName1"] = psql.Get_YGTJWJTXX();
              dr["HospitalTJHeaderName2"] = psql.Get_YGTJWJTXXFu();
              dr["HospitalTJFooterName1"] = psql.Get_YGTJWJWXX();
