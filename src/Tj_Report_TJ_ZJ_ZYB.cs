@@ -360,10 +360,13 @@ namespace CheckUpBF
                 drHospitalInfo["HospitalMemo"] = "";
             }
             // This reads the logo from the row with hospital_id 1, whatever hospitalID is set to.
-            // The cast needs at least one row with a non-null logo, or it throws.
+            // A missing row or a null logo leaves the logo column empty.
             string sqlHospitalLogo = "select logo from kh_hospital where hospital_id=1";
             DataTable dtLogo = query.GetTable(sqlHospitalLogo);
-            drHospitalInfo["HospitalElsePhoto1"] = (Byte[])dtLogo.Rows[0]["logo"];
+            if (dtLogo.Rows.Count > 0 && !Convert.IsDBNull(dtLogo.Rows[0]["logo"]))
+            {
+                drHospitalInfo["HospitalElsePhoto1"] = (Byte[])dtLogo.Rows[0]["logo"];
+            }
             drHospitalInfo["HospitalTJHeaderName1"] = bf.Get_YGTJWJTXX();//从数据库获取体检单抬头头尾
             drHospitalInfo["HospitalTJHeaderName2"] =  bf.Get_YGTJWJTXXFu();
             drHospitalInfo["HospitalTJFooterName1"] = bf.Get_YGTJWJWXX();//从数据库获取体检单抬头尾尾
