@@ -467,11 +467,14 @@ namespace CheckUpBF
                 drZyd["UserCard"] = ds.Tables[0].Rows[0]["IDENTITY_CARD"].ToString();
                 drZyd["UserTJID"] = ds.Tables[0].Rows[0]["CCODE"].ToString();
                 drZyd["UserAssociatorGrade"] = ds.Tables[0].Rows[0]["CLASS_NAME"].ToString();
-                // group_id must be non-null, or Convert.ToInt32 throws. The full group path from
+                // A client of no group gets no group name. The full group path from
                 // the database function replaces the plain group name.
-                int teamid = System.Convert.ToInt32(ds.Tables[0].Rows[0]["group_id"]);
-                string groupTreeName = query.GetScalar("select get_group_all_name_by_id(" + teamid + ") as group_all_name from dual");
-                drZyd["UserSSGroupName"] = groupTreeName;
+                if (ds.Tables[0].Rows[0]["group_id"] != DBNull.Value)
+                {
+                    int teamid = System.Convert.ToInt32(ds.Tables[0].Rows[0]["group_id"]);
+                    string groupTreeName = query.GetScalar("select get_group_all_name_by_id(" + teamid + ") as group_all_name from dual");
+                    drZyd["UserSSGroupName"] = groupTreeName;
+                }
             }
 
             // Contact type 1 fills the two mobile phone slots, 2 the fixed phones, 3 the e-mail, 4
