@@ -942,13 +942,13 @@ namespace CheckUpBF
             dr["UserAssociatorGrade"] = ds.Tables[0].Rows[0]["CLASS_NAME"].ToString();
             int gid=0;
             // The registration's group code takes priority. The client's own group_id is used only
-            // when it is blank, and a DBNull group_id there throws.
+            // when it is blank, and a client of no group gets no group name.
             string tempS = query.GetTable("select reg_group_code from tj_regist where reg_id="+ regid).Rows[0][0].ToString().Trim();
             if (tempS != string.Empty)
             {
                 gid= Convert.ToInt32(tempS);
             }
-            else
+            else if (ds.Tables[0].Rows[0]["group_id"] != DBNull.Value)
             {
             gid = Convert.ToInt32( ds.Tables[0].Rows[0]["group_id"]);
             }
