@@ -248,6 +248,7 @@ namespace CheckUpBF
                         SetTjKs(cid, regID);
 
                         //设置检查综述的科室
+                        isHasJCZS = false;
                         setjczsKs(cid, regID);
 
                         // The advice sequence counter is reset per client before the advice rows
