@@ -4564,8 +4564,12 @@ namespace CheckUpBF
                                 + " order by createtime desc";
                 DataTable memoItemTable = query.GetTable(itemSql);
 
-                // The query uses an inner join with jb_worker_lst. If a memo's creator has no
-                // worker row, the result is empty and Rows[0] throws.
+                // The query uses an inner join with jb_worker_lst. A memo whose creator has no
+                // worker row gives no rows and is left out.
+                if (memoItemTable.Rows.Count == 0)
+                {
+                    continue;
+                }
                 string time = memoItemTable.Rows[0]["createtime"].ToString();
 
                 string name = "";
