@@ -227,10 +227,10 @@ namespace CheckUpBF
                         // one high.
                         string[] strxy = new Tools().GetSplitString("-", dtxy.Rows[0][1].ToString());
                         string[] strxy1 = new Tools().GetSplitString("-", dtxy1.Rows[0][1].ToString());
-                        decimal srt1_1 = StaticTool.ToDecimal(strxy[0]);
-                        decimal str1_2 = StaticTool.ToDecimal(strxy[1]);
-                        decimal str2_1 = StaticTool.ToDecimal(strxy1[0]);
-                        decimal str2_2 = StaticTool.ToDecimal(strxy1[1]);
+                        decimal srt1_1 = strxy.Length > 1 ? StaticTool.ToDecimal(strxy[0]) : decimal.MinValue;
+                        decimal str1_2 = strxy.Length > 1 ? StaticTool.ToDecimal(strxy[1]) : decimal.MaxValue;
+                        decimal str2_1 = strxy1.Length > 1 ? StaticTool.ToDecimal(strxy1[0]) : decimal.MinValue;
+                        decimal str2_2 = strxy1.Length > 1 ? StaticTool.ToDecimal(strxy1[1]) : decimal.MaxValue;
                         if (Convert.ToDecimal(strGY) < srt1_1)  //血压的增加异常值
                         {
                             DataRow newdr = resultDt.NewRow();
