@@ -188,10 +188,10 @@ namespace CheckUpBF
                         // are checked separately.
                         string[] high = new Tools().GetSplitString("-", sgtz.Rows[0][1].ToString());
                         string[] low = new Tools().GetSplitString("-", sgtz2.Rows[0][1].ToString());
-                        decimal highs = StaticTool.ToDecimal(high[0]);
-                        decimal highx = StaticTool.ToDecimal(high[1]);
-                        decimal lows = StaticTool.ToDecimal(low[0]);
-                        decimal lowx = StaticTool.ToDecimal(low[1]);
+                        decimal highs = high.Length > 1 ? StaticTool.ToDecimal(high[0]) : decimal.MinValue;
+                        decimal highx = high.Length > 1 ? StaticTool.ToDecimal(high[1]) : decimal.MaxValue;
+                        decimal lows = low.Length > 1 ? StaticTool.ToDecimal(low[0]) : decimal.MinValue;
+                        decimal lowx = low.Length > 1 ? StaticTool.ToDecimal(low[1]) : decimal.MaxValue;
                         // The boundaries are exclusive: a reading equal to min or max is not
                         // flagged.
                         if (Convert.ToDecimal(gy) < highs)
