@@ -95,8 +95,6 @@ namespace Websharp.Data
                     {
                         foreach (QueryParameter p in parms)
                         {
-                            // A name added twice goes in once: a procedure has one parameter of a name.
-                            if (cmd.Parameters.Contains(p.Name)) continue;
                             // Oracle reads an empty string as null.
                             var mp = new MySqlParameter { ParameterName = p.Name, Direction = p.Direction, Value = p.Value == null || "".Equals(p.Value) ? System.DBNull.Value : p.Value };
                             // An output comes back as the database sets it, whatever type the caller declared.
