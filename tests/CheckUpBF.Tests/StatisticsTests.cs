@@ -4,7 +4,7 @@ using System.Linq;
 using CheckUpBF;
 using Xunit;
 
-public class P12StatisticsTests
+public class StatisticsTests
 {
     [Fact]
     public void Departments_list_who_checked_in_today_and_is_not_done_and_guide_sheets_not_back()
@@ -101,13 +101,13 @@ public class P12StatisticsTests
         q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, ill_id) values (" + mid + ", " + mid + ", " + ill + ")");
 
         // The women's workbook that the build ships, beside the program; the copy is named with the short date, here yyyy-MM-dd.
-        P11InterfacesTests.BesideProgram("健康体检阳性统计表(女).xls");
+        InterfacesTests.BesideProgram("健康体检阳性统计表(女).xls");
         var app = new Excel.Application();
         var culture = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.GetCultureInfo("zh-CN").Clone();
         culture.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
         var before = System.Threading.Thread.CurrentThread.CurrentCulture;
         System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "p12-" + id);
+        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "statistics-" + id);
         System.IO.Directory.CreateDirectory(dir);
         try { new DorleRioExcel().outPut2(2, dir, " and reg_id between " + young + " and " + man); }
         finally { System.Threading.Thread.CurrentThread.CurrentCulture = before; }
@@ -367,7 +367,7 @@ public class P12StatisticsTests
     public void The_check_summary_table_gives_each_client_his_findings_advice_and_doctors()
     {
         var q = new QueryBF();
-        int id = P07PersonalReportTests.Seed(q);
+        int id = PersonalReportTests.Seed(q);
         q.execSql("update zj_main_check set chushen_by = " + id + " where reg_id = " + id);
         DataTable t = new Illstat().MainResult2(false, "", "", "", " and reg_id = " + id);
         DataRow row = Assert.Single(t.Rows.Cast<DataRow>());

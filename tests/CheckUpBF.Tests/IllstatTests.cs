@@ -4,7 +4,7 @@ using System.Linq;
 using CheckUpBF;
 using Xunit;
 
-public class P12IllstatTests
+public class IllstatTests
 {
     // A group with one batch; two women of 35 registered in it, the first checked (department 内科 item 血压 = 150/95,
     // main check finding 高血压 under 内科), the second cancelled (guide sheet state 3).

@@ -5,7 +5,7 @@ using CheckUpBE;
 using CheckUpBF;
 using Xunit;
 
-public class P08ReadsTests
+public class FinanceStockReadsTests
 {
     static readonly QueryBF q = new QueryBF();
     static int NewId() { return 100000 + new Random().Next(800000); }

@@ -6,7 +6,7 @@ using CheckUpBF;
 using Expressions;
 using Xunit;
 
-public class P09ServicesTests
+public class ServicesTests
 {
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
 

@@ -6,7 +6,7 @@ using CheckUpBE;
 using CheckUpBF;
 using Xunit;
 
-public class P06ResultsMainCheckTests
+public class ResultsMainCheckTests
 {
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
     static int NewId() { return 100000 + new Random(Guid.NewGuid().GetHashCode()).Next(800000); }

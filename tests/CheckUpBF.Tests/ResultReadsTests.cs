@@ -5,7 +5,7 @@ using CheckUpBE;
 using CheckUpBF;
 using Xunit;
 
-public class P06ReadsTests
+public class ResultReadsTests
 {
     static int NewId() { return 4000000 + new Random(Guid.NewGuid().GetHashCode()).Next(900000); }
     static readonly QueryBF q = new QueryBF();
@@ -291,7 +291,7 @@ public class P06ReadsTests
     [Fact]
     public void The_report_leaves_out_summaries_of_listed_department_types_and_draws_single_advice()
     {
-        int id = P07PersonalReportTests.Seed(q);
+        int id = PersonalReportTests.Seed(q);
         var para = new DataTable();
         para.Columns.Add("cid"); para.Columns.Add("regid"); para.Columns.Add("reportType");
         para.Rows.Add(id, id, 1);

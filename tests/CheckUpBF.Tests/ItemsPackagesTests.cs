@@ -6,7 +6,7 @@ using CheckUpBE;
 using CheckUpBF;
 using Xunit;
 
-public class P02ItemsPackagesTests
+public class ItemsPackagesTests
 {
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
     static readonly QueryBF Q = new QueryBF();

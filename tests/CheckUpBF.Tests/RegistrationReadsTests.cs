@@ -7,7 +7,7 @@ using CheckUpBE.GL;
 using CheckUpInterFace;
 using Xunit;
 
-public class P04ReadsTests
+public class RegistrationReadsTests
 {
     static readonly Random Rnd = new Random();
     static int NewId() { return Rnd.Next(100000, 2000000000); }
@@ -471,7 +471,7 @@ public class P04ReadsTests
     [Fact]
     public void A_registered_client_gets_an_order_code_in_the_hospital_system()
     {
-        P11InterfacesTests.WithHis(() =>
+        InterfacesTests.WithHis(() =>
         {
             var desk = new QianTaiBF();
             int a = NewCom("甲", 100, NewComType()), cid = NewClient("韩八"), other = NewClient("韩七"), worker = NewId();

@@ -5,7 +5,7 @@ using CheckUpBE;
 using CheckUpBF;
 using Xunit;
 
-public class P07ReportsTests
+public class ReportsTests
 {
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
     static int Id(DataTable t, string col, string name, string nameCol)
@@ -216,7 +216,7 @@ public class P07ReportsTests
     }
 }
 
-public class P07GroupReportModelTests
+public class GroupReportModelTests
 {
     [Fact]
     public void Group_report_text_templates_in_use_are_read_in_place_order()
@@ -250,7 +250,7 @@ public class P07GroupReportModelTests
     }
 }
 
-public class P07ReportQueryTests
+public class ReportQueryTests
 {
     static int NextId() { return 200000 + new Random().Next(700000); }
 
@@ -305,7 +305,7 @@ public class P07ReportQueryTests
     }
 }
 
-public class P07ReportStorageTests
+public class ReportStorageTests
 {
     [Fact]
     public void A_report_is_requested_stored_handed_out_and_taken_back()
@@ -368,7 +368,7 @@ public class P07ReportStorageTests
     }
 }
 
-public class P07GroupReportTests
+public class GroupReportTests
 {
     // One group batch: two men checked (ages 30 and 50), one woman only booked.
     internal static int Seed(QueryBF q, out int illId)
@@ -454,7 +454,7 @@ public class P07GroupReportTests
     }
 }
 
-public class P07ReportPrintQueryTests
+public class ReportPrintQueryTests
 {
     [Fact]
     public void Reports_to_print_are_listed_with_their_hand_over_state_and_a_salesman_sees_his_own()
@@ -490,7 +490,7 @@ public class P07ReportPrintQueryTests
     }
 }
 
-public class P07NewGroupReportTests
+public class NewGroupReportTests
 {
     // A report of the batch, or with a group of all its tree's registrations.
     static NewGroupReportBF Report(int batch, int ill, int group = 0)
@@ -506,7 +506,7 @@ public class P07NewGroupReportTests
     public void The_new_group_report_fills_attendance_ages_combos_and_top_diseases()
     {
         var q = new QueryBF();
-        int ill, batch = P07GroupReportTests.Seed(q, out ill);
+        int ill, batch = GroupReportTests.Seed(q, out ill);
         DataSet ds = Report(batch, ill).GetDataSet();
         Assert.Equal(5, ds.Tables["Organization"].Rows[0]["Front1"]);
         DataTable v = ds.Tables["Values"];
@@ -531,7 +531,7 @@ public class P07NewGroupReportTests
     public void The_new_group_report_ranks_the_abnormities_of_the_checked_clients()
     {
         var q = new QueryBF();
-        int ill, batch = P07GroupReportTests.Seed(q, out ill);
+        int ill, batch = GroupReportTests.Seed(q, out ill);
         q.execSql("insert into report_m_abnormitys(report_m_abnormitys_id, abnormitys_name, place) values (" + batch + ", '血糖升高', 1)");
         q.execSql("insert into report_m_abnormitys_coms(m_abnormitys_coms_id, report_m_abnormitys_id, com_id) values (" + batch + ", " + batch + ", " + (batch + 1) + ")");
         q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_rusult, check_result_flag_id, is_checked) values (" + batch + ", " + batch + ", " + (batch + 1) + ", '7.2', 2, 1)");
@@ -547,7 +547,7 @@ public class P07NewGroupReportTests
     public void The_new_group_report_of_a_parent_group_takes_its_child_groups_registrations()
     {
         var q = new QueryBF();
-        int ill, batch = P07GroupReportTests.Seed(q, out ill);
+        int ill, batch = GroupReportTests.Seed(q, out ill);
         q.execSql("insert into tt_groups(group_id, group_name, father) values (" + (batch + 5) + ", '总单位', 0)");
         q.execSql("update tt_groups set father = " + (batch + 5) + " where group_id = " + batch);
         Assert.Equal(3, Report(batch, ill, batch + 5).GetDataSet().Tables["Values"].Select("CaptionName = '所有登记人员名单'").Length);
@@ -557,7 +557,7 @@ public class P07NewGroupReportTests
     public void A_combo_without_items_stops_the_new_group_report()
     {
         var q = new QueryBF();
-        int ill, batch = P07GroupReportTests.Seed(q, out ill);
+        int ill, batch = GroupReportTests.Seed(q, out ill);
         q.execSql("insert into tc_com(com_id, com_name) values (" + (batch + 9) + ", '空组合')");
         q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id) values (" + (batch + 9) + ", " + batch + ", " + (batch + 9) + ")");
         var e = Assert.Throws<fendavioException>(() => Report(batch, ill).GetDataSet());
@@ -565,7 +565,7 @@ public class P07NewGroupReportTests
     }
 }
 
-public class P07TrendReportTests
+public class TrendReportTests
 {
     [Fact]
     public void The_trend_report_lists_each_result_of_every_visit_by_department()
@@ -593,7 +593,7 @@ public class P07TrendReportTests
     }
 }
 
-public class P07DetailGroupReportTests
+public class DetailGroupReportTests
 {
     static NewDetailGroupReportBF Report(int batch, int ill, int ageDown = -1, int group = 0)
     {
@@ -608,7 +608,7 @@ public class P07DetailGroupReportTests
     public void The_detailed_group_report_fills_attendance_combos_disease_rates_and_each_clients_findings()
     {
         var q = new QueryBF();
-        int ill, batch = P07GroupReportTests.Seed(q, out ill);
+        int ill, batch = GroupReportTests.Seed(q, out ill);
         DataSet ds = Report(batch, ill).GetDataNewSet();
         DataTable v = ds.Tables["values"];
         Assert.Equal("2", v.Select("caption_name1 = '体检基本情况'")[0]["value1"]);
@@ -630,7 +630,7 @@ public class P07DetailGroupReportTests
     public void An_age_limit_narrows_the_detailed_report_to_the_clients_of_that_age()
     {
         var q = new QueryBF();
-        int ill, batch = P07GroupReportTests.Seed(q, out ill);
+        int ill, batch = GroupReportTests.Seed(q, out ill);
         DataTable v = Report(batch, ill, 45).GetDataNewSet().Tables["values"];
         Assert.Equal("员工1", Assert.Single(v.Select("caption_name1 = '职工个人疾病汇总'"))["value2"]);
         Assert.Equal("1", v.Select("caption_name1 = '职工体检疾病比例表'")[0]["value4"]);
@@ -640,7 +640,7 @@ public class P07DetailGroupReportTests
     public void The_detailed_report_of_a_parent_group_takes_its_child_groups_clients()
     {
         var q = new QueryBF();
-        int ill, batch = P07GroupReportTests.Seed(q, out ill);
+        int ill, batch = GroupReportTests.Seed(q, out ill);
         q.execSql("insert into tt_groups(group_id, group_name, father) values (" + (batch + 5) + ", '总单位', 0)");
         q.execSql("update tt_groups set father = " + (batch + 5) + " where group_id = " + batch);
         DataTable v = Report(batch, ill, -1, batch + 5).GetDataNewSet().Tables["values"];
@@ -648,7 +648,7 @@ public class P07DetailGroupReportTests
     }
 }
 
-public class P07PersonalReportTests
+public class PersonalReportTests
 {
     // A hospital, a client checked in one clinical department (内科, item 血压) with a main check.
     internal static int Seed(QueryBF q)
@@ -810,11 +810,11 @@ public class P07PersonalReportTests
     [Fact]
     public void Report_pictures_are_taken_from_ftp()
     {
-        P11InterfacesTests.BesideProgram("WindowConfig.xml");
+        InterfacesTests.BesideProgram("WindowConfig.xml");
         var q = new QueryBF();
         int id = Seed(q);
         string dir = "r" + id, server = new xmlBF().GetNodeValue("Config/ftp/ftpServerIP");
-        P11InterfacesTests.OnFtp(dir + "/ecg.pdf", System.IO.File.ReadAllBytes(TwoPagePdf()));
+        InterfacesTests.OnFtp(dir + "/ecg.pdf", System.IO.File.ReadAllBytes(TwoPagePdf()));
         q.execSql("insert into tj_clientphoto(photo_id, reg_id, create_by, modify_by, createtime, memo, memo_sj, pacs_hit, typenumber, file_name, ftpuserid, ftppassword, imagesavetype, imagetype) values ("
             + id + ", " + id + ", " + id + ", " + id + ", sysdate, 'H1:ECG:心电图', '窦性心律', 'H1', 1, '" + server + "/" + dir + "/ecg.pdf', 'anonymous', 'checkup', '2', '2')");
         DataTable pages = new Tj_Report_TJ_ZJ(Para(id, 1), id, 1).CreateTjZjTable().Tables["FuJiaBiao"];
@@ -822,8 +822,8 @@ public class P07PersonalReportTests
         using (var img = CommonAccess.imgConvert.ReturnGetImageByByte((byte[])pages.Rows[1]["Picture1"])) Assert.Equal(800, img.Width);
 
         // The occupational report takes the record's file from the server of WindowConfig.xml (useftp 1).
-        byte[] photo = System.IO.File.ReadAllBytes(P11InterfacesTests.Picture(true));
-        P11InterfacesTests.OnFtp(dir + "/ecg.png", photo);
+        byte[] photo = System.IO.File.ReadAllBytes(InterfacesTests.Picture(true));
+        InterfacesTests.OnFtp(dir + "/ecg.png", photo);
         q.execSql("update tj_clientphoto set file_name = '" + dir + "/ecg.png' where photo_id = " + id);
         DataTable zyb = new Tj_Report_TJ_ZJ_ZYB(Para(id, 1), id, 1).CreateTjZjTable().Tables["FuJiaBiao"];
         Assert.Equal(photo, zyb.Select("Name = '检查图像'")[0]["Picture1"]);
@@ -832,10 +832,10 @@ public class P07PersonalReportTests
     [Fact]
     public void Pictures_come_from_ftp_by_the_system_parameter_or_their_address_and_a_folder_pdf_gives_its_first_page()
     {
-        P11InterfacesTests.BesideProgram("WindowConfig.xml");
-        byte[] photo = System.IO.File.ReadAllBytes(P11InterfacesTests.Picture(true));
+        InterfacesTests.BesideProgram("WindowConfig.xml");
+        byte[] photo = System.IO.File.ReadAllBytes(InterfacesTests.Picture(true));
         string dir = Guid.NewGuid().ToString("N"), server = new xmlBF().GetNodeValue("Config/ftp/ftpServerIP"), err = "";
-        P11InterfacesTests.OnFtp(dir + "/a.png", photo);
+        InterfacesTests.OnFtp(dir + "/a.png", photo);
         var q = new QueryBF();
         string source = q.GetScalar("select para_values from jb_sys_para_lst where para_code = '555'");
         q.execSql("update jb_sys_para_lst set para_values = '2' where para_code = '555'");

@@ -7,7 +7,7 @@ using CheckUpBE;
 using CheckUpBF;
 using Xunit;
 
-public class P01SystemStaffTests
+public class SystemStaffTests
 {
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
     static int Id(DataTable t, string col) { return Convert.ToInt32(t.Rows[0][col]); }

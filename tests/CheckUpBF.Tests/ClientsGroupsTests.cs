@@ -5,7 +5,7 @@ using CheckUpBE;
 using CheckUpBF;
 using Xunit;
 
-public class P03ClientsGroupsTests
+public class ClientsGroupsTests
 {
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
     static readonly QueryBF q = new QueryBF();
@@ -533,7 +533,7 @@ public class P03ClientsGroupsTests
     [Fact]
     public void A_group_registration_is_told_to_the_hospital_system()
     {
-        P11InterfacesTests.WithHis(() =>
+        InterfacesTests.WithHis(() =>
         {
             string err = "", ccode, barcode = "";
             int cid = NewClient("吴十", out ccode), n = 60000 + new Random().Next(20000);

@@ -7,7 +7,7 @@ using Xunit;
 
 // Service bodies and their links, generated service results, recheck settings, holidays, outgoing
 // activities and questionnaire items.
-public class P09ServiceBodiesTests
+public class ServiceBodiesTests
 {
     static readonly Random Rnd = new Random();
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }

@@ -5,7 +5,7 @@ using CheckUpBE;
 using CheckUpBF;
 using Xunit;
 
-public class P04RegistrationTests
+public class RegistrationTests
 {
     static readonly Random Rnd = new Random();
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }

@@ -4,7 +4,7 @@ using CheckUpBE;
 using CheckUpBF;
 using Xunit;
 
-public class P05QueueWorkflowTests
+public class QueueWorkflowTests
 {
     static readonly Random rnd = new Random();
     static readonly QueryBF q = new QueryBF();

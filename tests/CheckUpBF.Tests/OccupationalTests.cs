@@ -5,7 +5,7 @@ using CheckUpBE;
 using CheckUpBF;
 using Xunit;
 
-public class P10OccupationalTests
+public class OccupationalTests
 {
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
     static int NewId() { return 800000 + new Random(Guid.NewGuid().GetHashCode()).Next(100000); }

@@ -8,7 +8,7 @@ using CheckUpBF.Face;
 using CheckUpInterFace;
 using Xunit;
 
-public class P11InterfacesTests
+public class InterfacesTests
 {
     [Fact]
     public void Input_is_validated_and_parsed()
