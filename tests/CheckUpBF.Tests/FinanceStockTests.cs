@@ -547,7 +547,7 @@ public class FinanceStockTests
         new Tj_check_itemBF().UpDate(new Tj_check_itemBE { Check_item_id = Convert.ToInt32(bp["check_item_id"]), Reg_id = reg, Item_type_id = Convert.ToInt32(bp["item_type_id"]), Item_id = ks + 1,
             Modify_by = 1, Create_by = 1, Check_result_flag_id = 1, Check_rusult = "120/80", Errresult = "", Is_checked = 1 }, ref err, 1);
         new Tj_check_itemBF().Upd_Tj_Pesion_meal_state(reg, com);
-        Assert.True(new HandBF().Add(1, type, "J", 1, 0, "", 1));
+        Assert.True(new HandBF().Add(1, type, "J", 3, 0, "", 1));
         int typeId = Convert.ToInt32(new HandBF().GetAll().Select("hand_type_name = '" + type + "'")[0]["hand_type_id"]);
         new Ex_handBF().Insert(new Ex_handBE { Hand_type_id = typeId, Reg_id = reg, Create_by = 1, Hand_state = 1 }, ref err, 1);
         Assert.Equal("", err);
