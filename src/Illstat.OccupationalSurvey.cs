@@ -182,15 +182,15 @@ namespace CheckUpBF
                     string xxx = string.Empty;
                     for (int j = 0; j < xx.Length; j++)
                     {
-                        string awefsdcas = xx[j].Trim();
-                        if (awefsdcas == string.Empty)
+                        string factorId = xx[j].Trim();
+                        if (factorId == string.Empty)
                         {
                             continue;
                         }
-                        System.Data.DataRow[] asdasffs = Ttable3.Select(" WZ_ZDB_ID=" + xx[j].Trim() + " ");
-                        if (asdasffs.Length != 0)
+                        System.Data.DataRow[] factorRows = Ttable3.Select(" WZ_ZDB_ID=" + xx[j].Trim() + " ");
+                        if (factorRows.Length != 0)
                         {
-                            xxx += asdasffs[0]["NAME"].ToString().Trim();
+                            xxx += factorRows[0]["NAME"].ToString().Trim();
                             xxx += ",";
                         }
                     }

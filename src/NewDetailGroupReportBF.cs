@@ -1518,11 +1518,11 @@ namespace CheckUpBF
             {
                 string illname = illListInfoT.Rows[i]["疾病名称"].ToString();
                 int illsick = Convert.ToInt32(illListInfoT.Rows[i]["患病人数"]);
-                int ilfole = Convert.ToInt32(illListInfoT.Rows[i]["实际体检人数"]);
+                int checkedNum = Convert.ToInt32(illListInfoT.Rows[i]["实际体检人数"]);
                 decimal illper = Convert.ToDecimal(illListInfoT.Rows[i]["患病率"]);
                 decimal illper2 = Convert.ToDecimal(illListInfoT.Rows[i]["同类人群患病率"]);
 
-                string sealdieseStr = illname + ":患病人数" + illsick + ", 参检总人数" + ilfole + ", 患病率" + illper + ".";
+                string captionStr = illname + ":患病人数" + illsick + ", 参检总人数" + checkedNum + ", 患病率" + illper + ".";
                 //添加五行
 
                 for (int j = 0; j < 5; j++)
@@ -1532,7 +1532,7 @@ namespace CheckUpBF
 
                     newRowT3["ValuesID"] = valueID;
                     newRowT3["OrganizationID"] = 1;
-                    newRowT3["CaptionName"] = sealdieseStr;
+                    newRowT3["CaptionName"] = captionStr;
                     newRowT3["PaiMing"] = xuhao;
                     newRowT3["IsShow"] = 1;
                     newRowT3["ShowType1"] = 4;
@@ -1543,7 +1543,7 @@ namespace CheckUpBF
                     {
                         case 0:
                             newRowT3["ValueCol2"] = "参检总人数";
-                            newRowT3["ValueCol4"] = ilfole;
+                            newRowT3["ValueCol4"] = checkedNum;
                             break;
                         case 1:
                             newRowT3["ValueCol2"] = "患病人数";
@@ -1551,7 +1551,7 @@ namespace CheckUpBF
                             break;
                         case 2:
                             newRowT3["ValueCol2"] = "正常人数";
-                            newRowT3["ValueCol4"] = Convert.ToInt32(ilfole) - Convert.ToInt32(illsick);
+                            newRowT3["ValueCol4"] = Convert.ToInt32(checkedNum) - Convert.ToInt32(illsick);
                             break;
                         case 3:
                             newRowT3["ValueCol2"] = "患病率";

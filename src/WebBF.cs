@@ -227,9 +227,9 @@ namespace CheckUpBF
         /// <returns></returns>
         public BaseBody<CheckMainInputParameterBE> GetWeb_CheckDate(Chcek_Out_CheckDateBE check_Out_CheckDateBE, string strWebApiIp, string strCheckName, string strCheckPwd)
         {
-            JsonDataConvert aaa = new JsonDataConvert();
+            JsonDataConvert objConvert = new JsonDataConvert();
             string nowUrl = string.Format("http://{0}/api/CheckMain/GetCheckDate", strWebApiIp);
-            string postDataStr = aaa.ClassToJson(check_Out_CheckDateBE);
+            string postDataStr = objConvert.ClassToJson(check_Out_CheckDateBE);
             string strReturn = WebApiHelper.HttpApiAuth(nowUrl, postDataStr, "post", strCheckName, strCheckPwd);
             BaseBody<CheckMainInputParameterBE> ret = new BaseBody<CheckMainInputParameterBE>();
             // Any reply containing 错误 is treated as a failure and its whole text is kept as the
@@ -243,7 +243,7 @@ namespace CheckUpBF
             else
             {
                 // JsonToClass returns object, so the cast must match the type passed in.
-                object is_ret = aaa.JsonToClass(strReturn, typeof(BaseBody<CheckMainInputParameterBE>));
+                object is_ret = objConvert.JsonToClass(strReturn, typeof(BaseBody<CheckMainInputParameterBE>));
 
                 ret = (BaseBody<CheckMainInputParameterBE>)is_ret;
             }
@@ -257,9 +257,9 @@ namespace CheckUpBF
         /// <returns></returns>
         public OperationResult SetWeb_MainChecData(Check_Main_SaveBE save_CheckMainBE, string strWebApiIp, string strCheckName, string strCheckPwd)
         {
-            JsonDataConvert aaa = new JsonDataConvert();
+            JsonDataConvert objConvert = new JsonDataConvert();
             string nowUrl = string.Format("http://{0}/api/CheckMain/SaveCheckMainDate", strWebApiIp);
-            string postDataStr = aaa.ClassToJson(save_CheckMainBE);
+            string postDataStr = objConvert.ClassToJson(save_CheckMainBE);
             string strReturn = WebApiHelper.HttpApiAuth(nowUrl, postDataStr, "post", strCheckName, strCheckPwd);
             OperationResult ret = new OperationResult();
             if (strReturn.Contains("错误"))
@@ -270,7 +270,7 @@ namespace CheckUpBF
             }
             else
             {
-                ret = (OperationResult)aaa.JsonToClass(strReturn, typeof(OperationResult));
+                ret = (OperationResult)objConvert.JsonToClass(strReturn, typeof(OperationResult));
             }
             return ret;
         }
@@ -282,9 +282,9 @@ namespace CheckUpBF
         /// <returns></returns>
         public BaseBody<FileServiceBE> GetWeb_PhotoData(FileServiceReturnBE fileServiceBE, string strWebApiIp, string strCheckName, string strCheckPwd)
         {
-            JsonDataConvert aaa = new JsonDataConvert();
+            JsonDataConvert objConvert = new JsonDataConvert();
             string nowUrl = string.Format("http://{0}/api/CheckImage/GetImages", strWebApiIp);
-            string postDataStr = aaa.ClassToJson(fileServiceBE);
+            string postDataStr = objConvert.ClassToJson(fileServiceBE);
             string strReturn = WebApiHelper.HttpApiAuth(nowUrl, postDataStr, "post", strCheckName, strCheckPwd);
             BaseBody<FileServiceBE> ret = new BaseBody<FileServiceBE>();
             if (strReturn.Contains("错误"))
@@ -295,7 +295,7 @@ namespace CheckUpBF
             }
             else
             {
-                object is_ret = aaa.JsonToClass(strReturn, typeof(BaseBody<FileServiceBE>));
+                object is_ret = objConvert.JsonToClass(strReturn, typeof(BaseBody<FileServiceBE>));
 
                 ret = (BaseBody<FileServiceBE>)is_ret;
             }
@@ -309,9 +309,9 @@ namespace CheckUpBF
         /// <param name="strWebApiIp"></param>
         public List<WorkNumBE> GetWorkNum(Query_Workload_BE query_Workload_BE, string strWebApiIp, string strCheckName, string strCheckPwd)
         {
-            JsonDataConvert aaa = new JsonDataConvert();
+            JsonDataConvert objConvert = new JsonDataConvert();
             string nowUrl = string.Format("http://{0}/api/CheckMain/QueryWorkload", strWebApiIp);
-            string postDataStr = aaa.ClassToJson(query_Workload_BE);
+            string postDataStr = objConvert.ClassToJson(query_Workload_BE);
             string strReturn = WebApiHelper.HttpApiAuth(nowUrl, postDataStr, "post", strCheckName, strCheckPwd);
             BaseBody<WorkNumBE> ret = new BaseBody<WorkNumBE>();
             // On a 错误 reply the empty BaseBody is kept, so the result depends on what its
@@ -321,7 +321,7 @@ namespace CheckUpBF
             }
             else
             {
-                ret = (BaseBody<WorkNumBE>)aaa.JsonToClass(strReturn, typeof(BaseBody<WorkNumBE>));
+                ret = (BaseBody<WorkNumBE>)objConvert.JsonToClass(strReturn, typeof(BaseBody<WorkNumBE>));
             }
             // Failures are not reported to the caller here; they only show as whatever data.list
             // holds.
@@ -336,9 +336,9 @@ namespace CheckUpBF
         /// <returns></returns>
         public BaseBody<CheckMainInputParameterBE> GetWorkInfoByFid(Check_Main_SaveBE check_Main_SaveBE, string strWebApiIp, string strCheckName, string strCheckPwd)
         {
-            JsonDataConvert aaa = new JsonDataConvert();
+            JsonDataConvert objConvert = new JsonDataConvert();
             string nowUrl = string.Format("http://{0}/api/CheckMain/GetCheckDateByFid", strWebApiIp);
-            string postDataStr = aaa.ClassToJson(check_Main_SaveBE);
+            string postDataStr = objConvert.ClassToJson(check_Main_SaveBE);
             string strReturn = WebApiHelper.HttpApiAuth(nowUrl, postDataStr, "post", strCheckName, strCheckPwd);
             BaseBody<CheckMainInputParameterBE> ret = new BaseBody<CheckMainInputParameterBE>();
             if (strReturn.Contains("错误"))
@@ -349,7 +349,7 @@ namespace CheckUpBF
             }
             else
             {
-                object is_ret = aaa.JsonToClass(strReturn, typeof(BaseBody<CheckMainInputParameterBE>));
+                object is_ret = objConvert.JsonToClass(strReturn, typeof(BaseBody<CheckMainInputParameterBE>));
 
                 ret = (BaseBody<CheckMainInputParameterBE>)is_ret;
             }
@@ -363,9 +363,9 @@ namespace CheckUpBF
         /// <returns></returns>
         public OperationResult ChangeCheckMainState(Check_Main_SaveBE check_Main_SaveBE, string strWebApiIp, string strCheckName, string strCheckPwd)
         {
-            JsonDataConvert aaa = new JsonDataConvert();
+            JsonDataConvert objConvert = new JsonDataConvert();
             string nowUrl = string.Format("http://{0}/api/CheckMain/ChanageCheckMainState", strWebApiIp);
-            string postDataStr = aaa.ClassToJson(check_Main_SaveBE);
+            string postDataStr = objConvert.ClassToJson(check_Main_SaveBE);
             string strReturn = WebApiHelper.HttpApiAuth(nowUrl, postDataStr, "post", strCheckName, strCheckPwd);
             OperationResult ret = new OperationResult();
             if (strReturn.Contains("错误"))
@@ -376,7 +376,7 @@ namespace CheckUpBF
             }
             else
             {
-                ret = (OperationResult)aaa.JsonToClass(strReturn, typeof(OperationResult));
+                ret = (OperationResult)objConvert.JsonToClass(strReturn, typeof(OperationResult));
             }
             return ret;
         }
@@ -391,7 +391,7 @@ namespace CheckUpBF
         /// <returns></returns>
         public BaseBody<GetMainCheckHistoryReturn> GetCheckHistory(int fid, int customer_fid, string strWebApiIp, string strCheckName, string strCheckPwd)
         {
-            JsonDataConvert aaa = new JsonDataConvert();
+            JsonDataConvert objConvert = new JsonDataConvert();
             string nowUrl = string.Format("http://{0}/api/CheckMain/GetCheckHistory", strWebApiIp);
             // The body is built by hand: both ids are integers, so {"fid":12, "customer_fid":34}
             // needs no escaping.
@@ -410,7 +410,7 @@ namespace CheckUpBF
             }
             else
             {
-                ret = (BaseBody<GetMainCheckHistoryReturn>)aaa.JsonToClass(strReturn, typeof(BaseBody<GetMainCheckHistoryReturn>));
+                ret = (BaseBody<GetMainCheckHistoryReturn>)objConvert.JsonToClass(strReturn, typeof(BaseBody<GetMainCheckHistoryReturn>));
             }
             return ret;
 
@@ -427,7 +427,7 @@ namespace CheckUpBF
         /// <returns></returns>
         public BaseBody<GetMainCheckHistoryReturn> GetMainCheckHistory(int fid, int customer_fid, string strWebApiIp, string strCheckName, string strCheckPwd)
         {
-            JsonDataConvert aaa = new JsonDataConvert();
+            JsonDataConvert objConvert = new JsonDataConvert();
             string nowUrl = string.Format("http://{0}/api/CheckMain/GetMainCheckHistory", strWebApiIp);
             // Same request shape as GetCheckHistory; only the endpoint differs.
             string postDataStr = string.Format("\"fid\":{0}, \"customer_fid\":{1}", fid, customer_fid);
@@ -443,7 +443,7 @@ namespace CheckUpBF
             }
             else
             {
-                object is_ret = aaa.JsonToClass(strReturn, typeof(BaseBody<GetMainCheckHistoryReturn>));
+                object is_ret = objConvert.JsonToClass(strReturn, typeof(BaseBody<GetMainCheckHistoryReturn>));
 
                 ret = (BaseBody<GetMainCheckHistoryReturn>)is_ret;
             }
@@ -461,7 +461,7 @@ namespace CheckUpBF
         /// <returns></returns>
         public BaseBody<GetMainCheckHistoryReturn> GetCheckPhysicalImagesHistory(int fid, int customer_fid, string strWebApiIp, string strCheckName, string strCheckPwd)
         {
-            JsonDataConvert aaa = new JsonDataConvert();
+            JsonDataConvert objConvert = new JsonDataConvert();
             string nowUrl = string.Format("http://{0}/api/CheckMain/GetCheckPhysicalImagesHistory", strWebApiIp);
             // Same request shape as GetCheckHistory; only the endpoint differs.
             string postDataStr = string.Format("\"fid\":{0}, \"customer_fid\":{1}", fid, customer_fid);
@@ -477,7 +477,7 @@ namespace CheckUpBF
             }
             else
             {
-                object is_ret = aaa.JsonToClass(strReturn, typeof(BaseBody<GetMainCheckHistoryReturn>));
+                object is_ret = objConvert.JsonToClass(strReturn, typeof(BaseBody<GetMainCheckHistoryReturn>));
 
                 ret = (BaseBody<GetMainCheckHistoryReturn>)is_ret;
             }
