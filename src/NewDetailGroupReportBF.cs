@@ -1551,7 +1551,7 @@ namespace CheckUpBF
                             break;
                         case 2:
                             newRowT3["ValueCol2"] = "正常人数";
-                            newRowT3["ValueCol4"] = Convert.ToInt32(checkedNum) - Convert.ToInt32(illsick);
+                            newRowT3["ValueCol4"] = checkedNum - illsick;
                             break;
                         case 3:
                             newRowT3["ValueCol2"] = "患病率";

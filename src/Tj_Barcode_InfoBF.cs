@@ -92,7 +92,7 @@ namespace CheckUpBF
                     dr["MARRIAGE_TYPE_NAME"] = dtBarcodeTmp.Rows[j]["MARRIAGE_TYPE_NAME"].ToString();
                     dr["GROUP_NAME"] = dtBarcodeTmp.Rows[j]["GROUP_NAME"].ToString();
                     dr["COM_NAMES"] = dtBarcodeTmp.Rows[j]["COM_NAMES"].ToString();
-                    dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString().ToString();
+                    dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString();
                     dr["CCODE"] = dtBarcodeTmp.Rows[j]["CCODE"].ToString();
                     dr["FATHER_NAME"] = dtBarcodeTmp.Rows[j]["FATHER_NAME"].ToString();
                     dr["CLASS_ID"] = dtBarcodeTmp.Rows[j]["CLIENT_CLASS_ID"].ToString().Trim();
@@ -175,7 +175,7 @@ namespace CheckUpBF
                     dr["MARRIAGE_TYPE_NAME"] = dtBarcodeTmp.Rows[j]["MARRIAGE_TYPE_NAME"].ToString();
                     dr["GROUP_NAME"] = dtBarcodeTmp.Rows[j]["GROUP_NAME"].ToString();
                     dr["COM_NAMES"] = dtBarcodeTmp.Rows[j]["COM_NAMES"].ToString();
-                    dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString().ToString();
+                    dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString();
                     dr["CCODE"] = dtBarcodeTmp.Rows[j]["CCODE"].ToString();
                     dr["FATHER_NAME"] = dtBarcodeTmp.Rows[j]["FATHER_NAME"].ToString();
                     dtBarcodeInfo.Rows.Add(dr);
@@ -248,7 +248,7 @@ namespace CheckUpBF
                 dr["MARRIAGE_TYPE_NAME"] = dtBarcodeTmp.Rows[j]["MARRIAGE_TYPE_NAME"].ToString();
                 dr["GROUP_NAME"] = dtBarcodeTmp.Rows[j]["GROUP_NAME"].ToString();
                 dr["COM_NAMES"] = dtBarcodeTmp.Rows[j]["COM_NAMES"].ToString();
-                dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString().ToString();
+                dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString();
                 dr["CCODE"] = dtBarcodeTmp.Rows[j]["CCODE"].ToString();
                 dr["FATHER_NAME"] = dtBarcodeTmp.Rows[j]["FATHER_NAME"].ToString();
                 dr["CLASS_ID"] = dtBarcodeTmp.Rows[j]["CLIENT_CLASS_ID"].ToString().Trim();
@@ -330,7 +330,7 @@ namespace CheckUpBF
                     dr["MARRIAGE_TYPE_NAME"] = dtBarcodeTmp.Rows[j]["MARRIAGE_TYPE_NAME"].ToString();
                     dr["GROUP_NAME"] = dtBarcodeTmp.Rows[j]["GROUP_NAME"].ToString();
                     dr["COM_NAMES"] = dtBarcodeTmp.Rows[j]["COM_NAMES"].ToString();
-                    dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString().ToString();
+                    dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString();
                     dr["CCODE"] = dtBarcodeTmp.Rows[j]["CCODE"].ToString();
                     dr["FATHER_NAME"] = dtBarcodeTmp.Rows[j]["FATHER_NAME"].ToString();
                     dtBarcodeInfo.Rows.Add(dr);
@@ -418,7 +418,7 @@ namespace CheckUpBF
                             dr["MARRIAGE_TYPE_NAME"] = dtBarcodeTmp.Rows[j]["MARRIAGE_TYPE_NAME"].ToString();
                             dr["GROUP_NAME"] = dtBarcodeTmp.Rows[j]["GROUP_NAME"].ToString();
                             dr["COM_NAMES"] = dtBarcodeTmp.Rows[j]["COM_NAMES"].ToString();
-                            dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString().ToString();
+                            dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString();
                             dr["CCODE"] = dtBarcodeTmp.Rows[j]["CCODE"].ToString();
                             dr["FATHER_NAME"] = dtBarcodeTmp.Rows[j]["FATHER_NAME"].ToString();
                             dr["GROUP_TYPE"] =dtBarcodeTmp.Rows[j]["BAR_GR_TYPE_ID"].ToString().Trim();
@@ -509,7 +509,7 @@ namespace CheckUpBF
                             dr["MARRIAGE_TYPE_NAME"] = dtBarcodeTmp.Rows[j]["MARRIAGE_TYPE_NAME"].ToString();
                             dr["GROUP_NAME"] = dtBarcodeTmp.Rows[j]["GROUP_NAME"].ToString();
                             dr["COM_NAMES"] = dtBarcodeTmp.Rows[j]["COM_NAMES"].ToString();
-                            dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString().ToString();
+                            dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString();
                             dr["CCODE"] = dtBarcodeTmp.Rows[j]["CCODE"].ToString();
                             dr["FATHER_NAME"] = dtBarcodeTmp.Rows[j]["FATHER_NAME"].ToString();
                             dr["GROUP_TYPE"] =dtBarcodeTmp.Rows[j]["BAR_GR_TYPE_ID"].ToString().Trim();
@@ -594,7 +594,7 @@ namespace CheckUpBF
                     dr["COM_NAMES"] = dtBarcodeTmp.Rows[j]["COM_NAMES"].ToString();
                     dr["BAR_GR_ID"] = dtBarcodeTmp.Rows[j]["BAR_GR_ID"].ToString();
                     dr["GROUP_FATHER_NAME"] = dtBarcodeTmp.Rows[j]["GROUP_FATHER_NAME"].ToString();
-                    dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString().ToString();
+                    dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString();
                     dr["CCODE"] = dtBarcodeTmp.Rows[j]["CCODE"].ToString();
                     dr["FATHER_NAME"] = dtBarcodeTmp.Rows[j]["FATHER_NAME"].ToString();
                     dtBarcodeInfo.Rows.Add(dr);
@@ -676,7 +676,7 @@ namespace CheckUpBF
                     dr["COM_NAMES"] = dtBarcodeTmp.Rows[j]["COM_NAMES"].ToString();
                     dr["BAR_GR_ID"] = dtBarcodeTmp.Rows[j]["BAR_GR_ID"].ToString();
                     dr["GROUP_FATHER_NAME"] = dtBarcodeTmp.Rows[j]["GROUP_FATHER_NAME"].ToString();
-                    dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString().ToString();
+                    dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString();
                     dr["CCODE"] = dtBarcodeTmp.Rows[j]["CCODE"].ToString();
                     dr["FATHER_NAME"] = dtBarcodeTmp.Rows[j]["FATHER_NAME"].ToString();
                     dr["CLASS_ID"] = dtBarcodeTmp.Rows[j]["CLIENT_CLASS_ID"].ToString().Trim();
@@ -754,7 +754,7 @@ namespace CheckUpBF
                 dr["COM_NAMES"] = dtBarcodeTmp.Rows[j]["COM_NAMES"].ToString();
                 dr["BAR_GR_ID"] = dtBarcodeTmp.Rows[j]["BAR_GR_ID"].ToString();
                 dr["GROUP_FATHER_NAME"] = dtBarcodeTmp.Rows[j]["GROUP_FATHER_NAME"].ToString();
-                dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString().ToString();
+                dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString();
                 dr["CCODE"] = dtBarcodeTmp.Rows[j]["CCODE"].ToString();
                 dr["FATHER_NAME"] = dtBarcodeTmp.Rows[j]["FATHER_NAME"].ToString();
                 dtBarcodeInfo.Rows.Add(dr);
@@ -829,7 +829,7 @@ namespace CheckUpBF
                 dr["COM_NAMES"] = dtBarcodeTmp.Rows[j]["COM_NAMES"].ToString();
                 dr["BAR_GR_ID"] = dtBarcodeTmp.Rows[j]["BAR_GR_ID"].ToString();
                 dr["GROUP_FATHER_NAME"] = dtBarcodeTmp.Rows[j]["GROUP_FATHER_NAME"].ToString();
-                dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString().ToString();
+                dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString();
                 dr["CCODE"] = dtBarcodeTmp.Rows[j]["CCODE"].ToString();
                 dr["FATHER_NAME"] = dtBarcodeTmp.Rows[j]["FATHER_NAME"].ToString();
                 dr["CLASS_ID"] = dtBarcodeTmp.Rows[j]["CLIENT_CLASS_ID"].ToString().Trim();
@@ -905,7 +905,7 @@ namespace CheckUpBF
                 dr["GROUP_NAME"] = dtBarcodeTmp.Rows[j]["GROUP_NAME"].ToString();
                 dr["COM_NAMES"] = dtBarcodeTmp.Rows[j]["COM_NAMES"].ToString();
                 dr["BAR_GR_ID"] = dtBarcodeTmp.Rows[j]["BAR_GR_ID"].ToString();
-                dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString().ToString();
+                dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString();
                 dr["CCODE"] = dtBarcodeTmp.Rows[j]["CCODE"].ToString();
                 dr["FATHER_NAME"] = dtBarcodeTmp.Rows[j]["FATHER_NAME"].ToString();
                 dtBarcodeInfo.Rows.Add(dr);
@@ -980,7 +980,7 @@ namespace CheckUpBF
                 dr["GROUP_NAME"] = dtBarcodeTmp.Rows[j]["GROUP_NAME"].ToString();
                 dr["COM_NAMES"] = dtBarcodeTmp.Rows[j]["COM_NAMES"].ToString();
                 dr["BAR_GR_ID"] = dtBarcodeTmp.Rows[j]["BAR_GR_ID"].ToString();
-                dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString().ToString();
+                dr["COM_ITEMS"] = dtBarcodeTmp.Rows[j]["ITEMS"].ToString();
                 dr["CCODE"] = dtBarcodeTmp.Rows[j]["CCODE"].ToString();
                 dr["FATHER_NAME"] = dtBarcodeTmp.Rows[j]["FATHER_NAME"].ToString();
         

@@ -387,7 +387,7 @@ namespace CheckUpBF
             QueryParameterCollection pc1 = new QueryParameterCollection();
             pc1.Add("worker_id", worker_id, DbType.Int32);
             // The bind name is itemid, not item_id, to match :itemid in this statement.
-            pc1.Add("itemid", (int)itemid, DbType.Int32);
+            pc1.Add("itemid", itemid, DbType.Int32);
             DataSet ds = new DataSet();
             oda.Open();
             if (pc1.Count > 0)
@@ -415,7 +415,7 @@ namespace CheckUpBF
             QueryParameterCollection pc1 = new QueryParameterCollection();
             // The bind names follow :workid and :ksnameid in the statement, not the column names.
             pc1.Add("workid", workid, DbType.Int32);
-            pc1.Add("ksnameid", (int)ksnameid, DbType.Int32);
+            pc1.Add("ksnameid", ksnameid, DbType.Int32);
             DataSet ds = new DataSet();
             oda.Open();
             if (pc1.Count > 0)

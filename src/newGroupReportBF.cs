@@ -700,7 +700,7 @@ namespace CheckUpBF
                             break;
                         case 2:
                             newRow23["ValueCol2"] = "正常人数";
-                            newRow23["ValueCol4"] = Convert.ToInt32(canjian_num) - Convert.ToInt32(ill_num);
+                            newRow23["ValueCol4"] = canjian_num - ill_num;
                             break;
                         case 3:
                             newRow23["ValueCol2"] = "患病率";
