@@ -88,10 +88,7 @@ namespace CheckUpBF
         /// </summary>
         public void InsOrUpd(int serBody_Id, Fw_bodymoduleBE bean, ref string errString, int workID)
         {
-            // The new id variable is not used here, since this procedure has no id output; the
-            // result is reported only through the flag.
             string ctext = "0";
-            int newId = 0;
             QueryParameterCollection pc = new QueryParameterCollection();
             // The body id decides which row the procedure creates or updates, so the same bean can
             // be saved repeatedly for one body without duplicate inserts, as far as the procedure

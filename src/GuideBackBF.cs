@@ -545,7 +545,6 @@ namespace CheckUpBF
         {
             if (drs == null)
             { return; }
-            string sqlStr = "";
             string person_meal_id = "";
             int reg_id = 0;
             int com_id = 0;

@@ -282,7 +282,6 @@ namespace CheckUpBF
            string sql = " select  real_name from v_jb_worker_lst where use_flag=1 and upper(worker_name) =  upper('"
                   + EscapeSql(worker_name) + "')";
 
-           string name = "";
            DataSet ds = new DataSet(); ;
            ds = oda.ExecuteDataset(sql);
            if (ds.Tables[0].Rows.Count > 0)

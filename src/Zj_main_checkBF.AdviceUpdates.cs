@@ -482,7 +482,6 @@ namespace CheckUpBF
         /// </summary>
         public void UpDRegYYSJ(string reg_id, bool is_class, string zj_class, string zj_class_value, string class_content)
         {
-            int wkid = 1;//预约1
             System.DateTime sj1 = System.DateTime.Now;
             string HZDJB = sj1.ToShortDateString();
             if (HZDJB != "")

@@ -1465,7 +1465,6 @@ namespace CheckUpBF
                     
                 }
                 dr["检查人次"] = nums;
-                double priceAll = 0;
                 if (allreg != string.Empty)
                 {
                     allreg=allreg.Remove(allreg.Length - 1);
@@ -1533,7 +1532,6 @@ namespace CheckUpBF
 
                 }
                 dr["检查人次"] = nums;
-                double priceAll = 0;
                 if (allreg != string.Empty)
                 {
                     allreg = allreg.Remove(allreg.Length - 1);
