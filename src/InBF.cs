@@ -110,7 +110,7 @@ TJ_REGIST ON KH_CLIENT.CCODE = TJ_REGIST.ccode where tj_regist.barcode = '" + Sq
                     wbe.Password = dtdoc.Rows[i]["password"].ToString();
                     wbe.Group_id = queryBF.GetInt("select group_id from jb_wk_group_lst where group_name = '体检'");
                     wbe.Depa_id = queryBF.GetInt("select depa_id from jb_department_lst where depa_name = '管理部门'");
-                    wbe.Use_flag = 1;
+                    wbe.Use_flag = (int)CommonEnum.Use_FlagS.UsedS;
                     wbe.Worker_name = guid;
 
                     if (doc_id == "")

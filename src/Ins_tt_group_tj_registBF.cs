@@ -136,7 +136,7 @@ namespace CheckUpBF
                 logModel.Log_type_id = Convert.ToInt32(LogTypeS.BookingOrReg);
                 // Operate type 1 and workstation id 3 are fixed for every group registration log
                 // written by this class.
-                logModel.Operate_type_id = 1;
+                logModel.Operate_type_id = (int)LogItem.AddS;
                 logModel.Wks_id = 3;
                 logModel.Worker_id = p_create_by;
                 logModel.Worker_ip = Tools.getIPAddress();
@@ -240,7 +240,7 @@ namespace CheckUpBF
             {
                 CheckUpBE.Jb_logBE logModel = new CheckUpBE.Jb_logBE();
                 logModel.Log_type_id = Convert.ToInt32(LogTypeS.BookingOrReg);
-                logModel.Operate_type_id = 1;
+                logModel.Operate_type_id = (int)LogItem.AddS;
                 logModel.Wks_id = 3;
                 logModel.Worker_id = p_create_by;
                 logModel.Worker_ip = Tools.getIPAddress();
@@ -340,7 +340,7 @@ namespace CheckUpBF
             {
                 CheckUpBE.Jb_logBE logModel = new CheckUpBE.Jb_logBE();
                 logModel.Log_type_id = Convert.ToInt32(LogTypeS.BookingOrReg);
-                logModel.Operate_type_id = 1;
+                logModel.Operate_type_id = (int)LogItem.AddS;
                 logModel.Wks_id = 3;
                 logModel.Worker_id = p_create_by;
                 logModel.Worker_ip = Tools.getIPAddress();
@@ -491,7 +491,7 @@ namespace CheckUpBF
             {
                 CheckUpBE.Jb_logBE logModel = new CheckUpBE.Jb_logBE();
                 logModel.Log_type_id = Convert.ToInt32(LogTypeS.BookingOrReg);
-                logModel.Operate_type_id = 1;
+                logModel.Operate_type_id = (int)LogItem.AddS;
                 logModel.Wks_id = 3;
                 logModel.Worker_id = p_create_by;
                 logModel.Worker_ip = Tools.getIPAddress();
@@ -638,7 +638,7 @@ namespace CheckUpBF
             {
                 CheckUpBE.Jb_logBE logModel = new CheckUpBE.Jb_logBE();
                 logModel.Log_type_id = Convert.ToInt32(LogTypeS.BookingOrReg);
-                logModel.Operate_type_id = 1;
+                logModel.Operate_type_id = (int)LogItem.AddS;
                 logModel.Wks_id = 3;
                 logModel.Worker_id = p_create_by;
                 logModel.Worker_ip = Tools.getIPAddress();
@@ -816,7 +816,7 @@ namespace CheckUpBF
             {
                 CheckUpBE.Jb_logBE logModel = new CheckUpBE.Jb_logBE();
                 logModel.Log_type_id = Convert.ToInt32(LogTypeS.BookingOrReg);
-                logModel.Operate_type_id = 1;
+                logModel.Operate_type_id = (int)LogItem.AddS;
                 logModel.Wks_id = 3;
                 logModel.Worker_id = p_create_by;
                 logModel.Worker_ip = Tools.getIPAddress();
@@ -972,7 +972,7 @@ namespace CheckUpBF
             {
                 CheckUpBE.Jb_logBE logModel = new CheckUpBE.Jb_logBE();
                 logModel.Log_type_id = Convert.ToInt32(LogTypeS.BookingOrReg);
-                logModel.Operate_type_id = 1;
+                logModel.Operate_type_id = (int)LogItem.AddS;
                 logModel.Wks_id = 3;
                 logModel.Worker_id = p_create_by;
                 logModel.Worker_ip = Tools.getIPAddress();
@@ -1102,7 +1102,7 @@ namespace CheckUpBF
             {
                 CheckUpBE.Jb_logBE logModel = new CheckUpBE.Jb_logBE();
                 logModel.Log_type_id = Convert.ToInt32(LogTypeS.BookingOrReg);
-                logModel.Operate_type_id = 1;
+                logModel.Operate_type_id = (int)LogItem.AddS;
                 logModel.Wks_id = 3;
                 logModel.Worker_id = p_create_by;
                 logModel.Worker_ip = Tools.getIPAddress();

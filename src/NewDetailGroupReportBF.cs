@@ -715,7 +715,7 @@ namespace CheckUpBF
             for (int i = 0; i < tempdt.Rows.Count; i++)
             {
                 int check_state_id = Convert.ToInt32(tempdt.Rows[i]["check_state_id"]);
-                if (check_state_id == 3)
+                if (check_state_id == (int)Enum_Regist_State.检中)
                 {
                     int reg_id = Convert.ToInt32(tempdt.Rows[i]["reg_id"]);
                     DataTable temp2 = query.GetCondisonTable(temptable, "reg_id = " + reg_id);

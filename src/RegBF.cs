@@ -691,7 +691,7 @@ namespace CheckUpBF
                 // records the barcode, the combination names, the discounts and the package name,
                 // and Content_after_operate stays empty.
                 logBean.Log_type_id = Convert.ToInt32(LogTypeS.BookingOrReg);//插入类型为登记用log_id标注
-                logBean.Operate_type_id = 1;
+                logBean.Operate_type_id = (int)LogItem.AddS;
                 logBean.Wks_id = 3;//现阶段默认为体检部的ID
                 logBean.Worker_id = bean.Create_by;//当前使用系统的人
                 logBean.Worker_ip = Common.Tools.getIPAddress();
@@ -786,7 +786,7 @@ namespace CheckUpBF
 
             Jb_logBE logBean = new Jb_logBE();
             logBean.Log_type_id = Convert.ToInt32(LogTypeS.BookingOrReg);//插入类型为登记用log_id标注
-            logBean.Operate_type_id = 1;
+            logBean.Operate_type_id = (int)LogItem.AddS;
             logBean.Wks_id = 3;//现阶段默认为体检部的ID
             logBean.Worker_id = bean.Create_by;//当前使用系统的人
             logBean.Worker_ip = Common.Tools.getIPAddress();
@@ -884,7 +884,7 @@ namespace CheckUpBF
             {
                 Jb_logBE logBean = new Jb_logBE();
                 logBean.Log_type_id = Convert.ToInt32(LogTypeS.BookingOrReg);//插入类型为登记用log_id标注
-                logBean.Operate_type_id = 1;
+                logBean.Operate_type_id = (int)LogItem.AddS;
                 logBean.Wks_id = 3;//现阶段默认为体检部的ID
                 logBean.Worker_id = bean.Create_by;//当前使用系统的人
                 logBean.Worker_ip = Common.Tools.getIPAddress();
@@ -952,7 +952,7 @@ namespace CheckUpBF
             {
                 Jb_logBE logBean = new Jb_logBE();
                 logBean.Log_type_id = Convert.ToInt32(LogTypeS.BookingOrReg);//插入类型为登记用log_id标注
-                logBean.Operate_type_id = 1;
+                logBean.Operate_type_id = (int)LogItem.AddS;
                 logBean.Wks_id = 3;//现阶段默认为体检部的ID
                 logBean.Worker_id = bean.Create_by;//当前使用系统的人
                 logBean.Worker_ip = Common.Tools.getIPAddress();

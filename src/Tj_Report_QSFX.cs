@@ -1662,7 +1662,7 @@ namespace CheckUpBF
         {
             // States 48 and 56 are the only check states treated as main-checked.
             int state = query.GetInt("select check_state_id from tj_regist where reg_id = " + regID);
-            if (state == 48 || state == 56)
+            if (state == (int)Enum_Regist_State.主检完 || state == 56)
             {
                 return true;
 

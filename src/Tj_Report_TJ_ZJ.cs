@@ -803,7 +803,7 @@ namespace CheckUpBF
             // Only check states 48 and 56 count as having a main check. Every other state,
             // including a missing registration, counts as none.
             int rows = query.GetInt("select check_state_id from tj_regist where reg_id = " + regID);
-            if (rows == 48 || rows == 56)
+            if (rows == (int)Enum_Regist_State.主检完 || rows == 56)
             {
                 return true;
             }

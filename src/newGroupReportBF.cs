@@ -1415,7 +1415,7 @@ namespace CheckUpBF
             for (int i = 0; i < notCheckTable.Rows.Count; i++)
             {
                 int check_state_id = Convert.ToInt32(notCheckTable.Rows[i]["check_state_id"]);
-                if (check_state_id == 3)
+                if (check_state_id == (int)Enum_Regist_State.检中)
                 {
                     int regId = Convert.ToInt32(notCheckTable.Rows[i]["reg_id"]);
                     DataTable dssxm_v = query.GetCondisonTable(dssxmTable, "reg_id = " + regId);
