@@ -802,8 +802,8 @@ namespace CheckUpBF
         {
             // Only check states 48 and 56 count as having a main check. Every other state,
             // including a missing registration, counts as none.
-            int rows = query.GetInt("select check_state_id from tj_regist where reg_id = " + regID);
-            if (rows == (int)Enum_Regist_State.主检完 || rows == 56)
+            int state = query.GetInt("select check_state_id from tj_regist where reg_id = " + regID);
+            if (state == (int)Enum_Regist_State.主检完 || state == 56)
             {
                 return true;
             }
