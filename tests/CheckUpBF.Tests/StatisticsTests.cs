@@ -73,7 +73,7 @@ public class StatisticsTests
         var wide = new DataTable();
         wide.Columns.Add("a"); wide.Columns.Add("b");
         wide.Rows.Add("内科", "外科");
-        string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "p12-" + Guid.NewGuid().ToString("N") + ".xls");
+        string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "statistics-" + Guid.NewGuid().ToString("N") + ".xls");
         Assert.ThrowsAny<Exception>(() => new ExportExcel().DataTableToExcelnew(wide, file, new DataTable(), new DataTable()));
         var sheet = new Excel.Application().Workbooks.Open(file).Worksheets[1];
         Assert.Equal(new object[] { "内科", "外科" }, new[] { sheet.Cells[1, 1].Value2, sheet.Cells[1, 2].Value2 });
