@@ -198,6 +198,7 @@ namespace CheckUpBF
                         RCdt.Rows[i]["排序"] = temp_dt.Rows[0]["place"].ToString();
 
                         int DWSL = BLLCommon.ChangeNumber(temp_dt.Rows[0]["DWSL"].ToString());
+                        if (DWSL <= 0) DWSL = 1;
                         double JHJ = double.Parse(temp_dt.Rows[0]["JHJ"].ToString());
                         double CHJ = double.Parse(temp_dt.Rows[0]["cHJ"].ToString());
 
@@ -496,6 +497,7 @@ namespace CheckUpBF
                         //获取明细使用总量、使用量
                         DataTable temp_dt1 = goodBF.GetKCInfoByWPBH(return_dt.Rows[i]["耗材ID"].ToString(), start, end);
                         int DWSL = BLLCommon.ChangeNumber(temp_dt.Rows[0]["DWSL"].ToString());
+                        if (DWSL <= 0) DWSL = 1;
                         // The totals are reset for each consumable, because they are declared
                         // outside the loop.
                         KCNum = 0;BCPrice = 0;SalePrice = 0;
@@ -572,6 +574,7 @@ namespace CheckUpBF
                         return_dt.Rows[i]["排序"] = temp_dt.Rows[0]["place"].ToString();
 
                         int DWSL = BLLCommon.ChangeNumber(temp_dt.Rows[0]["DWSL"].ToString());
+                        if (DWSL <= 0) DWSL = 1;
                         double JHJ = double.Parse(temp_dt.Rows[0]["JHJ"].ToString());
                         double CHJ = double.Parse(temp_dt.Rows[0]["cHJ"].ToString());
 
