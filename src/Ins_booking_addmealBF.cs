@@ -112,10 +112,9 @@ namespace CheckUpBF
                 // already saved.
                 logLog.Insert(logBelogT, ref errString);
             }
-            // If the procedure leaves p_new_reg_id null, ToString gives an empty string and
-            // Convert.ToInt32 throws a FormatException, so a failed booking can end in an
-            // exception rather than a returned value.
-            return Convert.ToInt32(p_new_reg_id);
+            // Returns 0 if the procedure returns no registration id, for example on
+            // failure.
+            return string.IsNullOrEmpty(p_new_reg_id) ? 0 : Convert.ToInt32(p_new_reg_id);
         }
         /// <summary>
         /// 体检预约【存储过程ins_Booking_AddMeal_ID】
@@ -198,7 +197,7 @@ namespace CheckUpBF
                 LogBF logLog = new LogBF();
                 logLog.Insert(logBelogT, ref errString);
             }
-            return Convert.ToInt32(p_new_reg_id);
+            return string.IsNullOrEmpty(p_new_reg_id) ? 0 : Convert.ToInt32(p_new_reg_id);
         }
         /// <summary>
         /// 体检预约【存储过程ins_Booking_AddMeal_ID_200603】
@@ -289,7 +288,7 @@ namespace CheckUpBF
                 LogBF logLog = new LogBF();
                 logLog.Insert(logBelogT, ref errString);
             }
-            return Convert.ToInt32(p_new_reg_id);
+            return string.IsNullOrEmpty(p_new_reg_id) ? 0 : Convert.ToInt32(p_new_reg_id);
         }
     }//class_end
 }
