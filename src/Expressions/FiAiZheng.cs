@@ -421,7 +421,7 @@ namespace Expressions
             // Men and women use separate relative-risk tables. Sour food is scored only for men
             // and kitchen fumes only for women. The field not used by the branch keeps its
             // previous value, which is zero on a fresh instance.
-            if (result_Sex.Equals("男"))
+            if (result_Sex.Trim().Equals("男"))
             {
                 switch (result_XiYan.Trim())
                 {
@@ -727,7 +727,7 @@ namespace Expressions
         /// </summary>
         private void GetYinSuWeiXianZhiShuSum()
         {
-            if (result_Sex.Equals("男"))
+            if (result_Sex.Trim().Equals("男"))
             {
                 // The total is a sum of log-scaled points, so it equals 20 * ln of the product of
                 // all the RRs. The male sum includes sour food and the female sum includes kitchen

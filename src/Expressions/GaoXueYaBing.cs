@@ -282,7 +282,7 @@ namespace Expressions
 
             //腰围_体脂指数：此处绝对值与体重腰围图表对应与判断标准描述不同
             //分性别
-            if (result_Sex.Equals("男"))
+            if (result_Sex.Trim().Equals("男"))
             {
                 switch (result_TZZS_YaoWei.Trim())
                 {

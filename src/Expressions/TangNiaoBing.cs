@@ -206,7 +206,7 @@ namespace Expressions {
 
 
             // The waist cutoff is 85 for "男" and 80 for any other value.
-            if (result_Sex.Equals("男")) {
+            if (result_Sex.Trim().Equals("男")) {
                 if (result_YaoWei >= 85) {
                     a_Y_YaoWei = (decimal)2.1;
                 } else {
