@@ -39,7 +39,7 @@ namespace CheckUpBF
             //获取返回参数
             if (op_p_flag != "0")
             {
-                throw new Exception("ins_ws_item returned p_flag " + op_p_flag);
+                throw new MyException(op_p_flag);
             }
         }
     }

@@ -40,7 +40,7 @@ namespace CheckUpBF
             //获取返回参数
             if (op_p_flag != "0")
             {
-                throw new Exception("upd_ws_item: " + op_p_flag);
+                throw new MyException(op_p_flag);
             }
         }
     }
