@@ -1015,7 +1015,7 @@ namespace CheckUpBF
         public CheckUpBE.pdResult2 isPaiDui_API(string strWebApiIp, CheckUpBE.pdBarcodeDepa pdBarcodeDepaObj)
         {
             CheckUpBE.pdResult2 resultObj = new CheckUpBE.pdResult2();
-            string url = string.Format(@"http://{0}/api/v1/queue/callnext", strWebApiIp);
+            string url = string.Format(@"http://{0}/api/v1/queue/isqueue", strWebApiIp);
             JsonDataConvert objConvert = new JsonDataConvert();
             string strJsonDataString = objConvert.ClassToJson(pdBarcodeDepaObj);
             string strResult = WebApiHelper.HttpApi(url, strJsonDataString, "post");

@@ -537,4 +537,17 @@ public class QueueWorkflowTests
         Assert.Equal("-200", down.code);
         Assert.False(down.success);
     }
+
+    [Fact]
+    public void Asking_the_web_api_whether_an_examinee_queues_leaves_the_queue_as_it_is()
+    {
+        string api = System.Configuration.ConfigurationManager.AppSettings["QueueWebApi"];
+        var bf = new PaiDuiBF();
+        using (new WebApi.QueueApiServer(api, new System.Collections.Generic.Dictionary<int, string> { { 1, "内科" } }))
+        {
+            bf.JoinApi(api, "Y1");
+            Assert.True(bf.isPaiDui_API(api, new pdBarcodeDepa { barcode = "Y1", depa_id = 1 }).success);
+            Assert.Equal("等待", bf.GetDepartmentPdState_API(api, 1).data.Rows[0]["status"]);
+        }
+    }
 }
