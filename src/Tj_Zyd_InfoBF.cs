@@ -167,16 +167,16 @@ namespace CheckUpBF
             return zydInfo;
         }
         /// <summary>
-        /// The same a and b are used for every row of dtPara, so the row count only sets how many
-        /// copies are built. With relations in place, more than one row throws on a duplicate
-        /// UserID.
+        /// a is the client id (cid) and b is the registration id (regid); the work name is taken
+        /// from the dtPara row of that regid, so the client is added once.
         /// </summary>
         public DataSet CreateZYDDataTable(int a, int b)
         {
             SetZyd_Hospital_Info();
             for (int i = 0; i < dtPara.Rows.Count; i++)
             {
-                SetZyd_User_Info(a, b, dtPara.Rows[i]["workName"].ToString().Trim());
+                if (StaticTool.ToInt(dtPara.Rows[i]["regid"]) == b)
+                    SetZyd_User_Info(a, b, dtPara.Rows[i]["workName"].ToString().Trim());
             }
             return zydInfo;
         }

@@ -278,6 +278,21 @@ public class OccupationalTests
     }
 
     [Fact]
+    public void Guide_sheet_of_one_registration_takes_its_work_name_from_its_row_of_several()
+    {
+        int reg = NewId();
+        GuideSheetClient(reg);
+        DataTable p = Para(reg);
+        DataRow other = p.NewRow();
+        other.ItemArray = new object[] { reg + 5, reg + 5, "操作员乙" };
+        p.Rows.InsertAt(other, 0);
+
+        DataRow user = Assert.Single(new Tj_Zyd_InfoBF(p, 1).CreateZYDDataTable(reg, reg).Tables["UserInfo"].Rows.Cast<DataRow>());
+        Assert.Equal("张三", user["UserName"]);
+        Assert.Equal("操作员甲", user["Userinfo8"]);
+    }
+
+    [Fact]
     public void Occupational_guide_sheet_gives_the_check_kind_and_working_years_and_gathers_the_merged_combos_with_their_state()
     {
         int merged = Named("tc_com_type", "com_type_id", "com_type_name", "合并显示");
