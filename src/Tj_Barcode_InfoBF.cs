@@ -1145,8 +1145,8 @@ namespace CheckUpBF
         private Boolean isComIDInfoByREG_BAR_GR_ID(int REG_BAR_GR_ID,int com_id)
         {
             string sql = " select reg_bar_gr_id from cx_reg_bar_group t where reg_bar_gr_id= "
-                    + REG_BAR_GR_ID + " and instr(com_ids,"
-                    + com_id + ",1,1)>0";
+                    + REG_BAR_GR_ID + " and instr(','||com_ids||',',',"
+                    + com_id + ",')>0";
 
             QueryParameterCollection para = new QueryParameterCollection();
             DataSet ds = new DataSet();

@@ -601,6 +601,31 @@ public class RegistrationTests
     }
 
     [Fact]
+    public void An_added_combo_prints_only_the_barcode_groups_that_hold_it()
+    {
+        var q = new QueryBF();
+        int cid = NewClient("魏九");
+        string barcode = Unique("C");
+        int regId = Register(cid, barcode);
+        int small = Rnd.Next(100000, 200000000), big = small * 10 + 7;
+        q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + small + ", '尿常规', 10, 10)");
+        q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + big + ", '血常规', 20, 20)");
+        int gr = NewId();
+        q.execSql("insert into cx_bar_group(bar_gr_id, bar_gr_name, \"key\", can_del) values (" + gr + ", '门诊管', '2', 2)");
+        q.execSql("insert into cx_bar_gr_com(bar_gr_com_id, bar_gr_id, com_id) values (" + gr + ", " + gr + ", " + big + ")");
+        string err = "";
+        new AddandremoveitemBF().Insert("", "血常规", barcode, "admin", "1", 0, 0, 1, cid, regId, 1, 20, 0, big.ToString(), 1, "", 0, "", 1, ref err, 1, 1);
+        new AddandremoveitemBF().Insert("", "尿常规", barcode, "admin", "1", 0, 0, 1, cid, regId, 1, 10, 0, small.ToString(), 1, "", 0, "", 1, ref err, 1, 1);
+        var asked = new DataTable();
+        asked.Columns.Add("barcode");
+        asked.Rows.Add(barcode);
+        var added = new DataTable();
+        added.Columns.Add("com_id");
+        added.Rows.Add(small);
+        Assert.Empty(new Tj_Barcode_InfoBF().GetBenCiAddBarcodeInfoByDataTable(asked, added).Rows);
+    }
+
+    [Fact]
     public void Origin_record_type_print_state_and_guide_back_state_lists_are_maintained()
     {
         string err = "";
