@@ -592,7 +592,7 @@ namespace Expressions
                         a_Y_MeiRiXiYanShu = 3.319M;
                         break;
                     case "20-39":
-                        a_Y_MeiRiXiYanShu = 710.007M;
+                        a_Y_MeiRiXiYanShu = 7.007M;
                         break;
                     case ">39":
                         a_Y_MeiRiXiYanShu = 13.213M;

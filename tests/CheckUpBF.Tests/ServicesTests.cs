@@ -272,6 +272,25 @@ public class ServicesTests
     }
 
     [Fact]
+    public void A_womans_lung_cancer_risk_rises_with_the_cigarettes_she_smokes()
+    {
+        Func<string, decimal> risk = cigarettes =>
+        {
+            var f = new FiAiZheng();
+            f.Result_Sex = "女"; f.Result_Age = 55; f.Result_ShenGao = 1.60m; f.Result_TiZhong = 60m;
+            f.Result_XiYan = cigarettes; f.Result_XinXianShuCai_10 = "35"; f.Result_ChuFangYouYan_10 = "无烟"; f.Result_SuanWeiShiPin = "经常";
+            f.Result_JingShenYaYi = "无"; f.Result_TiYuDuanLian = "经常";
+            f.Result_HuXiXiTongJiWangShi_MXZQGY = "无"; f.Result_HuXiXiTongJiWangShi_MXZSXFQZ = "无"; f.Result_HuXiXiTongJiWangShi_FJH = "无";
+            f.Result_HuXiXiTongJiWangShi_FY = "无"; f.Result_HuXiXiTongJiWangShi_XC = "无";
+            f.Result_ZhongLiuJiaZuShi = "无"; f.Result_RenQunFaBingLv = 0.001m; f.Result_FaBingWeiXianNianShu = 10;
+            f.CalcuResult();
+            return f.A_FaBingWeiXian;
+        };
+        Assert.True(risk("15") < risk("30"));
+        Assert.True(risk("30") < risk("45"));
+    }
+
+    [Fact]
     public void Hypertension_risk_rises_with_weight_salt_and_blood_values()
     {
         Func<bool, GaoXueYaBing> calc = risky =>
