@@ -506,10 +506,9 @@ namespace Expressions
         /// </summary>
         private void Get_V_RenQueWeiXianZhiShu()
         {
-            if (result_Sex.Trim().Equals("女"))
-            {
-                a_V_RenQunWeiXianZhiShu=18.43m;
-            }
+            // The population index is set for either sex: a man scores none of the factors, so his
+            // X is 0 and his Z the lowest, 0.2, rather than a division by zero.
+            a_V_RenQunWeiXianZhiShu=18.43m;
         }
 
         /// <summary>

@@ -329,6 +329,15 @@ public class ServicesTests
     }
 
     [Fact]
+    public void A_mans_breast_cancer_risk_takes_the_lowest_multiplier()
+    {
+        var r = new RuXianAiZheng();
+        r.Result_Sex = "男"; r.Result_Age = 45; r.Result_RenQunFaBingLv = 0.001m; r.Result_FaBingWeiXianNianShu = 10;
+        r.CalcuResult();
+        Assert.Equal(0.2m, r.A_Z_GeRenWeiXianXiShu);
+    }
+
+    [Fact]
     public void Ischaemic_heart_risk_rises_above_the_same_sex_and_best_groups()
     {
         var q = new QueXueXingXinXueGuanBing { Sex = "男", Age = 55, Sbp = 165m, TC = 6.5m, XiYan = "是", TangNiaoBing = "是" };
