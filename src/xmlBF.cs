@@ -430,8 +430,8 @@ namespace CheckUpBF
                                 f.Delete();   //xml文件中缺少一级节点就重建xml文件
 
                                 EstablishXml();
-                                // Setting i past the end stops the loop once one missing level has
-                                // been added, so only the first missing level is created per call.
+                                // Setting i past the end stops the loop, so the rebuilt file keeps
+                                // the default layout alone.
                                 i = sXmlNodes.Length;
                             }
                             break;
@@ -441,7 +441,6 @@ namespace CheckUpBF
                             {
                                 XmlElement objRootNode = objXmlDoc.CreateElement(sXmlNodes[1]);
                                 objXmlDoc.SelectNodes(sXmlNodes[0])[0].AppendChild(objRootNode);	//如果插入的节点不存在就在根节点下直接插入
-                                i = sXmlNodes.Length;
                             }
                             break;
                         case 2:

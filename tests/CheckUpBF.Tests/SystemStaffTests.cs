@@ -429,6 +429,15 @@ public class SystemStaffTests
     }
 
     [Fact]
+    public void A_setting_under_a_missing_section_is_added_with_its_section()
+    {
+        string file = Path.Combine(Path.GetTempPath(), Unique("WindowConfig") + ".xml");
+        File.WriteAllText(file, "<?xml version=\"1.0\"?><config><skin>blue</skin></config>");
+        Assert.Equal(1, new xmlBF(file).SetNodeValue("config/print/printer", "P1"));
+        Assert.Equal("P1", new xmlBF(file).GetNodeValue("config/print/printer"));
+    }
+
+    [Fact]
     public void Use_states_settings_files_and_read_only_lists_work()
     {
         string err = "";
