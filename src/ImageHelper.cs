@@ -863,11 +863,18 @@ namespace CheckUpBF
                             strResult = CommonAccess.WebApiHelper.HttpApiPdf(filePath, string.Empty, "get", tempImgFile);
                             if (!strResult.Contains("错误"))
                             {
-                                resultByteList = PdfToImg.ConvertPDF2ImageMulit_Byte(tempImgFile, newFilePath, "jpg", ref strResult);
-                                if (!string.IsNullOrEmpty(strResult))
+                                try
                                 {
-                                    resultByteList = new List<byte[]>();
-                                    throw new Exception(strResult);
+                                    resultByteList = PdfToImg.ConvertPDF2ImageMulit_Byte(tempImgFile, newFilePath, "jpg", ref strResult);
+                                    if (!string.IsNullOrEmpty(strResult))
+                                    {
+                                        resultByteList = new List<byte[]>();
+                                        throw new Exception(strResult);
+                                    }
+                                }
+                                catch (Exception ex)
+                                {
+                                    strResult = ex.Message;
                                 }
                             }
                         }
@@ -1186,11 +1193,18 @@ namespace CheckUpBF
                             strResult = CommonAccess.WebApiHelper.HttpApiPdf(filePath, string.Empty, "get", tempImgFile);
                             if (!strResult.Contains("错误"))
                             {
-                                resultByteList = PdfToImg.ConvertPDF2ImageMulit_Byte(tempImgFile, newFilePath, "jpg", ref strResult);
-                                if (!string.IsNullOrEmpty(strResult))
+                                try
                                 {
-                                    resultByteList = new List<byte[]>();
-                                    throw new Exception(strResult);
+                                    resultByteList = PdfToImg.ConvertPDF2ImageMulit_Byte(tempImgFile, newFilePath, "jpg", ref strResult);
+                                    if (!string.IsNullOrEmpty(strResult))
+                                    {
+                                        resultByteList = new List<byte[]>();
+                                        throw new Exception(strResult);
+                                    }
+                                }
+                                catch (Exception ex)
+                                {
+                                    strResult = ex.Message;
                                 }
 
                             }
@@ -1593,9 +1607,11 @@ namespace CheckUpBF
             // division drops odd remainders: 1001 becomes 500.
             imgConvert.GetPicThumbnail(oldPath, newPath,tempImage.Height/2, tempImage.Width / 2, 50);
             // new.jpg is opened with FromFile, which keeps the file open for as long as the
-            // returned image lives.
-            System.Drawing.Image newTempPic = System.Drawing.Image.FromFile(newPath);
-            return imgConvert.ConvertImageToByte(newTempPic);
+            // image lives, so the image is disposed once its bytes are taken.
+            using (System.Drawing.Image newTempPic = System.Drawing.Image.FromFile(newPath))
+            {
+                return imgConvert.ConvertImageToByte(newTempPic);
+            }
         }        
         /// <summary>
         /// Same as the Image overload, but the picture is read from strFilePath. With IsZip false
@@ -1625,8 +1641,10 @@ namespace CheckUpBF
 
             tempImage.Save(oldPath);
             imgConvert.GetPicThumbnail(oldPath, newPath, tempImage.Height / 2, tempImage.Width / 2, 50);
-            System.Drawing.Image newTempPic = System.Drawing.Image.FromFile(newPath);
-            return imgConvert.ConvertImageToByte(newTempPic);
+            using (System.Drawing.Image newTempPic = System.Drawing.Image.FromFile(newPath))
+            {
+                return imgConvert.ConvertImageToByte(newTempPic);
+            }
         }
         /// <summary>
         /// Shrinks the picture only when its JPEG size exceeds xM megabytes. At xM = 2 the limit is
@@ -1659,8 +1677,10 @@ namespace CheckUpBF
 
             tempImage.Save(oldPath);
             imgConvert.GetPicThumbnail(oldPath, newPath, tempImage.Height / 2, tempImage.Width / 2, 50);
-            System.Drawing.Image newTempPic = System.Drawing.Image.FromFile(newPath);
-            return imgConvert.ConvertImageToByte(newTempPic);
+            using (System.Drawing.Image newTempPic = System.Drawing.Image.FromFile(newPath))
+            {
+                return imgConvert.ConvertImageToByte(newTempPic);
+            }
         }
         /// <summary>
         /// Path-based variant of the size-triggered shrink. It uses the same threshold and the same
@@ -1690,8 +1710,10 @@ namespace CheckUpBF
 
             tempImage.Save(oldPath);
             imgConvert.GetPicThumbnail(oldPath, newPath, tempImage.Height / 2, tempImage.Width / 2, 50);
-            System.Drawing.Image newTempPic = System.Drawing.Image.FromFile(newPath);
-            return imgConvert.ConvertImageToByte(newTempPic);
+            using (System.Drawing.Image newTempPic = System.Drawing.Image.FromFile(newPath))
+            {
+                return imgConvert.ConvertImageToByte(newTempPic);
+            }
         }
         
 

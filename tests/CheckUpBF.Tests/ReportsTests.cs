@@ -808,6 +808,33 @@ public class PersonalReportTests
     }
 
     [Fact]
+    public void A_pdf_at_a_plain_address_that_cannot_be_rendered_gives_no_pages_and_its_reason()
+    {
+        string api = System.Configuration.ConfigurationManager.AppSettings["CheckMainWebApi"], guid = Guid.NewGuid().ToString("N"), err = "";
+        using (new WebApi.CheckMainApiServer(api, "tj", "pw"))
+        {
+            Assert.True(ImageHelper.SavePhotoByApi(new FileServiceBE { FileGuid = guid, FileBytes = System.Text.Encoding.ASCII.GetBytes("%PDF-1.4 cut off") }, api, "tj", "pw").IsSucess);
+            Assert.Empty(ImageHelper.GetImageByTypeMulit_old("5", "http://" + api + "/photo/" + guid + ".jpg", "2", "", "", null, ref err));
+            Assert.NotEqual("", err);
+        }
+    }
+
+    [Fact]
+    public void A_pdf_at_a_plain_address_that_cannot_be_rendered_is_left_out_of_the_report()
+    {
+        var q = new QueryBF();
+        int id = Seed(q);
+        string api = System.Configuration.ConfigurationManager.AppSettings["CheckMainWebApi"], guid = Guid.NewGuid().ToString("N");
+        q.execSql("insert into tj_clientphoto(photo_id, reg_id, create_by, modify_by, createtime, memo, pacs_hit, typenumber, file_name, ftpuserid, ftppassword, imagesavetype, imagetype) values ("
+            + id + ", " + id + ", " + id + ", " + id + ", sysdate, 'H1:ECG:心电图', 'H1', 1, 'http://" + api + "/photo/" + guid + ".jpg', '', '', '5', '2')");
+        using (new WebApi.CheckMainApiServer(api, "tj", "pw"))
+        {
+            Assert.True(ImageHelper.SavePhotoByApi(new FileServiceBE { FileGuid = guid, FileBytes = System.Text.Encoding.ASCII.GetBytes("%PDF-1.4 cut off") }, api, "tj", "pw").IsSucess);
+            Assert.Equal(0, new Tj_Report_TJ_ZJ(Para(id, 1), id, 1).CreateTjZjTable().Tables["FuJiaBiao"].Rows.Count);
+        }
+    }
+
+    [Fact]
     public void Report_pictures_are_taken_from_ftp()
     {
         InterfacesTests.BesideProgram("WindowConfig.xml");
