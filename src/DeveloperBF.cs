@@ -18,7 +18,7 @@ namespace CheckUpBF
         }
 
         //验证开发者密码---1
-        public bool IsDeveloperOK(string deveName, string pwd, string errString)
+        public bool IsDeveloperOK(string deveName, string pwd, ref string errString)
         {
             string flag = "0";
             QueryParameterCollection objQueryPara = new QueryParameterCollection();

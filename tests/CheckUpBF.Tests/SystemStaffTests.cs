@@ -456,8 +456,11 @@ public class SystemStaffTests
 
         q.execSql("insert into jb_developer_lst(developer_id, developer_name, real_name, password, use_flag) select nvl(max(developer_id), 0) + 1, '" + Unique("dev") + "', '开发', 'p', 1 from jb_developer_lst");
         string dev = q.GetScalar("select developer_name from jb_developer_lst order by developer_id desc");
-        Assert.True(new DeveloperBF().IsDeveloperOK(dev, "p", ""));
-        Assert.False(new DeveloperBF().IsDeveloperOK(dev, "q", ""));
+        Assert.True(new DeveloperBF().IsDeveloperOK(dev, "p", ref err));
+        Assert.Equal("", err);
+        // A wrong password is refused with its message.
+        Assert.False(new DeveloperBF().IsDeveloperOK(dev, "q", ref err));
+        Assert.NotEqual("", err);
         Assert.Equal(dev, new Jb_developer_lstBF().GetDateByID(new DeveloperBF().GetIDByName(dev)).Rows[0]["developer_name"]);
         Assert.NotNull(new Jb_moduleBF().GetAll());
         Assert.NotNull(new Jb_module_functionBF().GetAll());
