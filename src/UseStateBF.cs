@@ -35,6 +35,7 @@ namespace CheckUpBF
             {
                 ds = oda.ExecuteDataset(CommandType.Text, strSql);
             }
+            oda.Close();
 
             return ds.Tables[0];
         }

@@ -445,7 +445,10 @@ public class SystemStaffTests
         string name = Unique("暂停");
         bf.Insert(new Qt_use_stateBE { Use_state_name = name, Is_show = 1, Can_del = 1, Create_by = "1" }, ref err, 1);
         Assert.Equal("", err);
-        Assert.Single(new UseStateBF().GetUseState().Select("use_state_name = '" + name + "'"));
+        var us = new UseStateBF();
+        Assert.Single(us.GetUseState().Select("use_state_name = '" + name + "'"));
+        // The list is read and its connection given back.
+        Assert.True(((Websharp.Data.OracleDataAccess)typeof(UseStateBF).GetField("oda", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(us)).IsClosed);
 
         string file = Path.Combine(Path.GetTempPath(), Unique("WindowConfig") + ".xml");
         File.WriteAllText(file, "<?xml version=\"1.0\"?><config><skin>blue</skin></config>");
