@@ -37,8 +37,7 @@ namespace CheckUpBF
 
             int flag = 0;
             QueryParameterCollection parm = new QueryParameterCollection();
-            // The queue id is always 100000 here; the queueID argument is not used by this method.
-            parm.Add("p_queue_id", 100000, DbType.Int32); //    队列ID
+            parm.Add("p_queue_id", queueID, DbType.Int32); //    队列ID
             parm.Add("p_is_billed", 1, DbType.Int32);
             parm.Add("p_subject", activityBE.Subject, DbType.String);
             parm.Add("p_description", activityBE.Description, DbType.String);

@@ -93,11 +93,12 @@ public class ServicesTests
         string err = "";
         var act = new W_activity_pointer_lstBE { Subject = Unique("复查提醒"), Description = "请于下周复查", Scheduled_start = DateTime.Now, Scheduled_end = DateTime.Now.AddDays(1), Priority_code = 1 };
         var mail = new W_email_lstBE { Sender = "center@example.org", To_recipients = "client@example.org", Mime_type = "text/plain", Tracking_token = 5, Notifications = "1" };
-        new Fw_MailBF().InsertMail(0, act, mail, worker, ref err);
+        int queue = NewId();
+        new Fw_MailBF().InsertMail(queue, act, mail, worker, ref err);
         Assert.Equal("", err);
         var q = new QueryBF();
         Assert.Equal("client@example.org", q.GetScalar("select to_recipients from wv_need_send_email where subject = '" + act.Subject + "'"));
-        Assert.Equal("100000", q.GetScalar("select i.queue_id from w_queue_item_lst i join w_activity_pointer_lst a on a.activity_id = i.object_id where a.subject = '" + act.Subject + "'"));
+        Assert.Equal(queue.ToString(), q.GetScalar("select i.queue_id from w_queue_item_lst i join w_activity_pointer_lst a on a.activity_id = i.object_id where a.subject = '" + act.Subject + "'"));
         var col = new Websharp.Data.QueryParameterCollection();
         col.Add("p_Worker_ID", worker, DbType.Int32);
         col.Add("p_flag", 0, DbType.Int32);
