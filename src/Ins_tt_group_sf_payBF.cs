@@ -28,9 +28,7 @@ namespace CheckUpBF
            queryParams.Add("p_group_id", p_group_id, DbType.Int32);
            queryParams.Add("p_create_by", p_create_by, DbType.Int32);
            queryParams.Add("p_pay_type_id", p_pay_type_id, DbType.Int32);
-           // Bound as Int32, so a fractional should-pay amount is converted to an integer before
-           // it reaches the procedure.
-           queryParams.Add("p_should_pay", p_should_pay, DbType.Int32);
+           queryParams.Add("p_should_pay", p_should_pay, DbType.Decimal);
            queryParams.Add("p_gr_batch_id", p_gr_batch_id, DbType.Int32);
            queryParams.Add("p_flag", p_flag, DbType.String);
            queryParams["p_flag"].Direction = System.Data.ParameterDirection.Output;
