@@ -119,12 +119,12 @@ namespace CheckUpBF
         }
 
         /// <summary>
-        /// This reads the detail-line view, not the template view, so it returns every detail line
-        /// of every template.
+        /// Reads the template view, with the same columns as GetDateByID, so it returns every
+        /// template.
         /// </summary>
         public DataTable GetAll()
         {
-            string strSql = "select  gr_report_mdl_dtl_id , use_state_id , use_state_name , create_by , create_by_name , modify_by , modify_by_name , gr_report_mdl_id , content_explain , content , is_model , place , memo , create_time , modify_time from v_tt_gr_report_mdl_dtl";
+            string strSql = "select  gr_report_mdl_id , create_by , modify_by , use_state_id , cover_title , cover_content , is_show_time , memo , place , create_time , modify_time,use_state_name from v_tt_gr_report_mdl";
             DataSet ds = new DataSet();
             ds = oda.ExecuteDataset(CommandType.Text, strSql);
 

@@ -235,6 +235,7 @@ public class ClientsGroupsTests
         dtl.Insert(new Tt_gr_report_mdl_dtlBE { Gr_report_mdl_id = mdl.Gr_report_mdl_id, Content_explain = "总述", Content = "正文", Use_state_id = 1, Create_by = 1 }, ref err, 1);
         Assert.Equal("正文", dtl.GetDateByGrReportMdlID(mdl.Gr_report_mdl_id).Rows[0]["content"]);
         Assert.Equal("在用", new Tt_gr_report_mdlBF().GetDateByID(mdl.Gr_report_mdl_id).Rows[0]["use_state_name"]);
+        Assert.Equal("封面", new Tt_gr_report_mdlBF().GetAll().Select("gr_report_mdl_id = " + mdl.Gr_report_mdl_id).Single()["cover_content"]);
 
         var at = new Tt_analyse_m_typeBE { Analyse_m_type_name = Unique("血脂"), Use_state_id = 1, Create_by = 1 };
         new Tt_analyse_m_typeBF().Insert(at, ref err, 1);
