@@ -109,11 +109,18 @@ namespace CheckUpBF
                 param.Add("p_worker_name", bean.Worker_name, DbType.String);
             }
 
-            oda.Open();
-            // The text filters are bound by name, and their parameter names match the
-            // :placeholders appended above.
-            DataSet set = oda.ExecuteDataset(CommandType.Text, strSql, param);
-            oda.Close();
+            DataSet set;
+            try
+            {
+                oda.Open();
+                // The text filters are bound by name, and their parameter names match the
+                // :placeholders appended above.
+                set = oda.ExecuteDataset(CommandType.Text, strSql, param);
+            }
+            finally
+            {
+                oda.Close();
+            }
             // The query returns a single result set, so the first table holds every match.
             return set.Tables[0];   
  
