@@ -884,7 +884,6 @@ namespace CheckUpBF
             if (isIllList)
             {
                 dtStart_tj5 = DateTime.Now;
-                FillValueNewTable_illList();
                 FillValueTable_illListDetail();               
                 dtEnd_tj5 = DateTime.Now;
             }

@@ -646,6 +646,18 @@ public class DetailGroupReportTests
         DataTable v = Report(batch, ill, -1, batch + 5).GetDataNewSet().Tables["values"];
         Assert.Equal(2, v.Select("caption_name1 = '职工个人疾病汇总'").Length);
     }
+
+    [Fact]
+    public void The_detailed_report_filled_in_the_first_layout_ranks_the_chosen_diseases()
+    {
+        var q = new QueryBF();
+        int ill, batch = GroupReportTests.Seed(q, out ill);
+        var report = Report(batch, ill);
+        report.IdInStr();
+        report.setIllregLstTable();
+        report.CreateAndfillValueTable();
+        Assert.Equal("高血糖", report.illTable.Rows[0]["疾病名称"]);
+    }
 }
 
 public class PersonalReportTests
