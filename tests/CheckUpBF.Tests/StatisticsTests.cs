@@ -185,6 +185,46 @@ public class StatisticsTests
         Assert.Equal("(1)肝脏:脂肪肝\n", people.Rows[0]["体检结果"]);
     }
 
+    // Another user's session, holding the examinees of his own ranking's range (of batch other) while this one ranks.
+    static Websharp.Data.OracleDataAccess AnotherUser(int other)
+    {
+        var another = new Websharp.Data.OracleDataAccess(System.Configuration.ConfigurationManager.ConnectionStrings["CheckUp"].ConnectionString + ";Pooling=false");
+        another.Open();
+        another.ExecuteNonQuery("delete come_person");
+        another.ExecuteNonQuery("insert into come_person select reg_id from tt_gr_batchl_reg where gr_batch_id = " + other);
+        return another;
+    }
+
+    [Fact]
+    public void Illness_ranking_leaves_another_users_examinees_alone()
+    {
+        var q = new QueryBF();
+        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        int other = CheckedBatch(q, id + 2);
+        var another = AnotherUser(other);
+        try
+        {
+            new NewIllPaiMin().GetAllIll(Today, Today, 0, id, 0, 0, 0);
+            Assert.Equal(new[] { other, other + 1 }, another.ExecuteDataset("select reg_id from come_person order by reg_id").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
+        }
+        finally { another.Close(); }
+    }
+
+    [Fact]
+    public void Abnormity_ranking_leaves_another_users_examinees_alone()
+    {
+        var q = new QueryBF();
+        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        int other = CheckedBatch(q, id + 2);
+        var another = AnotherUser(other);
+        try
+        {
+            new NewYiChangPaiPing().GetAllYiChang(Today, Today, 0, id, 0, 0, 0);
+            Assert.Equal(new[] { other, other + 1 }, another.ExecuteDataset("select reg_id from come_person order by reg_id").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
+        }
+        finally { another.Close(); }
+    }
+
     [Fact]
     public void Examinee_query_lists_a_batchs_examinees_of_the_days_by_state()
     {

@@ -1,3 +1,0 @@
-create table come_person (
-  reg_id number(10)
-);
