@@ -104,7 +104,7 @@ namespace CheckUpBF
             // Builds come_person as a side effect; the returned filter only selects reg_id values
             // from that table, so sql1, sql7 and sql2 all see the same attendee set.
             string rangStr = GetRangeStrNew(startDate, endDate, groupID, batchID, sexID,ageDown,ageUp);
-            string sql1 = "select  distinct (reg_id),cid from v_new_reg_base where 1=1 " + rangStr;//所有参检人员
+            string sql1 = "select  distinct (reg_id),cid from v_new_reg_base where 1=1 " + rangStr + " order by cid";//所有参检人员
 
             DataTable doctorList = query.GetTable(sql1);//参检人数
             // Counts registrations, not people; one person checked twice is two rows here.
@@ -183,9 +183,9 @@ namespace CheckUpBF
 
                         if (flag == true)//已经检查
                         {
-                            // Only compares with the previous row's cid, so repeat visits collapse
-                            // to one person only when they sit next to each other in doctorList,
-                            // whose order sql1 does not fix.
+                            // Only compares with the previous row's cid; sql1 orders doctorList by
+                            // cid, so a person's repeat visits sit next to each other and collapse
+                            // to one person.
                             if (tempzrs != cid)//一个人体检多次，折算成1次
                             {
                                 leap = leap + 1;
@@ -223,9 +223,8 @@ namespace CheckUpBF
         //疾病名单
         public DataTable illPersonList(string startDate, string endDate, int groupID, int batchID, int illID, int sexID,int ageDown,int ageUp)
         {
-            // Reads come_person as left by the last GetAllIll call; the date, group, batch, sex
-            // and age arguments do not affect this query.
-            string rangStr = "and reg_id in (select reg_id from come_person)";
+            // Fills come_person with the range of its own arguments, as GetAllIll does.
+            string rangStr = GetRangeStrNew(startDate, endDate, groupID, batchID, sexID, ageDown, ageUp);
             string sql1 = "select  barcode as 体检号,check_result as 体检结果, name as 姓名, sex_name as 性别, get_age_by_bir(birthday) as 年龄, marriage_type_name as 婚否, telephone as 联系电话,meal_name as 套餐, reg_id, group_id, "
                 +" get_group_all_name_by_id(GROUP_ID) as 团体名称, "
                 + " reg_date as 登记日期,reg_check_time as 体检时间, mc_date as 主检日期,cid as 档案号  from V_CHECK_RESULT_ILL_client where 1=1 and ill_id = " + illID;
@@ -257,8 +256,9 @@ namespace CheckUpBF
         {
             //清空来体检的人员表
             oda.Open();
-            // Empties come_person before refilling it, so every call replaces the previous
-            // attendee set; GetAllIll and illPersonList both read from this shared table.
+            // Empties come_person before refilling it, so every call replaces the session's
+            // previous attendee set (each session keeps its own rows there); GetAllIll and
+            // illPersonList both read from it.
             oda.ExecuteNonQuery("delete come_person");
             oda.Close();
 

@@ -185,6 +185,19 @@ public class StatisticsTests
         Assert.Equal("(1)肝脏:脂肪肝\n", people.Rows[0]["体检结果"]);
     }
 
+    [Fact]
+    public void Illness_patient_list_takes_the_examinees_of_its_own_range()
+    {
+        var q = new QueryBF();
+        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        int other = CheckedBatch(q, id + 2);
+        q.execSql("insert into report_m_iils(report_m_iils_id, ills_name, ills_type_id, sicken_rate) values (" + id + ", '高血压', 0, 12)");
+        q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, ill_id, diagnose_result) values (" + id + ", " + id + ", " + id + ", '血压偏高')");
+        new NewIllPaiMin().GetAllIll(Today, Today, 0, other, 0, 0, 0);
+        DataTable patients = new NewIllPaiMin().illPersonList(Today, Today, 0, id, id, 0, 0, 0);
+        Assert.Equal("客户2", Assert.Single(patients.Rows.Cast<DataRow>())["姓名"]);
+    }
+
     // Another user's session, holding the examinees of his own ranking's range (of batch other) while this one ranks.
     static Websharp.Data.OracleDataAccess AnotherUser(int other)
     {
@@ -208,6 +221,26 @@ public class StatisticsTests
             Assert.Equal(new[] { other, other + 1 }, another.ExecuteDataset("select reg_id from come_person order by reg_id").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
         }
         finally { another.Close(); }
+    }
+
+    [Fact]
+    public void Illness_ranking_counts_a_person_checked_twice_as_one_examinee()
+    {
+        var q = new QueryBF();
+        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        // The woman (cid id) comes back after the man (id + 1): her second registration is id + 2.
+        q.execSql("insert into tj_regist(reg_id, cid, reg_age, check_state_id) values (" + (id + 2) + ", " + id + ", 30, 48)");
+        q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + (id + 2) + ")");
+        q.execSql("insert into tj_reg_time(reg_time_id, reg_id, check_state_id) values (" + (id + 2) + ", " + (id + 2) + ", 47)");
+        q.execSql("insert into zj_main_check(mc_id, reg_id) values (" + (id + 2) + ", " + (id + 2) + ")");
+        q.execSql("insert into report_m_iils(report_m_iils_id, ills_name, ills_type_id, sicken_rate) values (" + id + ", '高血糖', 1, 12)");
+        q.execSql("insert into report_m_iils_coms(report_m_iils_coms_id, report_m_iils_id, com_id) values (" + id + ", " + id + ", " + id + ")");
+        for (int r = id; r <= id + 2; r++)
+            q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + r + ", " + r + ", " + id + ", 1)");
+        q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, ill_id, diagnose_result) values (" + id + ", " + id + ", " + id + ", '血糖偏高')");
+
+        DataRow ill = new NewIllPaiMin().GetAllIll(Today, Today, 0, id, 0, 0, 0).Select("ill_id = " + id)[0];
+        Assert.Equal("2", ill["参检数"]);
     }
 
     [Fact]
