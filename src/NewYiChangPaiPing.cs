@@ -172,7 +172,7 @@ namespace CheckUpBF
         public DataTable GetYcPersonList(string startDate, string endDate, int groupID, int batchID, int ycID, int ycType,
          int sexID, int ageDown, int ageUp)
         {
-            string strRange = "and reg_id in (select reg_id from come_person)";
+            string strRange = GetRangeStrNew(startDate, endDate, groupID, batchID, sexID, ageDown, ageUp);
             string tableName = "v_fendavio_check_item_yc_ks_mb";
             DataTable tab = null;
             if (ycType == 2)
@@ -217,7 +217,7 @@ namespace CheckUpBF
         public DataTable GetYcPersonListAndState(string startDate, string endDate, int groupID, int batchID, int ycID, int ycType,
          int sexID, int ageDown, int ageUp, string state)
         {
-            string strRange = "and reg_id in (select reg_id from come_person)";
+            string strRange = GetRangeStrNew(startDate, endDate, groupID, batchID, sexID, ageDown, ageUp);
             string tableName = "v_fendavio_check_item_yc_ks_mb";
             DataTable tab = null;
             string strSql = "";

@@ -259,6 +259,22 @@ public class StatisticsTests
     }
 
     [Fact]
+    public void Abnormity_person_list_takes_the_examinees_of_its_own_range()
+    {
+        var q = new QueryBF();
+        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        int other = CheckedBatch(q, id + 2);
+        q.execSql("insert into xm_item(item_id, item_name) values (" + id + ", '超声科')");
+        q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '肝脏', " + id + ")");
+        q.execSql("insert into report_m_abnormitys(report_m_abnormitys_id, abnormitys_name) values (" + id + ", '脂肪肝')");
+        q.execSql("insert into report_m_abnormitys_detail(m_abnormitys_detail_id, abnormitys_detail_ksname_id, report_m_abnormitys_id) values (" + id + ", " + id + ", " + id + ")");
+        q.execSql("insert into tj_check_item(check_item_id, reg_id, item_id, check_result_flag_id, check_rusult) values (" + id + ", " + id + ", " + (id + 1) + ", 2, '脂肪肝')");
+        new NewYiChangPaiPing().GetAllYiChang(Today, Today, 0, other, 0, 0, 0);
+        DataTable people = new NewYiChangPaiPing().GetYcPersonList(Today, Today, 0, id, id, 1, 0, 0, 0);
+        Assert.Equal("B" + id, Assert.Single(people.Rows.Cast<DataRow>())["体检号"]);
+    }
+
+    [Fact]
     public void Examinee_query_lists_a_batchs_examinees_of_the_days_by_state()
     {
         var q = new QueryBF();
