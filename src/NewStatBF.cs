@@ -555,7 +555,7 @@ namespace CheckUpBF
                         break;
 
                 }
-                string s = baseSql + addSql + groupBatchSqlStr + inStr + "and reg_id in (" + GetComPerson(startDate, endDate) + ") order by reg_date";
+                string s = baseSql + addSql + groupBatchSqlStr + inStr + "and reg_id in (" + GetComPerson(startDate, endDate) + ")";
                 if (dataTable.Rows[i][0].ToString() == "登记")
                 {
                     s = baseSql + groupBatchSqlStr + inStr + GetTimeStr(startDate, endDate, "reg_date");
