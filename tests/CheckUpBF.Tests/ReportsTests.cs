@@ -660,11 +660,11 @@ public class DetailGroupReportTests
     }
 
     [Fact]
-    public void The_detailed_report_leaves_another_users_chosen_diseases_and_previous_period_alone()
+    public void The_detailed_report_leaves_another_users_range_chosen_diseases_and_previous_period_alone()
     {
         var q = new QueryBF();
         int ill, batch = GroupReportTests.Seed(q, out ill);
-        // Another user's session, holding the diseases and the previous period of his own report while this one is made.
+        // Another user's session, holding the range, the diseases and the previous period of his own report while this one is made.
         var another = new Websharp.Data.OracleDataAccess(System.Configuration.ConfigurationManager.ConnectionStrings["CheckUp"].ConnectionString + ";Pooling=false");
         another.Open();
         try
@@ -673,9 +673,12 @@ public class DetailGroupReportTests
             another.ExecuteNonQuery("insert into tt_report_illid_temp values(" + (ill + 7) + ")");
             another.ExecuteNonQuery("delete tt_report_temp_last_year");
             another.ExecuteNonQuery("insert into tt_report_temp_last_year values(" + (batch + 7) + ")");
+            another.ExecuteNonQuery("delete tt_report_temp");
+            another.ExecuteNonQuery("insert into tt_report_temp values(" + (batch + 7) + ")");
             Report(batch, ill).GetDataNewSet();
             Assert.Equal((ill + 7).ToString(), another.ExecuteScalar("select listagg(illid, ',') within group (order by illid) from tt_report_illid_temp").ToString());
             Assert.Equal((batch + 7).ToString(), another.ExecuteScalar("select listagg(reg_id, ',') within group (order by reg_id) from tt_report_temp_last_year").ToString());
+            Assert.Equal((batch + 7).ToString(), another.ExecuteScalar("select listagg(reg_id, ',') within group (order by reg_id) from tt_report_temp").ToString());
         }
         finally { another.Close(); }
     }

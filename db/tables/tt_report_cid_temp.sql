@@ -1,3 +1,0 @@
-create table tt_report_cid_temp (
-  cid number(10)
-);
