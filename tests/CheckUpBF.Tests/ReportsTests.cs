@@ -665,8 +665,7 @@ public class DetailGroupReportTests
         var q = new QueryBF();
         int ill, batch = GroupReportTests.Seed(q, out ill);
         // Another user's session, holding the range, the diseases and the previous period of his own report while this one is made.
-        var another = new Websharp.Data.OracleDataAccess(System.Configuration.ConfigurationManager.ConnectionStrings["CheckUp"].ConnectionString + ";Pooling=false");
-        another.Open();
+        var another = StatisticsTests.AnotherSession();
         try
         {
             another.ExecuteNonQuery("delete tt_report_illid_temp");

@@ -198,26 +198,29 @@ public class StatisticsTests
         Assert.Equal("客户2", Assert.Single(patients.Rows.Cast<DataRow>())["姓名"]);
     }
 
-    // Another user's session, holding the examinees of his own ranking's range (of batch other) while this one ranks.
-    static Websharp.Data.OracleDataAccess AnotherUser(int other)
+    // Another user's session, on a connection of its own.
+    internal static Websharp.Data.OracleDataAccess AnotherSession()
     {
         var another = new Websharp.Data.OracleDataAccess(System.Configuration.ConfigurationManager.ConnectionStrings["CheckUp"].ConnectionString + ";Pooling=false");
         another.Open();
-        another.ExecuteNonQuery("delete come_person");
-        another.ExecuteNonQuery("insert into come_person select reg_id from tt_gr_batchl_reg where gr_batch_id = " + other);
         return another;
     }
 
     [Fact]
-    public void Illness_ranking_leaves_another_users_examinees_alone()
+    public void Illness_and_abnormity_rankings_leave_another_users_examinees_alone()
     {
         var q = new QueryBF();
         int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
         int other = CheckedBatch(q, id + 2);
-        var another = AnotherUser(other);
+        // Another user holds the examinees of his own ranking's range (of batch other) while this one ranks.
+        var another = AnotherSession();
         try
         {
+            another.ExecuteNonQuery("delete come_person");
+            another.ExecuteNonQuery("insert into come_person select reg_id from tt_gr_batchl_reg where gr_batch_id = " + other);
             new NewIllPaiMin().GetAllIll(Today, Today, 0, id, 0, 0, 0);
+            Assert.Equal(new[] { other, other + 1 }, another.ExecuteDataset("select reg_id from come_person order by reg_id").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
+            new NewYiChangPaiPing().GetAllYiChang(Today, Today, 0, id, 0, 0, 0);
             Assert.Equal(new[] { other, other + 1 }, another.ExecuteDataset("select reg_id from come_person order by reg_id").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
         }
         finally { another.Close(); }
@@ -241,21 +244,6 @@ public class StatisticsTests
 
         DataRow ill = new NewIllPaiMin().GetAllIll(Today, Today, 0, id, 0, 0, 0).Select("ill_id = " + id)[0];
         Assert.Equal("2", ill["参检数"]);
-    }
-
-    [Fact]
-    public void Abnormity_ranking_leaves_another_users_examinees_alone()
-    {
-        var q = new QueryBF();
-        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
-        int other = CheckedBatch(q, id + 2);
-        var another = AnotherUser(other);
-        try
-        {
-            new NewYiChangPaiPing().GetAllYiChang(Today, Today, 0, id, 0, 0, 0);
-            Assert.Equal(new[] { other, other + 1 }, another.ExecuteDataset("select reg_id from come_person order by reg_id").Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
-        }
-        finally { another.Close(); }
     }
 
     [Fact]
