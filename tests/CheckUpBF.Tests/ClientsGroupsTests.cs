@@ -79,7 +79,7 @@ public class ClientsGroupsTests
         Assert.Equal("名称已存在", err);
 
         err = "";
-        int mobile = 9100 + new Random().Next(800);
+        int mobile = Ids.Draw(9100, 800);
         q.execSql("insert into tt_contact_type(contact_type_id, contact_type_name) values (" + mobile + ", '手机')");
         var cc = new Kh_client_contactBF();
         cc.Insert(new Kh_client_contactBE { Cid = cid, Contact_type_id = mobile, Content = "13800000000", Is_defalt_show = 1, Use_state_id = 1, Create_by = 1 }, ref err, 1);
@@ -113,7 +113,7 @@ public class ClientsGroupsTests
     {
         string err = "";
         var bf = new Kh_hospitalBF();
-        int area = 9000 + new Random().Next(900);
+        int area = Ids.Draw(9000, 900);
         q.execSql("insert into kh_area(area_id, area_name) values (" + area + ", '测试区')");
         var h = new Kh_hospitalBE { Area_id = area, Hospital_code = "H1", Hospital_name = Unique("体检中心"), Logo = new byte[] { 1, 2, 0, 255 }, Hopital_picture = new byte[300], Tjphone = "123" };
         bf.Insert(h, ref err, 1);
@@ -197,7 +197,7 @@ public class ClientsGroupsTests
         Assert.Equal("名称已存在", err);
 
         err = "";
-        int id = 9000 + new Random().Next(900);
+        int id = Ids.Draw(9000, 900);
         q.execSql("insert into jj_plus_minus_kind(plus_minus_kind_id, plus_minus_kind_name, use_state_id) values (" + id + ", '加项', 1)");
         var kind = new Jj_plus_minus_kindBF();
         kind.UpDate(new Jj_plus_minus_kindBE { Plus_minus_kind_id = id, Use_state_id = 2, Memo = "停", Modify_by = 1 }, ref err, 1);
@@ -259,7 +259,7 @@ public class ClientsGroupsTests
     {
         string err = "", ccode;
         int cid = NewClient("王经理", out ccode);
-        int group = 8000 + new Random().Next(999);
+        int group = Ids.Draw(8000, 999);
         q.execSql("insert into tt_groups(group_id, group_name) values (" + group + ", '" + Unique("某公司") + "')");
         var bf = new Tt_gr_managerBF();
         bf.Insert(new Tt_gr_managerBE { Cid = cid, Group_id = group, Use_state_id = 1, Memo = "主管" }, ref err, 1);
@@ -346,7 +346,7 @@ public class ClientsGroupsTests
         string err = "", ccode;
         int group = new imp_tt_groupsBF().Insert(new Tt_groupsBE { Group_name = Unique("学校"), Use_state_id = 1, Key = Unique("K") }, ref err, 1);
         int cid = NewClient("孙七", out ccode);
-        int n = 70000 + new Random().Next(20000);
+        int n = Ids.Draw(70000, 20000);
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + n + ", " + group + ", '3')");
         q.execSql("insert into tj_arrange(arrange_id, state_time, end_time) values (" + n + ", '2031-05-06 08:00:00', '2031-05-06 11:00:00')");
         q.execSql("insert into tj_regist(reg_id, cid, barcode, meal_name, arrange_id) values (" + n + ", " + cid + ", 'B" + n + "', '入职套餐', " + n + ")");
@@ -394,7 +394,7 @@ public class ClientsGroupsTests
 
         Assert.True(bf.UpdateGroupMaxMoney(top, 1000m));
         Assert.Equal(1000m, bf.GetGroupMaxMoney(top));
-        int n = 60000 + new Random().Next(9000);
+        int n = Ids.Draw(60000, 9000);
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + n + ", " + top + ", '1')");
         q.execSql("insert into tj_regist(reg_id, should_pay) values (" + n + ", 800)");
         q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + n + ", " + n + ")");
@@ -450,7 +450,7 @@ public class ClientsGroupsTests
         string err = "", ccode, barcode = "";
         int group = new imp_tt_groupsBF().Insert(new Tt_groupsBE { Group_name = Unique("医院"), Use_state_id = 1, Key = Unique("K") }, ref err, 1);
         int cid = NewClient("周九", out ccode);
-        int n = 40000 + new Random().Next(20000);
+        int n = Ids.Draw(40000, 20000);
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + n + ", " + group + ", '1')");
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + (n + 1) + ", " + group + ", '2')");
         q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + n + ", '肝功能', 80, 80)");
@@ -490,7 +490,7 @@ public class ClientsGroupsTests
     {
         string err = "", code = Unique("K"), barcode = "";
         int group = new Tt_groupsBF().Insert(new Tt_groupsBE { Group_name = Unique("化工厂"), Use_state_id = 1, Key = Unique("K") }, ref err, 1);
-        int n = 100000 + new Random().Next(800000), ks = n, item = n + 1, pkg = n + 2, add = n + 3, batch = n + 4;
+        int n = Ids.Draw(100000, 800000), ks = n, item = n + 1, pkg = n + 2, add = n + 3, batch = n + 4;
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + batch + ", " + group + ", '1')");
         q.execSql("insert into kh_marriage_type(marriage_type_id, marriage_type_name) values (" + n + ", '未婚')");
         q.execSql("insert into xm_item(item_id, item_name, window_place) values (" + ks + ", '内科', 1)");
@@ -537,7 +537,7 @@ public class ClientsGroupsTests
         InterfacesTests.WithHis(() =>
         {
             string err = "", ccode, barcode = "";
-            int cid = NewClient("吴十", out ccode), n = 60000 + new Random().Next(20000);
+            int cid = NewClient("吴十", out ccode), n = Ids.Draw(60000, 20000);
             q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + n + ", " + n + ", '1')");
             new QianTaiBF().OutPutToHospital(new Kh_clientBE { Name = "吴十" }, new Kh_client_infoBE(), ccode, ref err, 1, "", cid);
             string reg = new Ins_tt_group_tj_registBF().InsertClient_discount_pay(0, "", "", "", "操作员", 0m, 0m, 1m, n, cid, "", 1, 1, "", "", 1m, "", 0, "", 0m,

@@ -8,7 +8,7 @@ using Xunit;
 public class FinanceStockReadsTests
 {
     static readonly QueryBF q = new QueryBF();
-    static int NewId() { return 100000 + new Random().Next(800000); }
+    static int NewId() { return Ids.Draw(100000, 800000); }
 
     [Fact]
     public void A_groups_batch_members_are_listed_and_its_top_group_found()

@@ -9,7 +9,7 @@ public class FinanceStockTests
 {
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
     static readonly QueryBF q = new QueryBF();
-    static int NewId() { return 100000 + new Random().Next(800000); }
+    static int NewId() { return Ids.Draw(100000, 800000); }
 
     [Fact]
     public void Pay_modes_are_maintained()

@@ -148,7 +148,7 @@ public class FoundationTests
     public void Error_codes_turn_into_messages_and_are_logged()
     {
         var q = new QueryBF();
-        int worker = 7000 + new Random().Next(1000);
+        int worker = Ids.Draw(7000, 1000);
         string err = "";
         new ErrorBF().GetErrStrByCode("E0003", ref err, worker);
         Assert.Equal("该记录不允许删除", err);

@@ -10,7 +10,7 @@ public class IllstatTests
     // main check finding 高血压 under 内科), the second cancelled (guide sheet state 3).
     static int Seed(QueryBF q)
     {
-        int id = 6000000 + new Random(Guid.NewGuid().GetHashCode()).Next(450000) * 2;
+        int id = 6000000 + Ids.Draw(0, 450000) * 2;
         q.execSql("insert into tt_groups(group_id, group_name, father) values (" + id + ", '统计单位', 0)");
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + id + ", " + id + ", '1')");
         q.execSql("insert into xm_item(item_id, item_name, father, place) values (" + id + ", '内科', 0, 1)");

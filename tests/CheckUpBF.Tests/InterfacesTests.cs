@@ -39,7 +39,7 @@ public class InterfacesTests
     public void Messages_waiting_to_be_sent_are_counted_listed_and_finished()
     {
         var q = new QueryBF();
-        int worker = 900000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000), act = -worker;
+        int worker = Ids.Draw(900000, 90000), act = -worker;
         q.execSql("insert into w_activity_pointer_lst(activity_id, subject, description, owning_worker_id, state_code) values (" + act + ", '复查', '请复查血压', " + worker + ", 0)");
         q.execSql("insert into w_short_message_lst(activity_id, phone_number) values (" + act + ", '13800000000')");
         q.execSql("insert into w_activity_pointer_lst(activity_id, subject, description, owning_worker_id, state_code) values (" + (act + 1) + ", '报告', '报告已出', " + worker + ", 0)");
@@ -56,7 +56,7 @@ public class InterfacesTests
         Assert.Equal(1, bf.finishActivityByActivityID(act, worker));
     }
 
-    static int NewId() { return 700000000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000000); }
+    static int NewId() { return Ids.Draw(700000000, 90000000); }
 
     [Fact]
     public void Added_and_removed_combos_of_a_registration_go_to_the_hospital_interface()

@@ -9,7 +9,7 @@ public class ItemDictionariesTests
 {
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
     static readonly QueryBF Q = new QueryBF();
-    static int NewId() { return 100000 + new Random().Next(800000); }
+    static int NewId() { return Ids.Draw(100000, 800000); }
 
     // Tube groups: kept with their tube colour and group type, reordered, listed by name, deleted.
     [Fact]

@@ -10,7 +10,7 @@ public class ItemsPackagesTests
 {
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
     static readonly QueryBF Q = new QueryBF();
-    static int NewId() { return 100000 + new Random().Next(800000); }
+    static int NewId() { return Ids.Draw(100000, 800000); }
 
     static object Call(object o, string method, params object[] args)
     {

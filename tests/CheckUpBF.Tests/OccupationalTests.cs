@@ -8,7 +8,7 @@ using Xunit;
 public class OccupationalTests
 {
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
-    static int NewId() { return 800000 + new Random(Guid.NewGuid().GetHashCode()).Next(100000); }
+    static int NewId() { return Ids.Draw(800000, 100000); }
 
     [Fact]
     public void Occupational_item_types_are_added_edited_and_deleted()

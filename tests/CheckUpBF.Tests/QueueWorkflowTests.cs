@@ -6,10 +6,9 @@ using Xunit;
 
 public class QueueWorkflowTests
 {
-    static readonly Random rnd = new Random();
     static readonly QueryBF q = new QueryBF();
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
-    static int NewId() { lock (rnd) return rnd.Next(100000, 2000000000); }
+    static int NewId() { return Ids.Draw(100000, 1999900000); }
 
     static int Depa(string name, int special = 0)
     {

@@ -9,8 +9,7 @@ using Xunit;
 
 public class RegistrationReadsTests
 {
-    static readonly Random Rnd = new Random();
-    static int NewId() { return Rnd.Next(100000, 2000000000); }
+    static int NewId() { return Ids.Draw(100000, 1999900000); }
     static void Exec(string sql) { new QueryBF().execSql(sql); }
 
     // A client born 30 years ago, of a new client class.

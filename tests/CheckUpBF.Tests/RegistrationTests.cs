@@ -9,7 +9,7 @@ public class RegistrationTests
 {
     static readonly Random Rnd = new Random();
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
-    static int NewId() { return Rnd.Next(100000, 2000000000); }
+    static int NewId() { return Ids.Draw(100000, 1999900000); }
 
     // A client to register, born 30 years ago.
     static int NewClient(string name)
@@ -607,7 +607,7 @@ public class RegistrationTests
         int cid = NewClient("魏九");
         string barcode = Unique("C");
         int regId = Register(cid, barcode);
-        int small = Rnd.Next(100000, 200000000), big = small * 10 + 7;
+        int small = Ids.Draw(100000, 199900000), big = small * 10 + 7;
         q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + small + ", '尿常规', 10, 10)");
         q.execSql("insert into tc_com(com_id, com_name, com_price, pay_price) values (" + big + ", '血常规', 20, 20)");
         int gr = NewId();

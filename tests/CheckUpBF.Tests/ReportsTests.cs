@@ -252,7 +252,7 @@ public class GroupReportModelTests
 
 public class ReportQueryTests
 {
-    static int NextId() { return 200000 + new Random().Next(700000); }
+    static int NextId() { return Ids.Draw(200000, 700000); }
 
     [Fact]
     public void Report_print_state_is_set_on_a_registration()
@@ -311,7 +311,7 @@ public class ReportStorageTests
     public void A_report_is_requested_stored_handed_out_and_taken_back()
     {
         var q = new QueryBF();
-        int reg = 300000 + new Random().Next(600000);
+        int reg = Ids.Draw(300000, 600000);
         string barcode = "BG" + reg;
         q.execSql("insert into tj_regist(reg_id, cid, barcode) values (" + reg + ", " + reg + ", '" + barcode + "')");
         q.execSql("insert into tt_groups(group_id, group_name) values (" + reg + ", '报告单位')");
@@ -373,7 +373,7 @@ public class GroupReportTests
     // One group batch: two men checked (ages 30 and 50), one woman only booked.
     internal static int Seed(QueryBF q, out int illId)
     {
-        int id = 400000 + new Random().Next(500000);
+        int id = Ids.Draw(400000, 500000);
         q.execSql("insert into tt_groups(group_id, group_name, father) values (" + id + ", '团检单位', 0)");
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + id + ", " + id + ", '第一批')");
         q.execSql("insert into kh_marriage_type(marriage_type_id, marriage_type_name) values (" + id + ", '已婚')");
@@ -460,7 +460,7 @@ public class ReportPrintQueryTests
     public void Reports_to_print_are_listed_with_their_hand_over_state_and_a_salesman_sees_his_own()
     {
         var q = new QueryBF();
-        int id = 500000 + new Random().Next(400000);
+        int id = Ids.Draw(500000, 400000);
         q.execSql("insert into kh_client(cid, ccode, name, sex_id, client_class_id) values (" + id + ", 'C" + id + "', '王五', 1, " + id + ")");
         q.execSql("insert into tj_regist(reg_id, cid, barcode, clerk_code) values (" + id + ", " + id + ", 'P" + id + "', 'ywy" + id + "')");
         q.execSql("insert into kh_client(cid, name, sex_id, client_class_id) values (" + (id + 1) + ", '赵六', 2, " + id + ")");
@@ -571,7 +571,7 @@ public class TrendReportTests
     public void The_trend_report_lists_each_result_of_every_visit_by_department()
     {
         var q = new QueryBF();
-        int id = 600000 + new Random().Next(300000);
+        int id = Ids.Draw(600000, 300000);
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + id + ", '检验类" + id + "', 0)");
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '血液科', " + id + ")");
         q.execSql("insert into xm_item(item_id, item_name, father, unit) values (" + (id + 2) + ", '血糖', " + (id + 1) + ", 'mmol/L')");
@@ -688,7 +688,7 @@ public class PersonalReportTests
     // A hospital, a client checked in one clinical department (内科, item 血压) with a main check.
     internal static int Seed(QueryBF q)
     {
-        int id = 2000000 + new Random(Guid.NewGuid().GetHashCode()).Next(900000);
+        int id = Ids.Draw(2000000, 900000);
         q.execSql("insert into kh_hospital(hospital_id, hospital_name, tjphone, logo) values (" + id + ", '体检中心', '12345', 'LOGO')");
         q.execSql("insert into jb_worker_lst(worker_id, worker_name, real_name, depa_id) values (" + id + ", 'w" + id + "', '李医生', 6)");
         q.execSql("insert into tt_groups(group_id, group_name, father) values (" + id + ", '报告单位', 0)");
@@ -746,7 +746,7 @@ public class PersonalReportTests
     static int NamedItem(QueryBF q, string name, int father)
     {
         int id = q.GetInt("select nvl(min(item_id), 0) from xm_item where item_name = '" + name + "'");
-        if (id == 0) q.execSql("insert into xm_item(item_id, item_name) values (" + (id = 2000000 + new Random(Guid.NewGuid().GetHashCode()).Next(900000)) + ", '" + name + "')");
+        if (id == 0) q.execSql("insert into xm_item(item_id, item_name) values (" + (id = Ids.Draw(2000000, 900000)) + ", '" + name + "')");
         q.execSql("update xm_item set father = " + father + " where item_id = " + id);
         return id;
     }
@@ -991,7 +991,7 @@ public class PersonalReportTests
         var q = new QueryBF();
         string err = "", code = "K" + Guid.NewGuid().ToString("N").Substring(0, 8);
         int group = new Tt_groupsBF().Insert(new Tt_groupsBE { Group_name = "钢厂" + code, Use_state_id = 1, Key = code }, ref err, 1);
-        int n = 2000000 + new Random(Guid.NewGuid().GetHashCode()).Next(900000), cls = n, ks = n + 1, item = n + 2, com = n + 3;
+        int n = Ids.Draw(2000000, 900000), cls = n, ks = n + 1, item = n + 2, com = n + 3;
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id, grbatch) values (" + n + ", " + group + ", '1'), (" + (n + 4) + ", " + group + ", '2')");
         q.execSql("insert into xm_item(item_id, item_name, father, report_place) values (" + cls + ", '临床" + n + "', 0, 1), (" + ks + ", '内科', " + cls + ", 1)");
         q.execSql("insert into xm_item(item_id, item_name, father, window_place, unit) values (" + item + ", '血压', " + ks + ", 1, 'mmHg')");

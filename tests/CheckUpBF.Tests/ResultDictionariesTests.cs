@@ -9,7 +9,7 @@ using Xunit;
 public class ResultDictionariesTests
 {
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
-    static int NewId() { return 100000 + new Random(Guid.NewGuid().GetHashCode()).Next(800000); }
+    static int NewId() { return Ids.Draw(100000, 800000); }
     static readonly QueryBF Q = new QueryBF();
 
     // A department with one combo (note type 9) under it; returns the department's id, the combo's is id + 1.

@@ -7,7 +7,7 @@ using Xunit;
 
 public class ResultReadsTests
 {
-    static int NewId() { return 4000000 + new Random(Guid.NewGuid().GetHashCode()).Next(900000); }
+    static int NewId() { return Ids.Draw(4000000, 900000); }
     static readonly QueryBF q = new QueryBF();
     static void Sql(string sql) { q.execSql(sql); }
 

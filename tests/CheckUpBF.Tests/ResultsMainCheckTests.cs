@@ -9,7 +9,7 @@ using Xunit;
 public class ResultsMainCheckTests
 {
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
-    static int NewId() { return 100000 + new Random(Guid.NewGuid().GetHashCode()).Next(800000); }
+    static int NewId() { return Ids.Draw(100000, 800000); }
 
     [Fact]
     public void A_department_summary_is_saved_with_its_lines()

@@ -9,9 +9,8 @@ using Xunit;
 // activities and questionnaire items.
 public class ServiceBodiesTests
 {
-    static readonly Random Rnd = new Random();
     static string Unique(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
-    static int NewId() { return Rnd.Next(100000, 2000000000); }
+    static int NewId() { return Ids.Draw(100000, 1999900000); }
     static readonly QueryBF Q = new QueryBF();
 
     static int Body(string name)

@@ -77,7 +77,7 @@ public class ServicesTests
         Assert.Equal(7, Convert.ToInt32(b["father"]));
         Assert.False(bf.UpDatePlace(-1, 1, 1));
     }
-    static int NewId() { return new Random().Next(100000, 2000000000); }
+    static int NewId() { return Ids.Draw(100000, 1999900000); }
 
     static int Body(string name)
     {

@@ -10,7 +10,7 @@ public class StatisticsTests
     public void Departments_list_who_checked_in_today_and_is_not_done_and_guide_sheets_not_back()
     {
         var q = new QueryBF();
-        int id = 700000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000);
+        int id = Ids.Draw(700000, 90000);
         int ks = id, item = id + 1, com = id, reg = id, done = id + 1;
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + ks + ", '内科', 0)");
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + item + ", '心率', " + ks + ")");
@@ -43,7 +43,7 @@ public class StatisticsTests
         // QueryLisBF is internal: created as its caller (the LIS import) does, by its constructor.
         var t = typeof(KsCheckStatBF).Assembly.GetType("CheckUpBF.QueryLisBF");
         object lis = Activator.CreateInstance(t, true);
-        int id = 790000 + new Random(Guid.NewGuid().GetHashCode()).Next(9000);
+        int id = Ids.Draw(790000, 9000);
         new QueryBF().execSql("insert into tj_regist(reg_id, barcode) values (" + id + ", 'L" + id + "')");
         var dt = (DataTable)t.GetMethod("GetTable").Invoke(lis, new object[] { "select barcode from tj_regist where reg_id = " + id });
         Assert.Equal("L" + id, dt.Rows[0]["barcode"]);
@@ -82,7 +82,7 @@ public class StatisticsTests
     public void Positive_statistics_export_counts_women_by_age_band_into_the_template_rows()
     {
         var q = new QueryBF();
-        int id = 600000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000);
+        int id = Ids.Draw(600000, 90000);
         int young = id, mid = id + 1, man = id + 2, ill = id;
         foreach (var r in new[] { new[] { young, 25, 2 }, new[] { mid, 45, 2 }, new[] { man, 45, 1 } })
         {
@@ -148,7 +148,7 @@ public class StatisticsTests
     public void Illness_ranking_rates_an_illness_by_the_examinees_of_the_range_and_lists_its_patients()
     {
         var q = new QueryBF();
-        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        int id = CheckedBatch(q, Ids.Draw(500000, 90000));
         q.execSql("insert into report_m_iils(report_m_iils_id, ills_name, ills_type_id, sicken_rate) values (" + id + ", '高血压', 0, 12)");
         q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, ill_id, diagnose_result) values (" + id + ", " + id + ", " + id + ", '血压偏高')");
 
@@ -167,7 +167,7 @@ public class StatisticsTests
     public void Abnormity_ranking_rates_a_departments_abnormity_and_lists_the_results_of_who_has_it()
     {
         var q = new QueryBF();
-        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        int id = CheckedBatch(q, Ids.Draw(500000, 90000));
         q.execSql("insert into xm_item(item_id, item_name) values (" + id + ", '超声科')");
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '肝脏', " + id + ")");
         q.execSql("insert into report_m_abnormitys(report_m_abnormitys_id, abnormitys_name) values (" + id + ", '脂肪肝')");
@@ -189,7 +189,7 @@ public class StatisticsTests
     public void Illness_patient_list_takes_the_examinees_of_its_own_range()
     {
         var q = new QueryBF();
-        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        int id = CheckedBatch(q, Ids.Draw(500000, 90000));
         int other = CheckedBatch(q, id + 2);
         q.execSql("insert into report_m_iils(report_m_iils_id, ills_name, ills_type_id, sicken_rate) values (" + id + ", '高血压', 0, 12)");
         q.execSql("insert into zj_mc_diagnose(main_check_diagnose_id, mc_id, ill_id, diagnose_result) values (" + id + ", " + id + ", " + id + ", '血压偏高')");
@@ -210,7 +210,7 @@ public class StatisticsTests
     public void Illness_and_abnormity_rankings_leave_another_users_examinees_alone()
     {
         var q = new QueryBF();
-        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        int id = CheckedBatch(q, Ids.Draw(500000, 90000));
         int other = CheckedBatch(q, id + 2);
         // Another user holds the examinees of his own ranking's range (of batch other) while this one ranks.
         var another = AnotherSession();
@@ -230,7 +230,7 @@ public class StatisticsTests
     public void Illness_ranking_counts_a_person_checked_twice_as_one_examinee()
     {
         var q = new QueryBF();
-        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        int id = CheckedBatch(q, Ids.Draw(500000, 90000));
         // The woman (cid id) comes back after the man (id + 1): her second registration is id + 2.
         q.execSql("insert into tj_regist(reg_id, cid, reg_age, check_state_id) values (" + (id + 2) + ", " + id + ", 30, 48)");
         q.execSql("insert into tt_gr_batchl_reg(gr_batch_id, reg_id) values (" + id + ", " + (id + 2) + ")");
@@ -250,7 +250,7 @@ public class StatisticsTests
     public void Abnormity_person_list_takes_the_examinees_of_its_own_range()
     {
         var q = new QueryBF();
-        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        int id = CheckedBatch(q, Ids.Draw(500000, 90000));
         int other = CheckedBatch(q, id + 2);
         q.execSql("insert into xm_item(item_id, item_name) values (" + id + ", '超声科')");
         q.execSql("insert into xm_item(item_id, item_name, father) values (" + (id + 1) + ", '肝脏', " + id + ")");
@@ -266,7 +266,7 @@ public class StatisticsTests
     public void Examinee_query_lists_a_batchs_examinees_of_the_days_by_state()
     {
         var q = new QueryBF();
-        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        int id = CheckedBatch(q, Ids.Draw(500000, 90000));
         Assert.True(new Tj_CxBF().upDateCheckState("B" + (id + 1)));
         var bf = new NewStatBF();
         DataTable all = bf.Query(Today, Today, 0, id, "", "", false);
@@ -281,7 +281,7 @@ public class StatisticsTests
     public void Business_volume_sums_a_groups_checked_examinees_with_added_and_dropped_combos_and_lists_walk_ins()
     {
         var q = new QueryBF();
-        int id = 400000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000);
+        int id = Ids.Draw(400000, 90000);
         q.execSql("insert into tt_groups(group_id, group_name) values (" + id + ", '纺织厂')");
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + id + ", " + id + ")");
         // Two checked and one not yet in the group's batch; a walk-in (id + 3).
@@ -316,7 +316,7 @@ public class StatisticsTests
         Func<int[]> counts = () => new[] { bf.GetCheckBeforeNumber(Today), bf.GetCheckingNumber(Today), bf.GetCheckedNumber(Today),
             bf.GetGuidelist2(Today), bf.GetmainCheckedNum(Today), bf.GetreportPrintNum(Today) };
         int[] before = counts();
-        int id = 300000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000);
+        int id = Ids.Draw(300000, 90000);
         // Booked, in the check-up (guide sheet out), done (guide sheet back) with its main check and printed report.
         q.execSql("insert into tj_regist(reg_id, check_state_id) values (" + id + ", 23)");
         q.execSql("insert into tj_regist(reg_id, check_state_id, guide_b_state_id) values (" + (id + 1) + ", 3, 1)");
@@ -340,7 +340,7 @@ public class StatisticsTests
     {
         var q = new QueryBF();
         var bf = new MainDashBoardBF();
-        int id = 200000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000);
+        int id = Ids.Draw(200000, 90000);
         q.execSql("insert into tt_groups(group_id, group_name, father) values (" + id + ", '化肥厂', " + (id + 1) + "), (" + (id + 1) + ", '化工二厂', " + (id + 2) + "), (" + (id + 2) + ", '化工集团', 0)");
         q.execSql("insert into tt_gr_batch(gr_batch_id, group_id) values (" + id + ", " + id + ")");
         q.execSql("insert into kh_client(cid, name) values (" + id + ", '赵六')");
@@ -380,7 +380,7 @@ public class StatisticsTests
     public void Fee_statistics_split_the_checked_combos_income_by_kind_and_by_sent_out_or_in_house()
     {
         var q = new QueryBF();
-        int id = 100000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000);
+        int id = Ids.Draw(100000, 90000);
         // The kinds the statistics name by id: laboratory (department type 11401) and radiology (department 11242).
         q.execSql("insert into xm_item(item_id, item_name) select 11401, '检验' from dual where not exists (select 1 from xm_item where item_id = 11401)");
         q.execSql("insert into xm_item(item_id, item_name) select 11242, '放射科' from dual where not exists (select 1 from xm_item where item_id = 11242)");
@@ -413,7 +413,7 @@ public class StatisticsTests
     public void Group_summary_gives_a_batchs_payments_less_refunds_its_contact_and_counts_and_health_state_by_age_band()
     {
         var q = new QueryBF();
-        int id = CheckedBatch(q, 500000 + new Random(Guid.NewGuid().GetHashCode()).Next(90000));
+        int id = CheckedBatch(q, Ids.Draw(500000, 90000));
         q.execSql("insert into sf_gr_pay(gr_pay_id, gr_batch_id, pay_type_id, should_pay, has_pay) values (" + id + ", " + id + ", 1, 1000, 600)");
         q.execSql("insert into sf_gr_pay(gr_pay_id, gr_batch_id, pay_type_id, should_pay, has_pay) values (" + (id + 1) + ", " + id + ", 2, 100, 100)");
         q.execSql("insert into tt_gr_manager(gr_manager_id, group_id, cid) values (" + id + ", " + id + ", " + id + ")");

@@ -279,7 +279,7 @@ public class SystemStaffTests
     [Fact]
     public void A_clients_member_cards_move_to_the_card_type_its_score_reaches()
     {
-        int n = new Random().Next(100000, 900000);
+        int n = Ids.Draw(100000, 800000);
         int cid = -n, silver = -n, gold = -n - 1;
         string card = Unique("C");
         q.execSql("insert into kh_client_info(cid, score) values (" + cid + ", 1500)");
@@ -474,7 +474,7 @@ public class SystemStaffTests
         Assert.NotNull(new Jb_sys_model_ver_lstBF().GetAll());
         Assert.Equal("新增", new Jb_operate_typeBF().GetDateByID(1).Rows[0]["operate_type_name"]);
         Assert.Equal("登录", new Jb_log_typeBF().GetDateByID(11).Rows[0]["log_type_name"]);
-        int qid = -new Random().Next(1, 1000000);
+        int qid = -Ids.Draw(1, 999999);
         string code = Unique("xg");
         string page = Unique("page-");
         q.execSql("insert into q_page(id, code, name) values ('" + page + "', '" + code.ToUpper() + "', '核酸问卷')");
@@ -490,7 +490,7 @@ public class SystemStaffTests
     public void A_nucleic_acid_report_may_be_printed_once_its_combo_is_checked()
     {
         var q = new QueryBF();
-        int id = 3000000 + new Random().Next(900000);
+        int id = Ids.Draw(3000000, 900000);
         q.execSql("insert into tc_com(com_id, com_name) values (" + id + ", '新冠核酸检测')");
         q.execSql("insert into tj_person_meal(person_meal_id, reg_id, com_id, is_checked) values (" + id + ", " + id + ", " + id + ", 0)");
         var bf = new workStationBF();
