@@ -88,7 +88,7 @@ namespace CheckUpBF
                                 {
                                     try
                                     {
-                                        System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
+                                        using System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
                                         if (imgPhotoQuery != null)
                                         {
                                             resultByte = imgConvert.ReturnByteByImage(imgPhotoQuery);
@@ -162,7 +162,7 @@ namespace CheckUpBF
                                     // doubled separator, which path handling accepts.
                                     filePath = string.Format("{0}/{1}.jpg", newFilePath, newGuidFileName);
                                 }
-                                System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
+                                using System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
                                 if (imgPhotoQuery != null)
                                 {
                                     resultByte = imgConvert.ReturnByteByImage(imgPhotoQuery);
@@ -260,7 +260,7 @@ namespace CheckUpBF
                             filePath = string.Format("{0}/{1}", ftpFile, strFileName); ;
 
                         }
-                        System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
+                        using System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
 
                         if (imgPhotoQuery != null)
                         {
@@ -486,7 +486,7 @@ namespace CheckUpBF
                             filePath = string.Format("{0}/{1}", ftpFile, strFileName); ;
 
                         }
-                        System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
+                        using System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
 
                         if (imgPhotoQuery != null)
                         {
@@ -776,7 +776,7 @@ namespace CheckUpBF
                                 return resultByteList;
                             }
                             filePath = string.Format("{0}/{1}", ftpFile, strFileName); ;
-                            System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
+                            using System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
                             if (imgPhotoQuery != null)
                             {
                                 resultByte = imgConvert.ReturnByteByImage(imgPhotoQuery);
@@ -1112,7 +1112,7 @@ namespace CheckUpBF
                         {
                             ftphelper.DownloadFile(ftpFile, string.Empty, strFileName);
                             filePath = string.Format("{0}/{1}", ftpFile, strFileName); ;
-                            System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
+                            using System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
                             if (imgPhotoQuery != null)
                             {
                                 resultByte = imgConvert.ReturnByteByImage(imgPhotoQuery);
@@ -1421,7 +1421,7 @@ namespace CheckUpBF
                             filePath = string.Format("{0}/{1}", ftpFile, strFileName); ;
 
                         }
-                        System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
+                        using System.Drawing.Image imgPhotoQuery = System.Drawing.Image.FromFile(filePath);
 
                         if (imgPhotoQuery != null)
                         {
@@ -1547,12 +1547,13 @@ namespace CheckUpBF
             FileStream stream2 = new FileStream(strImgPath,
                 FileMode.Open, FileAccess.Read);
             //从文件流读取图片
-            System.Drawing.Image img = System.Drawing.Image.FromStream(stream2);
+            stream2.CopyTo(stream);
+            System.Drawing.Image img = System.Drawing.Image.FromStream(stream);
             //关闭文件流，释放资源
             stream2.Close();
             stream2.Dispose();            
-            // The stream that the image was read from is already closed at this point. Only
-            // operations that need no further reads from it will work on the returned image.
+            // The image is read from a memory copy of the file, which stays open for the image's
+            // lifetime as GDI+ needs, so the returned image can be saved and drawn.
             return img;
         }
         /// <summary>
