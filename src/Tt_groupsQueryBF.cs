@@ -269,7 +269,8 @@ namespace CheckUpBF
             }
             oda.Close();
             string str = "";
-            str = ds.Tables[0].Rows[0][0].ToString();
+            if (ds.Tables[0].Rows.Count > 0)
+                str = ds.Tables[0].Rows[0][0].ToString();
             return str;
         }
         /// <summary>

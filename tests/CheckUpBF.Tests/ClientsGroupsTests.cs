@@ -357,6 +357,7 @@ public class ClientsGroupsTests
         var query = new Tt_groupsQueryBF();
         Assert.Equal(3, query.GetKa_Client_Class_Name(group));
         Assert.Equal("入职套餐", query.GetTT_GroupBatch_MealNameByRegID(group, n, n));
+        Assert.Equal("", query.GetTT_GroupBatch_MealNameByRegID(group, n, -1));
         Assert.Equal(n, Convert.ToInt32(query.GetTT_Group_RegID_ByGroupAndBatch(group, n).Rows[0]["reg_id"]));
         Assert.StartsWith("血常规【15", query.GetV_TT_BATCHL_REG_MEAL_COMByGroupidAndBatchid(group.ToString()).Rows[0]["com_name"].ToString());
         Assert.Equal(ccode, query.GetTT_Group_Batch_RegInClient(group, n).Rows[0]["ccode"]);
