@@ -66,6 +66,9 @@ namespace CheckUpBF
             zjBF = new imp_zjBF();
 
             dontNowMarriedID = 81;
+            // The marriage type ids that RegBF names: 80 unmarried, 81 married.
+            marriedID = 81;
+            notMarriedID = 80;
         }
 
         static string SqlText(string value)
